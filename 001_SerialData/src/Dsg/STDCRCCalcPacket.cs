@@ -1,0 +1,34 @@
+using Util;
+using System;
+namespace Serial.Data.Dsg
+{
+    /// <remarks>
+    /// 0 (0x00): extra
+    /// 112 (0x70): radio
+    /// </remarks>
+    public class STDCRCCalcPacket : StructWrapper
+    {
+        /// <summary>
+        /// 160 bytes is the 112-byte RadioExtraCRC followed by the 48 bytes left for
+        /// StdRadioPacket.
+        /// </summary>
+        public const int SizeBits = 1280;
+        public const int SizeBytes = 160;
+        protected override int SizeBytesLocal => SizeBytes;
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private readonly RadioExtraCRC po;
+        [NotNull] public RadioExtraCRC extra => po ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.RadioExtraCRC Serial.Data.Dsg.STDCRCCalcPacket::extra()' is null.");
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private readonly StdRadioPacket pp;
+        [NotNull] public StdRadioPacket radio => pp ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.StdRadioPacket Serial.Data.Dsg.STDCRCCalcPacket::radio()' is null.");
+        public STDCRCCalcPacket( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+        {
+            this.po = new RadioExtraCRC(underlying, 0 + bitIdx);
+            // radio starts right after extra, at bit 896, which is RadioExtraCRC.SizeBits.
+            this.pp = new StdRadioPacket(underlying, 896 + bitIdx);
+        }
+        public STDCRCCalcPacket () : this(new System.Memory<byte>(new byte[160]), 0)
+        {
+        }
+    }
+}

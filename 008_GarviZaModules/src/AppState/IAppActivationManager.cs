@@ -1,0 +1,7 @@
+namespace GarviZa.Modules.AppState
+{
+    public interface IAppActivationManager
+    {
+        bool IsActivated { get; }
+    }
+}

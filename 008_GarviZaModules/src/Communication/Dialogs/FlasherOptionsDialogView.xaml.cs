@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace GarviZa.Modules.Communication.Dialogs;
+
+public partial class FlasherOptionsDialogView : UserControl
+{
+    public FlasherOptionsDialogView()
+    {
+        InitializeComponent();
+    }
+}

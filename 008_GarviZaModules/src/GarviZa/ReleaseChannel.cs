@@ -1,0 +1,10 @@
+namespace GarviZa
+{
+    public enum ReleaseChannel
+    {
+        None,
+        Debug,
+        PreRelease,
+        Live 
+    }
+}

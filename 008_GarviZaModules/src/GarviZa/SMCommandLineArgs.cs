@@ -1,0 +1,47 @@
+using CommandLine;
+using ELROLIA.Common.Framework.CLI;
+
+namespace GarviZa;
+
+/// <summary>
+/// Contains all the command line arguments
+/// </summary>
+public class SMCommandLineArgs
+{
+    [Option("log", Default = CLILogLevel.Information, Required = false, HelpText = $"Set log level of whole application.")]
+    public CLILogLevel DefaultLogLevel { get; set; }
+
+    [Option("log-misc-radio", Default = false, Required = false, HelpText =
+        $"Set log level of raw radio communication. Prints raw RX/TX radio packets with timestamp+RSSI+channel.")]
+    public bool LogMiscRadio { get; set; }
+
+    [Option("dbgOut", Required = false)]
+    public string? CompileDataDirectory { get; set; }
+
+    [Option("c3", Required = false)]
+    public string? C3Override { get; set; }
+    
+    [Option("dbg-release-channel-override", Required = false)]
+    public string? ReleaseChannel { get; set; }
+
+    /// <summary>
+    /// Stays null when the option is not given, so readers must check for null before use.
+    /// </summary>
+    [Option("firmware", Required = false)]
+    public IList<string> FirmwareOverrideFiles { get; set; } = null; 
+    
+
+    private static SMCommandLineArgs _instance;
+
+    /// <summary>
+    /// Must be assigned before the first read, which throws InvalidOperationException; the
+    /// Bootstrapper registers this value in the container, so it has to be set before
+    /// RegisterServices runs.
+    /// </summary>
+    public static SMCommandLineArgs Instance
+    {
+        get => _instance ?? throw new InvalidOperationException();
+        // Null cannot be assigned, so once set the instance is never null again.
+        set => _instance = value ?? throw new ArgumentNullException(nameof(value));
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+using elrolia.Util.Annotations;
+
+namespace GarviZa.Modules.LogicEditor.Views.Blocks;
+
+public partial class ConstZeroView : UserControl {
+    public ConstZeroView() {
+        this.InitializeComponent();
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+using elrolia.Util.Annotations;
+
+namespace GarviZa.Modules.LogicEditor.Views.Blocks;
+
+public partial class InputBlockView : UserControl {
+
+    public InputBlockView() {
+        this.InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace GarviZa.Modules.Tests
+{
+    public interface IAppTest
+    {
+        Task Run();
+    }
+}

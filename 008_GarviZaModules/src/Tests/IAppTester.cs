@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace GarviZa.Modules.Tests
+{
+    public interface IAppTester
+    {
+        Task<AppTestingResult> Run();
+    }
+}

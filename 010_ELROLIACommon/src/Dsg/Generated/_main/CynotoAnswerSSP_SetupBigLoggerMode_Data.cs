@@ -1,0 +1,42 @@
+using ELROLIA.Common.Util;
+using System;
+using System.Runtime.CompilerServices;
+using System.Text;
+
+#pragma warning disable 8019
+
+namespace ELROLIA.Common.Dsg.Generated._main;
+
+public partial class CynotoAnswerSSP_SetupBigLoggerMode_Data : StructWrapper
+{
+    /// <summary>
+    /// A header-only answer of 4 bytes with no status field beyond the header.
+    /// </summary>
+    public const int SizeBits  = 32;
+    public const int SizeBytes = 4;
+    protected override int SizeBytesLocal => SizeBytes;
+
+    public CynotoHeader header { get; }
+
+    public CynotoAnswerSSP_SetupBigLoggerMode_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+    {
+        // The header view overlays the same memory as this struct.
+        header = new CynotoHeader(underlying, bitIdx);
+    }
+
+    public CynotoAnswerSSP_SetupBigLoggerMode_Data(byte[] data) : this(new Memory<byte>(data), 0) { }
+    public CynotoAnswerSSP_SetupBigLoggerMode_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
+
+    public override string PrettyPrint(int indent = 0, bool hex = false)
+    {
+        var indentStr = new string(' ', indent);
+        StringBuilder sb = new();
+        
+        sb.AppendLine($"{indentStr}header: # CynotoHeader");
+        sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
+
+        // Removes the final newline left by AppendLine.
+        var text = sb.ToString().Trim('\n');
+        return text;
+    }
+}

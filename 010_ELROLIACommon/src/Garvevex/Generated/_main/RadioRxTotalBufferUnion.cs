@@ -1,0 +1,47 @@
+using System;
+using System.Text;
+using ELROLIA.Common;
+
+namespace ELROLIA.Common.Garvevex.Generated._main
+{
+    /// <summary>
+    /// Three overlapping views at bit 0 of the same 184 bytes. A write through b is seen by the
+    /// others.
+    /// </summary>
+    public class RadioRxTotalBufferUnion : StructWrapper
+    {
+        public const int SizeBits = 1472;
+        public const int SizeBytes = 184;
+
+        protected override int SizeBytesLocal => SizeBytes;
+
+        public RadioRxTotalBuffer b { get; }
+        public ArrayWrapper<UInt32> u8 { get; }
+        public ArrayWrapper<UInt32> u32 { get; }
+
+
+        public RadioRxTotalBufferUnion(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+        {
+            b = new RadioRxTotalBuffer(underlying, bitIdx + 0);
+            // Both arrays are built with 0 elements, so they cover no data. Only b exposes the
+            // fields, and PrettyPrint prints these two as whatever an empty ArrayWrapper yields.
+            u8 = new ArrayWrapper<UInt32>(bitIdx + 0, underlying, 0);
+            u32 = new ArrayWrapper<UInt32>(bitIdx + 0, underlying, 0);
+        }
+        public RadioRxTotalBufferUnion(byte[] data) : this(new Memory<byte>(data), 0) { }
+        public RadioRxTotalBufferUnion() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
+
+        public override string PrettyPrint(int indent = 0, bool hex = false)
+        {
+            var pad = new string(' ', indent);
+            var sb = new StringBuilder();
+            sb.AppendLine($"{pad}b: # RadioRxTotalBuffer");
+            sb.AppendLine($"{b.PrettyPrint(indent + 2, hex)}");
+            sb.AppendLine($"{pad}u8: # uint");
+            sb.AppendLine($"{u8.PrettyPrint(indent + 2, hex)}");
+            sb.AppendLine($"{pad}u32: # uint");
+            sb.AppendLine($"{u32.PrettyPrint(indent + 2, hex)}");
+            return sb.ToString().Trim('\n');
+        }
+    }
+}

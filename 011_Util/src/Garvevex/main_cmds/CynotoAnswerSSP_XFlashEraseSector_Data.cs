@@ -1,0 +1,41 @@
+using Util.Structs;
+
+namespace Util.Garvevex.main_cmds {
+  public class CynotoAnswerSSP_XFlashEraseSector_Data: StructWrapper {
+    public const int SizeBits = 32;
+    public const int SizeBytes = 4;
+    private readonly CynotoHeader _header;
+    protected override int SizeBytesLocal { get { return SizeBytes; } }
+    public CynotoHeader header { get {
+      
+      
+      return _header ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.Garvevex.main_cmds.CynotoHeader Util.Garvevex.main_cmds.CynotoAnswerSSP_XFlashEraseSector_Data::header()' is null.");
+    } }
+    
+    
+    
+    /// <summary>
+    /// Answer header shares buffer and bit offset; no other fields follow.
+    /// </summary>
+    public CynotoAnswerSSP_XFlashEraseSector_Data(System.Memory<byte> underlying, int bitIdx): base(underlying, bitIdx) {
+      _header = new CynotoHeader(underlying, bitIdx);
+    }
+    
+    /// <summary>
+    /// Fresh zeroed 4-byte buffer holding only the header.
+    /// </summary>
+    public CynotoAnswerSSP_XFlashEraseSector_Data(): this(new byte[SizeBytes], 0) {
+    }
+    
+    /// <summary>
+    /// Header-only output, indented two extra spaces, final newline trimmed.
+    /// </summary>
+    public override string PrettyPrint(int indent=0, bool hex=false) {
+      string prefix = new string(' ', indent);
+      System.Text.StringBuilder os = new System.Text.StringBuilder();
+      os.AppendLine($"{prefix}header: # CynotoHeader");
+      os.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
+      return os.ToString().Trim('\n') ?? throw new System.InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoAnswerSSP_XFlashEraseSector_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
+    }
+  }
+}

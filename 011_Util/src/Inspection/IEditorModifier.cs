@@ -1,0 +1,7 @@
+namespace Util.Inspection
+{
+    public interface IEditorModifier
+    {
+        void Modify(IEditor editor);
+    }
+}

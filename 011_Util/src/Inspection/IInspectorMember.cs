@@ -1,0 +1,7 @@
+namespace Util.Inspection
+{
+    public interface IInspectorMember
+    {
+        bool IsVisible { get; set; }
+    }
+}

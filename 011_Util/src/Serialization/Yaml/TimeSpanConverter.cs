@@ -1,0 +1,141 @@
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using YamlDotNet.Core;
+using YamlDotNet.Core.Events;
+using YamlDotNet.Serialization;
+
+namespace Util.Serialization.Yaml;
+
+/// <summary>
+/// Reads a TimeSpan either in TimeSpan's own format ("00:01:30") or as a number with a unit
+/// ("250ms", "1.5 h"). Writing uses TimeSpan.ToString, which the first form reads back.
+/// </summary>
+public class TimeSpanConverter : IYamlTypeConverter
+{
+    private static readonly Regex TimeSpanRegex =
+        new(@"(?<time> ([0-9]+.)? [0-9]+) \s? (?<type>[a-zA-Z]+)", RegexOptions.IgnorePatternWhitespace);
+
+    /// <summary>
+    /// Returns false for null or unparsable text. Other exceptions, such as overflow from a huge
+    /// value, still propagate.
+    /// </summary>
+    public static bool TryConvert(string timeSpanText, out TimeSpan result)
+    {
+        try
+        {
+            if (timeSpanText is null)
+            {
+                result = TimeSpan.Zero;
+                return false;
+            }
+
+            result = Convert(timeSpanText);
+            return true;
+        }
+        catch (FormatException)
+        {
+            result = TimeSpan.Zero;
+            return false;
+        }
+    }
+
+    public static TimeSpan Convert(string timeSpanText)
+    {
+        if (timeSpanText is null) throw new ArgumentNullException(nameof(timeSpanText));
+
+        // The standard format is tried first, so a bare "5" is read as 5 days rather than
+        // rejected.
+        if (TimeSpan.TryParse(timeSpanText, out TimeSpan timeSpan)) return timeSpan;
+
+        Match match = TimeSpanRegex.Match(timeSpanText);
+
+        if (!match.Success)
+            throw new FormatException(
+                $"Time specifier {timeSpanText} did not match regex. See {"https://regex101.com/r/14UCBR/3"}.");
+
+        // Invariant culture makes the decimal separator always a dot, e.g. "1.5 h" gives 90
+        // minutes.
+        double num = double.Parse(match.Groups["time"].Value, CultureInfo.InvariantCulture);
+        TimeSpan timeSpan1;
+        // Units match case-insensitively. "M" means minutes, and there is no day unit, so days
+        // must use the standard form.
+        switch (match.Groups["type"].Value.ToUpper())
+        {
+            case "MS":
+                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                break;
+            case "MILLIS":
+                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                break;
+            case "MILLISECOND":
+                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                break;
+            case "MILLISECONDS":
+                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                break;
+            case "S":
+                timeSpan1 = TimeSpan.FromSeconds(num);
+                break;
+            case "SEC":
+                timeSpan1 = TimeSpan.FromSeconds(num);
+                break;
+            case "SECOND":
+                timeSpan1 = TimeSpan.FromSeconds(num);
+                break;
+            case "SECONDS":
+                timeSpan1 = TimeSpan.FromSeconds(num);
+                break;
+            case "M":
+                timeSpan1 = TimeSpan.FromMinutes(num);
+                break;
+            case "MIN":
+                timeSpan1 = TimeSpan.FromMinutes(num);
+                break;
+            case "MINUTE":
+                timeSpan1 = TimeSpan.FromMinutes(num);
+                break;
+            case "MINUTES":
+                timeSpan1 = TimeSpan.FromMinutes(num);
+                break;
+            case "H":
+                timeSpan1 = TimeSpan.FromHours(num);
+                break;
+            case "HOUR":
+                timeSpan1 = TimeSpan.FromHours(num);
+                break;
+            case "HOURS":
+                timeSpan1 = TimeSpan.FromHours(num);
+                break;
+            default:
+                throw new FormatException($"Time specifier {timeSpanText} did not match regex.");
+        }
+
+        return timeSpan1;
+    }
+
+    public bool Accepts(Type type) =>
+        type is not null ? type == typeof(TimeSpan) : throw new ArgumentNullException(nameof(type));
+
+    public object ReadYaml(IParser parser, Type type, ObjectDeserializer rootDeserializer)
+    {
+        if (parser is null) throw new ArgumentNullException(nameof(parser));
+        if (type is null) throw new ArgumentNullException(nameof(type));
+        if (rootDeserializer is null) throw new ArgumentNullException(nameof(rootDeserializer));
+
+        // Consume throws if the node is not a scalar.
+        return Convert(parser.Consume<Scalar>().Value);
+    }
+
+    public void WriteYaml(IEmitter emitter, object value, Type type, ObjectSerializer serializer)
+    {
+        if (emitter is null) throw new ArgumentNullException(nameof(emitter));
+        if (type is null) throw new ArgumentNullException(nameof(type));
+        if (serializer is null) throw new ArgumentNullException(nameof(serializer));
+
+        var timeSpan = (TimeSpan)value;
+
+        // The default format writes 90 seconds as "00:01:30", which TryParse above reads back.
+        emitter.Emit(new Scalar(timeSpan.ToString()));
+    }
+}

@@ -1,0 +1,74 @@
+namespace Util.c3.EmulInterface
+{
+	/// <summary>
+	/// Values fall in bands: below 1000 early start, 1000 to 4000 special modes, 2000 to 2999 fatal
+	/// errors, 10000 to 15999 normal run.
+	/// </summary>
+	public enum MAIN_TASK_STATE : ushort
+	{
+		EARLY_START_START = 0,
+		EARLY_START_VERY_EARLY = 1,
+
+		EARLY_START_INIT_RAMLOG = 5,
+		EARLY_START_LOWMEM_OK = 10,
+		EARLY_START_RAM_OK = 15,
+
+		EARLY_START_PRE_FIRQ_STARTED = 20,
+		EARLY_START_HWINIT_IRQ_USB_ON = 25,
+		EARLY_START_HWINIT_IRQ_ON = 30,
+		EARLY_START_HIGHMEM_OK = 35,
+		EARLY_START_WAIT_FOR_PWR = 40,
+		EARLY_START_PWR_OK = 45,
+		EARLY_START_CAN_OK = 50,
+		EARLY_START_INITED_CPU2 = 55,
+		EARLY_START_INITED_CPU3 = 60,
+
+		EARLY_START_PASS_PRE_MAINLOOP = 998,
+		EARLY_START_END = 999,
+
+		SPEC_CONFIG_GENERAL = 1000,
+		SPEC_CONFIG_BOOTLOADER = 1001,
+		SPEC_CONFIG_CANBUS_DONGLE = 1100,
+
+		/// <summary>
+		/// START and END mark the ends of the range. Test a state with a range check, not by
+		/// equality with one of these.
+		/// </summary>
+		SPEC_FATAL_ERROR_START = 2000,
+
+		SPEC_FATAL_ERROR_NO_USB = 2001,
+		SPEC_FATAL_ERROR_NO_RADIO_CAN = 2002,
+		SPEC_FATAL_ERROR_WITH_COMM = 2003,
+
+		SPEC_FATAL_ERROR_END = 2999,
+
+		SPEC_LISTENER = 3000,
+
+		SPEC_UPDATE_FROM_MEMCARD = 4000,
+
+		/// <summary>
+		/// NRML_PRE1 values count up as the power sequence moves through its steps, from 10049 to
+		/// 10056.
+		/// </summary>
+		NRML_PRE1_START = 10000,
+
+		NRML_PRE1_ENTERED_MAINLOOP = 10001,
+
+		NRML_PRE1_PWRM_DELAY_FOR_START = 10049,
+		NRML_PRE1_PWRM_OFF = 10050,
+		NRML_PRE1_PWRM_DELAY_FOR_PLUSE1_ON = 10051,
+		NRML_PRE1_PWRM_PLUSE1_ON = 10052,
+		NRML_PRE1_PWRM_RLY_PWR_ON = 10053,
+		NRML_PRE1_PWRM_SIOPWR_ON = 10054,
+		NRML_PRE1_PWRM_ALL_TURNED_ON = 10055,
+		NRML_PRE1_PWRM_ALL_OK = 10056,
+
+		NRML_START = 15000,
+
+		NRML_START_ALL_OK_RUN_LOGIC = 15100,
+
+		NRML_RADIO_CAN_CFG = 15200,
+
+		NRML_END = 15999
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace elrolia.Util.Annotations
+{
+    /// <summary>
+    /// Marker only; carries no data.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class RazorWriteMethodAttribute : Attribute {}
+}
