@@ -5,7 +5,7 @@ using Google.Protobuf.Reflection;
 
 namespace Util.C2.Protos;
 
-public sealed class OutputC2 : IMessage<OutputC2>
+public sealed class OutputC2 : IMessage<OutputC2>, IBufferMessage
 {
     private static readonly MessageParser<OutputC2> _parser = new(() => new OutputC2());
     private UnknownFieldSet? _unknownFields;

@@ -5,7 +5,7 @@ using Google.Protobuf.Reflection;
 
 namespace Util.C2.Protos;
 
-public sealed class VariableDef : IMessage<VariableDef>
+public sealed class VariableDef : IMessage<VariableDef>, IBufferMessage
 {
     [DebuggerNonUserCode]
     [GeneratedCode("protoc", null)]
