@@ -1,6 +1,7 @@
 using System;
 using Util;
 using System.Diagnostics;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 
 namespace Serial.Data.Dsg {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using Util;
 using Serial.Data;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 
 namespace Serial.Data.Dsg

@@ -994,6 +994,11 @@ namespace Serial.Data.Dsg
 
 
         /// <summary>
+        /// Reads a table from its own bytes, starting at bit 0.
+        /// </summary>
+        public ProductDescrTableV01(Memory<byte> underlying) : this(underlying, 0) { }
+
+        /// <summary>
         /// The parameterless form allocates a zero-filled buffer of exactly SizeBytes, starting at
         /// bit 0.
         /// </summary>

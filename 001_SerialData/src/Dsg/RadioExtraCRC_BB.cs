@@ -1,5 +1,6 @@
 using Util;
 using System;
+using System.Diagnostics.CodeAnalysis;
 namespace Serial.Data.Dsg
 {
     /// <remarks>

@@ -2,6 +2,7 @@ namespace Serial.Data.Dsg
 {
     using System;
     using System.Diagnostics;
+    using Serial.Data.Garvevex;
     using Serial.Data.Structs;
     using Util;
 

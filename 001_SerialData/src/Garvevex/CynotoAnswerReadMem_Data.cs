@@ -1,4 +1,5 @@
 namespace Serial.Data.Garvevex;
+using Serial.Data.Dsg;
 using Serial.Data.Structs;
 
 using System;

@@ -1,5 +1,6 @@
 namespace Serial.Data.Garvevex;
 
+using Serial.Data.Dsg;
 using Serial.Data.Structs;
 using Util;
 

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
 using Util;
-using Util.CodeAnalysis;
+using Serial.Data.Dsg;
 
 namespace Serial.Data.Garvevex
 {

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
-using Util.CodeAnalysis;
+using Serial.Data.Dsg;
 using Serial.Data.Structs;
 using Util;
 

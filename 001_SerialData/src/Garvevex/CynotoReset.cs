@@ -1,6 +1,7 @@
 namespace Serial.Data.Garvevex;
 
 using System;
+using Serial.Data.Dsg;
 using Serial.Data.Structs;
 using Util;
 

@@ -12,17 +12,4 @@ namespace Serial.Data.Old
       SimplifierCpu2 = 3,
       SimplifierCpu3 = 4
    }
-
-   public enum SettingDataType
-   {
-      u8 = 0,
-      u16 = 1,
-      u32 = 2,
-
-      i16 = 3,
-      i32 = 4,
-
-      fp1616 = 5,
-      fp0824 = 6,
-   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Buffers.Binary;
+using System.Diagnostics.CodeAnalysis;
 using NullGuard;
 using Serial.Data.Dsg;
 using Util;

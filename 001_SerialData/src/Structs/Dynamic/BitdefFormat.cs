@@ -15,16 +15,12 @@ public class BitdefFormat {
 	/// Sets the width used to left-pad the binary text. Any type not listed throws when formatting.
 	/// </summary>
 	private int BitsLen => _def.DataTyp switch {
-		DataType.UCHAR => 8,
-		DataType.CHAR => 8,
-		DataType.USHORT => 16,
-		DataType.SHORT => 16,
-		DataType.UINT => 32,
-		DataType.INT => 32,
-		DataType.ULONG => 32,
-		DataType.LONG => 32,
-		DataType.UINT32 => 32,
-		DataType.INT32 => 32,
+		DataType.U8 => 8,
+		DataType.I8 => 8,
+		DataType.U16 => 16,
+		DataType.I16 => 16,
+		DataType.U32 => 32,
+		DataType.I32 => 32,
 		_ => throw new ArgumentOutOfRangeException()
 	};
 	public string Name => _def.Name ?? throw new InvalidOperationException();

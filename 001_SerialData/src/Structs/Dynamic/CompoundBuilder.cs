@@ -47,27 +47,21 @@ public partial class CompoundBuilder {
 	}
 
 	/// <summary>
-	/// Dispatches on the data type. ULONG and LONG are built as pointers, and any type not listed
+	/// Dispatches on the data type. Ptr32 and Fptr32 are built as pointers, and any type not listed
 	/// here throws.
 	/// </summary>
 	private IMember? BuildMember(DsgOutput output, MemberDef memberDef, Memory<byte> underlying, int addrOffset) {
 		return memberDef.DataTyp switch {
-			DataType.BOOL
-				or DataType.UCHAR or DataType.CHAR
-				or DataType.USHORT or DataType.SHORT
-				or DataType.UINT or DataType.INT
-				or DataType.UINT32 or DataType.INT32
-				or DataType.BITFIELD
-				or DataType.ENUM => BuildSimpleMember(output, memberDef, underlying, addrOffset),
+			DataType.Bool
+				or DataType.U8 or DataType.I8
+				or DataType.U16 or DataType.I16
+				or DataType.U32 or DataType.I32
+				or DataType.Bitdef
+				or DataType.Enum => BuildSimpleMember(output, memberDef, underlying, addrOffset),
 			
-			DataType.ULONG or DataType.LONG => BuildPointerMember(output, memberDef, underlying, addrOffset),
+			DataType.Ptr32 or DataType.Fptr32 => BuildPointerMember(output, memberDef, underlying, addrOffset),
 			
-			DataType.STRUCT or DataType.UNION => BuildCompoundMember(output, memberDef, underlying, addrOffset),
-			
-			DataType.INT64 or DataType.UINT64 
-				or DataType.STRING or DataType.DESIGNATORWSTRING
-				or DataType.VECTOR => 
-                BuildSimpleAmFunkingMember(output, memberDef, underlying, addrOffset),
+			DataType.Struct or DataType.Union => BuildCompoundMember(output, memberDef, underlying, addrOffset),
 
 			_ => throw new ArgumentOutOfRangeException()
 		};
@@ -113,14 +107,14 @@ public partial class CompoundBuilder {
 	private SimpleMember BuildSimpleMember(DsgOutput output, MemberDef myMemberDef, Memory<byte> underlying, int addrOffset) {
 		var simple = new SimpleMember(underlying, myMemberDef, addrOffset);
 		switch (myMemberDef.DataTyp) {
-			case DataType.BITFIELD:
+			case DataType.Bitdef:
 				// Bitfield and enum members carry the formatter from the named definition. Their
 				// Type is then overwritten with the underlying storage type.
 				var bitdef = output.Bitdefs.Single(e => e.Name == myMemberDef.Compound);
 				simple.Bitdef = new(bitdef);
 				simple.Type = bitdef.DataTyp;
 				break;
-			case DataType.ENUM:
+			case DataType.Enum:
 				var @enum = output.Enums.Single(e => e.Name == myMemberDef.Compound);
 				simple.Enum = new(@enum);
 				simple.Type = @enum.DataTyp;
@@ -129,6 +123,12 @@ public partial class CompoundBuilder {
 
 		return simple;
 	}
+
+	/// <summary>
+	/// A pointer is shown as the 32-bit address it holds, so it is read like a U32 value.
+	/// </summary>
+	private SimpleMember BuildPointerMember(DsgOutput output, MemberDef myMemberDef, Memory<byte> underlying, int addrOffset) =>
+		new SimpleMember(underlying, myMemberDef, addrOffset) { Type = DataType.U32 };
 
 	private ArrayMember BuildArrayMember(DsgOutput output, MemberDef myMemberDef, Memory<byte> underlying, int addrOffset) {
 		var array = new ArrayMember(underlying, myMemberDef, addrOffset);

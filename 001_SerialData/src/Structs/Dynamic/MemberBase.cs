@@ -26,7 +26,7 @@ namespace Serial.Data.Structs.Dynamic
         
         public bool IsExpanded { get; set; }
         
-        public DataType Type { get; set; } = DataType.Void;
+        public DataType Type { get; set; } = DataType.NoType;
 
         protected MemberBase(Memory<byte> underlying) {
             Underlying = underlying;

@@ -35,27 +35,18 @@ namespace Serial.Data.Structs.Dynamic
                         4 => MySegment.Get<UInt32>(),
                         _ => 0L
                     };
-                case DataType.Uint8:
+                case DataType.U8:
                     return MySegment.Get<byte>();
-                case DataType.Int8:
+                case DataType.I8:
                     return MySegment.Get<sbyte>();
-                case DataType.Uint16:
+                case DataType.U16:
                     return MySegment.Get<UInt16>();
-                case DataType.Int16:
+                case DataType.I16:
                     return MySegment.Get<Int16>();
-                case DataType.Uint32:
+                case DataType.U32:
                     return MySegment.Get<UInt32>();
-                case DataType.Int32:
+                case DataType.I32:
                     return MySegment.Get<Int32>();
-                // All four time types are read as unsigned 32-bit values.
-                case DataType.LongTime:
-                    return MySegment.Get<UInt32>();
-                case DataType.LongSpan:
-                    return MySegment.Get<UInt32>();
-                case DataType.ShortTime:
-                    return MySegment.Get<UInt32>();
-                case DataType.ShortSpan:
-                    return MySegment.Get<UInt32>();
                 default:
                     throw new ArgumentOutOfRangeException();
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics.CodeAnalysis;
 using NullGuard;
 using Protos.TestJigRunner;
 using Util;
