@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Util;
-using Util.Extensions;
 
 namespace Serial.Data.Old
 {

@@ -17,7 +17,7 @@ namespace Serial.Data.Old
             return type == typeof(WriteSetting);
         }
 
-        public object ReadYaml(IParser parser, Type type)
+        public object ReadYaml(IParser parser, Type type, ObjectDeserializer rootDeserializer)
         {
             // Consumes exactly one scalar, so a mapping or sequence in this place throws.
             var scalar = parser.Consume<Scalar>();
@@ -25,7 +25,7 @@ namespace Serial.Data.Old
             return parsedSettingWrite ?? throw new InvalidOperationException();
         }
 
-        public void WriteYaml(IEmitter emitter, object? value, Type type)
+        public void WriteYaml(IEmitter emitter, object? value, Type type, ObjectSerializer serializer)
         {
             var setting = ((WriteSetting?)value) ?? throw new ArgumentNullException();
             // ToString gives back the same text form that ReadYaml parses.
