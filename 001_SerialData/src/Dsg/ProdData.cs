@@ -27,7 +27,7 @@ public class ProdData : StructWrapper
 	public byte cpu_type { get { return this.Underlying.Span[BytePtr + 16]; } set { this.Underlying.Span[BytePtr + 16] = value; } }
 	public ArrayWrapper<byte> pad { get; }
 
-	public ProdData(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+	public ProdData(Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
 	{
 		// ArrayWrapper offsets are in bits while the scalar properties use byte offsets. So 64
 		// bits is byte 8, and the two version bytes fill bytes 8-9, just ahead of num_cpus at byte

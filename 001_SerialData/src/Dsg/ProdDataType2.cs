@@ -43,7 +43,7 @@ public class ProdDataType2 : StructWrapper
 	public uint crc32 { get { return this.Underlying.Get<uint>(BytePtr + 104); } set { this.Underlying.Set<uint>(BytePtr + 104, value); } }
 
 
-	public ProdDataType2(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+	public ProdDataType2(Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
 	{
 		// Bit 24 is byte 3. Its 17 bytes fill bytes 3-19, ending where productChr begins at byte
 		// 20.

@@ -959,7 +959,7 @@ namespace Serial.Data.Dsg
         /// offsets to it, for example 192 + bitIdx for sw_signature. Passing a byte index here
         /// would shift every sub-view.
         /// </summary>
-        public ProductDescrTableV01(Memory<byte> underlying, int bitIdx)
+        public ProductDescrTableV01(Memory<byte> underlying, int bitIdx = 0)
 
 
 
@@ -992,11 +992,6 @@ namespace Serial.Data.Dsg
 
 
 
-
-        /// <summary>
-        /// Reads a table from its own bytes, starting at bit 0.
-        /// </summary>
-        public ProductDescrTableV01(Memory<byte> underlying) : this(underlying, 0) { }
 
         /// <summary>
         /// The parameterless form allocates a zero-filled buffer of exactly SizeBytes, starting at

@@ -48,7 +48,7 @@ namespace Serial.Data.Dsg
         [NotNull] public fw_version fw_cpu2 => pc ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.fw_version Serial.Data.Dsg.RadioGetInfoData::fw_cpu2()' is null.");
         public ushort fatal_error { get => Underlying.Get<ushort>(BytePtr + 56); set => Underlying.Set<ushort>(BytePtr + 56, value); }
         public ushort etc_flags { get => Underlying.Get<ushort>(BytePtr + 58); set => Underlying.Set<ushort>(BytePtr + 58, value); }
-        public RadioGetInfoData( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+        public RadioGetInfoData( Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
         {
             // Bit offsets are byte offsets times 8: cfg_sha1 at byte 8 is bit 64, and
             // settings_sha1 at byte 28 is bit 224.

@@ -47,7 +47,7 @@ namespace Serial.Data.Dsg
         }
 
 
-        public ReadSettingsInfo(Memory<byte> underlying, int bitIdx)
+        public ReadSettingsInfo(Memory<byte> underlying, int bitIdx = 0)
             : base(underlying, bitIdx) {}
 
         public ReadSettingsInfo() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}

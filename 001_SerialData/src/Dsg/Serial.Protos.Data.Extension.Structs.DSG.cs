@@ -26,7 +26,7 @@ namespace Serial.Data.Dsg
         public Util.ArrayWrapper<byte> config_sha1 => _config_sha1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.SimplifierConfigInfo::config_sha1()' is null.");
         public Util.ArrayWrapper<byte> something_2 => _something_2 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.SimplifierConfigInfo::something_2()' is null.");
 
-        public SimplifierConfigInfo(System.Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+        public SimplifierConfigInfo(System.Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
         {
             _something_1 = new Util.ArrayWrapper<byte>(bitIdx, underlying, new int[] { 18 });
             // Bit 144 is byte 18, right after the 18 bytes of something_1. Keep it in step with
@@ -108,7 +108,7 @@ namespace Serial.Data.Dsg
 
         public Util.ArrayWrapper<byte> settings_sha1 => _settings_sha1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.SimplifierSettingsInfo::settings_sha1()' is null.");
 
-        public SimplifierSettingsInfo(System.Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
+        public SimplifierSettingsInfo(System.Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
         {
             // Bit 16 is byte 2, just after the two single-byte fields read through BytePtr and
             // BytePtr + 1.

@@ -36,6 +36,13 @@ namespace Serial.Data.Old
             _data = data;
         }
 
+        /// <summary>
+        /// Reads the bytes straight into the packed layout, so they must be exactly the 24-byte record.
+        /// </summary>
+        public DeviceInformation(byte[] data) : this(StructLayoutHelper.FromBytes<Data>(data))
+        {
+        }
+
         public DeviceInformation(
             ushort swid1,
             ushort swid2,
