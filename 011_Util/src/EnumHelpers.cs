@@ -17,7 +17,7 @@ public static class EnumHelpers
 
     public static Exception UnexpectedEnumException<TEnum>(TEnum theEnumValue) where TEnum : Enum
     {
-        return new Exceptions.UndefinedEnumValueException(typeof(TEnum), theEnumValue)
+        return new Exceptions.UnexpectedEnumValueException(typeof(TEnum), theEnumValue)
                ?? throw new InvalidOperationException("Unexpected null result");
     }
 }

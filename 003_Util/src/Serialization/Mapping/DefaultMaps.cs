@@ -1,6 +1,5 @@
 using System;
 using AutoMapper;
-using AutoMapper.Mappers;
 
 namespace Util.Serialization.Mapping {
     public class DefaultMaps : Profile {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using AutoMapper;
+using JetBrains.Annotations;
 using NullGuard;
 
 namespace Util.Serialization.Mapping {

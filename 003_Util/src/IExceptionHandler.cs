@@ -1,0 +1,12 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Util;
+
+public interface IExceptionHandler
+{
+    /// <summary>
+    /// Returns an ExceptionHandleResult asynchronously, so handling may await before deciding.
+    /// </summary>
+    Task<ExceptionHandleResult> HandleExceptionAsync(Exception ex);
+}
