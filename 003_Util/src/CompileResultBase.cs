@@ -3,13 +3,7 @@ using System.IO;
 using Google.Protobuf;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Protos.Compile.SizeLimit;
-using Protos.ErrorList;
 using Util;
-using Util.Commands;
-using Util.Commands.Expressions;
-using Util.Compiler;
-using Util.Grid;
 
 namespace Util
 {

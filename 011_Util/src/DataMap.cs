@@ -1,4 +1,4 @@
-using ELROLIA.Common.Constant;
+using NullGuard;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,3 +1,4 @@
+using NullGuard;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

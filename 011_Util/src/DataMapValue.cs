@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Util.Extensions;
 using Newtonsoft.Json.Linq;
 
 namespace Util;

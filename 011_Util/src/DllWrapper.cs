@@ -149,11 +149,11 @@ public class DllWrapper : IDisposable
 
         Free();
         foreach (var mgr in _memoryManagerRefs)
-            mgr?.Dispose();
+            ((IDisposable?)mgr)?.Dispose();
         IsDisposed = true;
     }
 
     private nint _pDll;
     private readonly List<UnmanagedMemoryManager<byte>> _memoryManagerRefs;
-    private static readonly ILogger Log = Framework.Logging.GetLogger(MethodBase.GetCurrentMethod()!.DeclaringType!);
+    private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(MethodBase.GetCurrentMethod()!.DeclaringType!);
 }

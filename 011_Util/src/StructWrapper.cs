@@ -1,6 +1,5 @@
 using System;
 using Google.Protobuf;
-using Util.Extensions;
 
 namespace Util;
 

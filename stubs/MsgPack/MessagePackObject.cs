@@ -31,6 +31,10 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
     public static implicit operator MessagePackObject(byte[] value) => new(value);
     public static implicit operator MessagePackObject(int value) => new((long)value);
 
+    public static explicit operator string(MessagePackObject value) => value.AsString();
+    public static explicit operator int(MessagePackObject value) => value.AsInt32();
+    public static explicit operator long(MessagePackObject value) => value.AsInt64();
+
     public bool IsNil => _value is null;
     public bool IsList => _value is IList<MessagePackObject>;
     public bool IsDictionary => _value is MessagePackObjectDictionary;

@@ -3,6 +3,7 @@ using System;
 using System.IO.Compression;
 using System.Linq;
 using Protos;
+using Protos.GarviZa;
 
 namespace Util.Serialization
 {
@@ -68,15 +69,15 @@ namespace Util.Serialization
         public static TypedTimeSpan ToTypedTimeSpan(this TypedTimeSpan_DTO serializable)
         {
             if (serializable is null) throw new ArgumentNullException(nameof(serializable));
-            // The DTO enum reserves 0 for Auto and shifts real units up by one. DTO 3 becomes unit
-            // 2, and Auto becomes unit 0.
+            // The DTO enum reserves 0 for Unspecified and shifts real units up by one. DTO 3
+            // becomes unit 2, and Unspecified becomes unit 0.
             return new TypedTimeSpan(serializable.Duration.ToTimeSpan(),
-                                (TimeDisplayUnit) (serializable.Unit == TimeDisplayUnitDto.Auto ? 0 : serializable.Unit - 1));
+                                (TimeDisplayUnit) (serializable.Unit == TimeDisplayUnitDto.Unspecified ? 0 : serializable.Unit - 1));
         }
 
         public static TypedTimeSpan_DTO ToSerializable(this TypedTimeSpan typedTimeSpan)
         {
-            // The inverse shift: unit 2 is stored as DTO 3, so DTO Auto is never written.
+            // The inverse shift: unit 2 is stored as DTO 3, so DTO Unspecified is never written.
             return new TypedTimeSpan_DTO {Duration = typedTimeSpan.TimeSpan.ToDuration(), Unit = (TimeDisplayUnitDto) typedTimeSpan.DisplayUnit + 1} ??
                 throw new InvalidOperationException();
         }

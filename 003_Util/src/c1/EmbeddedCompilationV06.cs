@@ -159,7 +159,7 @@ namespace Util.c1
                 try
                 {
                     // Any failure while loading or flagging is wrapped in CompileFailedException.
-                    var output = new CfgZipV06(outputZip);
+                    var output = new CfgZipV06(File.OpenRead(outputZip));
 
                     // Iterate over output.Nodes, 
                     foreach (var cfgZipNodeInfoV06 in output.Nodes)

@@ -172,7 +172,7 @@ namespace Util.c1
                 try
                 {
                     // Unlike the other compilation class, relay pins are not flagged here.
-                    var output = new CfgZipV06(zipPath);
+                    var output = new CfgZipV06(File.OpenRead(zipPath));
 
                     return output;
                 }

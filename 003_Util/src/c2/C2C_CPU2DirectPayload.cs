@@ -2,6 +2,7 @@ using System;
 
 using Util;
 using MsgPack.Serialization;
+using Util.c3.EmulInterface;
 using JSON_NS = Newtonsoft.Json;
 using System.Diagnostics;
 

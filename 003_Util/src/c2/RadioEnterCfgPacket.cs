@@ -1,5 +1,5 @@
 using System;
-using Protos.C2;
+using Util.C2.Protos;
 
 namespace Util.c2
 {

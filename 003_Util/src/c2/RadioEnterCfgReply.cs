@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using Protos.C2;
+using Util.C2.Protos;
 
 namespace Util.c2
 {

@@ -34,7 +34,7 @@ public class AnyFactory : IAnyFactory, ITypeLocator
         }
     }
     
-    private static readonly ILogger Log = Framework.Logging.GetLogger(MethodBase.GetCurrentMethod()!.DeclaringType!);
+    private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(MethodBase.GetCurrentMethod()!.DeclaringType!);
 
     private readonly IMapper _mapper;
     private readonly Dictionary<Type, SspAnySerializableInfo> _protoSerializables;

@@ -7,10 +7,10 @@ namespace Util.Serialization.Mapping {
         {
             // Default values map to a null message, and a null message maps back to zero, so a
             // zero TimeSpan, Guid.Empty or default TypedTimeSpan travels as an absent field.
-            CreateMap<TimeSpan, Protos.Duration>().ConvertUsing(ts => ts != default ? Protos.DurationAndTimestampExtensions.ToDuration(ts) : null);
-            CreateMap<Protos.Duration, TimeSpan>().ConvertUsing(ts => ts != null ? Protos.DurationAndTimestampExtensions.ToTimeSpan(ts) : TimeSpan.Zero);
-            CreateMap<TypedTimeSpan, Protos.TypedTimeSpan_DTO>().ConvertUsing(ts => ts != default ? ts.ToSerializable() : null);
-            CreateMap<Protos.TypedTimeSpan_DTO, TypedTimeSpan>().ConvertUsing(ts => ts != null ? ts.ToTypedTimeSpan() : TypedTimeSpan.ZeroMilliseconds);
+            CreateMap<TimeSpan, Protos.GarviZa.Duration>().ConvertUsing(ts => ts != default ? Protos.DurationAndTimestampExtensions.ToDuration(ts) : null);
+            CreateMap<Protos.GarviZa.Duration, TimeSpan>().ConvertUsing(ts => ts != null ? Protos.DurationAndTimestampExtensions.ToTimeSpan(ts) : TimeSpan.Zero);
+            CreateMap<TypedTimeSpan, Protos.GarviZa.TypedTimeSpan_DTO>().ConvertUsing(ts => ts != default ? ts.ToSerializable() : null);
+            CreateMap<Protos.GarviZa.TypedTimeSpan_DTO, TypedTimeSpan>().ConvertUsing(ts => ts != null ? ts.ToTypedTimeSpan() : TypedTimeSpan.ZeroMilliseconds);
             CreateMap<Guid, Protos.Guid_DTO>().ConvertUsing(guid => guid != default ? guid.ToSerializable() : null);
             CreateMap<Protos.Guid_DTO, Guid>().ConvertUsing(guid => guid != null ? guid.ToGuid() : Guid.Empty);
             // Hashes have no default value, so null maps to null in both directions.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using AutoMapper;
-using JetBrains.Annotations;
+using System.Diagnostics.CodeAnalysis;
 using NullGuard;
 
 namespace Util.Serialization.Mapping {

@@ -20,15 +20,15 @@ namespace Util.Serialization.Yaml
 		}
             
 		public bool Deserialize(IParser parser, Type expectedType,
-			Func<IParser, Type, object> nestedObjectDeserializer,
-			out object value)
+			Func<IParser, Type, object?> nestedObjectDeserializer,
+			out object? value, ObjectDeserializer rootDeserializer)
 		{
 			if (parser == null) throw new ArgumentNullException(nameof(parser), $"[NullGuard] {nameof (parser)} is null.");
 			if (expectedType == null) throw new ArgumentNullException(nameof(expectedType), $"[NullGuard] {nameof (expectedType)} is null.");
 			if (nestedObjectDeserializer == null) throw new ArgumentNullException(nameof(nestedObjectDeserializer), $"[NullGuard] {nameof (nestedObjectDeserializer)} is null.");
 			// Validation runs only when the wrapped deserializer handled the node. Otherwise
 			// another deserializer gets its turn.
-			if (_nodeDeserializer.Deserialize(parser, expectedType, nestedObjectDeserializer, out value))
+			if (_nodeDeserializer.Deserialize(parser, expectedType, nestedObjectDeserializer, out value, rootDeserializer))
 			{
 				var validationContext = new ValidationContext(value, null, null);
 				// Passing true checks all property attributes, not only Required. A failure throws

@@ -111,9 +111,9 @@ namespace Util.c3.EmulInterface {
             // crc is 3 single bytes rather than a wider integer, so its byte order is fixed by the
             // array index.
             _crc = new ArrayWrapper<byte>(
-                bitIdx: 424 + bitIdx,
+                bitIndex: 424 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {3}
+                dimensions: new int[] {3}
             ); // Length: 24, High end: BitPtr + 448
         }
         
@@ -142,14 +142,14 @@ namespace Util.c3.EmulInterface {
     
         public RuntimeParameters(Memory<byte> underlying, int bitIdx): base(underlying, bitIdx) {
     
-            // Here elementStride is counted in bits. 32 elements × 16 bits = 512 bits, which is
+            // Here sizeTBits, the element stride, is counted in bits. 32 elements × 16 bits = 512 bits, which is
             // the stated length, and 32 + 512 = 544 = SizeBits. A RadioDropProbability wider than
             // 16 bits would overlap its neighbours.
             _radioDropProbabilities = new CompoundArrayWrapper<RadioDropProbability>(
                 bitIdx: 32 + bitIdx,
-                elementStride: 16,
+                sizeTBits: 16,
                 underlying: underlying,
-                dimensionSizes: new int[] {32}
+                dimensions: new int[] {32}
             ); // Length: 512, High end: BitPtr + 544
         }
         
@@ -245,9 +245,9 @@ namespace Util.c3.EmulInterface {
         public SIOStatusCPU1(Memory<byte> underlying, int bitIdx): base(underlying, bitIdx) {
     
             _sioCurrentDbgBuffer = new ArrayWrapper<ushort>(
-                bitIdx: 320 + bitIdx,
+                bitIndex: 320 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {64}
+                dimensions: new int[] {64}
             ); // Length: 1024, High end: BitPtr + 1344
     
             _rly = new WatchPowerCPU1(
@@ -273,22 +273,22 @@ namespace Util.c3.EmulInterface {
             // ioAdcMin_mV and ioAdcMax_mV each hold 14 ushorts, which is 28 bytes. They sit back
             // to back at bytes 208 and 236.
             _ioAdcMin_mV = new ArrayWrapper<ushort>(
-                bitIdx: 1664 + bitIdx,
+                bitIndex: 1664 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {14}
+                dimensions: new int[] {14}
             ); // Length: 224, High end: BitPtr + 1888
     
             _ioAdcMax_mV = new ArrayWrapper<ushort>(
-                bitIdx: 1888 + bitIdx,
+                bitIndex: 1888 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {14}
+                dimensions: new int[] {14}
             ); // Length: 224, High end: BitPtr + 2112
     
             // This array holds 30 ushorts, 60 bytes, and runs from byte 264 to byte 323.
             _ioRawAdcMinMaxTemp = new ArrayWrapper<ushort>(
-                bitIdx: 2112 + bitIdx,
+                bitIndex: 2112 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {30}
+                dimensions: new int[] {30}
             ); // Length: 480, High end: BitPtr + 2592
         }
         
@@ -565,15 +565,15 @@ namespace Util.c3.EmulInterface {
             ); // Length: 384 , High end: BitPtr + 384
     
             _serialNrs = new ArrayWrapper<uint>(
-                bitIdx: 384 + bitIdx,
+                bitIndex: 384 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {16}
+                dimensions: new int[] {16}
             ); // Length: 512, High end: BitPtr + 896
     
             _signals = new ArrayWrapper<uint>(
-                bitIdx: 896 + bitIdx,
+                bitIndex: 896 + bitIdx,
                 underlying: underlying,
-                dimensionSizes: new int[] {16}
+                dimensions: new int[] {16}
             ); // Length: 512, High end: BitPtr + 1408
         }
         

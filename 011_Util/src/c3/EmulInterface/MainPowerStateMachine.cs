@@ -1,6 +1,4 @@
 using System;
-using BitAwareness;
-using Util.Struct2Class;
 
 namespace Util.c3.EmulInterface {
     /// <summary>
