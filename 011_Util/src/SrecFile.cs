@@ -48,7 +48,7 @@ public partial class SrecFile
     {
         ArgumentNullException.ThrowIfNull(file);
 
-        return new SrecFile(file)!;
+        return new SrecFile(File.OpenRead(file), leaveOpen: false)!;
     }
 
     public static SrecFile FromStream(Stream stream)

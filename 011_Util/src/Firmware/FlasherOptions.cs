@@ -3,7 +3,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
 using Util.c3;
 using Util.Generated;
-using Util.Serialization.Yaml;
+using ELROLIA.Common.Serialization;
 using YamlDotNet.Serialization;
 using YamlDotNet.Serialization.NamingConventions;
 
@@ -48,7 +48,7 @@ public class FlasherOptions
     public static FlasherOptions FromYaml(string yaml)
     {
         // An empty document gives null from the deserializer, so it becomes an exception here.
-        return YamlHelpers.SnakeDeserializer.Deserialize<FlasherOptions>(yaml) ??
+        return YamlHelpers.Deserializer.Deserialize<FlasherOptions>(yaml) ??
                throw new InvalidOperationException();
     }
 }
@@ -108,7 +108,7 @@ public class FlasherNodeOptions
             Ids = Ids?.ToList(),
             BinCollVersionOrGitHash = BinCollVersionOrGitHash,
             GatewayConfigurationsToBeFlashed = GatewayConfigurationsToBeFlashed
-                ?.Select(gw => new GatewayConfig(gw.ToArray()))
+                ?.Select(gw => new GatewayConfig(gw.ToArray(), 0))
                 .ToList(),
             SettingsBlocks = this.SettingsBlocks
                 ?.ToDictionary(b => b.Key, b => b.Value.ToDictionary())

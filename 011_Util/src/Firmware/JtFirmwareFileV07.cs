@@ -109,14 +109,14 @@ public class JtFirmwareFileV07
     {
         var index = GetProductionDataStartIndex(Binary);
         // The record is always taken as a 24-byte window, matching the pd_size written on patch.
-        return new ProductionDataType0xF437C2E6(Binary[index..(index + 24)]);
+        return new ProductionDataType0xF437C2E6(Binary[index..(index + 24)], 0);
     }
 
     public static ProductionDataType0xF437C2E6 ExtractProductionData(byte[] raw)
     {
         var index = GetProductionDataStartIndex(raw);
         raw = raw[index..(index + 24)];
-        return new ProductionDataType0xF437C2E6(raw);
+        return new ProductionDataType0xF437C2E6(raw, 0);
     }
 
     public static int GetProductionDataStartIndex(byte[] raw)
@@ -145,7 +145,7 @@ public class JtFirmwareFileV07
             }
         }
 
-        return (new ProductDescrTableV01(binary[index..(index + 112)]), index);
+        return (new ProductDescrTableV01(binary[index..(index + 112)], 0), index);
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ public class JtFirmwareFileV07
             Binary = Binary.ToArray(),
             FileStartAddress = FileStartAddress,
             FileEndAddress = FileEndAddress,
-            DescrTable = new ProductDescrTableV01(DescrTable.Underlying.ToArray()),
+            DescrTable = new ProductDescrTableV01(DescrTable.Underlying.ToArray(), 0),
             DescrTableIndex = DescrTableIndex,
             FileName = FileName,
             SoftwareVersion = SoftwareVersion

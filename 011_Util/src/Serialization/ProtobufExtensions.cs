@@ -1,6 +1,6 @@
 using System;
 using Google.Protobuf;
-using Sha1 = ELROLIA.Common.Util.Sha1;
+using Sha1 = Util.Sha1;
 
 namespace Util.Serialization;
 

@@ -2,9 +2,9 @@ namespace Util.Structs;
 
 public abstract class CynotoAnsBase : CynotoPktBase
 {
-    public abstract Dsg.main_cmds.CynotoHeader Header { get; }
+    public abstract Garvevex.main_cmds.CynotoHeader Header { get; }
 
-    public bool IsNok => Header.cmd == JtCynotoCmd.Nok;
+    public bool IsNok => Header.cmd == Garvevex.main_cmds.CynotoAnswerNOK.ID;
 
     /// <summary>
     /// Answers are only ever parsed from device bytes, never packed, so packing one throws.
@@ -14,7 +14,7 @@ public abstract class CynotoAnsBase : CynotoPktBase
 
 public abstract class CynotoAnsBaseExt : CynotoPktBase
 {
-    public abstract Dsg.main_cmds.CynotoHeaderAnsExtended Header { get; }
+    public abstract Garvevex.main_cmds.CynotoHeaderAnsExtended Header { get; }
 
     public override void Pack(Span<byte> span) => throw new InvalidOperationException();
 }

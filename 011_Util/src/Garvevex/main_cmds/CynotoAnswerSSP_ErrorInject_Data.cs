@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Util.Garvevex.sizes;
 
 namespace Util.Garvevex.main_cmds {
     /// <summary>

@@ -33,7 +33,7 @@ namespace Util.Garvevex.main_cmds {
     /// Base class reads the answer payload through this property; replacing Data swaps what is
     /// serialized.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

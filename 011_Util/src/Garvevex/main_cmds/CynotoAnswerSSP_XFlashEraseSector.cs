@@ -31,7 +31,7 @@ namespace Util.Garvevex.main_cmds {
     /// <summary>
     /// Gives the base class the current answer payload for reading and printing.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

@@ -31,7 +31,7 @@ namespace Util.Garvevex.main_cmds {
     /// <summary>
     /// Base class reads and prints the answer through this payload.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

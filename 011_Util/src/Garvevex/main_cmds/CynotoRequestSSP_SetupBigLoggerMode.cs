@@ -34,7 +34,7 @@ namespace Util.Garvevex.main_cmds {
     /// Exposes the payload to the base class, which works on this object rather than a copy taken
     /// at construction.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

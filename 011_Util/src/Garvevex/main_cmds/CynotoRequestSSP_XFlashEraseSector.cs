@@ -33,7 +33,7 @@ namespace Util.Garvevex.main_cmds {
     /// <summary>
     /// Base class serializes whatever object Data refers to at call time.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

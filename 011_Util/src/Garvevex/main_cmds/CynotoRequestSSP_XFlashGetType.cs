@@ -32,7 +32,7 @@ namespace Util.Garvevex.main_cmds {
     /// <summary>
     /// Hands the base class the live payload object.
     /// </summary>
-    protected override Util.Structs.StructWrapper PktData { get {
+    protected override Util.StructWrapper PktData { get {
       return Data;
     } }
     

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Util.Garvevex.rfm09_cmds.v00_00.structs;
 
 namespace Util.Garvevex.main_cmds;
 

@@ -1,16 +1,9 @@
 using System;
 using System.Text;
-using CynotoHeader = Util.Structs.CynotoHeader;
-using CynotoHeaderReqBase = Util.Structs.CynotoHeaderReqBase;
-using CynotoHeaderCheckResult = Util.Structs.CynotoHeaderCheckResult;
-using CynotoHeaderReqExtended = Util.Structs.CynotoHeaderReqExtended;
-using CynotoHeaderAnsBase = Util.Structs.CynotoHeaderAnsBase;
-using CynotoHeaderAnsExtended = Util.Structs.CynotoHeaderAnsExtended;
 using CynotoReqBase = Util.Structs.CynotoReqBase;
 using CynotoAnsBase = Util.Structs.CynotoAnsBase;
 using CynotoReqBaseExt = Util.Structs.CynotoReqBaseExt;
 using CynotoAnsBaseExt = Util.Structs.CynotoAnsBaseExt;
-using CynotoHeaderAnsExtended_ExtraStatus = Util.Structs.CynotoHeaderAnsExtended_ExtraStatus;
 namespace Util.Garvevex.main_cmds
 {
 public class CynotoAnswerEcho_Data : StructWrapper {
@@ -29,8 +22,8 @@ public ArrayWrapper<byte> data
 	get => _data ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Util.Dsg.main_cmds.CynotoAnswerEcho_Data::data()' is null.");
 }
 public CynotoAnswerEcho_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
-_data = new ArrayWrapper<byte>(BitIdx + 32, Underlying, new int[]{4});
+_header = new CynotoHeader(Underlying, BitPtr + 0);
+_data = new ArrayWrapper<byte>(BitPtr + 32, Underlying, new int[]{4});
 }
 public CynotoAnswerEcho_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -93,7 +86,7 @@ public CynotoHeaderReqExtended header
 	get => _header ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.Dsg.main_cmds.CynotoHeaderReqExtended Util.Dsg.main_cmds.CynotoRequestEchoExt_Data::header()' is null.");
 }
 public CynotoRequestEchoExt_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeaderReqExtended(Underlying, BitIdx + 0);
+_header = new CynotoHeaderReqExtended(Underlying, BitPtr + 0);
 }
 public CynotoRequestEchoExt_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -120,7 +113,7 @@ public CynotoHeaderAnsExtended header
 	get => _header ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.Dsg.main_cmds.CynotoHeaderAnsExtended Util.Dsg.main_cmds.CynotoAnswerEchoExt_Data::header()' is null.");
 }
 public CynotoAnswerEchoExt_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeaderAnsExtended(Underlying, BitIdx + 0);
+_header = new CynotoHeaderAnsExtended(Underlying, BitPtr + 0);
 }
 public CynotoAnswerEchoExt_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -196,7 +189,7 @@ public byte num_blocks
 	set => Underlying.Span[BytePtr+6] = value;
 }
 public CynotoRequestEraseSettings_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
+_header = new CynotoHeader(Underlying, BitPtr + 0);
 }
 public CynotoRequestEraseSettings_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -226,7 +219,7 @@ public CynotoHeader header
 	get => _header ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.Dsg.main_cmds.CynotoHeader Util.Dsg.main_cmds.CynotoAnswerEraseSettings_Data::header()' is null.");
 }
 public CynotoAnswerEraseSettings_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
+_header = new CynotoHeader(Underlying, BitPtr + 0);
 }
 public CynotoAnswerEraseSettings_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -287,7 +280,7 @@ public CynotoHeader header
 	get => _header ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.Dsg.main_cmds.CynotoHeader Util.Dsg.main_cmds.CynotoRequestGetDsgSignature_Data::header()' is null.");
 }
 public CynotoRequestGetDsgSignature_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
+_header = new CynotoHeader(Underlying, BitPtr + 0);
 }
 public CynotoRequestGetDsgSignature_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -319,8 +312,8 @@ public ArrayWrapper<byte> signature
 	get => _signature ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Util.Dsg.main_cmds.CynotoAnswerGetDsgSignature_Data::signature()' is null.");
 }
 public CynotoAnswerGetDsgSignature_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
-_signature = new ArrayWrapper<byte>(BitIdx + 32, Underlying, new int[]{16});
+_header = new CynotoHeader(Underlying, BitPtr + 0);
+_signature = new ArrayWrapper<byte>(BitPtr + 32, Underlying, new int[]{16});
 }
 public CynotoAnswerGetDsgSignature_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 
@@ -388,7 +381,7 @@ public GET_INFO_TYPE which_info
 	set => ByteArrayExtensions.Set<byte>(Underlying, BytePtr+4, (byte)value);
 }
 public CynotoRequestGetUnitInfo_Data(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
-_header = new CynotoHeader(Underlying, BitIdx + 0);
+_header = new CynotoHeader(Underlying, BitPtr + 0);
 }
 public CynotoRequestGetUnitInfo_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0) {}
 

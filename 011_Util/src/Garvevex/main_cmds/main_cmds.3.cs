@@ -20,15 +20,8 @@ namespace Util.Garvevex.main_cmds
     using System.Text;
     using System.Runtime.CompilerServices;
     using Util.Garvevex;
-    using Util.Core;
     using Util;
-    using Util.Costum_Commands;
-    using Util.Routine_setup;
-    using Util.Unit_setup;
     using Util.Structs;
-    using Util.CmdArgs;
-    using Util.Polycom;
-    using Util.Protos;
     
     public class CynotoAnswerWriteMem_Data : StructWrapper
     {
