@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Util;
@@ -7,11 +6,11 @@ namespace Util;
 /// A radio channel, 1 to 16. The radio itself numbers the same channels 11 to 26 (11-based).
 /// Channel 0 is no channel (<see cref="Zero"/>) and is 0 in both numberings.
 /// </summary>
-public readonly record struct RadioChannel(int Channel)
+public sealed record RadioChannel(int Channel)
 {
     public static RadioChannel Zero => new(0);
 
-    public static IEnumerable<RadioChannel> All => Enumerable.Range(1, 16).Select(From1Based);
+    public static RadioChannel[] All => Enumerable.Range(1, 16).Select(From1Based).ToArray();
 
     public static RadioChannel From1Based(int channel) => new(channel);
 

@@ -27,6 +27,11 @@ public readonly struct SerialNumber : IEquatable<SerialNumber>
     public long Value => IsZero ? 0 : WithCtrlDigit(Actual);
     public bool IsZero => Actual == 0;
 
+    /// <summary>
+    /// The 4 bytes of <see cref="Actual"/>, as the radio packets carry the number.
+    /// </summary>
+    public byte[] GetBytes() => Actual.GetBytes();
+
     public SerialNumber(long value)
     {
         ThrowIfInvalid(value);
