@@ -119,6 +119,11 @@ public partial class LogicPageView : INotifyPropertyChanged
     //
     #region Move
 
+    private void ElementItem_DragStarted(object sender, ElementDragStartedEventArgs e)
+    {
+        GraphViewModel.OnBlockDragStarted((LogicBlockViewModel)((FrameworkElement)sender).DataContext);
+    }
+
     private void ElementItem_DragDelta(object sender, ElementDragDeltaEventArgs e)
     {
         GraphViewModel.OnBlockDragging(e.DragVector);
