@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using BitConverter = System.BitConverter;
 using DataType = ELROLIA.Common.Protos.PgDsg.DataType;
 

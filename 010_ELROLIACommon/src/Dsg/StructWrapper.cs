@@ -3,11 +3,11 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using Google.Protobuf;
-using ELROLIA.Common.Extensions;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg;
 

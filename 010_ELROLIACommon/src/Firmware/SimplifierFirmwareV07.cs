@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Firmware
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ELROLIA.Common.Garvevex;
+namespace ELROLIA.Common.Dsg;
 
 /// <summary>
 ///     Only for requests with extended header i.e. firmware flash or spi writing.

@@ -10,7 +10,7 @@ public static class FwInfoExt
     /// <summary>
     ///     Outputs Software version from given PDT
     /// </summary>
-    public static JTSoftwareVersion SoftwareVersion(this Generated._main.ProductDescrTableV01 table)
+    public static JTSoftwareVersion SoftwareVersion(this Dsg.Generated._main.ProductDescrTableV01 table)
     {
         // The version is built from the major id, the minor id and the first two bytes of
         // sw_version, in that order.

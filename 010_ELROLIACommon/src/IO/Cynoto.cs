@@ -5,6 +5,7 @@ using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO;
 

@@ -15,6 +15,7 @@ using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO;
 

@@ -1,6 +1,5 @@
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Dsg.Generated._main;
-using ELROLIA.Common.Dsg.YamlStructures;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Serialization;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Text;
 
 namespace ELROLIA.Common.Dsg.Generated

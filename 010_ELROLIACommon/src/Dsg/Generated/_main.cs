@@ -2,10 +2,10 @@
 
 using System;
 
-using ELROLIA.Common.Comms.Protocol;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated {
 /// <summary>

@@ -5,6 +5,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using System.Linq;
 using System.Numerics;
 using System;

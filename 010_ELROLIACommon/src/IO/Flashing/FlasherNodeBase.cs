@@ -4,6 +4,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.CANTunneling;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;

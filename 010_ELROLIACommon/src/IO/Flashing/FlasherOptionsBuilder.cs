@@ -2,7 +2,6 @@ using System.IO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ELROLIA.Common.Digital.Structures._main;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;

@@ -4,6 +4,7 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Dsg;
 

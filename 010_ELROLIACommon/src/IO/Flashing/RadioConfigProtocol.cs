@@ -4,6 +4,7 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;

@@ -10,6 +10,7 @@ using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO.Flashing;
 

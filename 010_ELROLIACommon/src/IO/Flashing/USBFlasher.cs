@@ -2,10 +2,7 @@ using Microsoft.Extensions.Logging;
 using Serilog;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Interfaces.Serial;
 using ELROLIA.Common.IO.Old;
-using ELROLIA.Common.IO.Serial;
-using ELROLIA.Common.Pg9;
 using ELROLIA.Common.Util;
 
 namespace ELROLIA.Common.IO.Flashing;

@@ -2,10 +2,7 @@ using System.Text;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Interfaces;
-using ELROLIA.Common.Interfaces.Serial;
 using ELROLIA.Common.IO.Online;
-using ELROLIA.Common.IO.Serial;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Util;
 

@@ -2,10 +2,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Interfaces;
-using ELROLIA.Common.Interfaces.Serial;
 using ELROLIA.Common.IO.Old;
-using ELROLIA.Common.IO.Serial;
 using ELROLIA.Common.Util;
 
 namespace ELROLIA.Common.IO.Flashing;

@@ -4,6 +4,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Dsg.Generated.V06;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO.Old;
 

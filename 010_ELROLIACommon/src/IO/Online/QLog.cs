@@ -5,6 +5,7 @@ using ReactiveUI;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO.Online;
 

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using ELROLIA.Common.Protos.PgDsg;
 
 namespace ELROLIA.Common.IO.Online;

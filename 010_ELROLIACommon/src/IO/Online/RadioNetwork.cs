@@ -7,6 +7,7 @@ using System.Reactive.Subjects;
 using System.Runtime.InteropServices;
 using System.Threading.Channels;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
 using Microsoft.Extensions.Logging;

@@ -3,7 +3,6 @@
 
 using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
-using pbm = global::Google.Protobuf.Metadata;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
 namespace ELROLIA.Common.Protos.PgDsg {

@@ -1,5 +1,5 @@
-using CALRERA.Dsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Text;
 

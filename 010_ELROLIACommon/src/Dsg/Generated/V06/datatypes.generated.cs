@@ -1,6 +1,7 @@
 namespace ELROLIA.Common.Dsg.Generated.V06 {
     using System = global::System;
     using ELROLIA.Common.Util;
+    using ByteArrayExtensions = global::Util.ByteArrayExtensions;
     using ELROLIA.Common.Framework;
     /// <summary>
     /// Production record of 108 bytes (864 bits) laid over a shared buffer. Scalar fields are read

@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// Typed view over a 56-byte block; every accessor reads or writes the shared buffer directly, so

@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// Header of 8 bytes followed by sixteen 8-byte channel entries: 8 + 16 * 8 = 136 bytes.

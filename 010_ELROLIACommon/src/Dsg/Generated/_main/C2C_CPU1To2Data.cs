@@ -35,7 +35,7 @@ public class C2C_CPU1To2Data : StructWrapper
     /// <summary>For detailed payload structure</summary>
     public C2C_CPU1GeneralBlackChannelPkt gbc_to_cpu2 { get; }
     /// <summary>for convenience (only used in case of uncorruptible pkt errors)</summary>
-    public ushort tick_counter_synced_low16 { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 76); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 76, value); }
+    public ushort tick_counter_synced_low16 { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 76); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 76, value); }
     public byte _pad3 { get => Underlying.Span[BytePtr + 78]; set => Underlying.Span[BytePtr + 78] = value; }
     public byte cpu1_simplecan_flags { get => Underlying.Span[BytePtr + 79]; set => Underlying.Span[BytePtr + 79] = value; }
     /// <summary>one of the can channels is a derivative of the hdlc decoded one in cpu2</summary>

@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// Several fields here sit at odd byte offsets, such as memories at 11 and shash at 27, so

@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// Eight bytes in total; the header overlaps the first bytes, and the counter begins at byte 2.

@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// The payload occupies bytes 0 to 7, ahead of the id at byte 8, so the id is four-byte aligned.

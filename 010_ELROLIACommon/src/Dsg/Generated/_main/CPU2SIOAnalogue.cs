@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -21,15 +21,15 @@ public class CPU2SIOAnalogue : StructWrapper
 
     public ushort min_mv
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
 
     }
 
     public ushort max_mv
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value);
 
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -34,22 +34,22 @@ public class CanRadioCommDbgData : StructWrapper
     /// </summary>
     public uint time_since_boot_seconds
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 88);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 88, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 88);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 88, value);
 
     }
 
     public uint rtc_seconds
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 92);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 92, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 92);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 92, value);
 
     }
 
     public ushort radiocan_link_status
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 96);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 96, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 96);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 96, value);
 
     }
 
@@ -59,8 +59,8 @@ public class CanRadioCommDbgData : StructWrapper
     /// </summary>
     public DBG_DATA_FLAGS flags
     {
-        get => (DBG_DATA_FLAGS)ELROLIA.Common.Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr + 98);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr + 98, (byte)value);
+        get => (DBG_DATA_FLAGS)global::Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr + 98);
+        set => global::Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr + 98, (byte)value);
 
     }
 

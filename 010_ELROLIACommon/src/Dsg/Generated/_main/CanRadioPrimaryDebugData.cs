@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -22,22 +22,22 @@ public class CanRadioPrimaryDebugData : StructWrapper
     /// </summary>
     public uint network_id
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 0);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 0, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 0);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 0, value);
 
     }
 
     public uint my_serial_nr
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value);
 
     }
 
     public uint logic_hash
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 8);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 8, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 8);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 8, value);
 
     }
 
@@ -76,22 +76,22 @@ public class CanRadioPrimaryDebugData : StructWrapper
 
     public ushort active_channels
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 24);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 24, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 24);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 24, value);
 
     }
 
     public ushort channel_info
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 26);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 26, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 26);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 26, value);
 
     }
 
     public uint frame_counter_upper
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 28);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 28, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 28);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 28, value);
 
     }
 

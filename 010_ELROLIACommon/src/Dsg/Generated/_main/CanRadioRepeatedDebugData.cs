@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -17,8 +17,8 @@ public class CanRadioRepeatedDebugData : StructWrapper
 
     public ushort io_status
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
 
     }
 
@@ -79,8 +79,8 @@ public class CanRadioRepeatedDebugData : StructWrapper
 
     public ushort radio_link
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 24);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 24, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 24);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 24, value);
 
     }
 

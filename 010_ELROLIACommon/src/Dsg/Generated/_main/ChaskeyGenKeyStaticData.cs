@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -22,8 +22,8 @@ public class ChaskeyGenKeyStaticData : StructWrapper
 
     public uint cfg_id
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 64);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 64, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 64);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 64, value);
 
     }
 
@@ -31,8 +31,8 @@ public class ChaskeyGenKeyStaticData : StructWrapper
 
     public uint node0_restart_session_counter
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 72);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 72, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 72);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 72, value);
 
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -20,15 +20,15 @@ public class CombinedMemoryDbg : StructWrapper
 
     public ushort safe_mem
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 0);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 0, value);
 
     }
 
     public ushort unsafe_mem
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value);
+        get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2);
+        set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value);
 
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Util;
 using System.Numerics;
-using static ELROLIA.Common.Util.ByteArrayExtensions;
+using static global::Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 
@@ -22,29 +22,29 @@ public class CortexM3ExceptionStackFrame : StructWrapper
     /// </summary>
     public uint r0
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 0);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 0, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 0);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 0, value);
 
     }
 
     public uint r1
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value);
 
     }
 
     public uint r2
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 8);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 8, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 8);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 8, value);
 
     }
 
     public uint r3
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 12);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 12, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 12);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 12, value);
 
     }
 
@@ -53,29 +53,29 @@ public class CortexM3ExceptionStackFrame : StructWrapper
     /// </summary>
     public uint r12
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 16);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 16, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 16);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 16, value);
 
     }
 
     public uint lr
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 20);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 20, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 20);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 20, value);
 
     }
 
     public uint pc
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 24);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 24, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 24);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 24, value);
 
     }
 
     public uint psr
     {
-        get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 28);
-        set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 28, value);
+        get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 28);
+        set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 28, value);
 
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using ELROLIA.Common;
-using ELROLIA.Common.Logging;
 using ELROLIA.Common.Util;
 using Serilog;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Text;
 using ELROLIA.Common;
-using ELROLIA.Common.Logging;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using Serilog;
 
 namespace ELROLIA.Common.Dsg.Generated._main

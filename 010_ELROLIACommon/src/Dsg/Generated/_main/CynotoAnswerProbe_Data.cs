@@ -1,7 +1,7 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Text;
-using CALRERA.Dsg;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>

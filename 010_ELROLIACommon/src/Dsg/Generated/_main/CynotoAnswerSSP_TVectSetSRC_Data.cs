@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Runtime.CompilerServices;
 using System.Text;

@@ -4,6 +4,7 @@ using System;
 using System.Text;
 using System.Dynamic;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated._main;
 namespace ELROLIA.Common.Dsg.Generated._main

@@ -1,5 +1,4 @@
 using ELROLIA.Common;
-using ELROLIA.Common.Logging;
 using ELROLIA.Common.Util;
 using Serilog;
 

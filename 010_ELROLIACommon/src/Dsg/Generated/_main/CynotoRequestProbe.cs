@@ -1,5 +1,4 @@
 using ELROLIA.Common.Util;
-using CALRERA.Dsg;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>

@@ -1,7 +1,6 @@
 using ELROLIA.Common.Util;
 using System;
 using System.Text;
-using CALRERA.Dsg;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
 
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Dsg.Gen;
 using ELROLIA.Common.Dsg.Generated._main;
 
 

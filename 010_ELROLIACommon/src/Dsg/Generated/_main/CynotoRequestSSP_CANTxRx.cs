@@ -1,8 +1,7 @@
 #nullable disable
 using System.Text;
-using ELROLIA.Common.Exceptions;
-using ELROLIA.Common.Cynoto;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 

@@ -1,7 +1,5 @@
 using System.Text;
 using ELROLIA.Common.Dsg.Generated._main;
-using ELROLIA.Common.Exceptions;
-using ELROLIA.Common.Cynoto;
 using ELROLIA.Common.Util;
 
 namespace ELROLIA.Common.Dsg.Generated._main;

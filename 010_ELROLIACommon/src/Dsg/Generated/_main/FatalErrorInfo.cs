@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Text;
 
 namespace ELROLIA.Common.Dsg.Generated._main

@@ -25,21 +25,21 @@ public class GeneralBlackChannel : StructWrapper
     /// State and channel type are stored as single bytes and cast to their enums. A byte with no
     /// named enum value still round-trips, and it prints as a number.
     /// </summary>
-    public STATE_GBC_SETUP_COMMUNICATOR state_setup { get => (STATE_GBC_SETUP_COMMUNICATOR)ELROLIA.Common.Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr, (byte)value); }
-    public GBC_CHANNEL_TYPE chn_type { get => (GBC_CHANNEL_TYPE)ELROLIA.Common.Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr + 1); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr + 1, (byte)value); }
+    public STATE_GBC_SETUP_COMMUNICATOR state_setup { get => (STATE_GBC_SETUP_COMMUNICATOR)global::Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr); set => global::Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr, (byte)value); }
+    public GBC_CHANNEL_TYPE chn_type { get => (GBC_CHANNEL_TYPE)global::Util.ByteArrayExtensions.Get<byte>(Underlying, BytePtr + 1); set => global::Util.ByteArrayExtensions.Set<byte>(Underlying, BytePtr + 1, (byte)value); }
     /// <summary>0xFF indicates that uart used to Communicate (CPU2 GBC Channel Idx)</summary>
     public byte black_channel_idx { get => Underlying.Span[BytePtr + 2]; set => Underlying.Span[BytePtr + 2] = value; }
     public byte dtz_communicator_16ms { get => Underlying.Span[BytePtr + 3]; set => Underlying.Span[BytePtr + 3] = value; }
-    public uint communicator_status { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value); }
-    public ushort pad1 { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 8); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 8, value); }
+    public uint communicator_status { get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 4); set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 4, value); }
+    public ushort pad1 { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 8); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 8, value); }
     public byte pad2 { get => Underlying.Span[BytePtr + 10]; set => Underlying.Span[BytePtr + 10] = value; }
     public byte dtz_16ms_gen_tmo_connected { get => Underlying.Span[BytePtr + 11]; set => Underlying.Span[BytePtr + 11] = value; }
-    public uint bad_channel_crc { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 12); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 12, value); }
+    public uint bad_channel_crc { get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 12); set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 12, value); }
     public GBC_ChannelVars_CPU1 vars { get; }
     public GBC_ChannelStatVars_CPU1 stat_vars { get; }
     /// <summary>minus ano pkt</summary>
-    public ushort dbg_num_rx_pkts { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 108); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 108, value); }
-    public ushort _pad3 { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 110); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 110, value); }
+    public ushort dbg_num_rx_pkts { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 108); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 108, value); }
+    public ushort _pad3 { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 110); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 110, value); }
 
     public GeneralBlackChannel(Memory<byte> underlying, int bitIdx)
         : base(underlying, bitIdx)

@@ -21,15 +21,15 @@ public class GeneralBlackChannels : StructWrapper
     protected override int SizeBytesLocal => SizeBytes;
 
 
-    public ushort bad_uart_crc { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr, value); }
-    public ushort uart_num_rx_packets { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value); }
-    public ushort dtz_got_uart_rx_pkt { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 4); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 4, value); }
-    public ushort dtz_master_reset { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 6); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 6, value); }
+    public ushort bad_uart_crc { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr, value); }
+    public ushort uart_num_rx_packets { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 2); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 2, value); }
+    public ushort dtz_got_uart_rx_pkt { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 4); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 4, value); }
+    public ushort dtz_master_reset { get => global::Util.ByteArrayExtensions.Get<ushort>(Underlying, BytePtr + 6); set => global::Util.ByteArrayExtensions.Set<ushort>(Underlying, BytePtr + 6, value); }
     /// <summary>just an indicator that some GBC channel is not in the CONNECTED state, not one-to-one to chn idx</summary>
     public byte channels_in_init_or_probe { get => Underlying.Span[BytePtr + 8]; set => Underlying.Span[BytePtr + 8] = value; }
     public ArrayWrapper<byte> pad { get; }
     public CompoundArrayWrapper<GeneralBlackChannel> channels { get; }
-    public uint bad_uart_packets { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 1804); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 1804, value); }
+    public uint bad_uart_packets { get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 1804); set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 1804, value); }
 
     public GeneralBlackChannels(Memory<byte> underlying, int bitIdx)
         : base(underlying, bitIdx)

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 

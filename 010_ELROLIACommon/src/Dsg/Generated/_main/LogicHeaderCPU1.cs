@@ -24,12 +24,12 @@ public class LogicHeaderCPU1 : StructWrapper
     public LogicHeaderCommon common_header { get; }
     public LogicConfigParameters cfg_params { get; }
     public LogicConfigParametersCPU1 cfg_params_cpu1 { get; }
-    public int memmap { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<int>(Underlying, BytePtr + 1268); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<int>(Underlying, BytePtr + 1268, value); }
+    public int memmap { get => global::Util.ByteArrayExtensions.Get<int>(Underlying, BytePtr + 1268); set => global::Util.ByteArrayExtensions.Set<int>(Underlying, BytePtr + 1268, value); }
     /// <summary>
     /// crc is the final word of the header; anything added to the layout must stay in front of it
     /// for its offset to remain SizeBytes minus 4.
     /// </summary>
-    public uint crc { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 1272); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 1272, value); }
+    public uint crc { get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 1272); set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 1272, value); }
 
     public LogicHeaderCPU1(Memory<byte> underlying, int bitIdx)
         : base(underlying, bitIdx)

@@ -27,8 +27,8 @@ public class LogicHeaderCPU2 : StructWrapper
     /// Same front layout as LogicHeaderCPU1 up to cfg_params, but without the CPU1 block, so memmap
     /// and crc sit at bytes 744 and 748 instead of 1268 and 1272.
     /// </summary>
-    public int memmap { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<int>(Underlying, BytePtr + 744); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<int>(Underlying, BytePtr + 744, value); }
-    public uint crc { get => ELROLIA.Common.Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 748); set => ELROLIA.Common.Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 748, value); }
+    public int memmap { get => global::Util.ByteArrayExtensions.Get<int>(Underlying, BytePtr + 744); set => global::Util.ByteArrayExtensions.Set<int>(Underlying, BytePtr + 744, value); }
+    public uint crc { get => global::Util.ByteArrayExtensions.Get<uint>(Underlying, BytePtr + 748); set => global::Util.ByteArrayExtensions.Set<uint>(Underlying, BytePtr + 748, value); }
 
     /// <summary>
     /// common_header starts at bit 0 and cfg_params at bit 640 (byte 80), the same as in

@@ -1,6 +1,7 @@
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using System;
 using System.Text;
 

@@ -3,6 +3,7 @@ using System.Text;
 using ELROLIA.Common;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main
 {

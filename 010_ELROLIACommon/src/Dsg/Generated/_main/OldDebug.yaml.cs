@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Text;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>
 /// Debug data (old CPU1 GBC_Debug plus CPU2 fields moved from GBC_DebugCPU2)

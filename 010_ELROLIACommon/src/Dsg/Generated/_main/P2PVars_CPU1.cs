@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>
 /// A 40-byte view of peer-to-peer timing state. Fields sit at fixed, partly padded byte offsets:

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>
 /// An 8-byte view of peer-to-peer state using 16-bit timing fields, where P2PVars_CPU1 uses 32-bit

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>
 /// A 136-byte view: channel, pad and slot in bytes 0-3, then two 16-entry ushort arrays, cfg_id,

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>
 /// A 52-byte view: a 32-bit counter field, 16 ushorts and 16 bytes.

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>
 /// A packed 9-byte view: the multi-byte fields begin at odd offsets 1, 5 and 7, with no alignment

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Dsg.Runtime;
+using static Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using System;
 using System.Text;
 

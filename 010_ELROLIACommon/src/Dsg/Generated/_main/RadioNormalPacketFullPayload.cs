@@ -1,6 +1,5 @@
 using System;
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Dsg.Generated._base;
 using ELROLIA.Common.Dsg.Generated;
 
 

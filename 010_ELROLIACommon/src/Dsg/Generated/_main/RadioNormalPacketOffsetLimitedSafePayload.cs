@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Dsg.Runtime;
 namespace ELROLIA.Common.Dsg.Generated._main
 {
     /// <summary>

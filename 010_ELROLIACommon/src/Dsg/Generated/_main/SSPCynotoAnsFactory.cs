@@ -1,5 +1,4 @@
 using System;
-using CALRERA.Dsg;
 using ELROLIA.Common.Util;
 namespace ELROLIA.Common.Dsg.Generated._main;
 /// <summary>

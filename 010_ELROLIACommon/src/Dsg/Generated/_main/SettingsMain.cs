@@ -1,6 +1,6 @@
 using System;
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Dsg.Generated._base;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.Dsg.Generated;
 
 

@@ -3,7 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
     using System;
     using System.Diagnostics.CodeAnalysis;
     using ELROLIA.Common.Util;
-    using static ELROLIA.Common.Util.ByteArrayExtensions;
+    using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
     /// <summary>
     /// Inverted CRC data of a simple CAN packet

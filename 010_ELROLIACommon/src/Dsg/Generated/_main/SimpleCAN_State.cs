@@ -2,6 +2,7 @@ using System;
 using Google.Protobuf;
 using System.Text;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common;
 
 namespace ELROLIA.Common.Dsg.Generated._main {

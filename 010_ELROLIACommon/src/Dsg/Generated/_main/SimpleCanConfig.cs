@@ -1,5 +1,6 @@
 using System.Text;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main;
 

@@ -2,6 +2,7 @@
 
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Text;
 

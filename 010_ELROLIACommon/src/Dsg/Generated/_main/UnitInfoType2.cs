@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 #pragma warning disable CS1591
 

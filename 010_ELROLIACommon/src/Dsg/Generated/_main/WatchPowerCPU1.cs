@@ -3,6 +3,7 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 using System;
 using System.Text;
 using Common.Util;
+using static global::Util.ByteArrayExtensions;
 using System.Buffers.Binary;
 
 

@@ -8,12 +8,8 @@ using ReactiveUI;
 
 using ELROLIA.Common;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.Dsg;
-using ELROLIA.Common.Telem;
-using ELROLIA.Common.Services;
-using ELROLIA.Common.Controls;
-using ELROLIA.Common.ByteTracking;
-using ELROLIA.Common.Extensions;
 
 namespace ELROLIA.Common.Dsg.Generated._main
 {

@@ -2,8 +2,8 @@
 #pragma warning disable All
 using System;
 using System.Text;
-using ELROLIA.Common.HWIntf;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 namespace ELROLIA.Common.Dsg.Generated._main
 {
   /// <summary>

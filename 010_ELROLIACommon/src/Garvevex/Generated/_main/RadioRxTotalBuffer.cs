@@ -1,5 +1,7 @@
 using System;
 using System.Text;
+using ELROLIA.Common.Dsg;
+using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common;
 
 namespace ELROLIA.Common.Garvevex.Generated._main

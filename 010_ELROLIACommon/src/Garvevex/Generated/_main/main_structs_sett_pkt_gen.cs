@@ -1,6 +1,8 @@
 using System;
 using System.Buffers.Binary;
 using System.Text;
+using ELROLIA.Common.Dsg;
+using ELROLIA.Common.Dsg.Generated._main;
 using System.Runtime.CompilerServices;
 using ELROLIA.Common.Util;
 

@@ -1,5 +1,6 @@
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.IO.Online.Simulation;
 
