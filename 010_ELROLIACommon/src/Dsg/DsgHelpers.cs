@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;

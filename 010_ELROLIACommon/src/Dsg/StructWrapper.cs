@@ -4,9 +4,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Google.Protobuf;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Util;
+using Util.Exceptions;
 using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg;
@@ -185,7 +186,7 @@ public class ArrayWrapper<T> : ArrayWrapperPreGeneric, IEnumerable<T>
             }
 
             int rangeInner = ByteAddressOf(index);
-            value.GetBytes().CopyTo(Underlying.Span.Slice(rangeInner, _sizeTBytes));
+            global::Util.StructLayoutHelper.GetBytes(value).CopyTo(Underlying.Span.Slice(rangeInner, _sizeTBytes));
         }
     }
 

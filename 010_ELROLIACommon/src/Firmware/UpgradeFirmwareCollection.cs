@@ -1,5 +1,5 @@
 using Google.Protobuf;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.Protos;
 
 namespace ELROLIA.Common.Firmware

@@ -4,6 +4,7 @@ using System;
 
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated;
+using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 

@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using ByteArrayExtensions = Util.ByteArrayExtensions;

@@ -21,7 +21,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
         public CAN_States(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             // Two 224-bit peripheral states cover bits 0 to 447 relative to bitIdx.
-            can_peripheral_states = new CompoundArrayWrapper<CAN_PeripheralState>(bitIdx, SizeBits: 224, underlying, new int[] { 2 });
+            can_peripheral_states = new CompoundArrayWrapper<CAN_PeripheralState>(bitIdx, 224, underlying, new int[] { 2 });
             // The tunnel state starts right after the array, at bit 448, which is byte 56.
             can_tunnel_state = new CAN_CfgTunnelState(underlying, 448 + bitIdx);
             // The dongle state starts at bit 1120, which is byte 140. It fills the last 96 bits up

@@ -44,7 +44,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             common2 = new MemMapCPUCommon2(underlying, 32 + bitIdx);
             nonsafe_mems = new ConfigCPU1UnsafeMems(underlying, 7712 + bitIdx);
             c3 = new MemMapCPUCommon3(underlying, 13248 + bitIdx);
-            my_data = new CompoundArrayWrapper<UnionIntBlock>(13344 + bitIdx, SizeBits: 32, underlying, new int[] { 64 });
+            my_data = new CompoundArrayWrapper<UnionIntBlock>(13344 + bitIdx, 32, underlying, new int[] { 64 });
             memory_stats = new MemoryStatistics(underlying, 15392 + bitIdx);
             // 16672 bits is byte 2084. The 16 bytes end at 2100, where synced_timer_from_fw is
             // read.

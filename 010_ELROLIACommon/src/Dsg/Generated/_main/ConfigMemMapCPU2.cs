@@ -35,7 +35,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             common1 = new MemMapCPUCommon1(underlying, bitIdx);
             // Unlike CPU1, my_data comes second here: 32 blocks of 32 bits, from bit 32 up to
             // 1056, where common2 starts.
-            my_data = new CompoundArrayWrapper<UnionIntBlock>(32 + bitIdx, SizeBits: 32, underlying, new int[] { 32 });
+            my_data = new CompoundArrayWrapper<UnionIntBlock>(32 + bitIdx, 32, underlying, new int[] { 32 });
             common2 = new MemMapCPUCommon2(underlying, 1056 + bitIdx);
             c3 = new MemMapCPUCommon3(underlying, 8736 + bitIdx);
             // The two IOErrorStat views are 48 bits apart, at 8832 and 8880.

@@ -6,22 +6,6 @@ namespace ELROLIA.Common.Dsg.Generated._main;
 
 
 /// <summary>
-/// Bit flags, one bit per color/mode. The combined members are ORs of single bits, e.g.
-/// RED_GREEN_ON = RED_ON | GREEN_ON = 0b101.
-/// </summary>
-[Flags]
-public enum LED_STATE : byte
-{
-	OFF = 0b0,
-	RED_ON = 0b1,
-	RED_BLINK = 0b10,
-	GREEN_ON = 0b100,
-	GREEN_BLINK = 0b1000,
-	RED_GREEN_ON = 0b101,
-	RED_GREEN_BLINK = 0b1010,
-}
-
-/// <summary>
 /// One-byte LED state view.
 /// </summary>
 public class LedIndication : StructWrapper
@@ -32,8 +16,7 @@ public class LedIndication : StructWrapper
 
 	public LED_STATE type
 	{
-	    // Any byte value is accepted by the cast, including combinations that have no named
-	    // member.
+	    // Any byte value is accepted by the cast, including values that have no named member.
 	    get => (LED_STATE)Underlying.Get<byte>(BytePtr);
 	    set => Underlying.Set(BytePtr,(byte) value);
 	}
@@ -52,8 +35,8 @@ public class LedIndication : StructWrapper
 
         string ws = new string(' ', indent);
         
-        // Hex prints the raw byte. Otherwise Flags formatting prints member names, comma-joined
-        // for combinations with no single named member.
+        // Hex prints the raw byte. Otherwise the member name, or the number for a value with no
+        // named member.
         sb.AppendFormat((ws + "type:").PadRight(40) + "{0,-30} # u8\n",
 	        hex ? $"0x{(byte)type:X2}" : type);
 

@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Text;
 using ELROLIA.Common.Util;
+using ELROLIA.Common.Garvevex.Generated._main;
 using ByteArrayExtensions = global::Util.ByteArrayExtensions;
 
 /// <summary>

@@ -20,7 +20,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
         public RadioNormalPacketFullPayload(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             // Eight 40-bit elements make 320 bits, or 40 bytes, starting at bitIdx.
-            dbg = new CompoundArrayWrapper<RadioSmallPacketPayload00>(bitIdx, SizeBits: 40, underlying, new int[] { 8 });
+            dbg = new CompoundArrayWrapper<RadioSmallPacketPayload00>(bitIdx, 40, underlying, new int[] { 8 });
             // Built at the same bitIdx as dbg, so the safe payload overlaps the dbg elements
             // rather than following them.
             ofsSafePayload = new RadioNormalPacketOffsetFullSafePayload(underlying, bitIdx);

@@ -21,7 +21,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
         {
             // Four 40-bit elements make 160 bits, or 20 bytes. This is half the dbg count of the
             // full payload.
-            dbg = new CompoundArrayWrapper<RadioSmallPacketPayload00>(bitIdx, SizeBits: 40, underlying, new int[] { 4 });
+            dbg = new CompoundArrayWrapper<RadioSmallPacketPayload00>(bitIdx, 40, underlying, new int[] { 4 });
             // Shares bitIdx with dbg, so this view overlaps it rather than following it.
             ofsSafePayload = new RadioNormalPacketOffsetLimitedSafePayload(underlying, bitIdx);
         }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Dynamic;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Util;
+using ELROLIA.Common.Garvevex.Generated._main;
 namespace ELROLIA.Common.Dsg.Generated._main
 {
 /// <summary>

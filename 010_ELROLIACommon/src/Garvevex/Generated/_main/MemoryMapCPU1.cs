@@ -1,9 +1,11 @@
 using System;
 using System.Text;
 using ELROLIA.Common.Dsg;
+using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Garvevex.Generated._main
 {

@@ -5,6 +5,7 @@ using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated._main;
 using System.Runtime.CompilerServices;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Garvevex.Generated._main {
     /// <summary>
