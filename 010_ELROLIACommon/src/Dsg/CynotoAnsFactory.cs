@@ -4,6 +4,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.Dsg;
 

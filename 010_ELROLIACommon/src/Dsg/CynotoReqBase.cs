@@ -1,5 +1,6 @@
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.Dsg;
 

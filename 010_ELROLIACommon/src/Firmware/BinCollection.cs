@@ -6,6 +6,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace ELROLIA.Common.Firmware;
 
@@ -43,7 +44,7 @@ public class BinCollection
         get { return Path.GetFileName(FilePath); }
     }
 
-    public Util.SemanticVersion? SemanticVersion { get; }
+    public global::Util.SemanticVersion? SemanticVersion { get; }
     /// <summary>
     /// Prefers the semantic version; the constructor rejects the case where both are null, so the
     /// throw marks a broken invariant.
@@ -68,7 +69,7 @@ public class BinCollection
 
     public Dictionary<JTSoftwareID, MbdFile> Firmwares { get;  } = new Dictionary<JTSoftwareID, MbdFile>();
 
-    private BinCollection(Util.SemanticVersion? semanticVersion, BinCollectionManifest manifest, string path)
+    private BinCollection(global::Util.SemanticVersion? semanticVersion, BinCollectionManifest manifest, string path)
     {
         SemanticVersion = semanticVersion;
         // A parsed version missing major, minor or patch is rejected; a null version is allowed
@@ -143,7 +144,7 @@ public class BinCollection
             var manifest = GetManifest(archive);
             // The result is ignored: on failure sv stays null and the constructor then needs a git
             // hash.
-            Util.SemanticVersion.TryParse(manifest.Metadata.Version.SemanticVersion, out var sv);
+            global::Util.SemanticVersion.TryParse(manifest.Metadata.Version.SemanticVersion, out var sv);
 
             var bincoll = new BinCollection(sv, manifest, path);
 

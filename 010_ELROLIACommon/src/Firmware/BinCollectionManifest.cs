@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using YamlDotNet.Serialization;
 using YamlDotNet.Serialization.NamingConventions;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace ELROLIA.Common.Firmware;
 
@@ -142,7 +143,7 @@ public class BinCollectionVersion
     /// semantic version or git hash.
     /// </summary>
     public void Verify() {
-        if (Util.SemanticVersion.TryParse(SemanticVersion, out var sv)) {
+        if (global::Util.SemanticVersion.TryParse(SemanticVersion, out var sv)) {
             return;
         }
 

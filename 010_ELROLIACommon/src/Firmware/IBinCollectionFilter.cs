@@ -1,5 +1,6 @@
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace ELROLIA.Common.Firmware;
 

@@ -4,6 +4,7 @@ using ELROLIA.Common.IO;
 using ELROLIA.Common.Protos.MbdFile;
 using ELROLIA.Common.Util;
 using Google.Protobuf;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.Firmware
 {

@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using ByteArrayExtensions = Util.ByteArrayExtensions;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.Firmware
 {

@@ -1,5 +1,6 @@
 using System.Reflection;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace ELROLIA.Common.Framework;
 

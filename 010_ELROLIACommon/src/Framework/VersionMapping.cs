@@ -1,5 +1,6 @@
 using ELROLIA.Common.Util;
 using ELROLIA.Common.Serialization;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace ELROLIA.Common.Framework;
 

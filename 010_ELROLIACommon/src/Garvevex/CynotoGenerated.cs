@@ -45,7 +45,7 @@ public abstract class CynotoReqBaseExt : CynotoPktBase
         PktData.Pack(span[..PktData.Size]);
 
         // Calculate Fletcher-16 for normal data
-        var crc16 = Util.CRC.Fletcher16(span.Slice(4, PktData.Size - 4), (ushort)(span[0] | (span[1] << 8)), Id);
+        var crc16 = global::Util.CRC.Fletcher16(span.Slice(4, PktData.Size - 4), (ushort)(span[0] | (span[1] << 8)), Id);
         // The checksum goes low byte first, right after PktData.
         span[PktData.Size + 0] = (byte)(crc16 >> 0);
         span[PktData.Size + 1] = (byte)(crc16 >> 8);
@@ -57,7 +57,7 @@ public abstract class CynotoReqBaseExt : CynotoPktBase
             ExtData.CopyTo(span[(PktData.Size + 2)..]);
 
             // Calculate Fletcher-32 for extra data
-            var crc32 = Util.CRC.Fletcher32(ExtData);
+            var crc32 = global::Util.CRC.Fletcher32(ExtData);
             System.Buffers.Binary.BinaryPrimitives.WriteUInt32LittleEndian(
                 span[(PktData.Size + 2 + ExtDataLength)..], crc32);
         }

@@ -16,6 +16,7 @@ using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.IO;
 

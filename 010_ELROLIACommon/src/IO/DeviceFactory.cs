@@ -6,6 +6,8 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Util;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO;
 

@@ -1,6 +1,7 @@
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO;
 

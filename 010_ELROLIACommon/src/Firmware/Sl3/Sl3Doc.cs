@@ -1,5 +1,6 @@
 using ELROLIA.Common.Serialization;
 using ELROLIA.Common.Util;
+using Sha1 = Util.Sha1;
 
 namespace ELROLIA.Common.Firmware.Sl3
 {

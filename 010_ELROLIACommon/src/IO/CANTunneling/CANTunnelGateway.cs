@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.IO.CANTunneling;
 

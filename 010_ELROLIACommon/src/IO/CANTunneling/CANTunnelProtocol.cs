@@ -11,6 +11,7 @@ using System.Numerics;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.IO.CANTunneling;
 

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.CANTunneling;
 

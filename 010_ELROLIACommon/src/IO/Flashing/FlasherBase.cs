@@ -87,7 +87,7 @@ public class FlasherNodeResult(FlasherNodeBase flasherNode)
     /// Read through to the node, so these reflect its state when read, not when the result was
     /// made.
     /// </summary>
-    public Util.SerialNumber ID => FlasherNode.ID;
+    public global::Util.SerialNumber ID => FlasherNode.ID;
     public bool Success => FlasherNode.Success;
     public string Status => FlasherNode.Status;
 }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -27,7 +28,7 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
     ///<summary>Cynoto I/O to communicate with the desired device.</summary>
     public abstract CynotoSimplifier? Jab { get; }
 
-    public Util.SerialNumber ID => Options.SerialNumber;
+    public global::Util.SerialNumber ID => Options.SerialNumber;
     public string DisplayID => Options.SerialNumber.ToString();
     public string DisplayName => Options.DisplayName;
 

@@ -7,6 +7,7 @@ using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

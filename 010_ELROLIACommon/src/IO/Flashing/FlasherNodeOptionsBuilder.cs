@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ELROLIA.Common.Util;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Flashing;
 

@@ -9,6 +9,8 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Serialization;
 using ELROLIA.Common.Util;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

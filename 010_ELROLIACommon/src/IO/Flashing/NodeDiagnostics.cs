@@ -1,6 +1,7 @@
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

@@ -12,6 +12,7 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.IO.Online;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Flashing {
     /// <summary>

@@ -7,6 +7,7 @@ using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Dsg;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.IO.Flashing {
     public class RadioConfigPkt {

@@ -11,6 +11,7 @@ using ELROLIA.Common.Properties;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Flashing;
 

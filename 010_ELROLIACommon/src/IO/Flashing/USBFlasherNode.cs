@@ -5,6 +5,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

@@ -4,6 +4,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 

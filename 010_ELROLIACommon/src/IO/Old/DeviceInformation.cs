@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Old;
 

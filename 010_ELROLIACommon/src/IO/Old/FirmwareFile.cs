@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.IO.Old;
 

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using Microsoft.Extensions.Logging;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Old;
 

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Channels;
 using ELROLIA.Common.Util;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Old;
 

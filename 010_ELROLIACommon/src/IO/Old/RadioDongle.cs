@@ -5,6 +5,8 @@ using ELROLIA.Common.Dsg.Generated.V06;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using CRC = Util.CRC;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Old;
 

@@ -1,5 +1,6 @@
 using ELROLIA.Common.Util;
 using ReactiveUI;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Online;
 

@@ -5,6 +5,7 @@ using ELROLIA.Common.Util;
 using System.Diagnostics;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online;
 

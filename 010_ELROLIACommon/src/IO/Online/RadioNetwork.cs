@@ -13,6 +13,8 @@ using ELROLIA.Common.IO.Online;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using YamlDotNet.Core;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online
 {

@@ -4,6 +4,8 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using System.Reactive.Subjects;
 using YamlDotNet.Serialization;
+using CRC = Util.CRC;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online;
 

@@ -1,5 +1,6 @@
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online;
 

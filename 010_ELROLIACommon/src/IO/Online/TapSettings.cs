@@ -239,7 +239,7 @@ public class DsgSettingsBlock
     {
         // The last 4 bytes of the block hold a CRC32 of all bytes before it, seeded with
         // uint.MaxValue, stored in native byte order.
-        uint crc = Util.CRC.CRC32Std(Span[..(Size - 4)], uint.MaxValue);
+        uint crc = global::Util.CRC.CRC32Std(Span[..(Size - 4)], uint.MaxValue);
         System.Runtime.InteropServices.MemoryMarshal.Write(Span.Slice(Size - 4, 4), in crc);
     }
 

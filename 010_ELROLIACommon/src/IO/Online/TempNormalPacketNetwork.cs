@@ -4,6 +4,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online;
 

@@ -1,6 +1,7 @@
 using ELROLIA.Common.Util;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online;
 

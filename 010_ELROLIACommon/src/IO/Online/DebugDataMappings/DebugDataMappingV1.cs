@@ -4,6 +4,7 @@ using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using System;
 using System.Linq;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online.DebugDataMappings
 {

@@ -3,6 +3,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Online.DebugDataMappings;
 
