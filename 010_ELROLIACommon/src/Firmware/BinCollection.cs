@@ -7,6 +7,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using SemanticVersion = Util.SemanticVersion;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.Firmware;
 

@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using ELROLIA.Common.Protos.C3;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Firmware;
 

@@ -3,8 +3,10 @@ using System.Security.Cryptography;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Protos.MbdFile;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using Google.Protobuf;
 using CRC = Util.CRC;
+using static Util.ByteConversions;
 
 namespace ELROLIA.Common.Firmware
 {

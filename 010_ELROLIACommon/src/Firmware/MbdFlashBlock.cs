@@ -1,5 +1,6 @@
 using ELROLIA.Common.Util;
 using System.Runtime.InteropServices;
+using static Util.CRC;
 
 namespace ELROLIA.Common.Firmware
 {

@@ -4,6 +4,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Framework;
 

@@ -17,6 +17,9 @@ using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using CRC = Util.CRC;
+using static Util.ByteConversions;
+using static Util.CRC;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.IO;
 

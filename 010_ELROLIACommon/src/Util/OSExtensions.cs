@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.Util
 {

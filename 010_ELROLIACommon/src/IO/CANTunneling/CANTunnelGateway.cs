@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using CRC = Util.CRC;
+using static Util.ByteConversions;
 
 namespace ELROLIA.Common.IO.CANTunneling;
 

@@ -3,6 +3,7 @@ using System.IO.Ports;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.IO.Drivers;
 

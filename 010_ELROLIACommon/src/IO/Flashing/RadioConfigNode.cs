@@ -13,6 +13,7 @@ using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.IO.Online;
 using RadioChannel = Util.RadioChannel;
+using static Util.CRC;
 
 namespace ELROLIA.Common.IO.Flashing {
     /// <summary>

@@ -8,6 +8,7 @@ using static Util.ByteArrayExtensions;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Dsg;
 using CRC = Util.CRC;
+using static Util.ByteConversions;
 
 namespace ELROLIA.Common.IO.Flashing {
     public class RadioConfigPkt {

@@ -7,6 +7,8 @@ using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using CRC = Util.CRC;
 using RadioChannel = Util.RadioChannel;
+using static Util.ByteConversions;
+using static Util.CRC;
 
 namespace ELROLIA.Common.IO.Old;
 

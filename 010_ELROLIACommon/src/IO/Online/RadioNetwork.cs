@@ -15,6 +15,7 @@ using ReactiveUI;
 using YamlDotNet.Core;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.IO.Online
 {

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using ELROLIA.Common.Protos.PgDsg;
+using static Util.CRC;
 
 namespace ELROLIA.Common.IO.Online;
 

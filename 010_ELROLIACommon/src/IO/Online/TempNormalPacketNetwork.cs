@@ -5,6 +5,7 @@ using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using SerialNumber = Util.SerialNumber;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.IO.Online;
 
