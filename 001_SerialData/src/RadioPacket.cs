@@ -1,5 +1,6 @@
 using System;
 using System.Buffers;
+using ELROLIA.Common.IO.Old;
 using Protos.TestJigRunner;
 using Util;
 
@@ -33,6 +34,20 @@ namespace Serial.Data
         public double TimestampMillis => TimestampMicros / 1000d;
 
         public DateTime TimestampUtc { get; }
+
+        public DateTime TimestampUTC => TimestampUtc;
+
+        /// <summary>
+        /// The host Stopwatch timestamp of the arrival (0 for packets not read from a dongle).
+        /// </summary>
+        public long StopwatchTimestamp { get; }
+
+        /// <summary>
+        /// The dongle's arrival time in micros with its counter wraps undone.
+        /// </summary>
+        public long DongleTimestampMicrosUnwrapped => TimestampMicros;
+
+        public byte Channel11 => Channel.Channel11Based;
         /// <summary>
         /// The drift between the dongle and the app, when did the dongle think this packet arrived
         /// </summary>
@@ -69,6 +84,16 @@ namespace Serial.Data
         }
 
         /// <summary>
+        /// A packet read from a dongle, its arrival time converted to UTC through the anchor.
+        /// </summary>
+        public RadioPacket(TimeAnchor anchor, RadioPacketHeader header, byte[] data)
+            : this(header.RSSI, RadioChannel.From11Based(header.Channel11), header.DongleTimestampMicrosUnwrapped,
+                anchor.ToUtc(header.StopwatchTimestamp), data)
+        {
+            StopwatchTimestamp = header.StopwatchTimestamp;
+        }
+
+        /// <summary>
         /// Returns a suitable string for the object.
         /// </summary>
         public override string
@@ -85,7 +110,7 @@ namespace Serial.Data
                 proto.DongleRssi,
                 RadioChannel.From11Based(proto.Sync.Channel11Based),
                 proto.TimeStampMicrosSinceSync + proto.Sync.TimeRunningDongleMicros,
-                proto.TimeStampUtc,
+                new DateTime(proto.TimeStampUtcTicks, DateTimeKind.Utc),
                 proto.PktData.ToByteArray());
     }
 }

@@ -439,7 +439,7 @@ public class RadioFlasher : FlasherBase
                 if ((node.FlashHashes != null))
                 {
                     var logicHash = opt.Logic.Value.Item3;
-                    if (node.FlashHashes.CPU1.TryGetValue(FLASH_HASH_TYPE.FLASH_HASH_TYPE_APPLICATION_CFG, out FlashHash? logicFlashHashCPU1) && node.FlashHashes.CPU2.TryGetValue(FLASH_HASH_TYPE.FLASH_HASH_TYPE_APPLICATION_CFG, out FlashHash? logicFlashHashCPU2))
+                    if (node.FlashHashes.CPU1.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU1) && node.FlashHashes.CPU2.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU2))
                     {
                         var logicCFGHashRef = logicHash.GetUInt64(0);
                         if ((logicFlashHashCPU1.AsUlong == logicCFGHashRef) && (logicFlashHashCPU2.AsUlong == logicCFGHashRef))

@@ -8,6 +8,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using Microsoft.Extensions.Logging;
 using SerialNumber = Util.SerialNumber;
+using SerialPacket = Serial.V06.SerialPacket;
 
 namespace ELROLIA.Common.IO.Old;
 

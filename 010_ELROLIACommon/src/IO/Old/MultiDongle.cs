@@ -6,6 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Channels;
 using ELROLIA.Common.Util;
 using RadioChannel = Util.RadioChannel;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Old;
 

@@ -9,6 +9,8 @@ using CRC = Util.CRC;
 using RadioChannel = Util.RadioChannel;
 using static Util.ByteConversions;
 using static Util.CRC;
+using RadioPacket = Serial.Data.RadioPacket;
+using SerialPacket = Serial.V06.SerialPacket;
 
 namespace ELROLIA.Common.IO.Old;
 
@@ -333,23 +335,23 @@ public sealed class RadioDongle : BasicReactiveObject, IDisposable
             await PollUpdateSyncPeriodically(ct);
             // Replies shorter than the header plus one length byte mean no packet is waiting, so
             // polling continues until the timeout.
-            if (reply.Data.AsSpan().Length < DongleHeader.Size + 1) continue;
+            if (reply.Data.AsSpan().Length < DongleRadioPktHeader.SizeBytes + 1) continue;
 
-            var header = StructLayoutHelper.FromBytes<DongleHeader>(reply.Data[..6]);
-            var payload = reply.Data[DongleHeader.Size..];
+            var header = new DongleRadioPktHeader(reply.Data[..6]);
+            var payload = reply.Data[DongleRadioPktHeader.SizeBytes..];
 
             // drop invalid payload
             if (payload[0] != payload.Length - 1) return null;
 
             // since dongle dev intentionally added 2 MSBs as version in the dongle, we need to remove them
-            var dmicros = header.Timestamp & 0x07FF_FFFFu;
+            var dmicros = header.time_stamp & 0x07FF_FFFFu;
             var unwrapped = _wrapInfo.Unwrap(dmicros);
             // Maps dongle time through the sync fit to host microseconds, then scales back to
             // Stopwatch ticks.
             var pcmicros = (long)(Sync.GetPCMicrosFromDongleMicros(unwrapped) * (Stopwatch.Frequency / 1000000.0));
 
             var pkthdr = new RadioPacketHeader(
-                pcmicros, unwrapped, header.RSSI, _settings.channel, (byte)ID, (byte)payload.Length);
+                pcmicros, unwrapped, header.rssi, _settings.channel, (byte)ID, (byte)payload.Length);
 
             return new RadioPacket(_timeAnchor, pkthdr, payload);
         } while (sw.Elapsed < timeout);
@@ -541,7 +543,7 @@ public sealed class RadioDongle : BasicReactiveObject, IDisposable
         }
 
         // write the data
-        var subProgress = new SubProgress(progress, 0.10, 0.70);
+        var subProgress = new Progress<double>(p => progress?.Report(0.10 + p * 0.60));
         await WriteFirmwareData(firmware.Data, subProgress);
 
         _logger.LogDebug("Filled buffer, restarting");

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

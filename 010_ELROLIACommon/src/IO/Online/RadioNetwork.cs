@@ -16,6 +16,7 @@ using YamlDotNet.Core;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
 using Util.Exceptions;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online
 {

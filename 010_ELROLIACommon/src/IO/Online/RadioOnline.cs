@@ -6,6 +6,7 @@ using System.Reactive.Subjects;
 using YamlDotNet.Serialization;
 using CRC = Util.CRC;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

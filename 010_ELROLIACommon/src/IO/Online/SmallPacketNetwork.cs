@@ -1,6 +1,7 @@
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

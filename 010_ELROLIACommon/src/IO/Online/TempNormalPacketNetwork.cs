@@ -6,6 +6,7 @@ using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using SerialNumber = Util.SerialNumber;
 using Util.Exceptions;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

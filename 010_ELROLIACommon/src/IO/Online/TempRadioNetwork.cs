@@ -2,6 +2,7 @@ using ELROLIA.Common.Util;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

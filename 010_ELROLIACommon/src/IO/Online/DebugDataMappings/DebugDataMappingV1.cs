@@ -5,6 +5,7 @@ using static Util.ByteArrayExtensions;
 using System;
 using System.Linq;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online.DebugDataMappings
 {

@@ -4,6 +4,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online.DebugDataMappings;
 
