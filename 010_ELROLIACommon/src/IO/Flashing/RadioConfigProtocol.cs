@@ -16,7 +16,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using static ELROLIA.Common.Dsg.Generated._main;
+using ELROLIA.Common.Dsg.Generated._main;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
 

@@ -1,7 +1,7 @@
 using ELROLIA.Common.Dsg.Generated;
 using System.Collections.Generic;
 using System.Linq;
-using static ELROLIA.Common.Dsg.Generated._main;
+using ELROLIA.Common.Dsg.Generated._main;
 
 namespace ELROLIA.Common.IO.Flashing;
 

@@ -1,7 +1,7 @@
 using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Util;
 using System.IO;
-using static ELROLIA.Common.Dsg.Generated._main;
+using ELROLIA.Common.Dsg.Generated._main;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
 

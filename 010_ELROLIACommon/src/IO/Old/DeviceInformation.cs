@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
 using SerialNumber = Util.SerialNumber;
+using StructLayoutHelper = Util.StructLayoutHelper;
 
 namespace ELROLIA.Common.IO.Old;
 

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Buffers;
 using System.Diagnostics.CodeAnalysis;
 using ELROLIA.Common.Dsg.Generated.V06;

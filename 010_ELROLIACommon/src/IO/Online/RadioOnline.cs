@@ -2,6 +2,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Reactive.Subjects;
 using YamlDotNet.Serialization;
 using CRC = Util.CRC;
