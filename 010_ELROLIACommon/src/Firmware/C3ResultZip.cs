@@ -26,7 +26,7 @@ public class C3ResultZip : IDisposable
     /// GetUInt32/GetUInt64 helpers.
     /// </summary>
     public uint LogicHash => Sha256.GetUInt32(0);
-    public ulong LogicHash64 => Sha256.GetUInt64(0);
+    public ulong LogicHash64 => Sha256.Span.GetUInt64();
     public C3TopLevelOutput LogicInfo { get; }
     public int NumNodes { get; }
 

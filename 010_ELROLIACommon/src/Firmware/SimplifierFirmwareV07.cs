@@ -3,6 +3,7 @@ using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
 using ByteArrayExtensions = Util.ByteArrayExtensions;
 using CRC = Util.CRC;
+using ByteConversions = Util.ByteConversions;
 
 namespace ELROLIA.Common.Firmware
 {
@@ -74,7 +75,7 @@ namespace ELROLIA.Common.Firmware
         /// <returns></returns>
         public static int GetProductionDataStartIndex(byte[] raw)
         {
-            var buffer = ByteArrayExtensions.GetBytes(0xF437C2E6);
+            var buffer = ByteConversions.GetBytes(0xF437C2E6);
             // Only 4 byte aligned offsets below 400 are searched, and the image must be at least
             // 400 bytes long or the slice throws.
             for (int i = 0x0; i < 400; i += 4)

@@ -1,6 +1,7 @@
 using ELROLIA.Common.Util;
 using static Util.ByteArrayExtensions;
 using System.Text;
+using static Util.StringConversions;
 
 namespace ELROLIA.Common.Firmware
 {

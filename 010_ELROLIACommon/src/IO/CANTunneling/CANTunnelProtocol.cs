@@ -12,6 +12,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using CRC = Util.CRC;
+using ByteConversions = Util.ByteConversions;
 
 namespace ELROLIA.Common.IO.CANTunneling;
 
@@ -297,8 +298,8 @@ public class CANTunnelProtocol
             {
                 msgs.Add(this.PackMsg(
                     0x14u,
-                    ByteArrayExtensions.GetBytes(crc32)
-                        .Concat(ByteArrayExtensions.GetBytes((ushort)slice.Length))
+                    ByteConversions.GetBytes(crc32)
+                        .Concat(ByteConversions.GetBytes((ushort)slice.Length))
                         .ToArray()));
             }
             await Tunnel.CANTx(msgs, flushRxBuffer: true);

@@ -19,6 +19,7 @@ using System.Threading.Tasks;
 using ELROLIA.Common.Dsg.Generated._main;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
+using ByteConversions = Util.ByteConversions;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -466,7 +467,7 @@ public class RadioConfigProtocol
         }
 
         var tx = new byte[data.Length + 2];
-        ByteArrayExtensions.GetBytes((ushort)sector1024).CopyTo(tx, 0);
+        ByteConversions.GetBytes((ushort)sector1024).CopyTo(tx, 0);
         data.CopyTo(tx, 2);
 
         var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.START_DOWNLOAD, tx);

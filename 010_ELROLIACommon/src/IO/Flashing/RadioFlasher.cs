@@ -441,7 +441,7 @@ public class RadioFlasher : FlasherBase
                     var logicHash = opt.Logic.Value.Item3;
                     if (node.FlashHashes.CPU1.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU1) && node.FlashHashes.CPU2.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU2))
                     {
-                        var logicCFGHashRef = logicHash.GetUInt64(0);
+                        var logicCFGHashRef = BitConverter.ToUInt64(logicHash, 0);
                         if ((logicFlashHashCPU1.AsUlong == logicCFGHashRef) && (logicFlashHashCPU2.AsUlong == logicCFGHashRef))
                         {
                             _logger.LogInformation("Node {node} skip download logic (equal).", node.ID.Value);
