@@ -312,8 +312,8 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
 
                 var fwrespond = await gw.GetFirmwareVersions(ct);
                 _logger.LogDebug("Gateway firmware versions: fwa={Fwa}, fwb={Fwb}, fwc={Fwc}, fwn={Fwn}.",
-                    fwrespond.Fwa, fwrespond.Fwb, fwrespond.Fwc, fwrespond.Fwn);
-                gatewayNode.Firmware = $"fwa={fwrespond.Fwa}, fwb={fwrespond.Fwb}, fwc={fwrespond.Fwc}, fwn={fwrespond.Fwn}.";
+                    fwrespond.FirmwareVersionA, fwrespond.FirmwareVersionB, fwrespond.FirmwareVersionC, fwrespond.FirmwareVersionN);
+                gatewayNode.Firmware = $"fwa={fwrespond.FirmwareVersionA}, fwb={fwrespond.FirmwareVersionB}, fwc={fwrespond.FirmwareVersionC}, fwn={fwrespond.FirmwareVersionN}.";
 
                 gatewayNode.Progress = 0.2;
             }

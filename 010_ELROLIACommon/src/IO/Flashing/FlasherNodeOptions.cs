@@ -36,7 +36,7 @@ public class FlasherNodeOptions
     /// Null means no logic is flashed to this node; when set, it holds the MBD and BCT for the
     /// node's logic index plus the hash of the whole logic archive.
     /// </summary>
-    public (MbdFile mbd, MbdFile bct, byte[] logicBoardHash)? Logic { get; set; } = null;
+    public (MbdFile CPU1File, MbdFile CPU2File, byte[] logicBoardHash)? Logic { get; set; } = null;
 
     /// <summary>
     /// Only an explicit Force counts here; Auto and Prevent both read as false.

@@ -4,6 +4,7 @@ using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Util;
 using SerialNumber = Util.SerialNumber;
+using ELROLIA.Common.Garvevex.Generated._main;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -61,8 +62,8 @@ public class FlasherNodeOptionsBuilder
                 throw new InvalidOperationException("When specifying a logic directly, the logic_index must be specified too.");
             
             // MBD and BCT come from the same index so they belong to the same logic.
-            var mbd = Logic.GetMbd(LogicIndex, MbdFileType.MBD);
-            var bct = Logic.GetMbd(LogicIndex, MbdFileType.BCT);
+            var mbd = Logic.GetMbd(LogicIndex, 1);
+            var bct = Logic.GetMbd(LogicIndex, 2);
             // The hash covers the whole archive, not only the selected logic.
             var hash = Logic.Sha256.ToByteArray();
 

@@ -11,6 +11,7 @@ using ELROLIA.Common.Serialization;
 using ELROLIA.Common.Util;
 using RadioChannel = Util.RadioChannel;
 using SerialNumber = Util.SerialNumber;
+using ELROLIA.Common.Garvevex.Generated._main;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -86,13 +87,13 @@ public class FlasherOptionsBuilder
 
     public FlasherOptionsBuilder WithForceFlashFirmware(bool force)
     {
-        _firmwareFlashForceType = force ? ForceType.Force : ForceType.Prevent;
+        _firmwareFlashForceType = force ? ForceType.Force : ForceType.Skip;
         return this;
     }
 
     public FlasherOptionsBuilder WithForceFlashLogic(bool force)
     {
-        _logicFlashForceType = force ? ForceType.Force : ForceType.Prevent;
+        _logicFlashForceType = force ? ForceType.Force : ForceType.Skip;
         return this;
     }
 

@@ -11,7 +11,7 @@ namespace ELROLIA.Common.IO.Flashing;
 /// </summary>
 public class NodeDiagnostics
 {
-    public SerialNumber ID { get; set; } = null!;
+    public SerialNumber ID { get; set; }
     public string? Name { get; set; }
     public string? DsgHash { get; set; }
     public DsgOutput? DsgProto { get; set; }

@@ -87,7 +87,7 @@ public class QLog : BasicReactiveObject
             return;
         }
         
-        var dftType = hex ? FormatType.Hex : FormatType.Dec;
+        var dftType = hex ? FormatType.Hex : FormatType.Decimal;
         // The display values must be refreshed before they are read into the format arguments.
         MemoryMap.UpdateDisplayValueAll(Underlying.AsSpan()[..MemoryMap.Size], dftType);
         

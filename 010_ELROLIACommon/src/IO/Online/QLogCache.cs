@@ -28,7 +28,7 @@ public class QLogCache
         // KeyNotFoundException.
         if (!_cache.TryGetValue(logDef.Args1, out var memmap))
         {
-            memmap = _cache[logDef.Args1] = DsgMemoryMap.Build(_dsg, logDef.Args1, isDynamic: true);
+            memmap = _cache[logDef.Args1] = DsgMemoryMap.Build(_dsg, logDef.Args1);
             // The first two children are skipped and members starting with "__" are hidden, so
             // only these appear in the default "name={index}" list.
             _formatStrings[logDef] = LoadFormatString(logDef.FormatStr, memmap, memmap.Children.Skip(2).Where(c => !c.MemberName.StartsWith("__")));
