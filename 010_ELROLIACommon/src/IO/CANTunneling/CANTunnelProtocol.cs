@@ -156,7 +156,7 @@ public class CANTunnelProtocol
                 // device type.
                 await Tunnel.CANTx(PackMsg(
                     0x11000000u | myLow24,
-                    extended: true), flushRxBuffer: true);
+                    extended: true), clearRxBuffer: true);
                 var selectAssignReplies = await Tunnel.CANRx(20, TimeSpan.FromMilliseconds(20));
                 foreach (var reply in selectAssignReplies)
                 {
@@ -202,7 +202,7 @@ public class CANTunnelProtocol
 
     public async Task TxGetLowID(CancellationToken ct = default)
     {
-        await Tunnel.CANTx(PackMsg(0x10000000u, extended: true), flushRxBuffer: true);
+        await Tunnel.CANTx(PackMsg(0x10000000u, extended: true), clearRxBuffer: true);
     }
 
     public async Task<bool> CmdAssignSessionID(CANTunnelNode node)
@@ -237,7 +237,7 @@ public class CANTunnelProtocol
         var multi = Enumerable.Repeat(msgFull, times)
             .ToList();
 
-        var cmdResult = await Tunnel.CANTx(multi, flushRxBuffer: true);
+        var cmdResult = await Tunnel.CANTx(multi, clearRxBuffer: true);
         _logger.LogDebug("CmdEnterConfigMode tx current errors: {errors}", cmdResult.TransmitErrorCounter);
         return cmdResult;
     }
@@ -302,7 +302,7 @@ public class CANTunnelProtocol
                         .Concat(ByteConversions.GetBytes((ushort)slice.Length))
                         .ToArray()));
             }
-            await Tunnel.CANTx(msgs, flushRxBuffer: true);
+            await Tunnel.CANTx(msgs, clearRxBuffer: true);
             var ack = await Tunnel.RxOne(TimeSpan.FromMilliseconds(100), node);
             if (ack != null)
             {
@@ -426,8 +426,8 @@ public class CANTunnelProtocol
         List<CAN_Message> pkts = new();
         while (sw.Running)
         {
-            var g = await Tunnel.CANRx(maxCount: 64, 
-                timeoutPerPkt: TimeSpan.FromMilliseconds(0));
+            var g = await Tunnel.CANRx(count: 64, 
+                timeoutArg: TimeSpan.FromMilliseconds(0));
             // Only frames with ID 0x300 plus the node's session ID are kept. For example, session
             // 3 gives ID 0x303. Frames that arrive after the stream is done stay queued in pkts,
             // so the CRC trailer can be found there.
@@ -524,7 +524,7 @@ public class CANTunnelProtocol
             mode = 0xff,
         }.ToArray();
 
-        await Tunnel.CANTx(PackMsg(0x11u, req), flushRxBuffer: true);
+        await Tunnel.CANTx(PackMsg(0x11u, req), clearRxBuffer: true);
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ using ELROLIA.Common.IO;
 using ELROLIA.Common.Dsg;
 using CRC = Util.CRC;
 using static Util.ByteConversions;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Flashing {
     public class RadioConfigPkt {
