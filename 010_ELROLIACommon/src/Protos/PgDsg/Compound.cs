@@ -170,7 +170,7 @@ public sealed partial class Compound : pb::IMessage<Compound>
       int hash = 1;
       // Fields holding their default value are left out of the hash, matching how they are left
       // out of the wire form. Each included field is XORed into a starting value of 1.
-      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.Const) hash ^= DataTyp.GetHashCode();
+      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.NoType) hash ^= DataTyp.GetHashCode();
       if (Name.Length != 0) hash ^= Name.GetHashCode();
       // The members list always contributes to the hash, even when it is empty, because
       // RepeatedField computes its hash from its contents.
@@ -197,10 +197,10 @@ public sealed partial class Compound : pb::IMessage<Compound>
     }
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute, global::System.Runtime.CompilerServices.CompilerGenerated, global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
-      // DataType.Const is treated as the default value here. A Compound whose DataTyp is Const is
-      // never written to the wire and reads back with the same value only because that value is
-      // the default.
-      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.Const) {
+      // DataType.NoType is the default value here. A Compound whose DataTyp is NoType is never
+      // written to the wire and reads back with the same value only because that value is the
+      // default.
+      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.NoType) {
         // Tag 8 is field 1 with wire type 0 (varint), because (1 << 3) | 0 = 8. Changing a field
         // number in this file changes every tag derived from it.
         output.WriteRawTag(8);
@@ -233,7 +233,7 @@ public sealed partial class Compound : pb::IMessage<Compound>
       // The size covers only the fields that InternalWriteTo actually emits, so it must skip the
       // same default values; otherwise length prefixes would not match the written bytes.
       int size = 0;
-      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.Const) {
+      if (DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.NoType) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) DataTyp);
       }
       if (Name.Length != 0) {
@@ -267,7 +267,7 @@ public sealed partial class Compound : pb::IMessage<Compound>
       // Scalar fields are copied only when the other message holds a non-default value. A merge
       // can never reset DataTyp to Const, Packed to false, or BitSize or BitAlign to zero; clear
       // them by assignment instead.
-      if (other.DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.Const) {
+      if (other.DataTyp != global::ELROLIA.Common.Protos.PgDsg.DataType.NoType) {
         DataTyp = other.DataTyp;
       }
       if (other.Name.Length != 0) {
