@@ -3,6 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
+using CRC = Util.CRC;
 
 namespace ELROLIA.Common.Dsg;
 

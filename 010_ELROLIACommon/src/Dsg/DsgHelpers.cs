@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using BitConverter = System.BitConverter;
 using DataType = ELROLIA.Common.Protos.PgDsg.DataType;
 

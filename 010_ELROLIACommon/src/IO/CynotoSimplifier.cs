@@ -15,6 +15,11 @@ using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
+using CRC = Util.CRC;
+using static Util.ByteConversions;
+using static Util.CRC;
+using Util.Exceptions;
 
 namespace ELROLIA.Common.IO;
 

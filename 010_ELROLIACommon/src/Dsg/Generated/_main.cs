@@ -2,10 +2,11 @@
 
 using System;
 
-using ELROLIA.Common.Comms.Protocol;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated;
+using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Dsg.Generated {
 /// <summary>

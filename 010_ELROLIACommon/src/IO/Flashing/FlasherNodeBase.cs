@@ -4,12 +4,14 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.CANTunneling;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using SerialNumber = Util.SerialNumber;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -26,7 +28,7 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
     ///<summary>Cynoto I/O to communicate with the desired device.</summary>
     public abstract CynotoSimplifier? Jab { get; }
 
-    public Util.SerialNumber ID => Options.SerialNumber;
+    public global::Util.SerialNumber ID => Options.SerialNumber;
     public string DisplayID => Options.SerialNumber.ToString();
     public string DisplayName => Options.DisplayName;
 
@@ -310,8 +312,8 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
 
                 var fwrespond = await gw.GetFirmwareVersions(ct);
                 _logger.LogDebug("Gateway firmware versions: fwa={Fwa}, fwb={Fwb}, fwc={Fwc}, fwn={Fwn}.",
-                    fwrespond.Fwa, fwrespond.Fwb, fwrespond.Fwc, fwrespond.Fwn);
-                gatewayNode.Firmware = $"fwa={fwrespond.Fwa}, fwb={fwrespond.Fwb}, fwc={fwrespond.Fwc}, fwn={fwrespond.Fwn}.";
+                    fwrespond.FirmwareVersionA, fwrespond.FirmwareVersionB, fwrespond.FirmwareVersionC, fwrespond.FirmwareVersionN);
+                gatewayNode.Firmware = $"fwa={fwrespond.FirmwareVersionA}, fwb={fwrespond.FirmwareVersionB}, fwc={fwrespond.FirmwareVersionC}, fwn={fwrespond.FirmwareVersionN}.";
 
                 gatewayNode.Progress = 0.2;
             }

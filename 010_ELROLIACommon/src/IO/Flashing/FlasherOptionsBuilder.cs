@@ -2,7 +2,6 @@ using System.IO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ELROLIA.Common.Digital.Structures._main;
 using ELROLIA.Common.Dsg;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Firmware;
@@ -10,6 +9,9 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Serialization;
 using ELROLIA.Common.Util;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
+using ELROLIA.Common.Garvevex.Generated._main;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -85,13 +87,13 @@ public class FlasherOptionsBuilder
 
     public FlasherOptionsBuilder WithForceFlashFirmware(bool force)
     {
-        _firmwareFlashForceType = force ? ForceType.Force : ForceType.Prevent;
+        _firmwareFlashForceType = force ? ForceType.Force : ForceType.Skip;
         return this;
     }
 
     public FlasherOptionsBuilder WithForceFlashLogic(bool force)
     {
-        _logicFlashForceType = force ? ForceType.Force : ForceType.Prevent;
+        _logicFlashForceType = force ? ForceType.Force : ForceType.Skip;
         return this;
     }
 

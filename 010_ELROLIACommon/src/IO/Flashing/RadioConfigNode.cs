@@ -12,6 +12,8 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.IO.Online;
+using RadioChannel = Util.RadioChannel;
+using static Util.CRC;
 
 namespace ELROLIA.Common.IO.Flashing {
     /// <summary>

@@ -4,8 +4,12 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Drivers;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.Dsg;
+using CRC = Util.CRC;
+using static Util.ByteConversions;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Flashing {
     public class RadioConfigPkt {

@@ -4,6 +4,7 @@ using ELROLIA.Common.Dsg.Generated;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Util;
+using ByteArrayExtensions = Util.ByteArrayExtensions;
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -15,7 +16,10 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using static ELROLIA.Common.Dsg.Generated._main;
+using ELROLIA.Common.Dsg.Generated._main;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
+using ByteConversions = Util.ByteConversions;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -463,7 +467,7 @@ public class RadioConfigProtocol
         }
 
         var tx = new byte[data.Length + 2];
-        ByteArrayExtensions.GetBytes((ushort)sector1024).CopyTo(tx, 0);
+        ByteConversions.GetBytes((ushort)sector1024).CopyTo(tx, 0);
         data.CopyTo(tx, 2);
 
         var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.START_DOWNLOAD, tx);

@@ -10,6 +10,8 @@ using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Properties;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
+using RadioChannel = Util.RadioChannel;
 
 namespace ELROLIA.Common.IO.Flashing;
 
@@ -437,9 +439,9 @@ public class RadioFlasher : FlasherBase
                 if ((node.FlashHashes != null))
                 {
                     var logicHash = opt.Logic.Value.Item3;
-                    if (node.FlashHashes.CPU1.TryGetValue(FLASH_HASH_TYPE.FLASH_HASH_TYPE_APPLICATION_CFG, out FlashHash? logicFlashHashCPU1) && node.FlashHashes.CPU2.TryGetValue(FLASH_HASH_TYPE.FLASH_HASH_TYPE_APPLICATION_CFG, out FlashHash? logicFlashHashCPU2))
+                    if (node.FlashHashes.CPU1.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU1) && node.FlashHashes.CPU2.TryGetValue(FLASH_HASH_TYPE.LOGIC_HASH, out FlashHash? logicFlashHashCPU2))
                     {
-                        var logicCFGHashRef = logicHash.GetUInt64(0);
+                        var logicCFGHashRef = BitConverter.ToUInt64(logicHash, 0);
                         if ((logicFlashHashCPU1.AsUlong == logicCFGHashRef) && (logicFlashHashCPU2.AsUlong == logicCFGHashRef))
                         {
                             _logger.LogInformation("Node {node} skip download logic (equal).", node.ID.Value);

@@ -1,4 +1,5 @@
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Buffers;
 using System.Diagnostics.CodeAnalysis;
 using ELROLIA.Common.Dsg.Generated.V06;
@@ -7,6 +8,8 @@ using System.Runtime.CompilerServices;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using Microsoft.Extensions.Logging;
+using SerialNumber = Util.SerialNumber;
+using SerialPacket = Serial.V06.SerialPacket;
 
 namespace ELROLIA.Common.IO.Old;
 

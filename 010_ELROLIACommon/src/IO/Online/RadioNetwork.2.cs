@@ -5,6 +5,8 @@ using ELROLIA.Common.Util;
 using System.Diagnostics;
 using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
+using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

@@ -7,11 +7,16 @@ using System.Reactive.Subjects;
 using System.Runtime.InteropServices;
 using System.Threading.Channels;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using YamlDotNet.Core;
+using RadioChannel = Util.RadioChannel;
+using SerialNumber = Util.SerialNumber;
+using Util.Exceptions;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online
 {

@@ -2,8 +2,12 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 using System.Reactive.Subjects;
 using YamlDotNet.Serialization;
+using CRC = Util.CRC;
+using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online;
 

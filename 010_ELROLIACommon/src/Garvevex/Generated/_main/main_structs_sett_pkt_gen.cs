@@ -1,8 +1,11 @@
 using System;
 using System.Buffers.Binary;
 using System.Text;
+using ELROLIA.Common.Dsg;
+using ELROLIA.Common.Dsg.Generated._main;
 using System.Runtime.CompilerServices;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
 
 namespace ELROLIA.Common.Garvevex.Generated._main {
     /// <summary>

@@ -2,6 +2,9 @@ using System.Runtime.InteropServices;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using static Util.ByteArrayExtensions;
+using SerialNumber = Util.SerialNumber;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace ELROLIA.Common.IO.Online.DebugDataMappings;
 
