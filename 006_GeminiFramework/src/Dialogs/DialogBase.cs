@@ -19,6 +19,13 @@ namespace Gemini.Framework.Dialogs;
 
 public abstract class DialogBase : ViewAware, IDialog
 {
+    /// <summary>
+    /// The OnPropertyChanged forms the subclasses call, raising PropertyChanged as NotifyOfPropertyChange does.
+    /// </summary>
+    protected void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
+
+    protected void OnPropertyChanged<TProperty>(System.Linq.Expressions.Expression<System.Func<TProperty>> property) => NotifyOfPropertyChange(property);
+
     private readonly ILogger<DialogBase> _logger = Logging.GetLogger<DialogBase>();
     private readonly ICommand _closeCommand;
 
@@ -261,7 +268,7 @@ public abstract class DialogBase : ViewAware, IDialog
 
         // The view and window must be built on the UI thread. The returned task completes only
         // after ShowDialogAsync on the window finishes, not when the window opens.
-        Caliburn.Micro.Execute.OnUIThreadAsync(async () =>
+        global::Caliburn.Micro.Execute.OnUIThreadAsync(async () =>
         {
             var view = ViewLocator.LocateForModel(this, null, null);
             Window = EnsureDialogWindowForView(view);

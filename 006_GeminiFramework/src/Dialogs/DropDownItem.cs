@@ -6,7 +6,7 @@ namespace Gemini.Framework.Dialogs
     /// One dropdown entry. DisplayText is what the combo box shows, and Value is the object
     /// returned for it.
     /// </summary>
-    public class DropDownItem : Caliburn.Micro.PropertyChangedBase
+    public class DropDownItem : global::Caliburn.Micro.PropertyChangedBase
     {
         private string _displayText;
         private object _value;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
-using Gemini.Annotations;
+using JetBrains.Annotations;
 using Gemini.Properties;
 
 namespace Gemini.Framework.Dialogs

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Gemini.Annotations;
+using JetBrains.Annotations;
 using Gemini.Framework.Localization;
 
 namespace Gemini.Framework.Dialogs

@@ -1,5 +1,5 @@
 using System;
-using Gemini.Annotations;
+using JetBrains.Annotations;
 
 namespace Gemini.Framework.Dialogs
 {

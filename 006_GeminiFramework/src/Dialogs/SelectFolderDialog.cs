@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
-using Gemini.Annotations;
+using JetBrains.Annotations;
 using MethodBase = System.Reflection.MethodBase;
 
 namespace Gemini.Framework.Dialogs

@@ -9,6 +9,7 @@ using Caliburn.Micro;
 using JetBrains.Annotations;
 using Microsoft.Extensions.Logging;
 using Gemini.Framework.Async;
+using Gemini.Framework.Commands;
 using Gemini.Framework.Util;
 using Gemini.Modules.DialogManager;
 using ELROLIA.Common.Framework;
@@ -25,7 +26,7 @@ public abstract class WindowBase : PropertyChangedBase, IWindow
     protected WindowBase()
     {
         // The close command can always run. Whether the window closes is decided by CanCloseAsync.
-        _closeCommand = new AsyncCommand(TryClose);
+        _closeCommand = new AsyncCommand(TryClose, new RelayExceptionHandler());
     }
 
     public virtual async Task<bool> TryClose()

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Gemini.Framework.Localization;
-using Gemini.Framework.Services;
 using ELROLIA.Common;
 using Util.Inspection;
 using Util.Inspection.Attributes;

@@ -12,6 +12,11 @@ namespace Gemini.Framework.Layout
     /// </summary>
     public abstract class LayoutItemBase : Screen, ILayoutItem
     {
+        /// <summary>
+        /// The OnPropertyChanged form the subclasses call, raising PropertyChanged as NotifyOfPropertyChange does.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
+
         readonly ICommand closeCommand;
 
         public virtual ICommand CloseCommand => closeCommand ?? throw new InvalidOperationException("[NullGuard] Return value of property 'System.Windows.Input.ICommand Gemini.Framework.Layout.LayoutItemBase::CloseCommand()' is null.");

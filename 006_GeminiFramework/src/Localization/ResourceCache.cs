@@ -1,5 +1,6 @@
 using Util.Shared;
 using ELROLIA.Common;
+using Util.Exceptions;
 using Gemini.Framework.Commands;
 using System;
 using System.Collections.Generic;

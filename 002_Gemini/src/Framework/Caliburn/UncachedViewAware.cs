@@ -10,6 +10,11 @@ namespace Gemini.Framework.Caliburn
     /// </summary>
     public class UncachedViewAware : ViewAware
     {
+        /// <summary>
+        /// The OnPropertyChanged form the subclasses call, raising PropertyChanged as NotifyOfPropertyChange does.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
+
         public UncachedViewAware()
         {
             ViewAttached += new

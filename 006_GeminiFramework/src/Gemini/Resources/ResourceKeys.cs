@@ -1,4 +1,6 @@
-namespace Gemini.Resources;
+// In Gemini.Framework.Themes with the themes whose dictionaries use these keys: a namespace Gemini.Resources would hide
+// the class Gemini.Properties.Resources from the code in Gemini.* that reads it as Resources.
+namespace Gemini.Framework.Themes;
 
 public static class ResourceKeys
 {

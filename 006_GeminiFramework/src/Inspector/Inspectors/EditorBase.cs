@@ -15,6 +15,13 @@ namespace Gemini.Framework.Inspector.Inspectors
 	/// </summary>
 	public abstract class EditorBase : PropertyChangedBase, IEditor, IInspectorMember, IDisposable, IOnInspectorChanged, IDataErrorInfo, INotifyPropertyChanged
 	{
+		/// <summary>
+		/// The OnPropertyChanged forms the subclasses call, raising PropertyChanged as NotifyOfPropertyChange does.
+		/// </summary>
+		protected void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
+
+		protected void OnPropertyChanged<TProperty>(System.Linq.Expressions.Expression<System.Func<TProperty>> property) => NotifyOfPropertyChange(property);
+
 		private bool _validateManually;
 
 		private int _inspectorSortOrder;
