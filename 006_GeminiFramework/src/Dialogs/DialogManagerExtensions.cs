@@ -115,7 +115,7 @@ namespace Gemini.Framework.Dialogs
         }
 
         public static Task<MessageDialogResult<DefaultButtonType>> ShowErrorMessage(
-            this IDialogManager dialogManager, string message, DefaultButtonType button1,
+            this IDialogManager dialogManager, string message, DefaultButtonType button1 = DefaultButtonType.OK,
             params DefaultButtonType[] buttons)
         {
             if (dialogManager == null)
@@ -143,7 +143,7 @@ namespace Gemini.Framework.Dialogs
         }
 
         public static Task<MessageDialogResult<DefaultButtonType>> ShowInfoMessage(
-            this IDialogManager dialogManager, string message, DefaultButtonType button1,
+            this IDialogManager dialogManager, string message, DefaultButtonType button1 = DefaultButtonType.OK,
             params DefaultButtonType[] buttons)
         {
             if (dialogManager == null)

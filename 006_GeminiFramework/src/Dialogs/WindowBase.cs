@@ -9,7 +9,6 @@ using Caliburn.Micro;
 using JetBrains.Annotations;
 using Microsoft.Extensions.Logging;
 using Gemini.Framework.Async;
-using Gemini.Framework.Commands;
 using Gemini.Framework.Util;
 using Gemini.Modules.DialogManager;
 using ELROLIA.Common.Framework;
@@ -26,7 +25,7 @@ public abstract class WindowBase : PropertyChangedBase, IWindow
     protected WindowBase()
     {
         // The close command can always run. Whether the window closes is decided by CanCloseAsync.
-        _closeCommand = new AsyncCommand(TryClose, new RelayExceptionHandler());
+        _closeCommand = new AsyncCommand(TryClose);
     }
 
     public virtual async Task<bool> TryClose()

@@ -18,7 +18,7 @@ namespace Gemini.Framework.Async
 
         public IExceptionHandler ExceptionHandler { get; }
 
-        public AsyncCommand(Func<Task> execute, IExceptionHandler exceptionHandler)
+        public AsyncCommand(Func<Task> execute, IExceptionHandler exceptionHandler = null)
         {
             if (execute == null)
             {
@@ -33,7 +33,7 @@ namespace Gemini.Framework.Async
         }
 
 
-        public AsyncCommand(Func<Task> execute, Func<bool> canExecute, IExceptionHandler exceptionHandler)
+        public AsyncCommand(Func<Task> execute, Func<bool> canExecute, IExceptionHandler exceptionHandler = null)
         {
             if (execute == null)
             {

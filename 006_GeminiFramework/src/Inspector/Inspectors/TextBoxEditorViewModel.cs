@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Gemini.Framework.Localization;
 using ELROLIA.Common.Util;
+using Util;
 using Util.Inspection;
 
 namespace Gemini.Framework.Inspector.Inspectors

@@ -20,7 +20,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 			{
 				switch (DisplayUnit)
 				{
-					case TimeDisplayUnit.Millis:
+					case TimeDisplayUnit.Milliseconds:
 						return Value.RoundedMillis;
 					case TimeDisplayUnit.Seconds:
 						return Value.TotalSeconds;
@@ -41,7 +41,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				// The number is read in the current unit, so 2 with Minutes gives 120000 ms.
 				switch (DisplayUnit)
 				{
-					case TimeDisplayUnit.Millis:
+					case TimeDisplayUnit.Milliseconds:
 						Value = TypedTimeSpan.FromMilliseconds(value).RoundedToMillis();
 						break;
 					case TimeDisplayUnit.Seconds:
@@ -111,7 +111,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				switch (newDisplayUnit)
 				{
 					// Unlike the TimeValue setter, this path does not round to milliseconds.
-					case TimeDisplayUnit.Millis: Value = TypedTimeSpan.FromMilliseconds(newTime); break;
+					case TimeDisplayUnit.Milliseconds: Value = TypedTimeSpan.FromMilliseconds(newTime); break;
 					case TimeDisplayUnit.Seconds: Value = TypedTimeSpan.FromSeconds(newTime); break;
 					case TimeDisplayUnit.Minutes: Value = TypedTimeSpan.FromMinutes(newTime); break;
 					case TimeDisplayUnit.Hours: Value = TypedTimeSpan.FromHours(newTime); break;
