@@ -24,6 +24,24 @@ public class ConnectorItem : ContentControl
     internal static readonly RoutedEvent ConnectorDragCompletedEvent = EventManager.RegisterRoutedEvent(
         nameof(ConnectorDragCompleted), RoutingStrategy.Bubble, typeof(ConnectorItemDragCompletedEventHandler), typeof(ConnectorItem));
 
+    internal event ConnectorItemDragStartedEventHandler ConnectorDragStarted
+    {
+        add => AddHandler(ConnectorDragStartedEvent, value);
+        remove => RemoveHandler(ConnectorDragStartedEvent, value);
+    }
+
+    internal event ConnectorItemDraggingEventHandler ConnectorDragging
+    {
+        add => AddHandler(ConnectorDraggingEvent, value);
+        remove => RemoveHandler(ConnectorDraggingEvent, value);
+    }
+
+    internal event ConnectorItemDragCompletedEventHandler ConnectorDragCompleted
+    {
+        add => AddHandler(ConnectorDragCompletedEvent, value);
+        remove => RemoveHandler(ConnectorDragCompletedEvent, value);
+    }
+
 
     static ConnectorItem()
     {

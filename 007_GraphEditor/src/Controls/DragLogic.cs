@@ -61,6 +61,21 @@ public class DragLogic
     private bool _startDragOnMouseMoveFlag;
 
 
+    /// <summary>
+    /// Positions are measured against the element itself.
+    /// </summary>
+    public DragLogic(FrameworkElement frameworkElement)
+        : this(frameworkElement, frameworkElement)
+    {
+    }
+
+    public DragLogic(FrameworkElement frameworkElement, FrameworkElement relativeElement)
+    {
+        _framework = frameworkElement;
+        _relative = relativeElement;
+    }
+
+
     public void Subscribe()
     {
         FrameworkElement.MouseLeftButtonDown += OnMouseLeftButtonDown;

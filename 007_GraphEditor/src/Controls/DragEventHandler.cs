@@ -1,0 +1,3 @@
+namespace GraphEditor.Controls;
+
+public delegate void DragEventHandler(object sender, DragEventArgs e);
