@@ -94,6 +94,17 @@ public class ZoomAndPanControl : ContentControl
     }
 
     /// <summary>
+    /// The whole area takes the mouse, also where no content is drawn, so zooming and panning work
+    /// everywhere in it.
+    /// </summary>
+    protected override HitTestResult? HitTestCore(PointHitTestParameters hitTestParameters)
+    {
+        return new Rect(RenderSize).Contains(hitTestParameters.HitPoint)
+            ? new PointHitTestResult(this, hitTestParameters.HitPoint)
+            : null;
+    }
+
+    /// <summary>
     /// Zooms so that the content point under contentZoomFocus stays where it is on screen.
     /// </summary>
     public void ZoomAboutPoint(double newContentScale, Point contentZoomFocus)
