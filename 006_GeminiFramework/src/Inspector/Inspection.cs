@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Gemini.Framework.Inspector.Conventions;
-using Util.Helpers;
 using Util.Inspection;
 using Util.Inspection.Attributes;
 

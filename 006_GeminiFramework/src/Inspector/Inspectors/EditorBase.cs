@@ -4,7 +4,6 @@ using System.Reflection;
 using Caliburn.Micro;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;
-using Util.Extensions;
 using Util.Inspection;
 
 namespace Gemini.Framework.Inspector.Inspectors
