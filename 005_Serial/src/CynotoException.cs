@@ -1,4 +1,5 @@
 using System;
+using Serial.Data.Structs;
 
 namespace Serial;
 
@@ -14,5 +15,10 @@ public class CynotoException : Exception
         {
             throw new ArgumentNullException(nameof(message));
         }
+    }
+
+    public CynotoException(string message, CynotoPktBase request, CynotoPktBase answer)
+        : this(message)
+    {
     }
 }

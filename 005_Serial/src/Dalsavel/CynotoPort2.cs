@@ -8,14 +8,17 @@ using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Pipelines.Sockets.Unofficial;
 using static Serial.Data.Dsg.PROBE_OP_FLAGS;
+using Serial.Data;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 using Util;
 using Util.Logging;
+using CommErrorCodes = ELROLIA.Common.IO.CynotoNOKCommonCodes;
 
 namespace Serial.Dalsavel {
 public class CynotoPort2 : IDisposable, IAsyncDisposable {
-    private readonly CynotoAnsFactory                   _ansFactory = new();
+    private readonly CynotoAnsFactory                   _ansFactory = new SSPCynotoAnsFactory();
     private readonly IMeasuredDuplexPipe               _pipe;
     private          bool                              _disposed;
 
@@ -34,6 +37,11 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
                     protected PipeReader            Reader => ((IDuplexPipe)this._pipe).Input;
                     protected PipeWriter            Writer => ((IDuplexPipe)this._pipe).Output;
     private static readonly   ILogger                       Log = Logging.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+    public CynotoPort2(TransportStream transportStream) {
+        _transportStream = transportStream;
+        _pipe = (IMeasuredDuplexPipe)StreamConnection.GetDuplex(transportStream);
+    }
 
     /// <summary>
     /// Completes both pipe ends and then disposes the transport; the flag makes repeat calls do
@@ -77,9 +85,9 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
 
             // If answer contains an NOK, retry answer
             if (ansPkt is CynotoAnswerNOK ansNok) {
-                switch ((CynotoAnswerNOK.CommErrorCodes) ansNok.Data.comm_status) {
+                switch ((CommErrorCodes) ansNok.Data.error_code) {
                     // This case is checked first, so an NOK answer is handed back when the caller
-                    // asked for that type, whatever its comm_status.
+                    // asked for that type, whatever its error_code.
                     case var _ when ansPkt is TAns:
                         // Not supported, Unknown CMD, known answer: Return
                         // For some reason, Unknown CMD is actually NOK.MAGIC_MISMATCH... but client library works with answer.status
@@ -87,7 +95,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
 
                     // A magic mismatch means framing was lost; the request is sent again, and the
                     // last try throws instead of continuing.
-                    case CynotoAnswerNOK.CommErrorCodes.MAGIC_MISMATCH:
+                    case CommErrorCodes.UnknownCmd:
                         // Desynced, try again
                         if (i == tries - 1) throw new CynotoException($"Transaction failed with {ansNok.Name}!");
 
@@ -293,7 +301,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
         if (ans.ExtData.Length != 112)
             throw new SerialException( $"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{ptr:x8}, Len: 0x{size:x8}");
 
-        return new ProductDescrTableV01(ans.ExtData);
+        return new ProductDescrTableV01(ans.ExtData, 0);
     }
 
 
@@ -360,14 +368,14 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
         var probeAns = await Probe(ct: ct);
 
         // Returns at once if the bootloader is already active, so no reset is sent.
-        if (probeAns.op_flags.HasFlag(BOOTFW_IS_ACTIVE)) return;
+        if (probeAns.op_flags.HasFlag(IN_BIG_BOOTLOADER)) return;
 
         // Okay, not in bootloader. Try rebooting up to three times
         for (var i = 0; i < 3; i++) {
             Log.Debug("CPU1 not in bootloader, restarting");
-            await Reset(RESET_MAGIC_TYPE.ENTER_Bootloader, ct);
+            await Reset(RESET_MAGIC_TYPE.RESTART_IN_BOOTLOADER, ct);
             probeAns = await Probe(ct: ct);
-            if (probeAns.op_flags.HasFlag(BOOTFW_IS_ACTIVE)) return;
+            if (probeAns.op_flags.HasFlag(IN_BIG_BOOTLOADER)) return;
         }
 
         throw new CynotoException($"Failed to set {DstCpu} in bootloader.");

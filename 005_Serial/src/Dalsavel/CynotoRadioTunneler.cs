@@ -1,6 +1,7 @@
 #nullable enable
 using Serial.Data;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 using Serial.Dalsavel.Gen;
 using Serial.V06;
@@ -15,8 +16,8 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Util;
-using Util.Extensions;
 using Util.Logging;
+using RadioPacket = Serial.Data.RadioPacket;
 
 namespace Serial.Dalsavel {
 	public class CynotoRadioTunneler : ICynotoTransport, IDisposable {
@@ -36,6 +37,12 @@ namespace Serial.Dalsavel {
 		public TimeSpan CommandTimeout { get; set; }
 		public TimeSpan AckTimeout { get; set; }
 		public TimeSpan RadioTimeout { get; set; }
+
+		public CynotoRadioTunneler(Dongle2 dongle) {
+			_dongle = dongle;
+			_ansFactory = new SSPCynotoAnsFactory();
+			_replyBuffer = new byte[70000];
+		}
 
 #pragma warning disable BQ1001
 		public async Task<TAns> CmdAsync<TAns>(CynotoPktBase req, CancellationToken ct = default) where TAns: CynotoPktBase {
@@ -245,8 +252,8 @@ namespace Serial.Dalsavel {
 				if (await HandleReply(reply)) {
 					sw.Restart();
 
-					if (_ansFactory.TryReadAnswer<TAns>(new ReadOnlySequence<byte>(_replyBuffer), out var ans, out _)) {
-						return ans;
+					if (_ansFactory.TryReadAnswer(new ReadOnlySequence<byte>(_replyBuffer), out var ans, out _) && ans is TAns tAns) {
+						return tAns;
 					}
 				}
 			}

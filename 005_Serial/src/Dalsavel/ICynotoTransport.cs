@@ -1,5 +1,6 @@
 using Serial.Data.Structs;
 using Serial.Data.Dsg;
+using CT = System.Threading.CancellationToken;
 
 namespace Serial.Dalsavel;
 

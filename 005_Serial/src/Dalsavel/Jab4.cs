@@ -1,4 +1,5 @@
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
@@ -123,7 +124,7 @@ public class Jab4 : IDisposable {
         if (readMemAns.ExtData.Length != 112)
             throw new SerialException(
                 $"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{ptr:x8}, Len: 0x{len:x8}");
-        return new ProductDescrTableV01(readMemAns.ExtData) ??
+        return new ProductDescrTableV01(readMemAns.ExtData, 0) ??
                throw new InvalidOperationException("failed");
     }
 
@@ -157,15 +158,15 @@ public class Jab4 : IDisposable {
         var probeAns = await Probe(ct: ct);
         // An answer that already reports bootloader mode returns at once, so a device that is
         // already there is not reset.
-        if (probeAns.op_flags.HasFlag(PROBE_OP_FLAGS.PROBE_OP_BOOTLOADER)) //if we are already in bootloader, we're done
+        if (probeAns.op_flags.HasFlag(PROBE_OP_FLAGS.IN_BIG_BOOTLOADER)) //if we are already in bootloader, we're done
             return;
             
         // Up to three reset-to-bootloader requests are made, each followed by a fresh probe,
         // before giving up with an exception.
         for (int i = 0; i < 3; ++i) {
-            await Reset(RESET_MAGIC_TYPE.BL_REQUEST, ct);
+            await Reset(RESET_MAGIC_TYPE.RESTART_IN_BOOTLOADER, ct);
             probeAns = await Probe(ct: ct);
-            if (probeAns.op_flags.HasFlag(PROBE_OP_FLAGS.PROBE_OP_BOOTLOADER))
+            if (probeAns.op_flags.HasFlag(PROBE_OP_FLAGS.IN_BIG_BOOTLOADER))
                 return;
         }
         throw new CynotoException($"Failed to set {Port.DstCpu} in bootloader.");

@@ -9,6 +9,7 @@ using NullGuard;
 
 using Serial.Data;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 
 using Util;
 using Util.c2;
@@ -126,8 +127,8 @@ namespace Serial.Dalsavel
 				Data =
 				{
 					cpu = 2,
-					flags = BBL_UF_FLAGS.BBL_UF_DONT_VERIFY,
-					reset_magic = RESET_MAGIC_TYPE.RESET_PLAIN,
+					flags = BBL_UF_FLAGS.None,
+					reset_magic = RESET_MAGIC_TYPE.RESTART_WARM,
 					flash_addr = cpu2.StartAddress,
 					length = 8192u,
 					pad_val = 0
@@ -146,7 +147,7 @@ namespace Serial.Dalsavel
 
 			Log.Debug("Flashing CPU2 cfg");
 			ReadTimeout = TimeSpan.FromSeconds(5);
-			CynotoAnswerBBLUpdateFirmware cpu2ans = await CmdAsync<CynotoAnswerBBLUpdateFirmware>(msg2, timeout: 3, ct);
+			CynotoAnswerBBLUpdateFirmware cpu2ans = await CmdAsync<CynotoAnswerBBLUpdateFirmware>(msg2, tries: 3, ct);
 			ReadTimeout = TimeSpan.FromSeconds(0.1);
 			Log.Debug("CPU2 cfg flash done");
 
@@ -158,7 +159,7 @@ namespace Serial.Dalsavel
 				Data =
 				{
 					cpu = 0,
-					flags = BBL_UF_FLAGS.BBL_UF_NONE,
+					flags = BBL_UF_FLAGS.None,
 					reset_magic = resetMagic,
 					flash_addr = cpu1.StartAddress,
 					length = 16384u,

@@ -8,7 +8,9 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
+using Serial.Data;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 using Util;
 using Util.Exceptions;
@@ -30,14 +32,22 @@ namespace Serial.Dalsavel
         
         public TextWriter RxTxDebugOutput { get; set; } = TextWriter.Null;
         public int DstCpu { get; set; } = 0;
-        public CynotoAnsFactory AnsFactory { get; } = new CynotoAnsFactory();
+        public CynotoAnsFactory AnsFactory { get; }
         public string PortName { get; }
 
         public TimeSpan ReadTimeout { get; set; } = TimeSpan.FromMilliseconds(1000);
 
         public int CmdTries { get; set; } = 3;
         
-        public bool InBootloader => MainCpuProbeData?.op_flags.HasFlag(PROBE_OP_FLAGS.PROBE_OP_FLAGS_IN_BOOTLOADER) == true;
+        public JabberPort(CynotoAnsFactory ansFactory, string portName, int baud)
+        {
+            AnsFactory = ansFactory;
+            PortName = portName;
+            _baud = baud;
+            OpenPort();
+        }
+
+        public bool InBootloader => MainCpuProbeData?.op_flags.HasFlag(PROBE_OP_FLAGS.IN_BIG_BOOTLOADER) == true;
         
         
         
@@ -272,7 +282,7 @@ namespace Serial.Dalsavel
 
             return ans.Data;
         }
-        public async Task<CynotoAnswerProbe_Data> Reset(RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.RESET_MAGIC_RESET)
+        public async Task<CynotoAnswerProbe_Data> Reset(RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.RESTART_WARM)
         {
             // The flags come from the probe before the reset, since they decide below whether a
             // preamble must be sent after reopening.
@@ -316,7 +326,7 @@ namespace Serial.Dalsavel
                 throw new TimeoutException($"Failed to open port after reset {resetMagic}");
             }
 
-            if (op_flags.HasFlag(PROBE_OP_FLAGS.PROBE_OP_FLAGS_PREAMBLE_WRITE_NEED))
+            if (op_flags.HasFlag(PROBE_OP_FLAGS.RESTART_NEEDS_FF))
                 await WritePreambles(1);
 
             {
@@ -403,7 +413,7 @@ namespace Serial.Dalsavel
                 throw new SerialException($"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{probeData.cdata.product_table_ptr:x8}, Len: 0x{probeData.cdata.product_table_size:x8}");
             }
 
-            return new ProductDescrTableV01(arr.ToArray());
+            return new ProductDescrTableV01(arr.ToArray(), 0);
         }
 
         public async Task<CynotoAnswerWriteMem_Data> WriteMem(uint address, byte[] data)

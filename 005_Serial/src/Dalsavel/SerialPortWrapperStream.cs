@@ -124,7 +124,7 @@ namespace Serial.Dalsavel
             if (_isDisposed)
                 return;
 
-            Log.Debug();
+            Log.Debug("");
 
             lock (_reopenLock)
             {

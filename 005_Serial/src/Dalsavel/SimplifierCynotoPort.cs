@@ -1,6 +1,7 @@
 using Protos;
 using Serial.Data;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Data.Structs;
 using System;
 using System.Buffers.Binary;
@@ -19,7 +20,6 @@ using Util;
 using Util.c2;
 using Util.Logging;
 using static Util.Ext;
-using static Serial.Data.Structs.CynotoBoot;
 namespace Serial.Dalsavel;
 public class SimplifierCynotoPort : CynotoPort2 {
     public SimplifierCynotoPort(TransportStream transportStream) : base(transportStream) {
@@ -28,7 +28,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
     /// <summary>
     /// Dispatches by processor number 1, 2 or 3. Any other value throws before anything is sent.
     /// </summary>
-    public Task FlashFirmware(JtFirmwareFileV07 firmware, int cpu, RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.Nothing, CancellationToken ct = default) {
+    public Task FlashFirmware(JtFirmwareFileV07 firmware, int cpu, RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.NO_RESET, CancellationToken ct = default) {
         if (firmware == null) throw new ArgumentNullException("firmware", "[NullGuard] firmware is null.");
         Task b;
         switch (cpu) {
@@ -92,7 +92,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
                 x.Data.cpu = 0;
                 x.Data.flags = BBL_UF_FLAGS.None;
                 x.Data.pad_val = 0xFF;
-                x.Data.reset_magic = RESET_MAGIC_TYPE.Nothing;
+                x.Data.reset_magic = RESET_MAGIC_TYPE.NO_RESET;
                 x.Data.flash_addr = (uint)(firmware.FileStartAddress + ptr);
             });
 
@@ -113,7 +113,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             // the loop when the start address plus pointer reaches the end address.
             ptr += notFirstChunk.Length;
         }
-        // The first chunk goes last and alone carries Finalize and the caller's reset magic, so
+        // The first chunk goes last and alone carries the caller's reset magic, so
         // the device only finalizes and may reset once every other chunk is written.
         var chunk = bin.Take((int)currentCpu1FirmwareInfo.boot_extbuf_size)
             .ToArray();
@@ -123,7 +123,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             x.Header.ext_address = currentCpu1FirmwareInfo.boot_extbuf_ptr;
             x.Data.length = currentCpu1FirmwareInfo.boot_extbuf_size;
             x.Data.cpu = 0;
-            x.Data.flags = BBL_UF_FLAGS.Finalize;
+            x.Data.flags = BBL_UF_FLAGS.None;
             x.Data.pad_val = 0xFF;
             x.Data.reset_magic = resetMagic;
             x.Data.flash_addr = firmware.FileStartAddress;
@@ -160,7 +160,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
         // binary, unlike the chunked CPU1 path.
         var bblUpdatePkt = new CynotoRequestBBLUpdateFirmware {
             Data = {
-                reset_magic = RESET_MAGIC_TYPE.Nothing,
+                reset_magic = RESET_MAGIC_TYPE.NO_RESET,
                 cpu = 2,
                 length = 0,
                 data_crc = CRC.CRC32(bin),
@@ -171,9 +171,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             x.Header.ext_address = currentCpu1FirmwareInfo.boot_extbuf_ptr;
             x.Header.ext_length = (uint)bin.Length;
             x.ExtData = bin;
-            // The flag depends on the bootloader's external buffer address: CardFlash when it
-            // equals 0x800_0000, Finalize otherwise.
-            x.Data.flags = x.Header.ext_address == 0x800_0000 ? BBL_UF_FLAGS.CardFlash : BBL_UF_FLAGS.Finalize;
+            x.Data.flags = BBL_UF_FLAGS.None;
         });
 
         ReadTimeout = TimeSpan.FromSeconds(10);
@@ -225,8 +223,8 @@ public class SimplifierCynotoPort : CynotoPort2 {
             pkt.ExtData = cfg2.GetBytes();
             pkt.Header.ext_address = probeTable.boot_extbuf_ptr;
             pkt.Data.cpu = 2;
-            pkt.Data.flags = BBL_UF_FLAGS.CardFlash;
-            pkt.Data.reset_magic = RESET_MAGIC_TYPE.Nothing;
+            pkt.Data.flags = BBL_UF_FLAGS.None;
+            pkt.Data.reset_magic = RESET_MAGIC_TYPE.NO_RESET;
             pkt.Data.flash_addr = cfg2.StartAddress;
             pkt.Data.length = 8192;
             pkt.Data.pad_val = 0x00;
@@ -303,7 +301,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
         var readMemAns = await ReadMem(addr, size, ct);
         // The descriptor is parsed from the raw bytes at product_table_ptr, product_table_size
         // long.
-        var t = new ProductDescrTableV01(readMemAns.ExtData);
+        var t = new ProductDescrTableV01(readMemAns.ExtData, 0);
         return t;
     }
 }

@@ -10,12 +10,10 @@ using System.Threading.Tasks;
 using Serial.Data;
 using Serial.Data.Dsg;
 using Serial.Data.Old;
-using Serial.Protos;
 using Serial.Radio;
 using Serial.Radio.MonitorCommands;
 using Serial.Simplifier;
 using Util;
-using Util.Extensions;
 using Util.Shared;
 using ProgressMessage = Util.Shared.ProgressMessage;
 

@@ -14,15 +14,13 @@ using Serial.Data;
 using Serial.Data.Dsg;
 using Serial.Data.Old;
 using Serial.Radio.MonitorCommands;
-using Serial.Protos;
 using Serial.Radio;
 using Serial.Simplifier;
 using Util;
-using Util.CompilerHelpers;
-using Util.Extensions;
 using Util.Logging;
 using Util.Shared;
 using Util.Versioning;
+using NullGuard;
 
 namespace Serial.V06;
 
@@ -345,7 +343,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         // expected answer 80 / 0 / 90 / 0 when only supervisors
         bytes[0] = 128;
         bytes[1] = 0;
-        networkID.GetBytes().CopyTo(bytes, 8);
+        networkID.Actual.GetBytes().CopyTo(bytes, 8);
         var command = new MiscCommand(networkID, MiscCommandSubType.EnterCfg, bytes);
         return Bombard(command, 10);
     }    
