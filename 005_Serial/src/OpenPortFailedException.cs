@@ -16,6 +16,13 @@ namespace Serial
 
         public OpenPortFailedExceptionType OpenPortFailedExceptionType { get; }
 
+        public OpenPortFailedException(string portName, OpenPortFailedExceptionType type, Exception innerException)
+            : base($"Failed to open port {portName}: {type}.", innerException)
+        {
+            this.portName = portName;
+            OpenPortFailedExceptionType = type;
+        }
+
         /// <summary>
         /// Stores the port name under "PortName" and the failure type under "Type". Any
         /// deserializing constructor must read these same keys.

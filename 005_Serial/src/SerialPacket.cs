@@ -36,12 +36,12 @@ namespace Serial
         /// <summary>
         /// Command of the packet in host byte order.
         /// </summary>
-        public ushort Command => this._raw.GetUInt16(startIndex: COMMAND_INDEX);
+        public ushort Command => this._raw.GetUInt16(COMMAND_INDEX);
 
         /// <summary>
         /// CRC of the packet in host byte order.
         /// </summary>
-        public ushort CRC => this._raw.GetUInt16(startIndex: this._raw.Length - 2);
+        public ushort CRC => this._raw.GetUInt16(this._raw.Length - 2);
 
         public bool IsERROR => this.Command == CMD_ERROR;
 
@@ -128,13 +128,13 @@ namespace Serial
             if (data[0] != PREAMBLE)
                 throw new SerialInvalidReplyException($"Preamble must be 0xAA but was {data[0]}");
 
-            var packetLength = data.GetUInt16(startIndex: LENGTH_INDEX);
+            var packetLength = data.GetUInt16(LENGTH_INDEX);
             // The stored length excludes the preamble. For example, a 2-byte payload gives length
             // 8 and a 9-byte packet.
             if (data.Length - 1 != packetLength)
                 throw new SerialInvalidReplyException("Length did not match. bytes: " + data.Hexlify());
 
-            var packetCrc = data.GetUInt16(startIndex: data.Length - 2);
+            var packetCrc = data.GetUInt16(data.Length - 2);
             // The CRC covers everything from the command through the payload. It leaves out the
             // preamble and the CRC itself.
             var computedCrc = Util.CRC.CRC16(data[COMMAND_INDEX..^2], JTPROTO_CRC_INIT);

@@ -1,4 +1,5 @@
 using System;
+using OS = System.OperatingSystem;
 using System.Diagnostics;
 
 using System.IO;

@@ -88,7 +88,7 @@ public sealed class SimplifierPort : IDisposable
         this.device = device;
     }
 
-    public SimplifierPort() : this(new SSPDevice(SSPDeviceConnectInfo.SimplifierConnectInfo))
+    public SimplifierPort() : this(new SSPDevice(SSPDeviceConnectInfo.SimplifierConnectInfo, new DefaultDeviceFinder()))
     {
     }
 
@@ -133,7 +133,7 @@ public sealed class SimplifierPort : IDisposable
     public SerialConnectResult Connect()
     {
         var connectResult = Port.Connect();
-        if (connectResult != SerialConnectResult.Ok)
+        if (connectResult != SerialConnectResult.Success)
             return connectResult;
 
         try
@@ -157,9 +157,9 @@ public sealed class SimplifierPort : IDisposable
     /// </summary>
     /// <returns>True for success, false for failure.</returns>
     /// <exception cref="SerialException">If an error occured while communicating with the JT unit.</exception>
-    public bool EnterProgrammingMode() => Port.EnterProgrammingMode(mode: 1);
+    public bool EnterProgrammingMode() => Port.EnterProgrammingMode(param: 1);
 
-    public Task<bool> EnterProgrammingModeAsync() => Task.Run(() => Port.EnterProgrammingMode(mode: 1)) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<System.Boolean> Serial.Simplifier.SimplifierPort::EnterProgrammingModeAsync()' is null.");
+    public Task<bool> EnterProgrammingModeAsync() => Task.Run(() => Port.EnterProgrammingMode(param: 1)) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<System.Boolean> Serial.Simplifier.SimplifierPort::EnterProgrammingModeAsync()' is null.");
 
     /// <summary>
     /// Enters programming mode (undocumented variant).
@@ -177,7 +177,7 @@ public sealed class SimplifierPort : IDisposable
     /// </summary>
     /// <returns>True for success, false for failure.</returns>
     /// <exception cref="SerialException">If an error occured while communicating with the JT unit.</exception>
-    public bool EnterProgrammingModeMemoryCard() => Port.EnterProgrammingMode(mode: 0xAA);
+    public bool EnterProgrammingModeMemoryCard() => Port.EnterProgrammingMode(param: 0xAA);
 
     /// <summary>
     /// Gets information about the JT device.

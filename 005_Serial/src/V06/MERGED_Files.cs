@@ -39,9 +39,9 @@ namespace Serial.V06
 {
     public class RadioFlasherParams
     {
-        public RadioChannel? OldChannel { get; set; }
+        public RadioChannel OldChannel { get; set; }
 
-        public RadioChannel? NewChannel { get; set; }
+        public RadioChannel NewChannel { get; set; }
 
         public CfgZipV06? Configuration { get; set; }
 
@@ -167,8 +167,8 @@ namespace Serial.V06
 
         public bool Failed => FailReason != null;
         
-        JTSoftwareVersion? cpu1Version;
-        public JTSoftwareVersion? Cpu1Version
+        JTSoftwareVersion cpu1Version;
+        public JTSoftwareVersion Cpu1Version
         {
             get => cpu1Version;
             set
@@ -184,8 +184,8 @@ namespace Serial.V06
             }
         }
 
-        JTSoftwareVersion? cpu2Version;
-        public JTSoftwareVersion? Cpu2Version
+        JTSoftwareVersion cpu2Version;
+        public JTSoftwareVersion Cpu2Version
         {
             get => cpu2Version;
             set
@@ -228,10 +228,6 @@ namespace Serial.V06
             }
         }
 
-        /// <summary>
-        /// Cpu1Version must be set before this is read when new firmware is present, otherwise it
-        /// throws.
-        /// </summary>
         public bool NeedFlashCpu1Fw =>
             Params.NewFirmware != null &&
             !Cpu1Version!.Version.Equals(Params.NewFirmware.VersionCPU1);
@@ -315,7 +311,7 @@ namespace Serial.V06
             FailReason = failReason;
             Finished = true;
             // Reports full progress so a failed node's bar ends at 100% with the error text.
-            Progress.Report(new ProgressMessage(Resources.Error, 1));
+            IProgress.Report(new ProgressMessage(Resources.Error, 1));
 		}
 
 		void OnMonitorStateChanged(object? sender, PropertyChangedEventArgs e)
@@ -326,7 +322,7 @@ namespace Serial.V06
 			if (e.PropertyName == nameof(MonitorState.Connected))
             {
 	            if (!Connected)
-					Progress.Report(new ProgressMessage("Lost connection", 0));
+					IProgress.Report(new ProgressMessage("Lost connection", 0));
             }
 		}
 

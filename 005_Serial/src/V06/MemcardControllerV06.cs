@@ -1,5 +1,6 @@
 using Protos.Dsg;
 using Serial.Data.Dsg;
+using Serial.Data.Garvevex;
 using Serial.Dalsavel.Logs;
 using System;
 using System.Collections.Generic;
@@ -59,7 +60,7 @@ namespace Serial.V06
             {
                 Data =
                 {
-                    reset_magic = RESET_MAGIC_TYPE.BOOTLOADER_SERIAL_RESET,
+                    reset_magic = RESET_MAGIC_TYPE.RESTART_IN_BOOTLOADER,
                     magic = 0x55AA5AA5
                 }
             });

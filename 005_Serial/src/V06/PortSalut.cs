@@ -21,6 +21,17 @@ public class PortSalut : IDisposable, IAsyncDisposable
     protected const ushort CmdRestart = 0x0102;
     protected const ushort CmdEnterPrgMode = 0x0104;
 
+    /// <summary>
+    /// Opens the port at 115200 baud.
+    /// </summary>
+    public PortSalut(string portName)
+    {
+        PortName = portName;
+        ReadTimeout = TimeSpan.FromMilliseconds(1000);
+        Port = SimpleSerialPort.CreateSerialPort(portName, 115200);
+        Port.Open();
+    }
+
     public void Dispose()
     {
         try { Port.Dispose(); }
@@ -89,7 +100,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
         CancellationToken ct = default)
     {
         if (req == null) throw new ArgumentNullException(nameof(req));
-        if (!Port.IsOpen) throw new PortClosedException(PortName);
+        if (!Port.IsOpen) throw new PortClosedException();
         // One extra byte at the front holds the preamble; Pack fills the remaining PktLen bytes.
         int arrSize = req.PktLen + 1;
         byte[] arr = ArrayPool<byte>.Shared.Rent(arrSize);
@@ -104,7 +115,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
             }
             catch (InvalidOperationException)
             {
-                throw new PortClosedException(PortName);
+                throw new PortClosedException();
             }
         }
         finally
@@ -243,7 +254,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
     /// </summary>
     public virtual async Task<ProdInfo> GetProdInfo()
     {
-        var ans = await CmdAsync(new SerialPacket(CmdProdInfo, 1));
+        var ans = await CmdAsync(new SerialPacket(CmdProdInfo, new byte[] { 1 }));
         var info = new ProdInfo(ans);
         ProdInfo = info;
         return info;
@@ -299,6 +310,6 @@ public class PortSalut : IDisposable, IAsyncDisposable
                 Log.Debug($"Exception {e.GetType()} while reopening port {PortName}, retrying...");
             }
         }
-        throw new PortClosedException(PortName);
+        throw new PortClosedException();
     }
 }

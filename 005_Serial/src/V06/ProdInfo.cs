@@ -27,12 +27,12 @@ public class ProdInfo
         if (prodInfoReply == null) throw new ArgumentNullException("prodInfoReply", "[NullGuard] prodInfoReply is null.");
         // The reply data is parsed twice, giving ProdDataInner and PDRaw as two separate instances
         // built from the same bytes.
-        _prodDataInner = new(prodInfoReply.Data);
+        _prodDataInner = new(prodInfoReply.Data, 0);
         SoftwareVersion = DataExt.SoftwareVersion(ProdDataInner);
         Id = SoftwareVersion.ID;
         SerialNumber = SerialNumber.FromActual(ProdDataInner.serial_number);
 
-        _pdRaw = new(prodInfoReply.Data);
+        _pdRaw = new(prodInfoReply.Data, 0);
     }
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -52,6 +52,6 @@ public static class DataExt
         if (data == null) throw new ArgumentNullException("data", "[NullGuard] data is null.");
         var ver = data.sw_version;
         // sw_version is indexed at 0 and 1 for major and minor, so it needs at least two elements.
-        return new(SWId1: data.sw_id1, SWId2: data.sw_id2, VersionMajor: ver[0], VersionMinor: ver[1]);
+        return new(id1: data.sw_id1, id2: data.sw_id2, majorVersion: ver[0], minorVersion: ver[1]);
     }
 }

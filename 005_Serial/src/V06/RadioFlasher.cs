@@ -605,8 +605,8 @@ public class RadioFlasher
                             new ReqProgramBuffer
                             {
                                 size = (uint)fwCpu2.Size,
-                                cpu = PRG_CPU.PRG_CPU2,
-                                type = PRG_TYPE.PRG_APPLICATION,
+                                cpu = PRG_CPU.cpu2,
+                                type = PRG_TYPE.FW_SLICE_1,
                                 data_crc = fwCpu2.Checksum,
                             });
                         c2Progress.Report(1.0);
@@ -671,10 +671,10 @@ public class RadioFlasher
                             await _monitor.ProgramBuffer(node.Id,
                                 new ReqProgramBuffer
                                 {
-                                    cpu = PRG_CPU.PRG_CPU1,
+                                    cpu = PRG_CPU.cpu1,
                                     data_crc = upgradeFw.Checksum,
                                     size = upgradeFw.SizeAligned,
-                                    type = PRG_TYPE.PRG_APPLICATION,
+                                    type = PRG_TYPE.FW_SLICE_1,
                                 }
                             );
                             
@@ -704,9 +704,9 @@ public class RadioFlasher
                     await _monitor.ProgramBuffer(node.Id, new ReqProgramBuffer
                     {
                         size = (uint)slice2.Length,
-                        cpu = PRG_CPU.PRG_CPU1,
+                        cpu = PRG_CPU.cpu1,
                         data_crc = CRC.CRC32(slice2),
-                        type = PRG_TYPE.PRG_APPLICATION_IMAGE_2
+                        type = PRG_TYPE.FW_SLICE_2
                     });
                     c1ProgressSlice2.Report(1.0);
 
@@ -730,9 +730,9 @@ public class RadioFlasher
                 await _monitor.ProgramBuffer(node.Id, new ReqProgramBuffer
                 {
                     size = (uint)slice1.Length,
-                    cpu = PRG_CPU.PRG_CPU1,
+                    cpu = PRG_CPU.cpu1,
                     data_crc = CRC.CRC32(slice1),
-                    type = PRG_TYPE.PRG_APPLICATION
+                    type = PRG_TYPE.FW_SLICE_1
                 });
                 progress.Report(1.0);
                 progress.Report(Resources.Waiting);
@@ -858,9 +858,9 @@ public class RadioFlasher
                     // CPU1 id. The version part is kept from the reported CPU2 version.
                     node.Cpu2Version = node.Cpu1Version.ID.ToString() switch
                     {
-                        "002-006" => new JTSoftwareVersion("002-002", node.Cpu2Version.Version),
-                        "002-008" => new JTSoftwareVersion("002-009", node.Cpu2Version.Version),
-                        "002-010" => new JTSoftwareVersion("002-011", node.Cpu2Version.Version),
+                        "002-006" => new JTSoftwareVersion(new JTSoftwareId("002-002"), node.Cpu2Version.Version),
+                        "002-008" => new JTSoftwareVersion(new JTSoftwareId("002-009"), node.Cpu2Version.Version),
+                        "002-010" => new JTSoftwareVersion(new JTSoftwareId("002-011"), node.Cpu2Version.Version),
                         _ => node.Cpu2Version
                     };
                     Log.Info($"CPU2 id: {node.Cpu2Version.ID}");

@@ -256,7 +256,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         if (n == null)
             return false;
         Log.Debug($"Node {node.Id} now in safe state");
-        node.Info = new RadioGetInfoData(n.Data);
+        node.Info = new RadioGetInfoData(n.Data, 0);
         return true;
     }
 
@@ -355,7 +355,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         var r = await CmdUntilReply(node, new MiscCommand(MiscCommandSubType.GetInfo, new byte[4]), 5000, ct);
         if (r == null)
             return default;
-        var data = new RadioGetInfoData(r.Data);
+        var data = new RadioGetInfoData(r.Data, 0);
         if (updateInfo)
             node.Info = data;
         return data;
