@@ -29,27 +29,27 @@ namespace Protos.TestJigRunner {
             "IAEoAxIaChJkYXRldGltZV90aWNrc191dGMYAiABKAMSGwoTcGt0X3NlcXVl",
             "bmNlX251bWJlchgDIAEoBRIXCg9jaGFubmVsMTFfYmFzZWQYBCABKAUSIgoI",
             "Y3JjX2RhdGEYBSABKAsyEC50ZXN0amlnLkNyY0RhdGESGgoSdGltZV9ydW5u",
-            "aW5nX3RpY2tzGAYgASgDItwBChNQcm90b05vcm1hbE9wUGFja2V0Eh4KBHN5",
+            "aW5nX3RpY2tzGAYgASgDIvIBChNQcm90b05vcm1hbE9wUGFja2V0Eh4KBHN5",
             "bmMYASABKAsyEC50ZXN0amlnLlBrdFN5bmMSHgoWbWljcm9zX3NpbmNlX2xh",
-            "c3Rfc3luYxgCIAEoBRIcChRuZWdhdGl2ZV9kb25nbGVfcnNzaRgDIAEoBRIU",
-            "CgxmcmFtZV9udW1iZXIYBCABKA0SFAoMZmlyc3Q2X2J5dGVzGAUgASgMEhAK",
-            "CG1lbW9yaWVzGAYgASgMEg4KBnRpbWluZxgHIAEoDBIZChFiYWRfY3JjX3Br",
-            "dF9ieXRlcxgIIAEoDCKaAQoNUHJvdG9SYWRpb1BrdBIeCgRzeW5jGAEgASgL",
-            "MhAudGVzdGppZy5Qa3RTeW5jEiQKHHRpbWVfc3RhbXBfbWljcm9zX3NpbmNl",
-            "X3N5bmMYAiABKAMSEwoLZG9uZ2xlX3Jzc2kYAyABKAUSHAoUdGltZV9zdGFt",
-            "cF91dGNfdGlja3MYBCABKAMSEAoIcGt0X2RhdGEYBSABKAwikQEKB0NyY0Rh",
-            "dGESEgoKY3B1MV9tYWpvchgBIAEoBRISCgpjcHUxX21pbm9yGAIgASgFEhIK",
-            "CmNwdTJfbWFqb3IYAyABKAUSEgoKY3B1Ml9taW5vchgEIAEoBRIQCghjZmdf",
-            "c2hhMRgFIAEoDRILCgNpZHMYBiADKA0SFwoPY2hhbm5lbDExX2Jhc2VkGAcg",
-            "ASgFKmcKFVByb3RvUmFkaW9QYWNrZXRGbGFncxIoCiRQUk9UT19SQURJT19Q",
-            "QUNLRVRfRkxBR1NfVU5TUEVDSUZJRUQQABIkCiBQUk9UT19SQURJT19QQUNL",
-            "RVRfRkxBR1NfQkFEX0NSQxABQheqAhRQcm90b3MuVGVzdEppZ1J1bm5lcmIG",
-            "cHJvdG8z"));
+            "c3Rfc3luYxgCIAEoBRIcChRuZWdhdGl2ZV9kb25nbGVfcnNzaRgDIAEoBRIZ",
+            "CgxmcmFtZV9udW1iZXIYBCABKAVIAIgBARIUCgxmaXJzdDZfYnl0ZXMYBSAB",
+            "KAwSEAoIbWVtb3JpZXMYBiABKAwSDgoGdGltaW5nGAcgASgMEhkKEWJhZF9j",
+            "cmNfcGt0X2J5dGVzGAggASgMQg8KDV9mcmFtZV9udW1iZXIimgEKDVByb3Rv",
+            "UmFkaW9Qa3QSHgoEc3luYxgBIAEoCzIQLnRlc3RqaWcuUGt0U3luYxIkChx0",
+            "aW1lX3N0YW1wX21pY3Jvc19zaW5jZV9zeW5jGAIgASgDEhMKC2RvbmdsZV9y",
+            "c3NpGAMgASgFEhwKFHRpbWVfc3RhbXBfdXRjX3RpY2tzGAQgASgDEhAKCHBr",
+            "dF9kYXRhGAUgASgMIpEBCgdDcmNEYXRhEhIKCmNwdTFfbWFqb3IYASABKAUS",
+            "EgoKY3B1MV9taW5vchgCIAEoBRISCgpjcHUyX21ham9yGAMgASgFEhIKCmNw",
+            "dTJfbWlub3IYBCABKAUSEAoIY2ZnX3NoYTEYBSABKA0SCwoDaWRzGAYgAygN",
+            "EhcKD2NoYW5uZWwxMV9iYXNlZBgHIAEoBSpnChVQcm90b1JhZGlvUGFja2V0",
+            "RmxhZ3MSKAokUFJPVE9fUkFESU9fUEFDS0VUX0ZMQUdTX1VOU1BFQ0lGSUVE",
+            "EAASJAogUFJPVE9fUkFESU9fUEFDS0VUX0ZMQUdTX0JBRF9DUkMQAUIXqgIU",
+            "UHJvdG9zLlRlc3RKaWdSdW5uZXJiBnByb3RvMw=="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.TestJigRunner.ProtoRadioPacketFlags), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.TestJigRunner.PktSync), global::Protos.TestJigRunner.PktSync.Parser, new[]{ "TimeRunningDongleMicros", "DatetimeTicksUtc", "PktSequenceNumber", "Channel11Based", "CrcData", "TimeRunningTicks" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.TestJigRunner.ProtoNormalOpPacket), global::Protos.TestJigRunner.ProtoNormalOpPacket.Parser, new[]{ "Sync", "MicrosSinceLastSync", "NegativeDongleRssi", "FrameNumber", "First6Bytes", "Memories", "Timing", "BadCrcPktBytes" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.TestJigRunner.ProtoNormalOpPacket), global::Protos.TestJigRunner.ProtoNormalOpPacket.Parser, new[]{ "Sync", "MicrosSinceLastSync", "NegativeDongleRssi", "FrameNumber", "First6Bytes", "Memories", "Timing", "BadCrcPktBytes" }, new[]{ "FrameNumber" }, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.TestJigRunner.ProtoRadioPkt), global::Protos.TestJigRunner.ProtoRadioPkt.Parser, new[]{ "Sync", "TimeStampMicrosSinceSync", "DongleRssi", "TimeStampUtcTicks", "PktData" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.TestJigRunner.CrcData), global::Protos.TestJigRunner.CrcData.Parser, new[]{ "Cpu1Major", "Cpu1Minor", "Cpu2Major", "Cpu2Minor", "CfgSha1", "Ids", "Channel11Based" }, null, null, null, null)
           }));
@@ -472,6 +472,7 @@ namespace Protos.TestJigRunner {
   {
     private static readonly pb::MessageParser<ProtoNormalOpPacket> _parser = new pb::MessageParser<ProtoNormalOpPacket>(() => new ProtoNormalOpPacket());
     private pb::UnknownFieldSet _unknownFields;
+    private int _hasBits0;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public static pb::MessageParser<ProtoNormalOpPacket> Parser { get { return _parser; } }
@@ -499,6 +500,7 @@ namespace Protos.TestJigRunner {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public ProtoNormalOpPacket(ProtoNormalOpPacket other) : this() {
+      _hasBits0 = other._hasBits0;
       sync_ = other.sync_ != null ? other.sync_.Clone() : null;
       microsSinceLastSync_ = other.microsSinceLastSync_;
       negativeDongleRssi_ = other.negativeDongleRssi_;
@@ -557,17 +559,32 @@ namespace Protos.TestJigRunner {
 
     /// <summary>Field number for the "frame_number" field.</summary>
     public const int FrameNumberFieldNumber = 4;
-    private uint frameNumber_;
+    private readonly static int FrameNumberDefaultValue = 0;
+
+    private int frameNumber_;
     /// <summary>
-    /// assigned from byte
+    /// assigned from byte; written only when it changes (HasFrameNumber)
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public uint FrameNumber {
-      get { return frameNumber_; }
+    public int FrameNumber {
+      get { if ((_hasBits0 & 1) != 0) { return frameNumber_; } else { return FrameNumberDefaultValue; } }
       set {
+        _hasBits0 |= 1;
         frameNumber_ = value;
       }
+    }
+    /// <summary>Gets whether the "frame_number" field is set</summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool HasFrameNumber {
+      get { return (_hasBits0 & 1) != 0; }
+    }
+    /// <summary>Clears the value of the "frame_number" field</summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void ClearFrameNumber() {
+      _hasBits0 &= ~1;
     }
 
     /// <summary>Field number for the "first6_bytes" field.</summary>
@@ -654,7 +671,7 @@ namespace Protos.TestJigRunner {
       if (sync_ != null) hash ^= Sync.GetHashCode();
       if (MicrosSinceLastSync != 0) hash ^= MicrosSinceLastSync.GetHashCode();
       if (NegativeDongleRssi != 0) hash ^= NegativeDongleRssi.GetHashCode();
-      if (FrameNumber != 0) hash ^= FrameNumber.GetHashCode();
+      if (HasFrameNumber) hash ^= FrameNumber.GetHashCode();
       if (First6Bytes.Length != 0) hash ^= First6Bytes.GetHashCode();
       if (Memories.Length != 0) hash ^= Memories.GetHashCode();
       if (Timing.Length != 0) hash ^= Timing.GetHashCode();
@@ -689,9 +706,9 @@ namespace Protos.TestJigRunner {
         output.WriteRawTag(24);
         output.WriteInt32(NegativeDongleRssi);
       }
-      if (FrameNumber != 0) {
+      if (HasFrameNumber) {
         output.WriteRawTag(32);
-        output.WriteUInt32(FrameNumber);
+        output.WriteInt32(FrameNumber);
       }
       if (First6Bytes.Length != 0) {
         output.WriteRawTag(42);
@@ -731,9 +748,9 @@ namespace Protos.TestJigRunner {
         output.WriteRawTag(24);
         output.WriteInt32(NegativeDongleRssi);
       }
-      if (FrameNumber != 0) {
+      if (HasFrameNumber) {
         output.WriteRawTag(32);
-        output.WriteUInt32(FrameNumber);
+        output.WriteInt32(FrameNumber);
       }
       if (First6Bytes.Length != 0) {
         output.WriteRawTag(42);
@@ -770,8 +787,8 @@ namespace Protos.TestJigRunner {
       if (NegativeDongleRssi != 0) {
         size += 1 + pb::CodedOutputStream.ComputeInt32Size(NegativeDongleRssi);
       }
-      if (FrameNumber != 0) {
-        size += 1 + pb::CodedOutputStream.ComputeUInt32Size(FrameNumber);
+      if (HasFrameNumber) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(FrameNumber);
       }
       if (First6Bytes.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeBytesSize(First6Bytes);
@@ -809,7 +826,7 @@ namespace Protos.TestJigRunner {
       if (other.NegativeDongleRssi != 0) {
         NegativeDongleRssi = other.NegativeDongleRssi;
       }
-      if (other.FrameNumber != 0) {
+      if (other.HasFrameNumber) {
         FrameNumber = other.FrameNumber;
       }
       if (other.First6Bytes.Length != 0) {
@@ -859,7 +876,7 @@ namespace Protos.TestJigRunner {
             break;
           }
           case 32: {
-            FrameNumber = input.ReadUInt32();
+            FrameNumber = input.ReadInt32();
             break;
           }
           case 42: {
@@ -913,7 +930,7 @@ namespace Protos.TestJigRunner {
             break;
           }
           case 32: {
-            FrameNumber = input.ReadUInt32();
+            FrameNumber = input.ReadInt32();
             break;
           }
           case 42: {

@@ -4,7 +4,7 @@ namespace Serial.V06;
 
 public interface IProtoPktAnalyzer
 {
-    void Analyze(TestJigRunner.ProtoNormalOpPacket packet, ProtoPktsAnalyzer state);
+    void Analyze(Protos.TestJigRunner.ProtoNormalOpPacket packet, ProtoPktsAnalyzer state);
 }
 
 /// <summary>

@@ -572,7 +572,7 @@ public class SimplifierPort2 : PortSalut
     {
         if (cpu is < 1 or > 3)
             throw new ArgumentException(nameof(cpu));
-        if (!type.IsDefined())
+        if (!Enum.IsDefined(type))
             throw new ArgumentException(nameof(type));
 
         CmdPrgBufferData data = new()

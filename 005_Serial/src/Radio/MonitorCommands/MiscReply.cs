@@ -66,7 +66,7 @@ public class MiscReply
         byte b2 = data[1];
         if (b2 != 21)
         {
-            throw new MiscReplyInvalidException($"Packet type must be {RADIO_PKT_MAIN_TYPE.RADIO_PKT_TYPE_3_CELLULAR_MONITOR} but was {b2:X2}.");
+            throw new MiscReplyInvalidException($"Packet type must be {Dalsavel.Gen.RADIO_PKT_MAIN_TYPE.V6_MISC} but was {b2:X2}.");
         }
         // The CRC is checked over everything before the last 4 bytes with the same seed
         // MiscCommand uses, so both sides must keep that seed.
