@@ -41,6 +41,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
     public CynotoPort2(TransportStream transportStream) {
         _transportStream = transportStream;
         _pipe = (IMeasuredDuplexPipe)StreamConnection.GetDuplex(transportStream);
+        ReadTimeout = TimeSpan.FromMilliseconds(1000);
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ public class MonitorNodeState : INotifyPropertyChanged
         get;
     }
 
-    public RadioChannel Channel { get; set; }
+    public RadioChannel Channel { get; set; } = RadioChannel.Zero;
 
     public bool Connected { get; set; }
 

@@ -28,6 +28,13 @@ public class RadioFlasher
 
     #endregion
 
+    public RadioFlasher(SimplifierMonitor2 monitor, IDefsManager defsManager)
+    {
+        _monitor = monitor;
+        _defsManager = defsManager;
+        _params = new RadioFlasherParams();
+    }
+
     #region NullGuard
 
     public RadioFlasherParams Params => _params ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Serial.V06.RadioFlasherParams Serial.V06.RadioFlasher::Params()' is null.");

@@ -66,6 +66,20 @@ namespace Serial.V06
 		private DateTime _nextSync;
 		public static TimeSpan TimeBetweenSyncs { get; } = TimeSpan.FromSeconds(30);
 
+		/// <summary>
+		/// Creates the output directory; the file size and bad-CRC handling are the defaults of
+		/// RadioPacketFileRecorderOptions.
+		/// </summary>
+		public RadioPacketFileRecorder(string outputDir, RadioCrcCalculator crcCalculator)
+		{
+			var options = new RadioPacketFileRecorderOptions();
+			OutputDir = outputDir;
+			CrcCalculator = crcCalculator;
+			FileSizeBytes = options.FileSizeBytes;
+			SaveBadCrcPackets = options.SaveBadCrcPackets;
+			Directory.CreateDirectory(outputDir);
+		}
+
 		public void Dispose()
 		{
 			_currentFile?.Flush();

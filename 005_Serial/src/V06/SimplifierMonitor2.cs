@@ -33,6 +33,17 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
     private TimeSpan TimeBetween { get; set; }
     
     public RadioChannel Channel => Dongle.Channel;
+
+    /// <summary>
+    /// Waits up to 100 ms for each reply.
+    /// </summary>
+    public SimplifierMonitor2(Dongle2 dongle)
+    {
+        Dongle = dongle;
+        Timeout = TimeSpan.FromMilliseconds(100);
+        _radioSendSpacer = Stopwatch.StartNew();
+        _rand = new Random();
+    }
     
     public void Dispose()
     {
@@ -343,7 +354,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         // expected answer 80 / 0 / 90 / 0 when only supervisors
         bytes[0] = 128;
         bytes[1] = 0;
-        networkID.Actual.GetBytes().CopyTo(bytes, 8);
+        networkID.GetBytes().CopyTo(bytes, 8);
         var command = new MiscCommand(networkID, MiscCommandSubType.EnterCfg, bytes);
         return Bombard(command, 10);
     }    
