@@ -14,15 +14,13 @@ using Serial.Data;
 using Serial.Data.Dsg;
 using Serial.Data.Old;
 using Serial.Radio.MonitorCommands;
-using Serial.Protos;
 using Serial.Radio;
 using Serial.Simplifier;
 using Util;
-using Util.CompilerHelpers;
-using Util.Extensions;
 using Util.Logging;
 using Util.Shared;
 using Util.Versioning;
+using NullGuard;
 
 namespace Serial.V06;
 
@@ -35,6 +33,17 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
     private TimeSpan TimeBetween { get; set; }
     
     public RadioChannel Channel => Dongle.Channel;
+
+    /// <summary>
+    /// Waits up to 100 ms for each reply.
+    /// </summary>
+    public SimplifierMonitor2(Dongle2 dongle)
+    {
+        Dongle = dongle;
+        Timeout = TimeSpan.FromMilliseconds(100);
+        _radioSendSpacer = Stopwatch.StartNew();
+        _rand = new Random();
+    }
     
     public void Dispose()
     {
@@ -258,7 +267,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         if (n == null)
             return false;
         Log.Debug($"Node {node.Id} now in safe state");
-        node.Info = new RadioGetInfoData(n.Data);
+        node.Info = new RadioGetInfoData(n.Data, 0);
         return true;
     }
 
@@ -357,7 +366,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         var r = await CmdUntilReply(node, new MiscCommand(MiscCommandSubType.GetInfo, new byte[4]), 5000, ct);
         if (r == null)
             return default;
-        var data = new RadioGetInfoData(r.Data);
+        var data = new RadioGetInfoData(r.Data, 0);
         if (updateInfo)
             node.Info = data;
         return data;
