@@ -100,7 +100,7 @@ namespace ELROLIA.Common.IO.Flashing {
         /// </summary>
         public Task ResetCynotoStack(CancellationToken ct = default) {
             _logger.LogDebug("dst {sessionID} resetting Cynoto stack.", SessionID);
-            return _protocol.MiscCmdWithTimeout(this, new RadioConfigPkt(RADIO_PKT_SUB_TYPE.CYNOTO_RESET), ct);
+            return _protocol.MiscCmdWithTimeout(this, new RadioConfigPkt(RADIO_PKT_SUB_TYPE.CYNOTO_RESET_STATE), ct);
         }
 
         public void Dispose() {
@@ -156,7 +156,7 @@ namespace ELROLIA.Common.IO.Flashing {
                     pkt |= RADIO_ENTER_CFG_FLAGS.CLEAR_SESSION_ID;
                     return _protocol.SendResetInBigBootloader(ID!, pkt, newChannel, count, ct: ct);
                 case CynotoResetType.NormalMode:
-                    var msg = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.RESET) {
+                    var msg = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.RESTART_NORMAL) {
                         Header = {
                             session_id = SessionID,
                             sequence_number = ++SequenceCounter
@@ -194,7 +194,7 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<byte[]> ReadSettingsBlock(int settingsBlockIndex, CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.SETTINGS_GET_BLOCK, [(byte)settingsBlockIndex]);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.READ_SETTINGS_BLOCK, [(byte)settingsBlockIndex]);
             var ans = await _protocol.MiscCmdWithTimeout(this, pkt, ct);
             if (ans == null)
                 throw new CynotoException("Got bad reply to read settings block.");
@@ -212,7 +212,7 @@ namespace ELROLIA.Common.IO.Flashing {
             // The index byte is placed in front of the block bytes, so 117 block bytes give a
             // 118-byte payload.
             byte[] data = [(byte)settingsBlock.Index, .. settingsBlock.ToByteArray()];
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.SETTINGS_SET_BLOCK, data);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.WRITE_SETTINGS_BLOCK, data);
             return _protocol.MiscCmdWithTimeout(this, pkt, ct);
         }
 
@@ -221,12 +221,12 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public Task MemSetBuffer(byte value, CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FILL_BUFFER_SET_BUFFER, [value]);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.MEMSET_BUFFER, [value]);
             return _protocol.MiscCmdWithTimeout(this, pkt, ct);
         }
 
         public async Task<uint> GetBufferCRC32(CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FILL_BUFFER_GET_CRC32);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.GET_BUFFER_CRC);
             var ans = await _protocol.MiscCmdWithTimeout(this, pkt, ct);
             if (ans.Data.Length != 4)
                 throw new CynotoException("Got bad reply to get buffer CRC.");
@@ -234,8 +234,8 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<byte[]> GetBufferBitfield(CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FILL_BUFFER_GET_BITFIELD_0);
-            var pkt2 = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FILL_BUFFER_GET_BITFIELD_1);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.GET_BUFFER_STATUS_LOWER);
+            var pkt2 = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.GET_BUFFER_STATUS_UPPER);
             // The two bitfield halves are requested in order, and the result is half 0 followed by
             // half 1.
             var ans1 = await _protocol.MiscCmdWithTimeout(this, pkt, ct);
@@ -244,7 +244,7 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<bool> PrepareFlash(int cpu, BBLBP_MODE mode, int dataOffset, int dataLen, CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FLASH,
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.BBL_PREPARE_FLASH,
                 new RadioMisc_Req_BBL_BootyPrg_Prepare() {
                     bblbp_mode = mode,
                     cpu = (byte)cpu,
@@ -267,7 +267,7 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<RadioMisc_FlasherStatus?> TryGetFlasherStatusQuick(CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FLASH_GET_STATUS);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.BBL_GET_FLASH_STATUS);
             // A 100 ms timeout with false gives a quick probe. No reply returns null, but a reply
             // of the wrong length still throws.
             var ans = await _protocol.MiscCmdWithTimeout(this, pkt, TimeSpan.FromMilliseconds(100), false, ct);
@@ -280,7 +280,7 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<int> DoRadioDiagnosticOnce(int txCount, CancellationToken ct = default) {
-            var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.DO_RADIO_DIAGNOSTIC, [(byte)txCount]);
+            var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.RADIO_DIAGNOSTIC, [(byte)txCount]);
             // The sequence number is set by hand so that replies can be matched to this request
             // with IsAnswerTo.
             req.Header.sequence_number = ++SequenceCounter;
@@ -325,7 +325,7 @@ namespace ELROLIA.Common.IO.Flashing {
         }
 
         public async Task<RadioMisc_RadioDiagnostic> GetRadioDiagnostic(CancellationToken ct = default) {
-            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.GET_RADIO_DIAGNOSTIC_RESULT);
+            var pkt = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.GET_RADIO_DIAGNOSTIC);
             var ans = await _protocol.MiscCmdWithTimeout(this, pkt, ct);
             if (ans.Data.Length != 4)
                 throw new CynotoException("Invalid length.");

@@ -263,7 +263,7 @@ public class RadioConfigProtocol
     /// </summary>
     public Task SendRequestChangeChannel(RadioChannel newChannel, int times = 3, CancellationToken ct = default)
     {
-        var req2 = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.REQ_CHANGE_CHANNEL, new byte[] { newChannel.Channel11Based });
+        var req2 = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.CHANGE_CHANNEL, new byte[] { newChannel.Channel11Based });
         return SendMiscPktManyTimes(req2, times, ct);
     }
 
@@ -295,7 +295,7 @@ public class RadioConfigProtocol
 
     public Task RestartAllNormalMode(int times = 10, CancellationToken ct = default)
     {
-        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.REQ_CYNOTO_RESET);
+        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.RESTART_NORMAL);
         return SendMiscPktManyTimes(req, times, ct);
     }
 
@@ -470,7 +470,7 @@ public class RadioConfigProtocol
         ByteConversions.GetBytes((ushort)sector1024).CopyTo(tx, 0);
         data.CopyTo(tx, 2);
 
-        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.START_DOWNLOAD, tx);
+        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.FILL_BUFFER, tx);
 
         // The sequence byte keeps only the low 8 bits of the sector index, so sectors 0 and 256
         // carry the same value.
@@ -484,12 +484,12 @@ public class RadioConfigProtocol
     /// </summary>
     public Task BroadcastStartFlashing(int times = 5)
     {
-        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.REQ_START_FLASHING);
+        var req = new RadioConfigPkt(RADIO_PKT_SUB_TYPE.BBL_START_FLASH);
         return SendMiscPktManyTimes(req, times);
     }
 
     /// <summary>
-    /// For some commands that the node won't reply to; like _main.RADIO_PKT_SUB_TYPE.REQ_CHANGE_CHANNEL, we just send
+    /// For some commands that the node won't reply to; like _main.RADIO_PKT_SUB_TYPE.CHANGE_CHANNEL, we just send
     /// the data a few times, with delay.
     /// </summary>
     public async Task SendMiscPktManyTimes(RadioConfigPkt req, int times, CancellationToken ct = default)
