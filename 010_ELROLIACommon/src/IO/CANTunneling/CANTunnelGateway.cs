@@ -61,7 +61,7 @@ public class CANTunnelGateway : CANTunnelNode
 
     public Task SendConfig(GatewayConfig config, CancellationToken ct = default)
     {
-        return SendFile(GatewayFileType.CONFIG, config.Segment.ToArray(), ct);
+        return SendFile(GatewayFileType.SimpleCANConfig, config.Segment.ToArray(), ct);
     }
 
     public async Task SendFile(GatewayFileType type, byte[] raw, CancellationToken ct = default)
