@@ -39,7 +39,7 @@ public class BootyUnitInfo(byte[] data)
 {
     public UnitInfoHeader Header { get; } = new(data);
 
-    public SerialNumber SerialNumber => data.Length >= UnitInfoType2.SizeBytes
+    public SerialNumber SerialNumber => Header.unit_info_type == 2
         ? SerialNumber.FromActual(new UnitInfoType2(data).serial_nr)
         : SerialNumber.Zero;
 }
