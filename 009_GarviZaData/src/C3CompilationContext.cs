@@ -8,7 +8,7 @@ using ELROLIA.Common.IO.Flashing;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
-using ELROLIA.Common.Util.LoggerTools;
+using Util;
 using GarviZa.Data.Compilation;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Validation;

@@ -1,6 +1,7 @@
 using AutoMapper;
 using Protos.GarviZa;
 using ELROLIA.Common.Util;
+using Util;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

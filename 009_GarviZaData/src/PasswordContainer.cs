@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using AutoMapper;
 using ELROLIA.Common.Util;
+using Util;
 
 namespace GarviZa.Data;
 

@@ -13,13 +13,14 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Firmware.Sl3;
 using ELROLIA.Common.IO.Flashing;
 using ELROLIA.Common.Util;
+using Util;
 using _main = ELROLIA.Common.Dsg.Generated._main;
 
 namespace GarviZa.Data;
 
 public class Project : INotifyPropertyChanged
 {
-    private readonly ILogger _logger = Framework.Logging.GetLogger<Project>();
+    private readonly ILogger _logger = ELROLIA.Common.Framework.Logging.GetLogger<Project>();
     private readonly List<Node> _currentlySubscribed = [];
     private readonly ObservableCollection<Node> _nodes = [];
     public string Name => Settings.ProjectName;

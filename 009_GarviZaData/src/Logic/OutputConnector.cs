@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
-using Util.Serialization.Nodes;
 
 namespace GarviZa.Data.Logic
 {

@@ -1,5 +1,3 @@
-using GarviZa.Common;
-using GarviZa.Data.Logic.Pages;
 using GarviZa.Data.Properties;
 
 namespace GarviZa.Data.Validation

@@ -1,6 +1,5 @@
 using Protos.GarviZa;
 
-using GarviZa.Common;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Data.Properties;
 

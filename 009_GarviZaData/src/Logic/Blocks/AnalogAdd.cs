@@ -20,8 +20,8 @@ public class AnalogAdd : AnalogLogicBlock
   public AnalogAdd()
   {
     // Both operands are Int signals that must be safe; the output is also Int, not U8.
-    _inputA = AddInput( new InputConnector( this, "A", 0, safeness: Safeness.Safe, signalType: LogicSignalTypes.Int ) );
-    _inputB = AddInput( new InputConnector( this, "B", 1, safeness: Safeness.Safe, signalType: LogicSignalTypes.Int ) );
+    _inputA = AddInput( new InputConnector( this, "A", 0, defaultSafeness: Safeness.Safe, requiredLogicSignalType: LogicSignalTypes.Int ) );
+    _inputB = AddInput( new InputConnector( this, "B", 1, defaultSafeness: Safeness.Safe, requiredLogicSignalType: LogicSignalTypes.Int ) );
     _output = AddOutput( new OutputConnector( this, "", 0, LogicSignalTypes.Int ) );
   }
 }

@@ -2,7 +2,6 @@ using ELROLIA.Common.Firmware.Sl3;
 using Protos.GarviZa;
 using Util.Serialization.Attributes;
 using Util.Inspection.Attributes;
-using Util.Helpers.ComponentModel;
 
 namespace GarviZa.Data.Logic.Blocks;
 
@@ -59,7 +58,7 @@ public class AnalogOutput : AnalogLogicBlock
   public AnalogOutput()
   {
     // The ON input must receive a safe U8 signal and is itself marked safe.
-    _on = AddInput( new InputConnector( this, "ON", 0, safeness: Safeness.Safe, requiredSafeness: Safeness.Safe,
-      signalType: LogicSignalTypes.U8 ) );
+    _on = AddInput( new InputConnector( this, "ON", 0, defaultSafeness: Safeness.Safe, requiredSafeness: Safeness.Safe,
+      requiredLogicSignalType: LogicSignalTypes.U8 ) );
   }
 }

@@ -1,5 +1,4 @@
 using AutoMapper.Configuration.Annotations;
-using GarviZa.Data.Events;
 using ELROLIA.Common.Firmware.Sl3;
 using System.ComponentModel;
 using System.Linq;
@@ -77,7 +76,7 @@ public abstract class BooleanFunctionBase : LogicBlockWithoutDisplayName
   {
     // Setting the type here also sets DisplayName, before any connector exists.
     BooleanFunctionType = type;
-    _output = AddOutput(new OutputConnector(this, ""));
+    _output = AddOutput(new OutputConnector(this, "", 0));
 
     InitConnectors();
 

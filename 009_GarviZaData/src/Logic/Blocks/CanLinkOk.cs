@@ -1,4 +1,4 @@
-using elrolia.Util.Annotations;
+using JetBrains.Annotations;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
 using Protos.GarviZa;

@@ -19,7 +19,7 @@ namespace GarviZa.Data.Logic.Blocks
         private double blockWidth = 128;
         private double blockHeight = 32;
         private string text = "Enter text.";
-        private CommentBlockTextSize textSize = CommentBlockTextSize.Custom;
+        private CommentBlockTextSize textSize = CommentBlockTextSize.Medium;
 
         [Browsable(false)]
         public double BlockWidth

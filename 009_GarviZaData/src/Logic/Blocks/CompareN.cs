@@ -29,7 +29,7 @@ namespace GarviZa.Data.Logic.Blocks
 				// the clamped value, and the change event is raised after that.
 				_numSignals = value;
 				OnNumSignalsChanged();
-				RaisePropertyChanged(nameof(NumSignals));
+				OnPropertyChanged(nameof(NumSignals));
 			}
 		}
 

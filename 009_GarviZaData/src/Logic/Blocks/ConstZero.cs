@@ -1,5 +1,3 @@
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
-using GarviZa.Data.Validation.BlockValidationRules;
 using ELROLIA.Common.Firmware.Sl3;
 using Util.Serialization.Attributes;
 

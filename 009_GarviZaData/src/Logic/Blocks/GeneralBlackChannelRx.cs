@@ -25,7 +25,7 @@ public class GeneralBlackChannelRx : LogicBlock
             if (timeout != value)
             {
                 timeout = value;
-                OnPropertyChanged(PropertyKey.Timeout);
+                OnPropertyChanged(nameof(Timeout));
             }
         }
     }
@@ -41,7 +41,7 @@ public class GeneralBlackChannelRx : LogicBlock
             if (index != value)
             {
                 index = value;
-                OnPropertyChanged(PropertyKey.Index);
+                OnPropertyChanged(nameof(Index));
             }
         }
     }
@@ -56,7 +56,7 @@ public class GeneralBlackChannelRx : LogicBlock
             if (blackChannelType != value)
             {
                 blackChannelType = value;
-                OnPropertyChanged(PropertyKey.BlackChannelType);
+                OnPropertyChanged(nameof(BlackChannelType));
             }
         }
     }
@@ -71,7 +71,7 @@ public class GeneralBlackChannelRx : LogicBlock
             if (peerIdCode != value)
             {
                 peerIdCode = value;
-                OnPropertyChanged(PropertyKey.PeerIdCode);
+                OnPropertyChanged(nameof(PeerIdCode));
             }
         }
     }

@@ -25,7 +25,7 @@ public class GeneralBlackChannelTx : LogicBlock, ILogicOutput
             if (index != value)
             {
                 index = value;
-                OnPropertyChanged(PropertyKey.Index);
+                OnPropertyChanged(nameof(Index));
             }
         }
     }
@@ -40,7 +40,7 @@ public class GeneralBlackChannelTx : LogicBlock, ILogicOutput
             if (blackChannelType != value)
             {
                 blackChannelType = value;
-                OnPropertyChanged(PropertyKey.BlackChannelType);
+                OnPropertyChanged(nameof(BlackChannelType));
             }
         }
     }
@@ -56,7 +56,7 @@ public class GeneralBlackChannelTx : LogicBlock, ILogicOutput
             if (txMinBetweenMs != value)
             {
                 txMinBetweenMs = value;
-                OnPropertyChanged(PropertyKey.TxMinBetweenMs);
+                OnPropertyChanged(nameof(TxMinBetweenMs));
             }
         }
     }
@@ -71,7 +71,7 @@ public class GeneralBlackChannelTx : LogicBlock, ILogicOutput
             if (txNumPrioPkt != value)
             {
                 txNumPrioPkt = value;
-                OnPropertyChanged(PropertyKey.TxNumPrioPkt);
+                OnPropertyChanged(nameof(TxNumPrioPkt));
             }
         }
     }
@@ -86,7 +86,7 @@ public class GeneralBlackChannelTx : LogicBlock, ILogicOutput
             if (txRefreshMs != value)
             {
                 txRefreshMs = value;
-                OnPropertyChanged(PropertyKey.TxRefreshMs);
+                OnPropertyChanged(nameof(TxRefreshMs));
             }
         }
     }

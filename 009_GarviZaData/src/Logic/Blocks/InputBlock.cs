@@ -115,7 +115,7 @@ public abstract class InputBlock: LogicBlock, IHavePins, IOverrideMap<InputBlock
         data.PinCollection = new PinCollection_DTO()
         {
             Mode = PinCollection.Mode,
-            Pins = { PinCollection.Select(p => mapper.Map<InputPin, Pin_DTO>(p, new())) }
+            Pins = { PinCollection.Select(p => mapper.Map<InputPin, Pin_DTO>(p, new Pin_DTO())) }
         };
     }
     

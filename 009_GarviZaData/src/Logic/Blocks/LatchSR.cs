@@ -1,5 +1,6 @@
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
+using Util.Serialization.Attributes;
 
 namespace GarviZa.Data.Logic.Blocks;
 

@@ -2,7 +2,7 @@ using System;
 using Protos.GarviZa;
 using GarviZa.Data.Validation;
 using ELROLIA.Common.Firmware.Sl3;
-using elrolia.Util.Annotations;
+using JetBrains.Annotations;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
 

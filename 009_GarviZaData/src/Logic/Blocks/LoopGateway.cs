@@ -1,5 +1,4 @@
 using AutoMapper.Configuration.Annotations;
-using GarviZa.Data.Events;
 using GarviZa.Data.Properties;
 using ELROLIA.Common.Firmware.Sl3;
 using System.Collections.Generic;

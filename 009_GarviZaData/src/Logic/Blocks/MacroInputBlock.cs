@@ -18,7 +18,7 @@ public class MacroInputBlock : LogicBlock
             if (string.Equals(_name, value, StringComparison.Ordinal))
                 return;
             _name = value;
-            NotifyFieldChanged(FieldKind.Name);
+            OnPropertyChanged(nameof(Name));
         }
     }
 
@@ -27,11 +27,11 @@ public class MacroInputBlock : LogicBlock
         get => _inputId;
         set
         {
-            // Setting the same id again raises no FieldKind.InputId notification.
+            // Setting the same id again raises no InputId notification.
             if (_inputId == value)
                 return;
             _inputId = value;
-            NotifyFieldChanged(FieldKind.InputId);
+            OnPropertyChanged(nameof(InputId));
         }
     }
 }

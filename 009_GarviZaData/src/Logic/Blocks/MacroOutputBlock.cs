@@ -15,7 +15,7 @@ public class MacroOutputBlock : LogicBlock
             if (string.Equals(_name, value, StringComparison.Ordinal))
                 return;
             _name = value;
-            NotifyFieldChanged(FieldKind.Name);
+            OnPropertyChanged(nameof(Name));
         }
     }
 
@@ -24,11 +24,11 @@ public class MacroOutputBlock : LogicBlock
         get => _outputId;
         set
         {
-            // Setting the same id again raises no FieldKind.OutputId notification.
+            // Setting the same id again raises no OutputId notification.
             if (_outputId == value)
                 return;
             _outputId = value;
-            NotifyFieldChanged(FieldKind.OutputId);
+            OnPropertyChanged(nameof(OutputId));
         }
     }
 }

@@ -1,11 +1,11 @@
 using Google.Protobuf;
 using Microsoft.Extensions.Logging;
 using Protos.GarviZa;
-using Protos.Util_Logging;
 using GarviZa.Data.Logic.Exceptions;
 using GarviZa.Data.Validation;
-using elrolia.Util.Annotations;
+using JetBrains.Annotations;
 using ELROLIA.Common.Firmware.Sl3;
+using Util.Serialization.Attributes;
 
 namespace GarviZa.Data.Logic.Blocks;
 
@@ -29,9 +29,9 @@ public class MemoryReference : LogicBlockWithoutDisplayName
             _sourceMemoryGuid = value;
             // ReactionTime depends on which source is selected, so listeners are told it changed
             // along with the guid.
-            NotifyFieldChanged(FieldKind.ReactionTime);
+            OnPropertyChanged(nameof(ReactionTime));
             OnSourceMemoryGuidChanged();
-            NotifyFieldChanged(FieldKind.SourceMemoryGuid);
+            OnPropertyChanged(nameof(SourceMemoryGuid));
         }
     }
 
@@ -177,7 +177,7 @@ public class MemoryReference : LogicBlockWithoutDisplayName
             // same node → inherit depth
             computedLevel = source.GetLevel(result, null);
         }
-        else if (source.Type > MemorySource.MemoryType.Global)
+        else if (source.Type > MemorySourceType.Local)
         {
             // A source on another node contributes no depth, since its value arrives over
             // communication.

@@ -8,7 +8,7 @@ using NullGuard;
 using JetBrains.Annotations;
 using Util.Inspection.Attributes;
 using ELROLIA.Common.Firmware.Sl3;
-using ELROLIA.Common.Framework.Guard;
+using static ELROLIA.Common.Framework.Guard;
 
 namespace GarviZa.Data.Logic.Blocks
 {
@@ -38,7 +38,7 @@ namespace GarviZa.Data.Logic.Blocks
                 {
                     MemorySourceType.Local => Safeness.Unsafe,
                     MemorySourceType.GlobalSafe => Safeness.Safe,
-                    MemorySourceType.GlobalSafe_LocalNonSafeEnforced => Safeness.Unsafe,
+                    MemorySourceType.GlobalSafeLocalNonSafeEnforced => Safeness.Unsafe,
                     MemorySourceType.GlobalNonSafe => Safeness.Unsafe,
                     MemorySourceType.GlobalSafeUnlatched => Safeness.Unsafe,
                     _ => throw new ArgumentOutOfRangeException()
@@ -79,7 +79,7 @@ namespace GarviZa.Data.Logic.Blocks
             }
         }
 
-        [InspectorExcept(MemorySourceType.GlobalSafe_LocalNonSafeEnforced)]
+        [InspectorExcept(MemorySourceType.GlobalSafeLocalNonSafeEnforced)]
         public MemorySourceType Type
         {
             get => type;
@@ -131,7 +131,7 @@ namespace GarviZa.Data.Logic.Blocks
             {
                 switch (type)
                 {
-                    case MemorySourceType.GlobalSafe_LocalNonSafeEnforced: return "";
+                    case MemorySourceType.GlobalSafeLocalNonSafeEnforced: return "";
                     case MemorySourceType.Local: return "";
                     case MemorySourceType.GlobalSafe: return $"GM{memoryNumber:d2}";
                     case MemorySourceType.GlobalSafeUnlatched: return $"GM{memoryNumber:d2}";
@@ -267,7 +267,7 @@ namespace GarviZa.Data.Logic.Blocks
                 // type throws.
                 default:
                     throw new ArgumentOutOfRangeException();
-                case MemorySourceType.GlobalSafe_LocalNonSafeEnforced:
+                case MemorySourceType.GlobalSafeLocalNonSafeEnforced:
                     break;
                 case MemorySourceType.Local:
                     break;

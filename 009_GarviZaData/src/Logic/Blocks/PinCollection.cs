@@ -64,7 +64,7 @@ namespace GarviZa.Data.Logic.Blocks
         public IEnumerable<PinConfigurationMode> PossibleModes => Modes.Keys;
         public IEnumerable<PinCollectionConfiguration> PossibleConfigurations => Modes.Values;
 
-        [IgnoreMap]
+        [Ignore]
         public Dictionary<PinConfigurationMode, PinCollectionConfiguration>  Modes => _modes;
 
         /// <summary>

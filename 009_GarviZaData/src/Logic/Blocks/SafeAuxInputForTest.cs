@@ -30,7 +30,7 @@ public class SafeAuxInputForTest : LogicBlock
 			if (inputNumber != value)
 			{
 				inputNumber = value;
-				ConnectionsChanged(ConnectionChangedTypes.InputNumber);
+				OnPropertyChanged(nameof(InputNumber));
 			}
 		}
 	}

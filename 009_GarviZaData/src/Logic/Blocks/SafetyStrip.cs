@@ -34,7 +34,7 @@ namespace GarviZa.Data.Logic.Blocks
         public SafetyStrip()
         {
             AddOutput("on");
-            AddOutput("error", 1, safeness: Safeness.Unsafe);
+            AddOutput("error", 1, DefaultSafeness: Safeness.Unsafe);
             // The error output is created but starts disabled.
             EnableErrorOutput = false;
             _pin = new VoltageWindowInputPin(this);

@@ -1,12 +1,9 @@
 using System.Linq;
-using GarviZa.Data.Util;
 using Util.Inspection;
-using ELROLIA.Common.Extensions;
 using ELROLIA.Common.Firmware.Sl3;
 using Protos.GarviZa;
 using Util;
 using Util.Inspection.Attributes;
-using Util.Inspection.Editors;
 using Util.Serialization.Attributes;
 using JetBrains.Annotations;
 
@@ -61,7 +58,7 @@ public class Schleusse : LogicBlock
         {
             if (minPushTime == value) return;
             minPushTime = value;
-            OnChanged(ParamKey.MinPushTime);
+            OnPropertyChanged(nameof(MinPushTime));
         }
     }
 

@@ -1,13 +1,10 @@
 using System.Linq;
 using System.Runtime.CompilerServices;
-using GarviZa.Data.Util;
 using Util.Inspection;
-using ELROLIA.Common.Extensions;
 using ELROLIA.Common.Firmware.Sl3;
 using Protos.GarviZa;
 using Util;
 using Util.Inspection.Attributes;
-using Util.Inspection.Editors;
 using Util.Serialization.Attributes;
 using JetBrains.Annotations;
 
@@ -55,7 +52,7 @@ public class Schleusse2 : LogicBlock
         {
             if (debounceTime == value) return;
             debounceTime = value;
-            OnChanged(ParamKey.DebounceTime);
+            OnPropertyChanged(nameof(DebounceTime));
         }
     }
     /// <summary>
@@ -77,7 +74,7 @@ public class Schleusse2 : LogicBlock
             // The connectors are toggled before the change notification, so listeners already see
             // Reset and ResetLamp in their new state.
             OnManualResetChanged();
-            OnChanged(ParamKey.ManualReset);
+            OnPropertyChanged(nameof(ManualReset));
         }
     }
 
@@ -90,7 +87,7 @@ public class Schleusse2 : LogicBlock
         {
             if (minPushTime == value) return;
             minPushTime = value;
-            OnChanged(ParamKey.MinPushTime);
+            OnPropertyChanged(nameof(MinPushTime));
         }
     }
     private TypedTimeSpan minPushTime = TypedTimeSpan.FromMilliseconds(20);

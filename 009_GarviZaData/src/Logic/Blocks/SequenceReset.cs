@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using GarviZa.Data.Util;
 using Util.Inspection;
 using ELROLIA.Common.Firmware.Sl3;
 using Protos.GarviZa;
 using Util;
 using Util.Inspection.Attributes;
-using Util.Inspection.Editors;
 using Util.Serialization.Attributes;
-using Util.Validation;
-using Util.Validation.Exceptions;
 using JetBrains.Annotations;
 
 namespace GarviZa.Data.Logic.Blocks;
@@ -52,7 +48,7 @@ public class SequenceReset : LogicBlock
 		{
 			if (minPushTime == value) return;
 			minPushTime = value;
-			OnChanged(ParamKey.MinPushTime);
+			OnPropertyChanged(nameof(MinPushTime));
 		}
 	}
 	private TypedTimeSpan minPushTime = TypedTimeSpan.FromMilliseconds(20);
@@ -65,14 +61,14 @@ public class SequenceReset : LogicBlock
 		{
 			if (maxTimeBetween == value) return;
 			maxTimeBetween = value;
-			OnChanged(ParamKey.MaxTimeBetween);
+			OnPropertyChanged(nameof(MaxTimeBetween));
 		}
 	}
 	private TypedTimeSpan maxTimeBetween = TypedTimeSpan.FromMinutes(1);
 
 	private int numResetsInside = 1;
 	[InspectorOrder(2)]
-	[InspectorListRangeEditor(min: 0, max: 8)]
+	[InspectorListRangeEditor(0, 8)]
 	public int NumResetsInside
 	{
 		get => numResetsInside;
@@ -81,7 +77,7 @@ public class SequenceReset : LogicBlock
 			if (numResetsInside == value) return;
 			numResetsInside = value;
 			OnNumResetsInsideChanged();
-			OnChanged(ParamKey.NumResetsInside);
+			OnPropertyChanged(nameof(NumResetsInside));
 		}
 	}
 	private void OnNumResetsInsideChanged()
@@ -94,7 +90,7 @@ public class SequenceReset : LogicBlock
 
 	private int numResetsOutside = 1;
 	[InspectorOrder(3)]
-	[InspectorListRangeEditor(min: 1, max: 8)]
+	[InspectorListRangeEditor(1, 8)]
 	public int NumResetsOutside
 	{
 		get => numResetsOutside;
@@ -103,7 +99,7 @@ public class SequenceReset : LogicBlock
 			if (numResetsOutside == value) return;
 			numResetsOutside = value;
 			OnNumResetsOutsideChanged();
-			OnChanged(ParamKey.NumResetsOutside);
+			OnPropertyChanged(nameof(NumResetsOutside));
 		}
 	}
 	private void OnNumResetsOutsideChanged()

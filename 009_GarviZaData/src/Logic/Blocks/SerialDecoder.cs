@@ -46,7 +46,7 @@ public class SerialDecoder : UnsafeLogicBlock
             {
                 numOutputs = value;
                 OnNumOutputsChanged();
-                OnPropertyChanged(PropertyKey.NumOutputs);
+                OnPropertyChanged(nameof(NumOutputs));
             }
         }
     }
@@ -64,7 +64,7 @@ public class SerialDecoder : UnsafeLogicBlock
             if (!TimeSpan.Equals(intercharacterDuration, value))
             {
                 intercharacterDuration = value;
-                OnPropertyChanged(PropertyKey.IntercharacterDuration);
+                OnPropertyChanged(nameof(IntercharacterDuration));
             }
         }
     }
@@ -77,7 +77,7 @@ public class SerialDecoder : UnsafeLogicBlock
             if (timeout != value)
             {
                 timeout = value;
-                OnPropertyChanged(PropertyKey.Timeout);
+                OnPropertyChanged(nameof(Timeout));
             }
         }
     }
@@ -88,7 +88,7 @@ public class SerialDecoder : UnsafeLogicBlock
         {
             // Output IDs start at 1 here, not 0, and SetNumConnectorsEnabled counts from 1 to
             // match.
-            var conn = AddOutput($"{i + 1}", i + 1, defaultSafeness: Safeness.Unsafe);
+            var conn = AddOutput($"{i + 1}", i + 1, DefaultSafeness: Safeness.Unsafe);
             // The sub-signal name is zero-based, so output ID 1 is d_00, or d00 in the V06 form.
             conn.SubSignalName = $"d_{i:d2}";
             conn.SubSignalNameV06 = $"d{i:d2}";

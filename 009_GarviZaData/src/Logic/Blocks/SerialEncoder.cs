@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarviZa.Data.Exceptions;
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
 using GarviZa.Data.Validation;
-using GarviZa.Data.Validation.BlockValidationRules;
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
@@ -43,7 +41,7 @@ public class SerialEncoder : UnsafeLogicBlock
             // NumInputs back through the getter.
             _numInputs = value;
             OnNumInputsChanged();
-            FireBlockUpdated(Dif.NumInputs);
+            OnPropertyChanged(nameof(NumInputs));
         }
     }
 
@@ -62,7 +60,7 @@ public class SerialEncoder : UnsafeLogicBlock
             if (TimeSpan.Equals(_interchatacterDuration, value))
                 return;
             _interchatacterDuration = value;
-            FireBlockUpdated(Dif.IntercharacterDuration);
+            OnPropertyChanged(nameof(IntercharacterDuration));
         }
     }
 
@@ -76,7 +74,7 @@ public class SerialEncoder : UnsafeLogicBlock
             if (TimeSpan.Equals(_halfBitDuration, value))
                 return;
             _halfBitDuration = value;
-            FireBlockUpdated(Dif.HalfBitDuration);
+            OnPropertyChanged(nameof(HalfBitDuration));
         }
     }
 
@@ -92,7 +90,7 @@ public class SerialEncoder : UnsafeLogicBlock
                 return;
             _enableChipSelect = value;
             OnEnableChipSelectChanged();
-            FireBlockUpdated(Dif.EnableChipSelect);
+            OnPropertyChanged(nameof(EnableChipSelect));
         }
     }
 

@@ -1,4 +1,3 @@
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
@@ -36,7 +35,7 @@ public class SimpleCANRx : LogicBlock
             if (_simpleCanId == value)
                 return;
             _simpleCanId = value;
-            FireBlockUpdated(Dif.SimpleCanId);
+            OnPropertyChanged(nameof(SimpleCanId));
         }
     }
 
@@ -52,7 +51,7 @@ public class SimpleCANRx : LogicBlock
             if (_fromGateway == value)
                 return;
             _fromGateway = value;
-            FireBlockUpdated(Dif.FromGateway);
+            OnPropertyChanged(nameof(FromGateway));
         }
     }
 
@@ -67,7 +66,7 @@ public class SimpleCANRx : LogicBlock
             if (_simpleCanNodeHash == value)
                 return;
             _simpleCanNodeHash = value;
-            FireBlockUpdated(Dif.SimpleCanNodeHash);
+            OnPropertyChanged(nameof(SimpleCanNodeHash));
         }
     }
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
 using GarviZa.Data.Validation;
-using GarviZa.Data.Validation.BlockValidationRules;
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
@@ -37,7 +35,7 @@ public class SimpleCANTx : LogicBlock, ILogicOutput
             if (_simpleCanId == value)
                 return;
             _simpleCanId = value;
-            FireBlockUpdated(Dif.SimpleCanId);
+            OnPropertyChanged(nameof(SimpleCanId));
         }
     }
 
@@ -51,7 +49,7 @@ public class SimpleCANTx : LogicBlock, ILogicOutput
             if (_simpleCanNodeHash == value)
                 return;
             _simpleCanNodeHash = value;
-            FireBlockUpdated(Dif.SimpleCanNodeHash);
+            OnPropertyChanged(nameof(SimpleCanNodeHash));
         }
     }
 
@@ -66,7 +64,7 @@ public class SimpleCANTx : LogicBlock, ILogicOutput
             if (_enabledConnectors == value)
                 return;
             _enabledConnectors = value;
-            FireBlockUpdated(Dif.EnabledConnectors);
+            OnPropertyChanged(nameof(EnabledConnectors));
         }
     }
 

@@ -1,11 +1,9 @@
 using System.Runtime.CompilerServices;
-using GarviZa.Data.Util;
 using Util.Inspection;
 using ELROLIA.Common.Firmware.Sl3;
 using Protos.GarviZa;
 using Util;
 using Util.Inspection.Attributes;
-using Util.Inspection.Editors;
 using Util.Serialization.Attributes;
 using JetBrains.Annotations;
 
@@ -53,7 +51,7 @@ public class SingleReset : LogicBlock
 		{
 			if (minPushTime == value) return;
 			minPushTime = value;
-			OnChanged(ParamKey.MinPushTime);
+			OnPropertyChanged(nameof(MinPushTime));
 		}
 	}
 	private TypedTimeSpan minPushTime = TypedTimeSpan.FromMilliseconds(20);
@@ -65,7 +63,7 @@ public class SingleReset : LogicBlock
 		{
 			if (EnableLampOutput == value) return;
 			SetConnectorEnabled(LampOutput, value);
-			OnChanged(ParamKey.EnableLampOutput);
+			OnPropertyChanged(nameof(EnableLampOutput));
 		}
 	}
 
@@ -76,7 +74,7 @@ public class SingleReset : LogicBlock
 		{
 			if (EnableAllowResetInput == value) return;
 			SetConnectorEnabled(AllowResetInput, value);
-			OnChanged(ParamKey.EnableAllowResetInput);
+			OnPropertyChanged(nameof(EnableAllowResetInput));
 		}
 	}
 

@@ -1,5 +1,3 @@
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
-using GarviZa.Data.Logic.Blocks.BlockHelpers;
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
@@ -23,7 +21,7 @@ public class SquareWave : LogicBlock
             if (_timeHigh == value)
                 return;
             _timeHigh = value;
-            FireBlockUpdated(Dif.TimeHigh);
+            OnPropertyChanged(nameof(TimeHigh));
         }
     }
 
@@ -38,7 +36,7 @@ public class SquareWave : LogicBlock
             if (_timeLow == value)
                 return;
             _timeLow = value;
-            FireBlockUpdated(Dif.TimeLow);
+            OnPropertyChanged(nameof(TimeLow));
         }
     }
 
@@ -53,7 +51,7 @@ public class SquareWave : LogicBlock
                 return;
             _enableInput = value;
             OnEnableInputChanged();
-            FireBlockUpdated(Dif.EnableInput);
+            OnPropertyChanged(nameof(EnableInput));
         }
     }
 
@@ -67,7 +65,7 @@ public class SquareWave : LogicBlock
             if (_startHigh == value)
                 return;
             _startHigh = value;
-            FireBlockUpdated(Dif.StartHigh);
+            OnPropertyChanged(nameof(StartHigh));
         }
     }
 

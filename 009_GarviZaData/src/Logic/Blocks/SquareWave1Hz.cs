@@ -1,5 +1,3 @@
-using GarviZa.Data.Logic.Blocks.BlockGenerators;
-using GarviZa.Data.Validation.BlockValidationRules;
 using Protos.GarviZa;
 using ELROLIA.Common.Firmware.Sl3;
 using Util.Serialization.Attributes;
@@ -25,7 +23,7 @@ public class SquareWave1Hz : UnsafeLogicBlock
             if (EnableInput == value)
                 return;
             SetConnectorEnabled(Input, value);
-            FireBlockUpdated(Dif.EnableInput);
+            OnPropertyChanged(nameof(EnableInput));
         }
     }
 

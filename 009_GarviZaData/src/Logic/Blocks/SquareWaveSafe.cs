@@ -20,7 +20,7 @@ public class SquareWaveSafe : LogicBlock
         {
             if (m_TimeHigh == value) return;
             m_TimeHigh = value;
-            RaisePropertyChanged(OutputSafetyRelevantPropertyName.TimeHigh);
+            OnPropertyChanged(nameof(TimeHigh));
         }
     }
 
@@ -33,7 +33,7 @@ public class SquareWaveSafe : LogicBlock
         {
             if (m_TimeLow == value) return;
             m_TimeLow = value;
-            RaisePropertyChanged(OutputSafetyRelevantPropertyName.TimeLow);
+            OnPropertyChanged(nameof(TimeLow));
         }
     }
 
@@ -49,7 +49,7 @@ public class SquareWaveSafe : LogicBlock
             // The enable connector is toggled before listeners hear of the change, so handlers
             // already see the connector in its new state.
             OnEnableInputChanged();
-            RaisePropertyChanged(OutputSafetyRelevantPropertyName.EnableInput);
+            OnPropertyChanged(nameof(EnableInput));
         }
     }
     
@@ -62,7 +62,7 @@ public class SquareWaveSafe : LogicBlock
         {
             if (m_StartHigh == value) return;
             m_StartHigh = value;
-            RaisePropertyChanged(OutputSafetyRelevantPropertyName.StartHigh);
+            OnPropertyChanged(nameof(StartHigh));
         }
     }
 

@@ -20,10 +20,10 @@ public class SyncInputs : LogicBlock
     private TypedTimeSpan simultaneity = TypedTimeSpan.ZeroMilliseconds;
     private TypedTimeSpan requireAllZero = TypedTimeSpan.ZeroMilliseconds;
 
-    [InspectorTimeSpanUnits(TimeDisplayUnit.MilliSeconds)]
+    [InspectorTimeSpanUnits(TimeDisplayUnit.Milliseconds)]
     [InspectorOrder(2)]
     [MaxTypedTimeSpanValue(10, TimeDisplayUnit.Seconds)]
-    [MinTypedTimeSpanValue(0, TimeDisplayUnit.MilliSeconds)]
+    [MinTypedTimeSpanValue(0, TimeDisplayUnit.Milliseconds)]
     public virtual TypedTimeSpan FilterOn
     {
         get => filterOn;
@@ -32,15 +32,15 @@ public class SyncInputs : LogicBlock
             if (filterOn != value)
             {
                 filterOn = value;
-                OnPropertyChanged(PropertyKey.FilterOn);
+                OnPropertyChanged(nameof(FilterOn));
             }
         }
     }
 
-    [InspectorTimeSpanUnits(TimeDisplayUnit.MilliSeconds)]
+    [InspectorTimeSpanUnits(TimeDisplayUnit.Milliseconds)]
     [InspectorOrder(3)]
     [MaxTypedTimeSpanValue(10, TimeDisplayUnit.Seconds)]
-    [MinTypedTimeSpanValue(0, TimeDisplayUnit.MilliSeconds)]
+    [MinTypedTimeSpanValue(0, TimeDisplayUnit.Milliseconds)]
     public virtual TypedTimeSpan FilterOff
     {
         get => filterOff;
@@ -49,15 +49,15 @@ public class SyncInputs : LogicBlock
             if (filterOff != value)
             {
                 filterOff = value;
-                OnPropertyChanged(PropertyKey.FilterOff);
+                OnPropertyChanged(nameof(FilterOff));
             }
         }
     }
 
-    [InspectorTimeSpanUnits(TimeDisplayUnit.MilliSeconds, TimeDisplayUnit.Seconds)]
+    [InspectorTimeSpanUnits(TimeDisplayUnit.Milliseconds, TimeDisplayUnit.Seconds)]
     [InspectorOrder(4)]
     [MaxTypedTimeSpanValue(10, TimeDisplayUnit.Seconds)]
-    [MinTypedTimeSpanValue(0, TimeDisplayUnit.MilliSeconds)]
+    [MinTypedTimeSpanValue(0, TimeDisplayUnit.Milliseconds)]
     public virtual TypedTimeSpan Simultaneity
     {
         get => simultaneity;
@@ -66,7 +66,7 @@ public class SyncInputs : LogicBlock
             if (simultaneity != value)
             {
                 simultaneity = value;
-                OnPropertyChanged(PropertyKey.Simultaneity);
+                OnPropertyChanged(nameof(Simultaneity));
             }
         }
     }
@@ -75,7 +75,7 @@ public class SyncInputs : LogicBlock
     /// Unlike the other timings this one has no min or max attribute, so the inspector puts no 0 ms
     /// to 10 s bound on it.
     /// </summary>
-    [InspectorTimeSpanUnits(TimeDisplayUnit.MilliSeconds, TimeDisplayUnit.Seconds)]
+    [InspectorTimeSpanUnits(TimeDisplayUnit.Milliseconds, TimeDisplayUnit.Seconds)]
     [InspectorOrder(5)]
     public virtual TypedTimeSpan RequireAllZero
     {
@@ -85,7 +85,7 @@ public class SyncInputs : LogicBlock
             if (requireAllZero != value)
             {
                 requireAllZero = value;
-                OnPropertyChanged(PropertyKey.RequireAllZero);
+                OnPropertyChanged(nameof(RequireAllZero));
             }
         }
     }
@@ -101,7 +101,7 @@ public class SyncInputs : LogicBlock
             if (startupTest != value)
             {
                 startupTest = value;
-                OnPropertyChanged(PropertyKey.StartupTest);
+                OnPropertyChanged(nameof(StartupTest));
             }
         }
     }
@@ -119,7 +119,7 @@ public class SyncInputs : LogicBlock
             {
                 numInputs = value;
                 OnNumInputsChanged();
-                OnPropertyChanged(PropertyKey.NumInputs);
+                OnPropertyChanged(nameof(NumInputs));
             }
         }
     }
@@ -136,7 +136,7 @@ public class SyncInputs : LogicBlock
             if (enableErrorOutput != value)
             {
                 enableErrorOutput = value;
-                OnPropertyChanged(PropertyKey.EnableErrorOutput);
+                OnPropertyChanged(nameof(EnableErrorOutput));
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
-using Util.Given.Modifications;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
 
@@ -53,20 +52,20 @@ namespace GarviZa.Data.Logic.Blocks
 
         [InspectorOrder(2)]
         [MaxTypedTimeSpanValue( 10, TimeDisplayUnit.Seconds )]
-        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Millis )]
-        [InspectorTimeSpanUnits( TimeDisplayUnit.Millis )]
+        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Milliseconds )]
+        [InspectorTimeSpanUnits( TimeDisplayUnit.Milliseconds )]
         public virtual TypedTimeSpan FilterOn
         {
             get => _filterOn;
-            set => this.SetPropertyWithModification( ref _filterOn, value, Modification.FilterOn );
+            set => this.SetPropertyWithModification( ref _filterOn, value, nameof(FilterOn) );
         }
         private TypedTimeSpan _filterOn = TypedTimeSpan.ZeroMilliseconds;
 
 
         [InspectorOrder(3)]
         [MaxTypedTimeSpanValue( 10, TimeDisplayUnit.Seconds )]
-        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Millis )]
-        [InspectorTimeSpanUnits( TimeDisplayUnit.Millis )]
+        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Milliseconds )]
+        [InspectorTimeSpanUnits( TimeDisplayUnit.Milliseconds )]
         public virtual TypedTimeSpan FilterOff
         {
             get => _filterOff;
@@ -77,8 +76,8 @@ namespace GarviZa.Data.Logic.Blocks
 
                 // ReactionTime is derived from FilterOff, so both modifications are raised. Using
                 // SetPropertyWithModification here would drop the ReactionTime one.
-                this.AddModification( Modification.ReactionTime );
-                this.AddModification( Modification.FilterOff );
+                OnPropertyChanged(nameof(ReactionTime));
+                OnPropertyChanged(nameof(FilterOff));
             }
         }
         private TypedTimeSpan _filterOff = TypedTimeSpan.ZeroMilliseconds;
@@ -87,19 +86,19 @@ namespace GarviZa.Data.Logic.Blocks
         public virtual bool EnableSimultaneity
         {
             get => _enableSimultaneity;
-            set => this.SetPropertyWithModification( ref _enableSimultaneity, value, Modification.EnableSimultaneity );
+            set => this.SetPropertyWithModification( ref _enableSimultaneity, value, nameof(EnableSimultaneity) );
         }
         private bool _enableSimultaneity;
 
         [InspectorShowIfAttribute( nameof( EnableSimultaneity ) )]
         [InspectorOrder(5)]
         [MaxTypedTimeSpanValue( 10, TimeDisplayUnit.Seconds )]
-        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Millis )]
-        [InspectorTimeSpanUnits( TimeDisplayUnit.Millis, TimeDisplayUnit.Seconds )]
+        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Milliseconds )]
+        [InspectorTimeSpanUnits( TimeDisplayUnit.Milliseconds, TimeDisplayUnit.Seconds )]
         public virtual TypedTimeSpan Simultaneity
         {
             get => _simultaneity;
-            set => this.SetPropertyWithModification( ref _simultaneity, value, Modification.Simultaneity );
+            set => this.SetPropertyWithModification( ref _simultaneity, value, nameof(Simultaneity) );
         }
         /// <summary>
         /// The default is 500 ms and applies only when EnableSimultaneity is true.
@@ -107,11 +106,11 @@ namespace GarviZa.Data.Logic.Blocks
         private TypedTimeSpan _simultaneity = TypedTimeSpan.FromMilliseconds( 500 );
 
         [InspectorOrder(6)]
-        [InspectorTimeSpanUnits( TimeDisplayUnit.Millis, TimeDisplayUnit.Seconds )]
+        [InspectorTimeSpanUnits( TimeDisplayUnit.Milliseconds, TimeDisplayUnit.Seconds )]
         public virtual TypedTimeSpan RequireAllZero
         {
             get => _requireAllZero;
-            set => this.SetPropertyWithModification( ref _requireAllZero, value, Modification.RequireAllZero );
+            set => this.SetPropertyWithModification( ref _requireAllZero, value, nameof(RequireAllZero) );
         }
 
         private TypedTimeSpan _requireAllZero = TypedTimeSpan.ZeroMilliseconds;
@@ -121,7 +120,7 @@ namespace GarviZa.Data.Logic.Blocks
         {
             get => _startupTest;
 
-            set => this.SetPropertyWithModification( ref _startupTest, value, Modification.StartupTest );
+            set => this.SetPropertyWithModification( ref _startupTest, value, nameof(StartupTest) );
         }
         private bool _startupTest;
         #endregion

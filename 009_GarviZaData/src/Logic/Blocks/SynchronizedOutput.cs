@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NullGuard;
+using JetBrains.Annotations;
 using Protos.GarviZa;
 using GarviZa.Data.Properties;
 using ELROLIA.Common.Firmware.Sl3;
@@ -42,7 +42,7 @@ namespace GarviZa.Data.Logic.Blocks
         [InspectorOrder(1)] public virtual bool EnableErrorOutput => ErrorOutput.IsEnabled;
         [InspectorOrder(2)] public virtual bool EnableErrorClearInput => ErrorClearInput.IsEnabled;
         [InspectorOrder(3)] public virtual bool EnableFeedbackInput => FeedbackInput.IsEnabled;
-        [InspectorOrder(4), InspectorShowIf(nameof(EnableFeedbackInput)), MinTypedTimeSpanValue(0), MaxTypedTimeSpanValue(60_000)]
+        [InspectorOrder(4), InspectorShowIf(nameof(EnableFeedbackInput)), MinTypedTimeSpanValue(0, TimeDisplayUnit.Milliseconds), MaxTypedTimeSpanValue(60_000, TimeDisplayUnit.Milliseconds)]
         public virtual TypedTimeSpan FeedbackMonitoringTime
         {
             get { return fbkMonitoringTime; }
@@ -61,9 +61,9 @@ namespace GarviZa.Data.Logic.Blocks
         protected SynchronizedOutput()
         {
             ctrlInputConnector = AddInput("ctrl", 0,
-                safeness: Safeness.Safe);
+                defaultSafeness: Safeness.Safe);
             fbkInputConnector = AddInput("fbk", 2,
-                safeness: Safeness.Safe);
+                defaultSafeness: Safeness.Safe);
             errClrInputConnector = AddInput("err_clr", 1);
 
             FeedbackInput.DisplayName = Resources.FBK;

@@ -19,7 +19,7 @@ namespace GarviZa.Data.Logic.Blocks
         public override TypedTimeSpan Simultaneity
         {
             get => _simultaneity;
-            set => this.SetPropertyWithModification( ref _simultaneity, value, Modification.Simultaneity );
+            set => this.SetPropertyWithModification( ref _simultaneity, value, nameof(Simultaneity) );
         }
         private TypedTimeSpan _simultaneity;
 
@@ -31,7 +31,7 @@ namespace GarviZa.Data.Logic.Blocks
         public override bool EnableSimultaneity
         {
             get => _enableSimultaneity;
-            set => this.SetPropertyWithModification( ref _enableSimultaneity, value, Modification.EnableSimultaneity );
+            set => this.SetPropertyWithModification( ref _enableSimultaneity, value, nameof(EnableSimultaneity) );
         }
         private bool _enableSimultaneity;
 

@@ -4,7 +4,6 @@ using NullGuard;
 using Util;
 using Util.c1;
 using Util.c2;
-using Util.Logbook;
 using Util.Serialization.Attributes;
 #pragma warning disable CS8625
 namespace GarviZa.Data.Logic.Blocks;

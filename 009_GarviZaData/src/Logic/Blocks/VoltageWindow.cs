@@ -35,18 +35,18 @@ namespace GarviZa.Data.Logic.Blocks
                 // through Error.IsEnabled.
                 if( EnableErrorOutput == value ) return;
                 SetConnectorEnabled( Error, value );
-                this.AddModification( Modification.EnableErrorOutput );
+                OnPropertyChanged(nameof(EnableErrorOutput));
             }
         }
 
         [InspectorOrder( 2 )]
         [MaxTypedTimeSpanValue( 10, TimeDisplayUnit.Seconds )]
-        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Millis )]
-        [InspectorTimeSpanUnits( TimeDisplayUnit.Millis )]
+        [MinTypedTimeSpanValue( 0, TimeDisplayUnit.Milliseconds )]
+        [InspectorTimeSpanUnits( TimeDisplayUnit.Milliseconds )]
         public virtual TypedTimeSpan FilterOn
         {
             get => _filterOn;
-            set => this.SetPropertyWithModification( ref _filterOn, value, Modification.FilterOn );
+            set => this.SetPropertyWithModification( ref _filterOn, value, nameof(FilterOn) );
         }
         private TypedTimeSpan _filterOn = TypedTimeSpan.ZeroMilliseconds;
 

@@ -24,7 +24,7 @@ namespace GarviZa.Data.Logic.Blocks
         {
             get => _compareType;
 
-            set => this.SetPropertyWithModification( ref _compareType, value, Modification.CompareType );
+            set => this.SetPropertyWithModification( ref _compareType, value, nameof(CompareType) );
         }
         /// <summary>
         /// All thresholds are read as percent or volt according to CompareType. Defaults are 25,
@@ -35,28 +35,28 @@ namespace GarviZa.Data.Logic.Blocks
         {
             get => _lowerThresholdPercentOrVolt;
 
-            set => this.SetPropertyWithModification( ref _lowerThresholdPercentOrVolt, value, Modification.LowerThresholdPercentOrVolt );
+            set => this.SetPropertyWithModification( ref _lowerThresholdPercentOrVolt, value, nameof(LowerThresholdPercentOrVolt) );
         }
         [InspectorOrder(3)]
         public int MiddleThresholdPercentOrVolt
         {
             get => _middleThresholdPercentOrVolt;
 
-            set => this.SetPropertyWithModification( ref _middleThresholdPercentOrVolt, value, Modification.MiddleThresholdPercentOrVolt );
+            set => this.SetPropertyWithModification( ref _middleThresholdPercentOrVolt, value, nameof(MiddleThresholdPercentOrVolt) );
         }
         [InspectorOrder(4)]
         public int UpperThresholdPercentOrVolt
         {
             get => _upperThresholdPercentOrVolt;
 
-            set => this.SetPropertyWithModification( ref _upperThresholdPercentOrVolt, value, Modification.UpperThresholdPercentOrVolt );
+            set => this.SetPropertyWithModification( ref _upperThresholdPercentOrVolt, value, nameof(UpperThresholdPercentOrVolt) );
         }
         [InspectorOrder(5)]
         public int ThresholdShortToPlusPercentOrVolt
         {
             get => _thresholdShortToPlusPercentOrVolt;
 
-            set => this.SetPropertyWithModification( ref _thresholdShortToPlusPercentOrVolt, value, Modification.ThresholdShortToPlusPercentOrVolt );
+            set => this.SetPropertyWithModification( ref _thresholdShortToPlusPercentOrVolt, value, nameof(ThresholdShortToPlusPercentOrVolt) );
         }
         #endregion
 

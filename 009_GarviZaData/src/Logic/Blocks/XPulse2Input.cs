@@ -1,7 +1,7 @@
 using Google.Protobuf;
 using Protos.GarviZa;
-using Protos.Util_Logging;
 using ELROLIA.Common.Firmware.Sl3;
+using Util.Serialization.Attributes;
 
 namespace GarviZa.Data.Logic.Blocks;
 

@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Protos.GarviZa;
 using GarviZa.Data.Logic.Blocks;
-using GarviZa.Data.Logic.Template;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
-using NullGuard;
+using JetBrains.Annotations;
 
 namespace GarviZa.Data.Logic.Blocks
 {

@@ -1,5 +1,4 @@
 using Protos.GarviZa;
-using GarviZa.Data.Logic.Template;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
 using Util.Inspection.Attributes;

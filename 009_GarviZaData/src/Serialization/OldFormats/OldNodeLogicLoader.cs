@@ -7,7 +7,7 @@ using Protos.GarviZa;
 using GarviZa.Data.Logic.Blocks;
 using Util;
 using Util.Serialization;
-using SspDuration = Protos.Duration;
+using SspDuration = Protos.GarviZa.Duration;
 using SspBooleanFunctionTypes = Protos.GarviZa.BooleanFunctionType;
 namespace GarviZa.Data.Serialization.OldFormats
 {
@@ -591,7 +591,7 @@ namespace GarviZa.Data.Serialization.OldFormats
                     BlockHeight = 128,
                     BlockWidth = 384,
                     Text = oldLogicDict["text"].AsString(),
-                    TextSize = CommentBlockTextSize.HeadingThree
+                    TextSize = CommentBlockTextSize.Medium
                 }.ToByteString();
             }
 
@@ -602,7 +602,7 @@ namespace GarviZa.Data.Serialization.OldFormats
                     BlockHeight = 128,
                     BlockWidth = 384,
                     Text = oldLogicDict[1].AsString(),
-                    TextSize = CommentBlockTextSize.HeadingThree
+                    TextSize = CommentBlockTextSize.Medium
                 }.ToByteString();
             }
 
@@ -611,7 +611,7 @@ namespace GarviZa.Data.Serialization.OldFormats
                 BlockHeight = 128,
                 BlockWidth = 384,
                 Text = oldLogicDict[50].AsString(),
-                TextSize = CommentBlockTextSize.HeadingThree
+                TextSize = CommentBlockTextSize.Medium
             }.ToByteString();
         }
 

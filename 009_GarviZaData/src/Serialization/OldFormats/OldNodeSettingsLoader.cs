@@ -1,6 +1,7 @@
 using MsgPack;
 using Protos.GarviZa;
 using ELROLIA.Common.Util;
+using Util;
 
 namespace GarviZa.Data.Serialization.OldFormats;
 

@@ -3,6 +3,7 @@ using Protos;
 using Protos.GarviZa;
 using Util.Serialization;
 using ELROLIA.Common.Util;
+using Util;
 
 namespace GarviZa.Data.Serialization.OldFormats;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
-using Util.Diagnostics;
 using Util.Inspection;
 
 namespace GarviZa.Data.Validation.Blocks

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarviZa.Data.Logic.Blocks;
-using Util.Diagnostics;
 
 namespace GarviZa.Data.Validation.Blocks
 {

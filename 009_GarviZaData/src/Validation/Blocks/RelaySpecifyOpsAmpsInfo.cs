@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GarviZa.Data.Logic.Blocks;
-using Util.Diagnostics;
 
 namespace GarviZa.Data.Validation.Blocks
 {
