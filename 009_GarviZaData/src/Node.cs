@@ -289,9 +289,9 @@ public class Node : INotifyPropertyChanged
         // Any antenna mode not listed here throws.
         settings.General.Write("antenna_mode", this.Settings.AntennaMode switch
         {
-            AntennaMode.External => DsgGenerated.ANTENNA_SELECT.ANTENNA_EXTERNAL,
-            AntennaMode.RssiExternal => DsgGenerated.ANTENNA_SELECT.ANTENNA_EXTERNAL,
-            AntennaMode.RssiInternal => DsgGenerated.ANTENNA_SELECT.ANTENNA_INTERNAL,
+            AntennaMode.External => DsgGenerated.ANTENNA_SELECT.EXTERNAL,
+            AntennaMode.RssiExternal => DsgGenerated.ANTENNA_SELECT.EXTERNAL,
+            AntennaMode.RssiInternal => DsgGenerated.ANTENNA_SELECT.INTERNAL,
             AntennaMode.SigPref => DsgGenerated.ANTENNA_SELECT.ANTENNA_SS_PREF,
             AntennaMode.GainPref => DsgGenerated.ANTENNA_SELECT.ANTENNA_GAIN_PREF,
             AntennaMode.Combined => DsgGenerated.ANTENNA_SELECT.ANTENNA_COMBINED,
@@ -300,13 +300,13 @@ public class Node : INotifyPropertyChanged
 
         // An unassigned CAN port gets simple radio CAN by default. Bincolls older than 2.2.0 get
         // CAN_IF_DISABLED instead. A bincoll with no semantic version keeps the radio CAN default.
-        var can_disabled_mode = DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_RADIO_CAN;
+        var can_disabled_mode = DsgGenerated.CAN_INTERFACE_MODE.RADIOCAN;
         var can_bincoll_sem_version = context.Bincoll.SemanticVersion;
         if (can_bincoll_sem_version != null)
         {
             if (context.Bincoll.SemanticVersion < new Version("2.2.0"))
             {
-                can_disabled_mode = DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_DISABLED;
+                can_disabled_mode = DsgGenerated.CAN_INTERFACE_MODE.DISABLED;
             }
         }
 
@@ -316,24 +316,24 @@ public class Node : INotifyPropertyChanged
         var can0Mode = CommunicationSettings.Can0NetworkID == Guid.Empty
             ? can_disabled_mode
             : Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can0NetworkID) != null
-                ? DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN
-                : DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_DISABLED;
+                ? DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN
+                : DsgGenerated.CAN_INTERFACE_MODE.DISABLED;
         // When can0 is in radio CAN mode, can1 never takes can_disabled_mode. Its mode comes from
         // the network lookup instead.
-        var can1Mode = CommunicationSettings.Can1NetworkID == Guid.Empty && can0Mode != DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_RADIO_CAN
+        var can1Mode = CommunicationSettings.Can1NetworkID == Guid.Empty && can0Mode != DsgGenerated.CAN_INTERFACE_MODE.RADIOCAN
             ? can_disabled_mode
             : Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can0NetworkID) != null
-                ? DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN
-                : DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_DISABLED;
+                ? DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN
+                : DsgGenerated.CAN_INTERFACE_MODE.DISABLED;
 
         // Both ports in simple CAN, or both in simple radio CAN, is rejected. Mixed modes, or
         // either port disabled, pass.
         switch (can0Mode)
         {
-            case DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN when can1Mode == DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN:
+            case DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN when can1Mode == DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN:
                 throw new SsplogException(Resources.Exception_BothCansSimpleCAN);
 
-            case DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_RADIO_CAN when can1Mode == DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_RADIO_CAN:
+            case DsgGenerated.CAN_INTERFACE_MODE.RADIOCAN when can1Mode == DsgGenerated.CAN_INTERFACE_MODE.RADIOCAN:
                 throw new SsplogException(Resources.Exception_BothCansRadioCAN);
         }
 
@@ -355,8 +355,8 @@ public class Node : INotifyPropertyChanged
         // The memory card block is optional in the DSG and is skipped when absent.
         if (settings.TryGetSettingsBlock("memCardAndLogging", out var memCardAndLog))
         {
-            memCardAndLog.Write("mem_card_flags", DsgGenerated.MEM_CARD_FLAGS.MEM_CARD_FLAG_DEFAULT_ENABLED);
-            memCardAndLog.Write("log_threshold_mem_card", DsgGenerated.LOG_LEVEL.LOG_LEVEL_INFO);
+            memCardAndLog.Write("mem_card_flags", DsgGenerated.MEM_CARD_FLAGS.ENABLE_LOGGING);
+            memCardAndLog.Write("log_threshold_mem_card", DsgGenerated.LOG_LEVEL.INFO);
         }
 
         // Black channels use indices 0..15. SingleOrDefault throws if two TX blocks, or two RX
@@ -420,10 +420,10 @@ public class Node : INotifyPropertyChanged
         cfg.Tmos = new Sl3Timeout() { SafeArea = network.TimeoutMs, UnsafeArea = network.TimeoutMs };
         cfg.BaudRateKbits = network.Baudrate switch
         {
-            CanBaudRate.K125 => 125,
-            CanBaudRate.K250 => 250,
-            CanBaudRate.K500 => 500,
-            CanBaudRate.K1000 => 1000,
+            CanBaudRate._125 => 125,
+            CanBaudRate._250 => 250,
+            CanBaudRate._500 => 500,
+            CanBaudRate._1000 => 1000,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -442,8 +442,8 @@ public class Node : INotifyPropertyChanged
         {
             ["general"] = new Dictionary<string, object>
             {
-                ["can0_mode"] = Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can0NetworkID) != null ? (int)DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN : (int)DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_DISABLED,
-                ["can1_mode"] = Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can1NetworkID) != null ? (int)DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_SIMPLE_CAN : (int)DsgGenerated.CAN_INTERFACE_MODE.CAN_IF_DISABLED
+                ["can0_mode"] = Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can0NetworkID) != null ? (int)DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN : (int)DsgGenerated.CAN_INTERFACE_MODE.DISABLED,
+                ["can1_mode"] = Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can1NetworkID) != null ? (int)DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN : (int)DsgGenerated.CAN_INTERFACE_MODE.DISABLED
             }
         };
 

@@ -187,8 +187,8 @@ namespace GarviZa.Data
             var val = Properties.Resources.ButtonPositionsInvalidMessage;
 
             // If any button present then last is NONE or EStop
-            if (BtnPos4 == FrontPanelButton.None &&
-                BtnPos5 != FrontPanelButton.None &&
+            if (BtnPos4 == FrontPanelButton.Unspecified &&
+                BtnPos5 != FrontPanelButton.Unspecified &&
                 BtnPos5 != FrontPanelButton.LargeEStop)
             {
                 return string.Format(val, "4", "5");
@@ -196,20 +196,20 @@ namespace GarviZa.Data
 
             // The checks run from the last position down. So with 1 and 3 set and 2 empty, the gap
             // reported is "2","3", not "1","2".
-            if (BtnPos3 == FrontPanelButton.None &&
-                BtnPos4 != FrontPanelButton.None)
+            if (BtnPos3 == FrontPanelButton.Unspecified &&
+                BtnPos4 != FrontPanelButton.Unspecified)
             {
                 return string.Format(val, "3", "4");
             }
 
-            if (BtnPos2 == FrontPanelButton.None &&
-                BtnPos3 != FrontPanelButton.None)
+            if (BtnPos2 == FrontPanelButton.Unspecified &&
+                BtnPos3 != FrontPanelButton.Unspecified)
             {
                 return string.Format(val, "2", "3");
             }
 
-            if (BtnPos1 == FrontPanelButton.None &&
-                BtnPos2 != FrontPanelButton.None)
+            if (BtnPos1 == FrontPanelButton.Unspecified &&
+                BtnPos2 != FrontPanelButton.Unspecified)
             {
                 return string.Format(val, "1", "2");
             }
@@ -248,12 +248,12 @@ namespace GarviZa.Data
                     // FrontPanelButton.
                     FrontPanelButton button = pushButton.ButtonColor switch
                     {
-                        PushButton_DTO.Types.PushButtonColor.RED => FrontPanelButton.Red,
-                        PushButton_DTO.Types.PushButtonColor.GREEN => FrontPanelButton.Green,
-                        PushButton_DTO.Types.PushButtonColor.BLUE => FrontPanelButton.Blue,
-                        PushButton_DTO.Types.PushButtonColor.YELLOW => FrontPanelButton.Yellow,
-                        PushButton_DTO.Types.PushButtonColor.WHITE => FrontPanelButton.White,
-                        PushButton_DTO.Types.PushButtonColor.BLACK => FrontPanelButton.Black,
+                        PushButton_DTO.Types.PushButtonColor.Red => FrontPanelButton.PbRed,
+                        PushButton_DTO.Types.PushButtonColor.Green => FrontPanelButton.PbGreen,
+                        PushButton_DTO.Types.PushButtonColor.Blue => FrontPanelButton.PbBlue,
+                        PushButton_DTO.Types.PushButtonColor.Yellow => FrontPanelButton.PbYellow,
+                        PushButton_DTO.Types.PushButtonColor.White => FrontPanelButton.PbWhite,
+                        PushButton_DTO.Types.PushButtonColor.Black => FrontPanelButton.PbBlack,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     buttonPositions.Add(button);

@@ -96,7 +96,7 @@ public class Project : INotifyPropertyChanged
                 {
                     NetworkName = "SimpleCAN",
                     NetworkDescription = Resources.DefaultSimpleCANNetworkDescription,
-                    Baudrate = Protos.GarviZa.CanBaudRate.Kbaud500,
+                    Baudrate = Protos.GarviZa.CanBaudRate._500,
                 }
             }
         };

@@ -129,21 +129,21 @@ namespace GarviZa.Data
             // reach about 1.0.
             double[] slots = context.GetCANBus(this);
 
-            // The per-frame load depends on the baud rate: 0.99 in LsMode1 lets one frame fill a
-            // slot, and 0.49 in the other modes lets two frames share a slot.
+            // The per-frame load depends on the baud rate: 0.99 at 125 kbit/s lets one frame fill a
+            // slot, and 0.49 at the faster rates lets two frames share a slot.
             double increment;
             switch (Baudrate)
             {
-                case CanBaudRate.LsMode1:
+                case CanBaudRate._125:
                     increment = 0.99;
                     break;
-                case CanBaudRate.LsMode2:
+                case CanBaudRate._250:
                     increment = 0.49;
                     break;
-                case CanBaudRate.FdMode1:
+                case CanBaudRate._500:
                     increment = 0.49;
                     break;
-                case CanBaudRate.FdMode2:
+                case CanBaudRate._1000:
                     increment = 0.49;
                     break;
                 default:

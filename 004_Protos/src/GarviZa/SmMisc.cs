@@ -33,6 +33,9 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("FRONT_PANEL_BUTTON_POSITION5_DISPLAY")] Position5Display = 13,
     [pbr::OriginalName("FRONT_PANEL_BUTTON_BLINDDECKEL")] Blinddeckel = 14,
     [pbr::OriginalName("FRONT_PANEL_BUTTON_M12_FEMALE")] M12Female = 15,
+    [pbr::OriginalName("FRONT_PANEL_BUTTON_LARGE_E_STOP")] LargeEStop = 16,
+    [pbr::OriginalName("FRONT_PANEL_BUTTON_E_STOP_BLOCK")] EStopBlock = 17,
+    [pbr::OriginalName("FRONT_PANEL_BUTTON_SWITCH")] Switch = 18,
   }
 
   /// <summary>

@@ -16,6 +16,7 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("CAN_BAUD_RATE_125")] _125 = 0,
     [pbr::OriginalName("CAN_BAUD_RATE_250")] _250 = 1,
     [pbr::OriginalName("CAN_BAUD_RATE_500")] _500 = 2,
+    [pbr::OriginalName("CAN_BAUD_RATE_1000")] _1000 = 3,
   }
 
   /// <summary>
@@ -46,6 +47,8 @@ namespace Protos.GarviZa {
   public enum NodeHardwareType {
     [pbr::OriginalName("NODE_HARDWARE_TYPE_S16")] S16 = 0,
     [pbr::OriginalName("NODE_HARDWARE_TYPE_S14")] S14 = 1,
+    [pbr::OriginalName("NODE_HARDWARE_TYPE_UC35")] Uc35 = 2,
+    [pbr::OriginalName("NODE_HARDWARE_TYPE_PC")] Pc = 3,
   }
 
   /// <summary>

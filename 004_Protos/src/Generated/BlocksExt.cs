@@ -151,10 +151,7 @@ namespace Protos.GarviZa {
 
   /// <summary>
   /// 009 Logic/Blocks/MemorySource.cs, Node.cs, ProjectConverter.cs; 008 LogicEditor (MemorySourceViewModel,
-  /// LogicBlockViewModel). NOTE: code also uses MemorySourceType.GlobalSafe_LocalNonSafeEnforced
-  /// (MemorySource.cs [InspectorExcept]) - protoc cannot emit an underscore inside a C# enum member name
-  /// (it yields GlobalSafeLocalNonSafeEnforced), so that one call site needs changing or the enum must be
-  /// hand-written.
+  /// LogicBlockViewModel).
   /// </summary>
   public enum MemorySourceType {
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_UNKNOWN")] Unknown = 0,

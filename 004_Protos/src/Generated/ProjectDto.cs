@@ -36,7 +36,7 @@ namespace Protos.GarviZa {
             "VE8imwEKFVBhc3N3b3JkQ29udGFpbmVyX0RUTxJACglwYXNzd29yZHMYASAD",
             "KAsyLS5wcm9qZWN0LlBhc3N3b3JkQ29udGFpbmVyX0RUTy5QYXNzd29yZHNF",
             "bnRyeRpACg5QYXNzd29yZHNFbnRyeRILCgNrZXkYASABKAkSHQoFdmFsdWUY",
-            "AiABKAsyDi51dGlsLlNoYTFfRFRPOgI4ASL5AgoTUHJvamVjdFNldHRpbmdz",
+            "AiABKAsyDi51dGlsLlNoYTFfRFRPOgI4ASLiBAoTUHJvamVjdFNldHRpbmdz",
             "X0RUTxIUCgxwcm9qZWN0X25hbWUYASABKAkSEwoLZGVzY3JpcHRpb24YAiAB",
             "KAkSEQoJdXNlcl9uYW1lGAMgASgJEhQKDHVzZXJfY29tcGFueRgEIAEoCRIV",
             "Cg1yYWRpb19jaGFubmVsGAUgASgFEjMKG2NvbW11bmljYXRpb25fdGltZW91",
@@ -45,47 +45,53 @@ namespace Protos.GarviZa {
             "YXVkX3JhdGUYCCABKA4yFC5wcm9qZWN0LkNhbkJhdWRSYXRlEiMKBnRhcmdl",
             "dBgJIAEoDjITLnV0aWwuUHJvamVjdFRhcmdldBIlCh1sYXN0X3Byb2dyYW1t",
             "ZWRfcmFkaW9fY2hhbm5lbBgKIAEoBRIVCg1kaXNhYmxlX3JhZGlvGAsgASgI",
-            "ImoKD1Byb2plY3RGaWxlSW5mbxITCgthcHBfdmVyc2lvbhgBIAEoCRIdCgR0",
-            "aW1lGAIgASgLMg8udXRpbC5UaW1lc3RhbXASEQoJbnVtX25vZGVzGAMgASgF",
-            "EhAKCGNoZWNrc3VtGAQgASgNIlIKGUNBTk5ldHdvcmtzRGVmaW5pdGlvbl9E",
-            "VE8SNQoIbmV0d29ya3MYASADKAsyIy5wcm9qZWN0LlNpbXBsZUNhbkNvbmZp",
-            "Z3VyYXRpb25fRFRPIoMCChpTaW1wbGVDYW5Db25maWd1cmF0aW9uX0RUTxIk",
-            "CgxuZXR3b3JrX2d1aWQYASABKAsyDi51dGlsLkd1aWRfRFRPEiYKCGJhdWRy",
-            "YXRlGAIgASgOMhQucHJvamVjdC5DYW5CYXVkUmF0ZRIUCgxuZXR3b3JrX25h",
-            "bWUYAyABKAkSGwoTbmV0d29ya19kZXNjcmlwdGlvbhgEIAEoCRIVCg1jeWNs",
-            "ZV90aW1lX21zGAUgASgFEhIKCnRpbWVvdXRfbXMYBiABKAUSOQoIZ2F0ZXdh",
-            "eXMYByADKAsyJy5wcm9qZWN0LlNpbXBsZUNhbkdhdGV3YXlEZWZpbml0aW9u",
-            "X0RUTyJ0Ch5TaW1wbGVDYW5HYXRld2F5RGVmaW5pdGlvbl9EVE8SFgoOdHhf",
-            "aWRzX2JpdG1hc2sYASABKAQSDAoEbmFtZRgCIAEoCRIVCg10eF9zbG90X2lu",
-            "ZGV4GAMgASgFEhUKDWNhbl9pbnRlcmZhY2UYBCABKAUqUgoLQ2FuQmF1ZFJh",
-            "dGUSFQoRQ0FOX0JBVURfUkFURV8xMjUQABIVChFDQU5fQkFVRF9SQVRFXzI1",
-            "MBABEhUKEUNBTl9CQVVEX1JBVEVfNTAwEAIqlAEKElByb2plY3RGaWxlVmVy",
-            "c2lvbhIkCiBQUk9KRUNUX0ZJTEVfVkVSU0lPTl9VTlNQRUNJRklFRBAAEioK",
-            "JlBST0pFQ1RfRklMRV9WRVJTSU9OX1YxX01FTU9SWV9TVVBQT1JUEAESLAoo",
-            "UFJPSkVDVF9GSUxFX1ZFUlNJT05fVjJfTk9ERV9UWF9TRVRUSU5HUxACKpwF",
-            "ChdQcm9qZWN0TmV0d29ya1JhZGlvTW9kZRIqCiZQUk9KRUNUX05FVFdPUktf",
-            "UkFESU9fTU9ERV9VTlNQRUNJRklFRBAAEiYKIlBST0pFQ1RfTkVUV09SS19S",
-            "QURJT19NT0RFX1VOS05PV04QARI3CjNQUk9KRUNUX05FVFdPUktfUkFESU9f",
-            "TU9ERV9BVVRPX1NXSVRDSF9PTl9EQVRBX1JBVEUQAhIoCiRQUk9KRUNUX05F",
-            "VFdPUktfUkFESU9fTU9ERV9GQVNUX09OTFkQAxIoCiRQUk9KRUNUX05FVFdP",
-            "UktfUkFESU9fTU9ERV9TTE9XX09OTFkQBBIsCihQUk9KRUNUX05FVFdPUktf",
-            "UkFESU9fTU9ERV9PTkxZX1JBRElPOTEwEAUSIwofUFJPSkVDVF9ORVRXT1JL",
-            "X1JBRElPX01PREVfUDJfUBAGEjcKM1BST0pFQ1RfTkVUV09SS19SQURJT19N",
-            "T0RFX1JBRElPX01PREVfU01BTExfUEFDS0VUUxAHEkAKPFBST0pFQ1RfTkVU",
-            "V09SS19SQURJT19NT0RFX1JBRElPX01PREVfU01BTExfUEFDS0VUU19JTl9C",
-            "Q0FTVBAIEigKJFBST0pFQ1RfTkVUV09SS19SQURJT19NT0RFX1YwN19TTUFM",
-            "TBAJEioKJlBST0pFQ1RfTkVUV09SS19SQURJT19NT0RFX1YwN19YX1NNQUxM",
-            "EAoSKgomUFJPSkVDVF9ORVRXT1JLX1JBRElPX01PREVfQU5LMjRfU01BTEwQ",
-            "CxIrCidQUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9BTksyNF9OT1JNQUwQ",
-            "DBIjCh9QUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9BTks3EA1CEaoCDlBy",
-            "b3Rvcy5HYXJ2aVphYgZwcm90bzM="));
+            "EjQKCnJhZGlvX21vZGUYDCABKA4yIC5wcm9qZWN0LlByb2plY3ROZXR3b3Jr",
+            "UmFkaW9Nb2RlEhYKDnJhZGlvX2NoYW5uZWwxGA0gASgFEhYKDnJhZGlvX2No",
+            "YW5uZWwyGA4gASgFEhYKDnJhZGlvX2NoYW5uZWwzGA8gASgFEhYKDnJhZGlv",
+            "X2NoYW5uZWw0GBAgASgFEi0KFWNvbW11bmljYXRpb25fdGltZW91dBgRIAEo",
+            "CzIOLnV0aWwuRHVyYXRpb24SIgoadGFyZ2V0X3ZlcnNpb25fb3JfZ2l0X2hh",
+            "c2gYEiABKAkiiAEKD1Byb2plY3RGaWxlSW5mbxITCgthcHBfdmVyc2lvbhgB",
+            "IAEoCRIdCgR0aW1lGAIgASgLMg8udXRpbC5UaW1lc3RhbXASEQoJbnVtX25v",
+            "ZGVzGAMgASgFEhAKCGNoZWNrc3VtGAQgASgNEhwKFGFwcF9zZW1hbnRpY192",
+            "ZXJzaW9uGAUgASgJIlIKGUNBTk5ldHdvcmtzRGVmaW5pdGlvbl9EVE8SNQoI",
+            "bmV0d29ya3MYASADKAsyIy5wcm9qZWN0LlNpbXBsZUNhbkNvbmZpZ3VyYXRp",
+            "b25fRFRPIoMCChpTaW1wbGVDYW5Db25maWd1cmF0aW9uX0RUTxIkCgxuZXR3",
+            "b3JrX2d1aWQYASABKAsyDi51dGlsLkd1aWRfRFRPEiYKCGJhdWRyYXRlGAIg",
+            "ASgOMhQucHJvamVjdC5DYW5CYXVkUmF0ZRIUCgxuZXR3b3JrX25hbWUYAyAB",
+            "KAkSGwoTbmV0d29ya19kZXNjcmlwdGlvbhgEIAEoCRIVCg1jeWNsZV90aW1l",
+            "X21zGAUgASgFEhIKCnRpbWVvdXRfbXMYBiABKAUSOQoIZ2F0ZXdheXMYByAD",
+            "KAsyJy5wcm9qZWN0LlNpbXBsZUNhbkdhdGV3YXlEZWZpbml0aW9uX0RUTyJ0",
+            "Ch5TaW1wbGVDYW5HYXRld2F5RGVmaW5pdGlvbl9EVE8SFgoOdHhfaWRzX2Jp",
+            "dG1hc2sYASABKAQSDAoEbmFtZRgCIAEoCRIVCg10eF9zbG90X2luZGV4GAMg",
+            "ASgFEhUKDWNhbl9pbnRlcmZhY2UYBCABKAUqagoLQ2FuQmF1ZFJhdGUSFQoR",
+            "Q0FOX0JBVURfUkFURV8xMjUQABIVChFDQU5fQkFVRF9SQVRFXzI1MBABEhUK",
+            "EUNBTl9CQVVEX1JBVEVfNTAwEAISFgoSQ0FOX0JBVURfUkFURV8xMDAwEAMq",
+            "lAEKElByb2plY3RGaWxlVmVyc2lvbhIkCiBQUk9KRUNUX0ZJTEVfVkVSU0lP",
+            "Tl9VTlNQRUNJRklFRBAAEioKJlBST0pFQ1RfRklMRV9WRVJTSU9OX1YxX01F",
+            "TU9SWV9TVVBQT1JUEAESLAooUFJPSkVDVF9GSUxFX1ZFUlNJT05fVjJfTk9E",
+            "RV9UWF9TRVRUSU5HUxACKpwFChdQcm9qZWN0TmV0d29ya1JhZGlvTW9kZRIq",
+            "CiZQUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9VTlNQRUNJRklFRBAAEiYK",
+            "IlBST0pFQ1RfTkVUV09SS19SQURJT19NT0RFX1VOS05PV04QARI3CjNQUk9K",
+            "RUNUX05FVFdPUktfUkFESU9fTU9ERV9BVVRPX1NXSVRDSF9PTl9EQVRBX1JB",
+            "VEUQAhIoCiRQUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9GQVNUX09OTFkQ",
+            "AxIoCiRQUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9TTE9XX09OTFkQBBIs",
+            "CihQUk9KRUNUX05FVFdPUktfUkFESU9fTU9ERV9PTkxZX1JBRElPOTEwEAUS",
+            "IwofUFJPSkVDVF9ORVRXT1JLX1JBRElPX01PREVfUDJfUBAGEjcKM1BST0pF",
+            "Q1RfTkVUV09SS19SQURJT19NT0RFX1JBRElPX01PREVfU01BTExfUEFDS0VU",
+            "UxAHEkAKPFBST0pFQ1RfTkVUV09SS19SQURJT19NT0RFX1JBRElPX01PREVf",
+            "U01BTExfUEFDS0VUU19JTl9CQ0FTVBAIEigKJFBST0pFQ1RfTkVUV09SS19S",
+            "QURJT19NT0RFX1YwN19TTUFMTBAJEioKJlBST0pFQ1RfTkVUV09SS19SQURJ",
+            "T19NT0RFX1YwN19YX1NNQUxMEAoSKgomUFJPSkVDVF9ORVRXT1JLX1JBRElP",
+            "X01PREVfQU5LMjRfU01BTEwQCxIrCidQUk9KRUNUX05FVFdPUktfUkFESU9f",
+            "TU9ERV9BTksyNF9OT1JNQUwQDBIjCh9QUk9KRUNUX05FVFdPUktfUkFESU9f",
+            "TU9ERV9BTks3EA1CEaoCDlByb3Rvcy5HYXJ2aVphYgZwcm90bzM="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.DefaultReflection.Descriptor, global::Protos.GarviZa.ProjectTargetReflection.Descriptor, global::Protos.GarviZa.NodeDtoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.CanBaudRate), typeof(global::Protos.GarviZa.ProjectFileVersion), typeof(global::Protos.GarviZa.ProjectNetworkRadioMode), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.Project_DTO), global::Protos.GarviZa.Project_DTO.Parser, new[]{ "ProjectFileVersion", "Settings", "PasswordContainer", "CanNetworks", "Nodes" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.PasswordContainer_DTO), global::Protos.GarviZa.PasswordContainer_DTO.Parser, new[]{ "Passwords" }, null, null, null, new pbr::GeneratedClrTypeInfo[] { null, }),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ProjectSettings_DTO), global::Protos.GarviZa.ProjectSettings_DTO.Parser, new[]{ "ProjectName", "Description", "UserName", "UserCompany", "RadioChannel", "CommunicationTimeoutShort", "CommunicationTimeoutLong", "CanBaudRate", "Target", "LastProgrammedRadioChannel", "DisableRadio" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ProjectFileInfo), global::Protos.GarviZa.ProjectFileInfo.Parser, new[]{ "AppVersion", "Time", "NumNodes", "Checksum" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ProjectSettings_DTO), global::Protos.GarviZa.ProjectSettings_DTO.Parser, new[]{ "ProjectName", "Description", "UserName", "UserCompany", "RadioChannel", "CommunicationTimeoutShort", "CommunicationTimeoutLong", "CanBaudRate", "Target", "LastProgrammedRadioChannel", "DisableRadio", "RadioMode", "RadioChannel1", "RadioChannel2", "RadioChannel3", "RadioChannel4", "CommunicationTimeout", "TargetVersionOrGitHash" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ProjectFileInfo), global::Protos.GarviZa.ProjectFileInfo.Parser, new[]{ "AppVersion", "Time", "NumNodes", "Checksum", "AppSemanticVersion" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.CANNetworksDefinition_DTO), global::Protos.GarviZa.CANNetworksDefinition_DTO.Parser, new[]{ "Networks" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.SimpleCanConfiguration_DTO), global::Protos.GarviZa.SimpleCanConfiguration_DTO.Parser, new[]{ "NetworkGuid", "Baudrate", "NetworkName", "NetworkDescription", "CycleTimeMs", "TimeoutMs", "Gateways" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.SimpleCanGatewayDefinition_DTO), global::Protos.GarviZa.SimpleCanGatewayDefinition_DTO.Parser, new[]{ "TxIdsBitmask", "Name", "TxSlotIndex", "CanInterface" }, null, null, null, null)
@@ -683,6 +689,1223 @@ namespace Protos.GarviZa {
             break;
           case 10: {
             passwords_.AddEntriesFrom(ref input, _map_passwords_codec);
+            break;
+          }
+        }
+      }
+    }
+    #endif
+
+  }
+
+  /// <summary>
+  /// [2] Fields 1-11 copied from 004 GarviZa/ProjectDto.cs; 12-18 are the members of the domain class
+  /// 009 ProjectSettings.cs that AutoMapper maps by name (also set by OldProjectSettingsLoader.cs).
+  /// </summary>
+  [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
+  public sealed partial class ProjectSettings_DTO : pb::IMessage<ProjectSettings_DTO>
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      , pb::IBufferMessage
+  #endif
+  {
+    private static readonly pb::MessageParser<ProjectSettings_DTO> _parser = new pb::MessageParser<ProjectSettings_DTO>(() => new ProjectSettings_DTO());
+    private pb::UnknownFieldSet _unknownFields;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pb::MessageParser<ProjectSettings_DTO> Parser { get { return _parser; } }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::Protos.GarviZa.ProjectDtoReflection.Descriptor.MessageTypes[2]; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectSettings_DTO() {
+      OnConstruction();
+    }
+
+    partial void OnConstruction();
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectSettings_DTO(ProjectSettings_DTO other) : this() {
+      projectName_ = other.projectName_;
+      description_ = other.description_;
+      userName_ = other.userName_;
+      userCompany_ = other.userCompany_;
+      radioChannel_ = other.radioChannel_;
+      communicationTimeoutShort_ = other.communicationTimeoutShort_ != null ? other.communicationTimeoutShort_.Clone() : null;
+      communicationTimeoutLong_ = other.communicationTimeoutLong_ != null ? other.communicationTimeoutLong_.Clone() : null;
+      canBaudRate_ = other.canBaudRate_;
+      target_ = other.target_;
+      lastProgrammedRadioChannel_ = other.lastProgrammedRadioChannel_;
+      disableRadio_ = other.disableRadio_;
+      radioMode_ = other.radioMode_;
+      radioChannel1_ = other.radioChannel1_;
+      radioChannel2_ = other.radioChannel2_;
+      radioChannel3_ = other.radioChannel3_;
+      radioChannel4_ = other.radioChannel4_;
+      communicationTimeout_ = other.communicationTimeout_ != null ? other.communicationTimeout_.Clone() : null;
+      targetVersionOrGitHash_ = other.targetVersionOrGitHash_;
+      _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectSettings_DTO Clone() {
+      return new ProjectSettings_DTO(this);
+    }
+
+    /// <summary>Field number for the "project_name" field.</summary>
+    public const int ProjectNameFieldNumber = 1;
+    private string projectName_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string ProjectName {
+      get { return projectName_; }
+      set {
+        projectName_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "description" field.</summary>
+    public const int DescriptionFieldNumber = 2;
+    private string description_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string Description {
+      get { return description_; }
+      set {
+        description_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "user_name" field.</summary>
+    public const int UserNameFieldNumber = 3;
+    private string userName_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string UserName {
+      get { return userName_; }
+      set {
+        userName_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "user_company" field.</summary>
+    public const int UserCompanyFieldNumber = 4;
+    private string userCompany_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string UserCompany {
+      get { return userCompany_; }
+      set {
+        userCompany_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "radio_channel" field.</summary>
+    public const int RadioChannelFieldNumber = 5;
+    private int radioChannel_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int RadioChannel {
+      get { return radioChannel_; }
+      set {
+        radioChannel_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "communication_timeout_short" field.</summary>
+    public const int CommunicationTimeoutShortFieldNumber = 6;
+    private global::Protos.GarviZa.Duration communicationTimeoutShort_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.Duration CommunicationTimeoutShort {
+      get { return communicationTimeoutShort_; }
+      set {
+        communicationTimeoutShort_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "communication_timeout_long" field.</summary>
+    public const int CommunicationTimeoutLongFieldNumber = 7;
+    private global::Protos.GarviZa.Duration communicationTimeoutLong_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.Duration CommunicationTimeoutLong {
+      get { return communicationTimeoutLong_; }
+      set {
+        communicationTimeoutLong_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "can_baud_rate" field.</summary>
+    public const int CanBaudRateFieldNumber = 8;
+    private global::Protos.GarviZa.CanBaudRate canBaudRate_ = global::Protos.GarviZa.CanBaudRate._125;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.CanBaudRate CanBaudRate {
+      get { return canBaudRate_; }
+      set {
+        canBaudRate_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "target" field.</summary>
+    public const int TargetFieldNumber = 9;
+    private global::Protos.GarviZa.ProjectTarget target_ = global::Protos.GarviZa.ProjectTarget.Unspecified;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.ProjectTarget Target {
+      get { return target_; }
+      set {
+        target_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "last_programmed_radio_channel" field.</summary>
+    public const int LastProgrammedRadioChannelFieldNumber = 10;
+    private int lastProgrammedRadioChannel_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int LastProgrammedRadioChannel {
+      get { return lastProgrammedRadioChannel_; }
+      set {
+        lastProgrammedRadioChannel_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "disable_radio" field.</summary>
+    public const int DisableRadioFieldNumber = 11;
+    private bool disableRadio_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool DisableRadio {
+      get { return disableRadio_; }
+      set {
+        disableRadio_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "radio_mode" field.</summary>
+    public const int RadioModeFieldNumber = 12;
+    private global::Protos.GarviZa.ProjectNetworkRadioMode radioMode_ = global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.ProjectNetworkRadioMode RadioMode {
+      get { return radioMode_; }
+      set {
+        radioMode_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "radio_channel1" field.</summary>
+    public const int RadioChannel1FieldNumber = 13;
+    private int radioChannel1_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int RadioChannel1 {
+      get { return radioChannel1_; }
+      set {
+        radioChannel1_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "radio_channel2" field.</summary>
+    public const int RadioChannel2FieldNumber = 14;
+    private int radioChannel2_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int RadioChannel2 {
+      get { return radioChannel2_; }
+      set {
+        radioChannel2_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "radio_channel3" field.</summary>
+    public const int RadioChannel3FieldNumber = 15;
+    private int radioChannel3_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int RadioChannel3 {
+      get { return radioChannel3_; }
+      set {
+        radioChannel3_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "radio_channel4" field.</summary>
+    public const int RadioChannel4FieldNumber = 16;
+    private int radioChannel4_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int RadioChannel4 {
+      get { return radioChannel4_; }
+      set {
+        radioChannel4_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "communication_timeout" field.</summary>
+    public const int CommunicationTimeoutFieldNumber = 17;
+    private global::Protos.GarviZa.Duration communicationTimeout_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.Duration CommunicationTimeout {
+      get { return communicationTimeout_; }
+      set {
+        communicationTimeout_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "target_version_or_git_hash" field.</summary>
+    public const int TargetVersionOrGitHashFieldNumber = 18;
+    private string targetVersionOrGitHash_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string TargetVersionOrGitHash {
+      get { return targetVersionOrGitHash_; }
+      set {
+        targetVersionOrGitHash_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override bool Equals(object other) {
+      return Equals(other as ProjectSettings_DTO);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool Equals(ProjectSettings_DTO other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (ProjectName != other.ProjectName) return false;
+      if (Description != other.Description) return false;
+      if (UserName != other.UserName) return false;
+      if (UserCompany != other.UserCompany) return false;
+      if (RadioChannel != other.RadioChannel) return false;
+      if (!object.Equals(CommunicationTimeoutShort, other.CommunicationTimeoutShort)) return false;
+      if (!object.Equals(CommunicationTimeoutLong, other.CommunicationTimeoutLong)) return false;
+      if (CanBaudRate != other.CanBaudRate) return false;
+      if (Target != other.Target) return false;
+      if (LastProgrammedRadioChannel != other.LastProgrammedRadioChannel) return false;
+      if (DisableRadio != other.DisableRadio) return false;
+      if (RadioMode != other.RadioMode) return false;
+      if (RadioChannel1 != other.RadioChannel1) return false;
+      if (RadioChannel2 != other.RadioChannel2) return false;
+      if (RadioChannel3 != other.RadioChannel3) return false;
+      if (RadioChannel4 != other.RadioChannel4) return false;
+      if (!object.Equals(CommunicationTimeout, other.CommunicationTimeout)) return false;
+      if (TargetVersionOrGitHash != other.TargetVersionOrGitHash) return false;
+      return Equals(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override int GetHashCode() {
+      int hash = 1;
+      if (ProjectName.Length != 0) hash ^= ProjectName.GetHashCode();
+      if (Description.Length != 0) hash ^= Description.GetHashCode();
+      if (UserName.Length != 0) hash ^= UserName.GetHashCode();
+      if (UserCompany.Length != 0) hash ^= UserCompany.GetHashCode();
+      if (RadioChannel != 0) hash ^= RadioChannel.GetHashCode();
+      if (communicationTimeoutShort_ != null) hash ^= CommunicationTimeoutShort.GetHashCode();
+      if (communicationTimeoutLong_ != null) hash ^= CommunicationTimeoutLong.GetHashCode();
+      if (CanBaudRate != global::Protos.GarviZa.CanBaudRate._125) hash ^= CanBaudRate.GetHashCode();
+      if (Target != global::Protos.GarviZa.ProjectTarget.Unspecified) hash ^= Target.GetHashCode();
+      if (LastProgrammedRadioChannel != 0) hash ^= LastProgrammedRadioChannel.GetHashCode();
+      if (DisableRadio != false) hash ^= DisableRadio.GetHashCode();
+      if (RadioMode != global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified) hash ^= RadioMode.GetHashCode();
+      if (RadioChannel1 != 0) hash ^= RadioChannel1.GetHashCode();
+      if (RadioChannel2 != 0) hash ^= RadioChannel2.GetHashCode();
+      if (RadioChannel3 != 0) hash ^= RadioChannel3.GetHashCode();
+      if (RadioChannel4 != 0) hash ^= RadioChannel4.GetHashCode();
+      if (communicationTimeout_ != null) hash ^= CommunicationTimeout.GetHashCode();
+      if (TargetVersionOrGitHash.Length != 0) hash ^= TargetVersionOrGitHash.GetHashCode();
+      if (_unknownFields != null) {
+        hash ^= _unknownFields.GetHashCode();
+      }
+      return hash;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override string ToString() {
+      return pb::JsonFormatter.ToDiagnosticString(this);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void WriteTo(pb::CodedOutputStream output) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      output.WriteRawMessage(this);
+    #else
+      if (ProjectName.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ProjectName);
+      }
+      if (Description.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Description);
+      }
+      if (UserName.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(UserName);
+      }
+      if (UserCompany.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(UserCompany);
+      }
+      if (RadioChannel != 0) {
+        output.WriteRawTag(40);
+        output.WriteInt32(RadioChannel);
+      }
+      if (communicationTimeoutShort_ != null) {
+        output.WriteRawTag(50);
+        output.WriteMessage(CommunicationTimeoutShort);
+      }
+      if (communicationTimeoutLong_ != null) {
+        output.WriteRawTag(58);
+        output.WriteMessage(CommunicationTimeoutLong);
+      }
+      if (CanBaudRate != global::Protos.GarviZa.CanBaudRate._125) {
+        output.WriteRawTag(64);
+        output.WriteEnum((int) CanBaudRate);
+      }
+      if (Target != global::Protos.GarviZa.ProjectTarget.Unspecified) {
+        output.WriteRawTag(72);
+        output.WriteEnum((int) Target);
+      }
+      if (LastProgrammedRadioChannel != 0) {
+        output.WriteRawTag(80);
+        output.WriteInt32(LastProgrammedRadioChannel);
+      }
+      if (DisableRadio != false) {
+        output.WriteRawTag(88);
+        output.WriteBool(DisableRadio);
+      }
+      if (RadioMode != global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified) {
+        output.WriteRawTag(96);
+        output.WriteEnum((int) RadioMode);
+      }
+      if (RadioChannel1 != 0) {
+        output.WriteRawTag(104);
+        output.WriteInt32(RadioChannel1);
+      }
+      if (RadioChannel2 != 0) {
+        output.WriteRawTag(112);
+        output.WriteInt32(RadioChannel2);
+      }
+      if (RadioChannel3 != 0) {
+        output.WriteRawTag(120);
+        output.WriteInt32(RadioChannel3);
+      }
+      if (RadioChannel4 != 0) {
+        output.WriteRawTag(128, 1);
+        output.WriteInt32(RadioChannel4);
+      }
+      if (communicationTimeout_ != null) {
+        output.WriteRawTag(138, 1);
+        output.WriteMessage(CommunicationTimeout);
+      }
+      if (TargetVersionOrGitHash.Length != 0) {
+        output.WriteRawTag(146, 1);
+        output.WriteString(TargetVersionOrGitHash);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(output);
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
+      if (ProjectName.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(ProjectName);
+      }
+      if (Description.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Description);
+      }
+      if (UserName.Length != 0) {
+        output.WriteRawTag(26);
+        output.WriteString(UserName);
+      }
+      if (UserCompany.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(UserCompany);
+      }
+      if (RadioChannel != 0) {
+        output.WriteRawTag(40);
+        output.WriteInt32(RadioChannel);
+      }
+      if (communicationTimeoutShort_ != null) {
+        output.WriteRawTag(50);
+        output.WriteMessage(CommunicationTimeoutShort);
+      }
+      if (communicationTimeoutLong_ != null) {
+        output.WriteRawTag(58);
+        output.WriteMessage(CommunicationTimeoutLong);
+      }
+      if (CanBaudRate != global::Protos.GarviZa.CanBaudRate._125) {
+        output.WriteRawTag(64);
+        output.WriteEnum((int) CanBaudRate);
+      }
+      if (Target != global::Protos.GarviZa.ProjectTarget.Unspecified) {
+        output.WriteRawTag(72);
+        output.WriteEnum((int) Target);
+      }
+      if (LastProgrammedRadioChannel != 0) {
+        output.WriteRawTag(80);
+        output.WriteInt32(LastProgrammedRadioChannel);
+      }
+      if (DisableRadio != false) {
+        output.WriteRawTag(88);
+        output.WriteBool(DisableRadio);
+      }
+      if (RadioMode != global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified) {
+        output.WriteRawTag(96);
+        output.WriteEnum((int) RadioMode);
+      }
+      if (RadioChannel1 != 0) {
+        output.WriteRawTag(104);
+        output.WriteInt32(RadioChannel1);
+      }
+      if (RadioChannel2 != 0) {
+        output.WriteRawTag(112);
+        output.WriteInt32(RadioChannel2);
+      }
+      if (RadioChannel3 != 0) {
+        output.WriteRawTag(120);
+        output.WriteInt32(RadioChannel3);
+      }
+      if (RadioChannel4 != 0) {
+        output.WriteRawTag(128, 1);
+        output.WriteInt32(RadioChannel4);
+      }
+      if (communicationTimeout_ != null) {
+        output.WriteRawTag(138, 1);
+        output.WriteMessage(CommunicationTimeout);
+      }
+      if (TargetVersionOrGitHash.Length != 0) {
+        output.WriteRawTag(146, 1);
+        output.WriteString(TargetVersionOrGitHash);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(ref output);
+      }
+    }
+    #endif
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int CalculateSize() {
+      int size = 0;
+      if (ProjectName.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(ProjectName);
+      }
+      if (Description.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Description);
+      }
+      if (UserName.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(UserName);
+      }
+      if (UserCompany.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(UserCompany);
+      }
+      if (RadioChannel != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(RadioChannel);
+      }
+      if (communicationTimeoutShort_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(CommunicationTimeoutShort);
+      }
+      if (communicationTimeoutLong_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(CommunicationTimeoutLong);
+      }
+      if (CanBaudRate != global::Protos.GarviZa.CanBaudRate._125) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) CanBaudRate);
+      }
+      if (Target != global::Protos.GarviZa.ProjectTarget.Unspecified) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) Target);
+      }
+      if (LastProgrammedRadioChannel != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(LastProgrammedRadioChannel);
+      }
+      if (DisableRadio != false) {
+        size += 1 + 1;
+      }
+      if (RadioMode != global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) RadioMode);
+      }
+      if (RadioChannel1 != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(RadioChannel1);
+      }
+      if (RadioChannel2 != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(RadioChannel2);
+      }
+      if (RadioChannel3 != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(RadioChannel3);
+      }
+      if (RadioChannel4 != 0) {
+        size += 2 + pb::CodedOutputStream.ComputeInt32Size(RadioChannel4);
+      }
+      if (communicationTimeout_ != null) {
+        size += 2 + pb::CodedOutputStream.ComputeMessageSize(CommunicationTimeout);
+      }
+      if (TargetVersionOrGitHash.Length != 0) {
+        size += 2 + pb::CodedOutputStream.ComputeStringSize(TargetVersionOrGitHash);
+      }
+      if (_unknownFields != null) {
+        size += _unknownFields.CalculateSize();
+      }
+      return size;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(ProjectSettings_DTO other) {
+      if (other == null) {
+        return;
+      }
+      if (other.ProjectName.Length != 0) {
+        ProjectName = other.ProjectName;
+      }
+      if (other.Description.Length != 0) {
+        Description = other.Description;
+      }
+      if (other.UserName.Length != 0) {
+        UserName = other.UserName;
+      }
+      if (other.UserCompany.Length != 0) {
+        UserCompany = other.UserCompany;
+      }
+      if (other.RadioChannel != 0) {
+        RadioChannel = other.RadioChannel;
+      }
+      if (other.communicationTimeoutShort_ != null) {
+        if (communicationTimeoutShort_ == null) {
+          CommunicationTimeoutShort = new global::Protos.GarviZa.Duration();
+        }
+        CommunicationTimeoutShort.MergeFrom(other.CommunicationTimeoutShort);
+      }
+      if (other.communicationTimeoutLong_ != null) {
+        if (communicationTimeoutLong_ == null) {
+          CommunicationTimeoutLong = new global::Protos.GarviZa.Duration();
+        }
+        CommunicationTimeoutLong.MergeFrom(other.CommunicationTimeoutLong);
+      }
+      if (other.CanBaudRate != global::Protos.GarviZa.CanBaudRate._125) {
+        CanBaudRate = other.CanBaudRate;
+      }
+      if (other.Target != global::Protos.GarviZa.ProjectTarget.Unspecified) {
+        Target = other.Target;
+      }
+      if (other.LastProgrammedRadioChannel != 0) {
+        LastProgrammedRadioChannel = other.LastProgrammedRadioChannel;
+      }
+      if (other.DisableRadio != false) {
+        DisableRadio = other.DisableRadio;
+      }
+      if (other.RadioMode != global::Protos.GarviZa.ProjectNetworkRadioMode.Unspecified) {
+        RadioMode = other.RadioMode;
+      }
+      if (other.RadioChannel1 != 0) {
+        RadioChannel1 = other.RadioChannel1;
+      }
+      if (other.RadioChannel2 != 0) {
+        RadioChannel2 = other.RadioChannel2;
+      }
+      if (other.RadioChannel3 != 0) {
+        RadioChannel3 = other.RadioChannel3;
+      }
+      if (other.RadioChannel4 != 0) {
+        RadioChannel4 = other.RadioChannel4;
+      }
+      if (other.communicationTimeout_ != null) {
+        if (communicationTimeout_ == null) {
+          CommunicationTimeout = new global::Protos.GarviZa.Duration();
+        }
+        CommunicationTimeout.MergeFrom(other.CommunicationTimeout);
+      }
+      if (other.TargetVersionOrGitHash.Length != 0) {
+        TargetVersionOrGitHash = other.TargetVersionOrGitHash;
+      }
+      _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(pb::CodedInputStream input) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      input.ReadRawMessage(this);
+    #else
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, input);
+            break;
+          case 10: {
+            ProjectName = input.ReadString();
+            break;
+          }
+          case 18: {
+            Description = input.ReadString();
+            break;
+          }
+          case 26: {
+            UserName = input.ReadString();
+            break;
+          }
+          case 34: {
+            UserCompany = input.ReadString();
+            break;
+          }
+          case 40: {
+            RadioChannel = input.ReadInt32();
+            break;
+          }
+          case 50: {
+            if (communicationTimeoutShort_ == null) {
+              CommunicationTimeoutShort = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeoutShort);
+            break;
+          }
+          case 58: {
+            if (communicationTimeoutLong_ == null) {
+              CommunicationTimeoutLong = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeoutLong);
+            break;
+          }
+          case 64: {
+            CanBaudRate = (global::Protos.GarviZa.CanBaudRate) input.ReadEnum();
+            break;
+          }
+          case 72: {
+            Target = (global::Protos.GarviZa.ProjectTarget) input.ReadEnum();
+            break;
+          }
+          case 80: {
+            LastProgrammedRadioChannel = input.ReadInt32();
+            break;
+          }
+          case 88: {
+            DisableRadio = input.ReadBool();
+            break;
+          }
+          case 96: {
+            RadioMode = (global::Protos.GarviZa.ProjectNetworkRadioMode) input.ReadEnum();
+            break;
+          }
+          case 104: {
+            RadioChannel1 = input.ReadInt32();
+            break;
+          }
+          case 112: {
+            RadioChannel2 = input.ReadInt32();
+            break;
+          }
+          case 120: {
+            RadioChannel3 = input.ReadInt32();
+            break;
+          }
+          case 128: {
+            RadioChannel4 = input.ReadInt32();
+            break;
+          }
+          case 138: {
+            if (communicationTimeout_ == null) {
+              CommunicationTimeout = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeout);
+            break;
+          }
+          case 146: {
+            TargetVersionOrGitHash = input.ReadString();
+            break;
+          }
+        }
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalMergeFrom(ref pb::ParseContext input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
+            break;
+          case 10: {
+            ProjectName = input.ReadString();
+            break;
+          }
+          case 18: {
+            Description = input.ReadString();
+            break;
+          }
+          case 26: {
+            UserName = input.ReadString();
+            break;
+          }
+          case 34: {
+            UserCompany = input.ReadString();
+            break;
+          }
+          case 40: {
+            RadioChannel = input.ReadInt32();
+            break;
+          }
+          case 50: {
+            if (communicationTimeoutShort_ == null) {
+              CommunicationTimeoutShort = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeoutShort);
+            break;
+          }
+          case 58: {
+            if (communicationTimeoutLong_ == null) {
+              CommunicationTimeoutLong = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeoutLong);
+            break;
+          }
+          case 64: {
+            CanBaudRate = (global::Protos.GarviZa.CanBaudRate) input.ReadEnum();
+            break;
+          }
+          case 72: {
+            Target = (global::Protos.GarviZa.ProjectTarget) input.ReadEnum();
+            break;
+          }
+          case 80: {
+            LastProgrammedRadioChannel = input.ReadInt32();
+            break;
+          }
+          case 88: {
+            DisableRadio = input.ReadBool();
+            break;
+          }
+          case 96: {
+            RadioMode = (global::Protos.GarviZa.ProjectNetworkRadioMode) input.ReadEnum();
+            break;
+          }
+          case 104: {
+            RadioChannel1 = input.ReadInt32();
+            break;
+          }
+          case 112: {
+            RadioChannel2 = input.ReadInt32();
+            break;
+          }
+          case 120: {
+            RadioChannel3 = input.ReadInt32();
+            break;
+          }
+          case 128: {
+            RadioChannel4 = input.ReadInt32();
+            break;
+          }
+          case 138: {
+            if (communicationTimeout_ == null) {
+              CommunicationTimeout = new global::Protos.GarviZa.Duration();
+            }
+            input.ReadMessage(CommunicationTimeout);
+            break;
+          }
+          case 146: {
+            TargetVersionOrGitHash = input.ReadString();
+            break;
+          }
+        }
+      }
+    }
+    #endif
+
+  }
+
+  /// <summary>
+  /// [3] Fields 1-4 copied from 004 GarviZa/ProjectDto.cs; 5 is written and read by 009
+  /// Serialization/ProjectFile.cs.
+  /// </summary>
+  [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
+  public sealed partial class ProjectFileInfo : pb::IMessage<ProjectFileInfo>
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      , pb::IBufferMessage
+  #endif
+  {
+    private static readonly pb::MessageParser<ProjectFileInfo> _parser = new pb::MessageParser<ProjectFileInfo>(() => new ProjectFileInfo());
+    private pb::UnknownFieldSet _unknownFields;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pb::MessageParser<ProjectFileInfo> Parser { get { return _parser; } }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::Protos.GarviZa.ProjectDtoReflection.Descriptor.MessageTypes[3]; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectFileInfo() {
+      OnConstruction();
+    }
+
+    partial void OnConstruction();
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectFileInfo(ProjectFileInfo other) : this() {
+      appVersion_ = other.appVersion_;
+      time_ = other.time_ != null ? other.time_.Clone() : null;
+      numNodes_ = other.numNodes_;
+      checksum_ = other.checksum_;
+      appSemanticVersion_ = other.appSemanticVersion_;
+      _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public ProjectFileInfo Clone() {
+      return new ProjectFileInfo(this);
+    }
+
+    /// <summary>Field number for the "app_version" field.</summary>
+    public const int AppVersionFieldNumber = 1;
+    private string appVersion_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string AppVersion {
+      get { return appVersion_; }
+      set {
+        appVersion_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "time" field.</summary>
+    public const int TimeFieldNumber = 2;
+    private global::Protos.GarviZa.Timestamp time_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::Protos.GarviZa.Timestamp Time {
+      get { return time_; }
+      set {
+        time_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "num_nodes" field.</summary>
+    public const int NumNodesFieldNumber = 3;
+    private int numNodes_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int NumNodes {
+      get { return numNodes_; }
+      set {
+        numNodes_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "checksum" field.</summary>
+    public const int ChecksumFieldNumber = 4;
+    private uint checksum_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public uint Checksum {
+      get { return checksum_; }
+      set {
+        checksum_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "app_semantic_version" field.</summary>
+    public const int AppSemanticVersionFieldNumber = 5;
+    private string appSemanticVersion_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string AppSemanticVersion {
+      get { return appSemanticVersion_; }
+      set {
+        appSemanticVersion_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override bool Equals(object other) {
+      return Equals(other as ProjectFileInfo);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool Equals(ProjectFileInfo other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (AppVersion != other.AppVersion) return false;
+      if (!object.Equals(Time, other.Time)) return false;
+      if (NumNodes != other.NumNodes) return false;
+      if (Checksum != other.Checksum) return false;
+      if (AppSemanticVersion != other.AppSemanticVersion) return false;
+      return Equals(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override int GetHashCode() {
+      int hash = 1;
+      if (AppVersion.Length != 0) hash ^= AppVersion.GetHashCode();
+      if (time_ != null) hash ^= Time.GetHashCode();
+      if (NumNodes != 0) hash ^= NumNodes.GetHashCode();
+      if (Checksum != 0) hash ^= Checksum.GetHashCode();
+      if (AppSemanticVersion.Length != 0) hash ^= AppSemanticVersion.GetHashCode();
+      if (_unknownFields != null) {
+        hash ^= _unknownFields.GetHashCode();
+      }
+      return hash;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override string ToString() {
+      return pb::JsonFormatter.ToDiagnosticString(this);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void WriteTo(pb::CodedOutputStream output) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      output.WriteRawMessage(this);
+    #else
+      if (AppVersion.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(AppVersion);
+      }
+      if (time_ != null) {
+        output.WriteRawTag(18);
+        output.WriteMessage(Time);
+      }
+      if (NumNodes != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(NumNodes);
+      }
+      if (Checksum != 0) {
+        output.WriteRawTag(32);
+        output.WriteUInt32(Checksum);
+      }
+      if (AppSemanticVersion.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(AppSemanticVersion);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(output);
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
+      if (AppVersion.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(AppVersion);
+      }
+      if (time_ != null) {
+        output.WriteRawTag(18);
+        output.WriteMessage(Time);
+      }
+      if (NumNodes != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(NumNodes);
+      }
+      if (Checksum != 0) {
+        output.WriteRawTag(32);
+        output.WriteUInt32(Checksum);
+      }
+      if (AppSemanticVersion.Length != 0) {
+        output.WriteRawTag(42);
+        output.WriteString(AppSemanticVersion);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(ref output);
+      }
+    }
+    #endif
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int CalculateSize() {
+      int size = 0;
+      if (AppVersion.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(AppVersion);
+      }
+      if (time_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(Time);
+      }
+      if (NumNodes != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(NumNodes);
+      }
+      if (Checksum != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeUInt32Size(Checksum);
+      }
+      if (AppSemanticVersion.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(AppSemanticVersion);
+      }
+      if (_unknownFields != null) {
+        size += _unknownFields.CalculateSize();
+      }
+      return size;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(ProjectFileInfo other) {
+      if (other == null) {
+        return;
+      }
+      if (other.AppVersion.Length != 0) {
+        AppVersion = other.AppVersion;
+      }
+      if (other.time_ != null) {
+        if (time_ == null) {
+          Time = new global::Protos.GarviZa.Timestamp();
+        }
+        Time.MergeFrom(other.Time);
+      }
+      if (other.NumNodes != 0) {
+        NumNodes = other.NumNodes;
+      }
+      if (other.Checksum != 0) {
+        Checksum = other.Checksum;
+      }
+      if (other.AppSemanticVersion.Length != 0) {
+        AppSemanticVersion = other.AppSemanticVersion;
+      }
+      _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(pb::CodedInputStream input) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      input.ReadRawMessage(this);
+    #else
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, input);
+            break;
+          case 10: {
+            AppVersion = input.ReadString();
+            break;
+          }
+          case 18: {
+            if (time_ == null) {
+              Time = new global::Protos.GarviZa.Timestamp();
+            }
+            input.ReadMessage(Time);
+            break;
+          }
+          case 24: {
+            NumNodes = input.ReadInt32();
+            break;
+          }
+          case 32: {
+            Checksum = input.ReadUInt32();
+            break;
+          }
+          case 42: {
+            AppSemanticVersion = input.ReadString();
+            break;
+          }
+        }
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalMergeFrom(ref pb::ParseContext input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
+            break;
+          case 10: {
+            AppVersion = input.ReadString();
+            break;
+          }
+          case 18: {
+            if (time_ == null) {
+              Time = new global::Protos.GarviZa.Timestamp();
+            }
+            input.ReadMessage(Time);
+            break;
+          }
+          case 24: {
+            NumNodes = input.ReadInt32();
+            break;
+          }
+          case 32: {
+            Checksum = input.ReadUInt32();
+            break;
+          }
+          case 42: {
+            AppSemanticVersion = input.ReadString();
             break;
           }
         }

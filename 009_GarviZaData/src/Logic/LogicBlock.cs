@@ -91,6 +91,8 @@ public abstract class LogicBlock : INotifyPropertyChanged
             ? Safeness.Unsafe
             : Safeness.Safe;
 
+    public bool IsSafe => Safeness == Safeness.Safe;
+
     /// <summary>
     /// Reaction time this block adds to a path, in milliseconds.
     /// </summary>

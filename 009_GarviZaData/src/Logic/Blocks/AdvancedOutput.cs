@@ -16,6 +16,6 @@ public class AdvancedOutput : SynchronizedOutput
 			// Mode i uses the first i pins, assuming modes One to Eight have the values 1 to 8.
 			PinCollection.AddMode((PinConfigurationMode)i, pins.Take(i));
 		}
-		PinCollection.Mode = PinConfigurationMode.Two;
+		PinCollection.Mode = PinConfigurationMode.X2;
 	}
 }

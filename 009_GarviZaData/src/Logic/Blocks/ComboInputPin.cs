@@ -24,7 +24,7 @@ public class ComboInputPin : InputPin
 
 		node.Io[SignalName] = new Sl3NodeIO()
 		{
-			Typ = Sl3IoType.InputSc,
+			Typ = Sl3IoType.combo,
 			Pin = PinNumber,
 			Safe = true
 		};

@@ -164,8 +164,8 @@ public abstract class InputBlock: LogicBlock, IHavePins, IOverrideMap<InputBlock
         {
             case 1:
             {
-                if (modes.Contains(PinConfigurationMode.One))
-                    return PinConfigurationMode.One;
+                if (modes.Contains(PinConfigurationMode.X1))
+                    return PinConfigurationMode.X1;
                 if (modes.Contains(PinConfigurationMode.OneSs1))
                     return PinConfigurationMode.OneSs1;
                 break;
@@ -184,8 +184,8 @@ public abstract class InputBlock: LogicBlock, IHavePins, IOverrideMap<InputBlock
                     break;
                 }
                     
-                if (modes.Contains(PinConfigurationMode.Two))
-                    return PinConfigurationMode.Two;
+                if (modes.Contains(PinConfigurationMode.X2))
+                    return PinConfigurationMode.X2;
                 if (modes.Contains(PinConfigurationMode.TwoSs1))
                     return PinConfigurationMode.TwoSs1;
                 break;

@@ -69,7 +69,7 @@ public sealed class DoorSwitch : SynchronizedInput
         FilterOff = TypedTimeSpan.FromMilliseconds(2);
 
         PinCollection.AddMode(PinConfigurationMode.TwoOssd, new OssdInputPin(this), new OssdInputPin(this));
-        PinCollection.AddMode(PinConfigurationMode.Two, 
+        PinCollection.AddMode(PinConfigurationMode.X2, 
             new InputPin(this), 
             new InputPin(this)); 
     }
@@ -94,8 +94,8 @@ public class EStop : SynchronizedInput
         // pin0 is shared by all three modes, so its settings carry across mode changes; the second
         // pin is a new object in each mode.
         var pin0 = new InputPin(this);
-        PinCollection.AddMode(PinConfigurationMode.One, pin0);
-        PinCollection.AddMode(PinConfigurationMode.Two, 
+        PinCollection.AddMode(PinConfigurationMode.X1, pin0);
+        PinCollection.AddMode(PinConfigurationMode.X2, 
             pin0,
             new InputPin(this));
         // The inverted variant differs only by its second pin starting with IsInverted set.
@@ -107,6 +107,6 @@ public class EStop : SynchronizedInput
             });
         
         // Set after all modes are added; the mode must be one already registered.
-        PinCollection.Mode = PinConfigurationMode.Two;
+        PinCollection.Mode = PinConfigurationMode.X2;
     }
 }

@@ -323,7 +323,7 @@ public class InputPin : IPin, INotifyPropertyChanged
 		{
 			Safe = true,
 			Pin = PinNumber,
-			Typ = Sl3IoType.InputSi,
+			Typ = Sl3IoType.dig_input,
 			Invert = IsInverted,
 			Params = sl3NodeIoParams
 		};
@@ -339,7 +339,7 @@ public class InputPin : IPin, INotifyPropertyChanged
 		// Define advanced input
 		node.Io[SignalName] = new Sl3NodeIO
 		{
-			Typ = Sl3IoType.InputXpulse,
+			Typ = Sl3IoType.xpulse_in,
 			Params = new Sl3NodeIOParams
 			{
 				Phase = 0,

@@ -24,7 +24,7 @@ public class NewXpulseInputPin : InputPin
 
 		node.Io[SignalName] = new Sl3NodeIO
 		{
-			Typ = Sl3IoType.InputXpulse,
+			Typ = Sl3IoType.xpulse_in,
 			Pin = PinNumber,
 			Safe = true,
 			Params = new Sl3NodeIOParams

@@ -102,7 +102,7 @@ namespace GarviZa.Data.Logic.Blocks
             // The mode is stored before Mode is set below, so the mode-change handler can look it
             // up in Modes.
             var config = _modes[mode] = new PinCollectionConfiguration(mode, enumerable.Cast<IPin>().ToList());
-            if (Mode == PinConfigurationMode.Undefined)
+            if (Mode == PinConfigurationMode.Unspecified)
             {
                 Mode = mode;
             }

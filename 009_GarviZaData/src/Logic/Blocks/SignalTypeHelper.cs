@@ -7,6 +7,9 @@ public static partial class SignalTypeHelper
     public static IEnumerable<IoSignalType> Vdc => [IoSignalType.Vdc];
     public static IEnumerable<IoSignalType> Zero => [IoSignalType.Ssplog0];
     public static bool IsPulseType(IoSignalType s) => PulseTypes.Contains(s);
+    public static IEnumerable<IoSignalType> PulseTypes => [IoSignalType.SupplyPulse, IoSignalType.SourcePulse, IoSignalType.Supply2, IoSignalType.Source2, IoSignalType.Supply3, IoSignalType.Source3, IoSignalType.Supply4, IoSignalType.Source4];
+    public static IEnumerable<IoSignalType> InputSignalTypesOn => [IoSignalType.Supply, IoSignalType.SupplyPulse, IoSignalType.Supply2, IoSignalType.Supply3, IoSignalType.Supply4];
+    public static IEnumerable<IoSignalType> InputSignalTypesOff => [IoSignalType.Source, IoSignalType.SourcePulse, IoSignalType.Source2, IoSignalType.Source3, IoSignalType.Source4];
 
     /// <summary>
     /// Vdc and Ssplog1 both map to "PLUS". Any value not listed throws ArgumentOutOfRangeException.

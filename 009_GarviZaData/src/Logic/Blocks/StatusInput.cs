@@ -69,7 +69,7 @@ namespace GarviZa.Data.Logic.Blocks
             {
                 Safe = false,
                 Pin = pin.PinNumber,
-                Typ = Sl3IoType.Typ0,
+                Typ = Sl3IoType.dig_input,
             };
         }
 

@@ -66,7 +66,7 @@ public class VoltageWindowInputPin : InputPin
 		{
 			Safe = true,
 			Pin = PinNumber,
-			Typ = Sl3IoType.InputAi2,
+			Typ = Sl3IoType.win_input,
 			Params = sl3NodeIoParams
 		};
 	}

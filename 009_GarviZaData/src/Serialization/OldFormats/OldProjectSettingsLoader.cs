@@ -103,7 +103,7 @@ public class OldProjectSettingsLoader
 
         if (Dict.ContainsKey("baud_rate")) throw new Exception();
         // These versions carry no bus rate, so 250K is assumed.
-        var baudRate = CanBaudRate.Baud250K;
+        var baudRate = CanBaudRate._250;
 
         // The one stored channel is copied to all four radio channels.
         project.Settings = new ProjectSettings_DTO
@@ -159,10 +159,10 @@ public class OldProjectSettingsLoader
         
         var baudRate = baudRateId switch
         {
-            mode_125 => CanBaudRate.Baud125K,
-            mode_250 => CanBaudRate.Baud250K,
-            mode_500 => CanBaudRate.Baud500K,
-            _ => CanBaudRate.Baud125K
+            mode_125 => CanBaudRate._125,
+            mode_250 => CanBaudRate._250,
+            mode_500 => CanBaudRate._500,
+            _ => CanBaudRate._125
         };
 
         // The value is read only so a malformed entry throws; it is not stored.
@@ -214,10 +214,10 @@ public class OldProjectSettingsLoader
         const int mode_125 = 125;
         var baudRate = baudRateId switch
         {
-            mode_500 => CanBaudRate.Baud500K,
-            mode_250 => CanBaudRate.Baud250K,
-            mode_125 => CanBaudRate.Baud125K,
-            _ => CanBaudRate.Baud125K
+            mode_500 => CanBaudRate._500,
+            mode_250 => CanBaudRate._250,
+            mode_125 => CanBaudRate._125,
+            _ => CanBaudRate._125
         };
 
         project.Settings = new ProjectSettings_DTO
