@@ -49,6 +49,22 @@ public class C3CompilationContext
     /// Throws when the bin collection has no DSG proto, so read it only once that proto is loaded.
     /// </summary>
     public DsgOutput Dsg => Bincoll.DsgProto ?? throw new InvalidOperationException();
+
+    /// <summary>
+    /// Each CAN network of the project starts with an empty bus: one load value per millisecond of
+    /// its cycle.
+    /// </summary>
+    public C3CompilationContext(Project project, BinCollection bincoll)
+    {
+        _logger = ELROLIA.Common.Framework.Logging.GetLogger<C3CompilationContext>();
+        Project = project ?? throw new ArgumentNullException(nameof(project));
+        Bincoll = bincoll ?? throw new ArgumentNullException(nameof(bincoll));
+        ErrorItems = [];
+        CompilerOptions = new C3CompilerOptions();
+        NodeSettings = [];
+        _simpleCANBusAllocations = project.CANNetworks.Networks.ToDictionary(n => n, n => new double[n.CycleTimeMs]);
+        _gatewayConfigs = [];
+    }
     
     public double[] GetCANBus(SimpleCANNetworkConfiguration network)
     {
@@ -146,7 +162,7 @@ public class C3CompilationContext
             return;
         
         var outDir = Path.Combine(CompilerOptions.DebugOutputPath, "output");
-        DirectoryHelpers.CopyDirectory(c3TempDir, outDir, overwrite: true);
+        DirectoryHelpers.CopyDirectory(c3TempDir, outDir, recursive: true);
 
         // Doc is non-null here because CompileAsync checks it before calling this.
         var yaml = Doc!.ToYaml();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using ELROLIA.Common.Dsg.Generated._main;
 using AutoMapper;
 using Util.Inspection.Attributes;
 using JetBrains.Annotations;
@@ -191,6 +193,42 @@ namespace GarviZa.Data
             return resultIndex;
         }
 
+
+        /// <summary>
+        /// The configuration flashed into a gateway of this network: bus timing, the gateway's TX
+        /// slot and ids, and per SimpleCAN id (1 to 64) the memory group hash of the TX block on
+        /// this network that sends it. Fields no setting of the project gives stay 0.
+        /// </summary>
+        public GatewayConfig GetCfg(C3CompilationContext context, SimpleCanGatewayDefinition gw)
+        {
+            if (context is null) throw new ArgumentNullException(nameof(context));
+            if (gw is null) throw new ArgumentNullException(nameof(gw));
+
+            var cfg = new GatewayConfig
+            {
+                baud_kbits = Baudrate switch
+                {
+                    CanBaudRate._125 => 125,
+                    CanBaudRate._250 => 250,
+                    CanBaudRate._500 => 500,
+                    CanBaudRate._1000 => 1000,
+                    _ => throw new ArgumentOutOfRangeException()
+                },
+                cycle_time_ms = (ushort)CycleTimeMs,
+                timeout_ms = (ushort)TimeoutMs,
+                tx_start_slot_index = (ushort)gw.TxSlotIndex,
+            };
+            cfg.tx_ids_bitmask[0] = (uint)gw.TxIDsBitmask;
+            cfg.tx_ids_bitmask[1] = (uint)(gw.TxIDsBitmask >> 32);
+            cfg.network_name.LoadStringAsUTF8(NetworkName);
+            cfg.network_descr.LoadStringAsUTF8(NetworkDescription);
+            foreach (var tx in context.Project.Blocks.OfType<Data.Logic.Blocks.SimpleCANTx>().Where(Test).Where(b => b.SimpleCanId is >= 1 and <= 64))
+            {
+                cfg.node_hashes[tx.SimpleCanId - 1] = tx.SimpleCanNodeHash;
+                cfg.network_all_ids_bitmask[(tx.SimpleCanId - 1) / 32] |= 1u << ((tx.SimpleCanId - 1) % 32);
+            }
+            return cfg;
+        }
 
         private bool Test(Data.Logic.Blocks.SimpleCANTx b)
         {

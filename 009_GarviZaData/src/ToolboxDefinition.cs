@@ -30,4 +30,12 @@ public class ToolboxItemDefinition
 public class ToolboxItemDefinition<T> : ToolboxItemDefinition where T : class
 {
     public override Type ObjectType { get; set; } = typeof(T);
+
+    /// <summary>
+    /// The initializer, if given, builds each dropped object.
+    /// </summary>
+    public ToolboxItemDefinition(Func<T>? defaultInitializer = null)
+    {
+        ObjectConstructor = defaultInitializer;
+    }
 }

@@ -22,6 +22,17 @@ public class C3CompilerHelper : IDisposable
     
     public string TempDir { get; private set; }
 
+    /// <summary>
+    /// The embedded logic is generated unless GenEmb is switched off.
+    /// </summary>
+    public C3CompilerHelper(Sl3Doc doc, string c3Path)
+    {
+        _logger = Logging.GetLogger<C3CompilerHelper>();
+        _doc = doc ?? throw new ArgumentNullException(nameof(doc));
+        _c3Path = c3Path ?? throw new ArgumentNullException(nameof(c3Path));
+        GenEmb = true;
+    }
+
     public async Task<C3CompilerDriverResult> RunAsync(IProgress<ProgressMessage> progress = null, CancellationToken ct = default)
     {
         // At least one output, embedded or simulation, has to be requested, or the driver would

@@ -141,12 +141,13 @@ public class LogicGraph
 
     /// <summary>
     /// True when the signal of the input would come back to the output's block. A loop through a
-    /// LoopGateway is allowed, as the gateway delays its signal by one cycle.
+    /// LoopGateway is allowed, as the gateway delays its signal by one cycle. Blocks already in
+    /// visited are not followed.
     /// </summary>
-    public bool CheckLoop(OutputConnector from, InputConnector to)
+    public bool CheckLoop(OutputConnector from, InputConnector to, HashSet<LogicBlock>? visited = null)
     {
         if (from.Block is LoopGateway) return false;
-        var visited = new HashSet<LogicBlock>();
+        visited ??= [];
         var pending = new Stack<InputConnector>([to]);
         while (pending.TryPop(out var input))
         {

@@ -150,16 +150,16 @@ public class ProjectConverter : IProjectConverter {
         // A zero channel means the field was never stored. Channels 1 and 3 default to 1-based
         // channel 1, and channels 2 and 4 default to channel 2.
         if (projectSettings.RadioChannel1.IsZero) {
-            projectSettings.RadioChannel1 = ELROLIA.Common.Util.RadioChannel.From1Based(1);
+            projectSettings.RadioChannel1 = global::Util.RadioChannel.From1Based(1);
         }
         if (projectSettings.RadioChannel2.IsZero) {
-            projectSettings.RadioChannel2 = ELROLIA.Common.Util.RadioChannel.From1Based(2);
+            projectSettings.RadioChannel2 = global::Util.RadioChannel.From1Based(2);
         }
         if (projectSettings.RadioChannel3.IsZero) {
-            projectSettings.RadioChannel3 = ELROLIA.Common.Util.RadioChannel.From1Based(1);
+            projectSettings.RadioChannel3 = global::Util.RadioChannel.From1Based(1);
         }
         if (projectSettings.RadioChannel4.IsZero) {
-            projectSettings.RadioChannel4 = ELROLIA.Common.Util.RadioChannel.From1Based(2);
+            projectSettings.RadioChannel4 = global::Util.RadioChannel.From1Based(2);
         }
         if (projectSettings.RadioMode == ProjectNetworkRadioMode.Unknown) {
             projectSettings.RadioMode = ProjectNetworkRadioMode.OnlyRadio910;

@@ -9,8 +9,8 @@ public class OSSDOutput : SynchronizedOutput
 	public OSSDOutput() : base()
 	{
 		// Both pins switch Pp when off and Pn when on, whatever their names suggest.
-		TransistorOutputPin pinPpNorm = new(this) { AllowedSignalTypesOff = new(IoSignalType.Pp), AllowedSignalTypesOn = new(IoSignalType.Pn) },
-			pinNpNorm = new(this) { AllowedSignalTypesOff = new(IoSignalType.Pp), AllowedSignalTypesOn = new(IoSignalType.Pn) };
+		OutputPin pinPpNorm = new(this, CompatibleOutputType.Transistor) { AllowedSignalTypesOff = [IoSignalType.Pp], AllowedSignalTypesOn = [IoSignalType.Pn] },
+			pinNpNorm = new(this, CompatibleOutputType.Transistor) { AllowedSignalTypesOff = [IoSignalType.Pp], AllowedSignalTypesOn = [IoSignalType.Pn] };
 		// The single-pin mode reuses the first pin of the two-pin mode, so its settings survive a
 		// mode switch.
 		PinCollection.AddMode(PinConfigurationMode.PpNormal, [pinPpNorm]);

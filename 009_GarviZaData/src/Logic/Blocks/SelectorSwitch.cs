@@ -1,3 +1,4 @@
+using Protos.GarviZa;
 using Util;
 using Util.Serialization.Attributes;
 

@@ -56,8 +56,8 @@ namespace GarviZa.Data.Logic.Blocks
             PinCollection.AddMode(PinConfigurationMode.XPulse, new NewXpulseOutputPin(this)
             {
                 SignalTypeOff = IoSignalType.SigTypeDisabled,
-                AllowedSignalTypesOff = IoSignalType.SigTypeDisabled.Yield(),
-                AllowedSignalTypesOn = IoSignalType.SigTypeOutput.Yield()
+                AllowedSignalTypesOff = [IoSignalType.SigTypeDisabled],
+                AllowedSignalTypesOn = [IoSignalType.SigTypeOutput]
             });
         }
 

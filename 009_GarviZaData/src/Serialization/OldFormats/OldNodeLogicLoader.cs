@@ -7,7 +7,6 @@ using Protos.GarviZa;
 using GarviZa.Data.Logic.Blocks;
 using Util;
 using Util.Serialization;
-using SspDuration = Protos.GarviZa.Duration;
 using SspBooleanFunctionTypes = Protos.GarviZa.BooleanFunctionType;
 namespace GarviZa.Data.Serialization.OldFormats
 {
@@ -934,7 +933,7 @@ namespace GarviZa.Data.Serialization.OldFormats
             //60-70 or something
             return new SerialDecoder_DTO()
             {
-                IntercharacterDuration = SspDuration.FromTimeSpan(
+                IntercharacterDuration = DurationAndTimestampExtensions.ToDuration(
                     System.TimeSpan.FromMilliseconds(oldLogicDict[61].AsInt32())),
                 Timeout = TypedTimeSpan.FromMilliseconds(10000).ToSerializable(),
                 NumOutputs = oldLogicDict[63].AsInt32()
@@ -948,7 +947,7 @@ namespace GarviZa.Data.Serialization.OldFormats
             {
                 return new SerialEncoder_DTO()
                 {
-                    IntercharacterDuration = SspDuration.FromTimeSpan(
+                    IntercharacterDuration = DurationAndTimestampExtensions.ToDuration(
                         System.TimeSpan.FromMilliseconds(oldLogicDict["time_between_packets"].AsInt32())),
                     HalfBitDuration = DurationAndTimestampExtensions.ToDuration(
                         System.TimeSpan.FromMilliseconds(oldLogicDict["half_bit_duration"].AsInt32())),
@@ -960,7 +959,7 @@ namespace GarviZa.Data.Serialization.OldFormats
             {
                 return new SerialEncoder_DTO()
                 {
-                    IntercharacterDuration = SspDuration.FromTimeSpan(
+                    IntercharacterDuration = DurationAndTimestampExtensions.ToDuration(
                         System.TimeSpan.FromMilliseconds(oldLogicDict[1].AsInt32())),
                     HalfBitDuration = DurationAndTimestampExtensions.ToDuration(
                         System.TimeSpan.FromMilliseconds(oldLogicDict[2].AsInt32())),

@@ -15,7 +15,7 @@ namespace GarviZa.Data.Validation.Blocks
                 // reference points nowhere and is reported as an error.
                 MemorySource source = block.Project.Blocks.OfType<MemorySource>().FirstOrDefault(b => b.MemoryGuid == block.SourceMemoryGuid);
                 if (source == null) yield return new ErrorItem(this, ValidationErrorSeverity.Error, Properties.Resources.Validation_MemoryReferenceCantReachSource, block);
-                else if (source.Node != block.Node && source.Type > ConfigType.Simplifier)
+                else if (source.Node != block.Node && source.Type <= Protos.GarviZa.MemorySourceType.Local)
                 {
                     yield return new ErrorItem(this, ValidationErrorSeverity.Error, Properties.Resources.Validation_MemoryReferenceCantReachSource, block);
                 }
