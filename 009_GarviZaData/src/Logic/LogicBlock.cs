@@ -21,7 +21,7 @@ namespace GarviZa.Data.Logic;
 /// </summary>
 public abstract class LogicBlock : INotifyPropertyChanged
 {
-    protected static readonly ILogger _logger = ELROLIA.Common.Framework.Logging.GetLogger(typeof(LogicBlock));
+    protected ILogger _logger => ELROLIA.Common.Framework.Logging.GetLogger(GetType());
 
     private readonly List<InputConnector> _inputs = [];
     private readonly List<OutputConnector> _outputs = [];
@@ -35,7 +35,6 @@ public abstract class LogicBlock : INotifyPropertyChanged
     /// <summary>
     /// The GUID of the block type's AnyMap attribute, the same one its saved data carries.
     /// </summary>
-    [Browsable(false)]
     public Guid TypeGuid => GetType().GetCustomAttribute<AnyMapAttribute>()?.Guid ?? Guid.Empty;
 
     [Browsable(false)]
@@ -98,7 +97,6 @@ public abstract class LogicBlock : INotifyPropertyChanged
     /// </summary>
     public virtual int ReactionTime => 0;
 
-    [Browsable(false)]
     public LogicGraph? Graph
     {
         get => _graph;
@@ -110,10 +108,8 @@ public abstract class LogicBlock : INotifyPropertyChanged
         }
     }
 
-    [Browsable(false)]
     public Node? Node => Graph?.Node;
 
-    [Browsable(false)]
     public Project? Project => Graph?.Project;
 
     public IEnumerable<InputConnector> AllInputs => _inputs.AsReadOnly();

@@ -184,18 +184,36 @@ public class LogicGraph
     }
 
     /// <summary>
-    /// Gives the output the safeness of its default, else of its block, and carries it on to the
-    /// outputs that depend on the inputs it feeds.
+    /// Recomputes the safeness of the output and of every output downstream of it: each takes its
+    /// default, else its block's safeness. They start from safe and are recomputed until nothing
+    /// changes, so a loop stays unsafe only while an unsafe signal feeds it.
     /// </summary>
-    public void PropagateSafenessForward(OutputConnector output) => PropagateSafenessForward(output, []);
-
-    private void PropagateSafenessForward(OutputConnector output, HashSet<OutputConnector> visited)
+    public void PropagateSafenessForward(OutputConnector output)
     {
-        if (!visited.Add(output)) return;
-        output.Safeness = output.DefaultSafeness ?? output.Block.Safeness;
-        foreach (var input in output.Connections.Select(c => c.To))
-            foreach (var next in input.Block.GetOutputsConnectedToInput(input))
-                PropagateSafenessForward(next, visited);
+        var outputs = new List<OutputConnector>();
+        var pending = new Stack<OutputConnector>([output]);
+        while (pending.TryPop(out var next))
+        {
+            if (outputs.Contains(next)) continue;
+            outputs.Add(next);
+            foreach (var input in next.Connections.Select(c => c.To))
+                foreach (var dependent in input.Block.GetOutputsConnectedToInput(input))
+                    pending.Push(dependent);
+        }
+
+        foreach (var o in outputs)
+            o.Safeness = o.DefaultSafeness ?? Safeness.Safe;
+        bool changed;
+        do
+        {
+            changed = false;
+            foreach (var o in outputs)
+            {
+                var safeness = o.DefaultSafeness ?? o.Block.Safeness;
+                changed |= safeness != o.Safeness;
+                o.Safeness = safeness;
+            }
+        } while (changed);
     }
 
     private void PropagateSafenessFrom(InputConnector input)
