@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using AutoMapper.Configuration.Annotations;
 
 namespace GarviZa.Data.Logic.Blocks;
 
@@ -8,7 +7,6 @@ namespace GarviZa.Data.Logic.Blocks;
 /// </summary>
 public abstract class LogicBlockWithoutDisplayName : LogicBlock
 {
-    [Ignore]
     [Browsable(false)]
     public override string DisplayName
     {
