@@ -64,7 +64,7 @@ namespace GarviZa.Data.Logic.Blocks
         public IEnumerable<PinConfigurationMode> PossibleModes => Modes.Keys;
         public IEnumerable<PinCollectionConfiguration> PossibleConfigurations => Modes.Values;
 
-        [IgnoreMap]
+        [Ignore]
         public Dictionary<PinConfigurationMode, PinCollectionConfiguration>  Modes => _modes;
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace GarviZa.Data.Logic.Blocks
             // The mode is stored before Mode is set below, so the mode-change handler can look it
             // up in Modes.
             var config = _modes[mode] = new PinCollectionConfiguration(mode, enumerable.Cast<IPin>().ToList());
-            if (Mode == PinConfigurationMode.Undefined)
+            if (Mode == PinConfigurationMode.Unspecified)
             {
                 Mode = mode;
             }

@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Protos.GarviZa;
 using GarviZa.Data.Logic.Blocks;
-using GarviZa.Data.Logic.Template;
 using ELROLIA.Common.Firmware.Sl3;
 using Util;
 using Util.Inspection.Attributes;
 using Util.Serialization.Attributes;
-using NullGuard;
+using JetBrains.Annotations;
 
 namespace GarviZa.Data.Logic.Blocks
 {
@@ -57,8 +56,8 @@ namespace GarviZa.Data.Logic.Blocks
             PinCollection.AddMode(PinConfigurationMode.XPulse, new NewXpulseOutputPin(this)
             {
                 SignalTypeOff = IoSignalType.SigTypeDisabled,
-                AllowedSignalTypesOff = IoSignalType.SigTypeDisabled.Yield(),
-                AllowedSignalTypesOn = IoSignalType.SigTypeOutput.Yield()
+                AllowedSignalTypesOff = [IoSignalType.SigTypeDisabled],
+                AllowedSignalTypesOn = [IoSignalType.SigTypeOutput]
             });
         }
 
