@@ -26,42 +26,42 @@ namespace ELROLIA.Common.Protos.C3 {
           string.Concat(
             "ChJDMy9jM19yZXN1bHQucHJvdG8SAmMzIkIKEEMzVG9wTGV2ZWxPdXRwdXQS",
             "EQoJbG9naWNfc2hhGAEgASgMEhsKBW5vZGVzGAIgAygLMgwuYzMuTm9kZUlu",
-            "Zm8iswEKCE5vZGVJbmZvEhAKCG5vZGVfaWR4GAEgASgFEiIKCXZhcmlhYmxl",
+            "Zm8iygEKCE5vZGVJbmZvEhAKCG5vZGVfaWR4GAEgASgFEiIKCXZhcmlhYmxl",
             "cxgCIAMoCzIPLmMzLlZhcmlhYmxlRGVmEisKEmlvX2Z1bmN0aW9uX2Jsb2Nr",
             "cxgDIAMoCzIPLmMzLklPRnVuY0Jsb2NrEiUKDHN0YXR1c19mbGFncxgEIAMo",
-            "CzIPLmMzLlZhcmlhYmxlRGVmEh0KCGNwdV9pbmZvGAUgASgLMgsuYzMuQ1BV",
-            "SW5mbyIaCgxMaXN0T2ZTdHJpbmcSCgoCcnMYASADKAkiDwoNQ3B1TWVtb3J5",
-            "SW5mbyKkAwoLVmFyaWFibGVEZWYSDAoEbmFtZRgBIAEoCRIqCghkYXRhX3R5",
-            "cBgCIAEoDjIYLmMzLlZhcmlhYmxlRGVmLkRhdGFUeXBlEhAKCGJpdF9zaXpl",
-            "GAMgASgFEiAKA2NwdRgEIAEoDjITLmMzLlZhcmlhYmxlRGVmLkNQVRIQCghu",
-            "b2RlX2lkeBgFIAEoBRIoCgdzdG9yYWdlGAYgASgOMhcuYzMuVmFyaWFibGVE",
-            "ZWYuU1RPUkFHRRIPCgdiaXRfaWR4GAcgASgFIicKA0NQVRIMCghDUFVfTk9O",
-            "RRAAEggKBENQVTEQARIICgRDUFUyEAIiVQoIRGF0YVR5cGUSCwoHTk9fVFlQ",
-            "RRAAEggKBEJPT0wQARIGCgJVOBACEgYKAkk4EAMSBwoDVTE2EAQSBwoDSTE2",
-            "EAUSBwoDVTMyEAYSBwoDSTMyEAciWgoHU1RPUkFHRRIQCgxTVE9SQUdFX05P",
-            "TkUQABIMCghNRU1fTUFQMRABEgsKB0NQVTFUTzIQAhILCgdDUFUyVE8xEAMS",
-            "CwoHR0xCX01FTRAEEggKBEVNVUwQBSINCgtDM1Jlc2VydmVkNSKEAQoHQ1BV",
-            "SW5mbxIWCg56aXBfbG9naWNfbmFtZRgBIAEoCRIOCgZzaGEyNTYYAiABKAwS",
-            "EgoKaGVhZGVyX2NyYxgDIAEoDBIVCg1sb2dpY19wcmdfY3JjGAQgASgMEiYK",
-            "C21lbW9yeV9pbmZvGAUgASgLMhEuYzMuQ3B1TWVtb3J5SW5mbyLiAgoLSU9G",
-            "dW5jQmxvY2sSDAoEbmFtZRgBIAEoCRILCgN0eXAYAiABKAkSDwoHaXNfc2Fm",
-            "ZRgDIAEoCBITCgtncmFwaF9sZXZlbBgEIAEoBRIdChVkZXByZWNhdGVkX2lu",
-            "cHV0X3ZhcnMYBSADKAkSEwoLb3V0cHV0X3ZhcnMYBiADKAkSMwoKYXR0cmli",
-            "dXRlcxgHIAMoCzIfLmMzLklPRnVuY0Jsb2NrLkF0dHJpYnV0ZXNFbnRyeRIy",
-            "CgppbnB1dF92YXJzGAggAygLMh4uYzMuSU9GdW5jQmxvY2suSW5wdXRWYXJz",
-            "RW50cnkaMQoPQXR0cmlidXRlc0VudHJ5EgsKA2tleRgBIAEoCRINCgV2YWx1",
-            "ZRgCIAEoCToCOAEaQgoOSW5wdXRWYXJzRW50cnkSCwoDa2V5GAEgASgJEh8K",
-            "BXZhbHVlGAIgASgLMhAuYzMuTGlzdE9mU3RyaW5nOgI4ASqnAQoITG9nTGV2",
-            "ZWwSGQoVTE9HX0xFVkVMX1VOU1BFQ0lGSUVEEAASEwoPTE9HX0xFVkVMX1RS",
-            "QUNFEAESEwoPTE9HX0xFVkVMX0RFQlVHEAISEgoOTE9HX0xFVkVMX0lORk8Q",
-            "AxIVChFMT0dfTEVWRUxfV0FSTklORxAEEhMKD0xPR19MRVZFTF9FUlJPUhAF",
-            "EhYKEkxPR19MRVZFTF9DUklUSUNBTBAGQhuqAhhFTFJPTElBLkNvbW1vbi5Q",
-            "cm90b3MuQzNiBnByb3RvMw=="));
+            "CzIPLmMzLlZhcmlhYmxlRGVmEhkKBGNwdTEYBSABKAsyCy5jMy5DUFVJbmZv",
+            "EhkKBGNwdTIYBiABKAsyCy5jMy5DUFVJbmZvIhoKDExpc3RPZlN0cmluZxIK",
+            "CgJycxgBIAMoCSIPCg1DcHVNZW1vcnlJbmZvIqQDCgtWYXJpYWJsZURlZhIM",
+            "CgRuYW1lGAEgASgJEioKCGRhdGFfdHlwGAIgASgOMhguYzMuVmFyaWFibGVE",
+            "ZWYuRGF0YVR5cGUSEAoIYml0X3NpemUYAyABKAUSIAoDY3B1GAQgASgOMhMu",
+            "YzMuVmFyaWFibGVEZWYuQ1BVEhAKCG5vZGVfaWR4GAUgASgFEigKB3N0b3Jh",
+            "Z2UYBiABKA4yFy5jMy5WYXJpYWJsZURlZi5TVE9SQUdFEg8KB2JpdF9pZHgY",
+            "ByABKAUiJwoDQ1BVEgwKCENQVV9OT05FEAASCAoEQ1BVMRABEggKBENQVTIQ",
+            "AiJVCghEYXRhVHlwZRILCgdOT19UWVBFEAASCAoEQk9PTBABEgYKAlU4EAIS",
+            "BgoCSTgQAxIHCgNVMTYQBBIHCgNJMTYQBRIHCgNVMzIQBhIHCgNJMzIQByJa",
+            "CgdTVE9SQUdFEhAKDFNUT1JBR0VfTk9ORRAAEgwKCE1FTV9NQVAxEAESCwoH",
+            "Q1BVMVRPMhACEgsKB0NQVTJUTzEQAxILCgdHTEJfTUVNEAQSCAoERU1VTBAF",
+            "Ig0KC0MzUmVzZXJ2ZWQ1IoQBCgdDUFVJbmZvEhYKDnppcF9sb2dpY19uYW1l",
+            "GAEgASgJEg4KBnNoYTI1NhgCIAEoDBISCgpoZWFkZXJfY3JjGAMgASgMEhUK",
+            "DWxvZ2ljX3ByZ19jcmMYBCABKAwSJgoLbWVtb3J5X2luZm8YBSABKAsyES5j",
+            "My5DcHVNZW1vcnlJbmZvIuICCgtJT0Z1bmNCbG9jaxIMCgRuYW1lGAEgASgJ",
+            "EgsKA3R5cBgCIAEoCRIPCgdpc19zYWZlGAMgASgIEhMKC2dyYXBoX2xldmVs",
+            "GAQgASgFEh0KFWRlcHJlY2F0ZWRfaW5wdXRfdmFycxgFIAMoCRITCgtvdXRw",
+            "dXRfdmFycxgGIAMoCRIzCgphdHRyaWJ1dGVzGAcgAygLMh8uYzMuSU9GdW5j",
+            "QmxvY2suQXR0cmlidXRlc0VudHJ5EjIKCmlucHV0X3ZhcnMYCCADKAsyHi5j",
+            "My5JT0Z1bmNCbG9jay5JbnB1dFZhcnNFbnRyeRoxCg9BdHRyaWJ1dGVzRW50",
+            "cnkSCwoDa2V5GAEgASgJEg0KBXZhbHVlGAIgASgJOgI4ARpCCg5JbnB1dFZh",
+            "cnNFbnRyeRILCgNrZXkYASABKAkSHwoFdmFsdWUYAiABKAsyEC5jMy5MaXN0",
+            "T2ZTdHJpbmc6AjgBKqcBCghMb2dMZXZlbBIZChVMT0dfTEVWRUxfVU5TUEVD",
+            "SUZJRUQQABITCg9MT0dfTEVWRUxfVFJBQ0UQARITCg9MT0dfTEVWRUxfREVC",
+            "VUcQAhISCg5MT0dfTEVWRUxfSU5GTxADEhUKEUxPR19MRVZFTF9XQVJOSU5H",
+            "EAQSEwoPTE9HX0xFVkVMX0VSUk9SEAUSFgoSTE9HX0xFVkVMX0NSSVRJQ0FM",
+            "EAZCG6oCGEVMUk9MSUEuQ29tbW9uLlByb3Rvcy5DM2IGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::ELROLIA.Common.Protos.C3.LogLevel), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.C3TopLevelOutput), global::ELROLIA.Common.Protos.C3.C3TopLevelOutput.Parser, new[]{ "LogicSha", "Nodes" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.NodeInfo), global::ELROLIA.Common.Protos.C3.NodeInfo.Parser, new[]{ "NodeIdx", "Variables", "IoFunctionBlocks", "StatusFlags", "CpuInfo" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.NodeInfo), global::ELROLIA.Common.Protos.C3.NodeInfo.Parser, new[]{ "NodeIdx", "Variables", "IoFunctionBlocks", "StatusFlags", "Cpu1", "Cpu2" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.ListOfString), global::ELROLIA.Common.Protos.C3.ListOfString.Parser, new[]{ "Rs" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.CpuMemoryInfo), global::ELROLIA.Common.Protos.C3.CpuMemoryInfo.Parser, null, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.VariableDef), global::ELROLIA.Common.Protos.C3.VariableDef.Parser, new[]{ "Name", "DataTyp", "BitSize", "Cpu", "NodeIdx", "Storage", "BitIdx" }, null, new[]{ typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.CPU), typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.DataType), typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.STORAGE) }, null, null),
@@ -347,7 +347,8 @@ namespace ELROLIA.Common.Protos.C3 {
       variables_ = other.variables_.Clone();
       ioFunctionBlocks_ = other.ioFunctionBlocks_.Clone();
       statusFlags_ = other.statusFlags_.Clone();
-      cpuInfo_ = other.cpuInfo_ != null ? other.cpuInfo_.Clone() : null;
+      cpu1_ = other.cpu1_ != null ? other.cpu1_.Clone() : null;
+      cpu2_ = other.cpu2_ != null ? other.cpu2_.Clone() : null;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -402,15 +403,27 @@ namespace ELROLIA.Common.Protos.C3 {
       get { return statusFlags_; }
     }
 
-    /// <summary>Field number for the "cpu_info" field.</summary>
-    public const int CpuInfoFieldNumber = 5;
-    private global::ELROLIA.Common.Protos.C3.CPUInfo cpuInfo_;
+    /// <summary>Field number for the "cpu1" field.</summary>
+    public const int Cpu1FieldNumber = 5;
+    private global::ELROLIA.Common.Protos.C3.CPUInfo cpu1_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public global::ELROLIA.Common.Protos.C3.CPUInfo CpuInfo {
-      get { return cpuInfo_; }
+    public global::ELROLIA.Common.Protos.C3.CPUInfo Cpu1 {
+      get { return cpu1_; }
       set {
-        cpuInfo_ = value;
+        cpu1_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "cpu2" field.</summary>
+    public const int Cpu2FieldNumber = 6;
+    private global::ELROLIA.Common.Protos.C3.CPUInfo cpu2_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::ELROLIA.Common.Protos.C3.CPUInfo Cpu2 {
+      get { return cpu2_; }
+      set {
+        cpu2_ = value;
       }
     }
 
@@ -433,7 +446,8 @@ namespace ELROLIA.Common.Protos.C3 {
       if(!variables_.Equals(other.variables_)) return false;
       if(!ioFunctionBlocks_.Equals(other.ioFunctionBlocks_)) return false;
       if(!statusFlags_.Equals(other.statusFlags_)) return false;
-      if (!object.Equals(CpuInfo, other.CpuInfo)) return false;
+      if (!object.Equals(Cpu1, other.Cpu1)) return false;
+      if (!object.Equals(Cpu2, other.Cpu2)) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -445,7 +459,8 @@ namespace ELROLIA.Common.Protos.C3 {
       hash ^= variables_.GetHashCode();
       hash ^= ioFunctionBlocks_.GetHashCode();
       hash ^= statusFlags_.GetHashCode();
-      if (cpuInfo_ != null) hash ^= CpuInfo.GetHashCode();
+      if (cpu1_ != null) hash ^= Cpu1.GetHashCode();
+      if (cpu2_ != null) hash ^= Cpu2.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -471,9 +486,13 @@ namespace ELROLIA.Common.Protos.C3 {
       variables_.WriteTo(output, _repeated_variables_codec);
       ioFunctionBlocks_.WriteTo(output, _repeated_ioFunctionBlocks_codec);
       statusFlags_.WriteTo(output, _repeated_statusFlags_codec);
-      if (cpuInfo_ != null) {
+      if (cpu1_ != null) {
         output.WriteRawTag(42);
-        output.WriteMessage(CpuInfo);
+        output.WriteMessage(Cpu1);
+      }
+      if (cpu2_ != null) {
+        output.WriteRawTag(50);
+        output.WriteMessage(Cpu2);
       }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
@@ -492,9 +511,13 @@ namespace ELROLIA.Common.Protos.C3 {
       variables_.WriteTo(ref output, _repeated_variables_codec);
       ioFunctionBlocks_.WriteTo(ref output, _repeated_ioFunctionBlocks_codec);
       statusFlags_.WriteTo(ref output, _repeated_statusFlags_codec);
-      if (cpuInfo_ != null) {
+      if (cpu1_ != null) {
         output.WriteRawTag(42);
-        output.WriteMessage(CpuInfo);
+        output.WriteMessage(Cpu1);
+      }
+      if (cpu2_ != null) {
+        output.WriteRawTag(50);
+        output.WriteMessage(Cpu2);
       }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
@@ -512,8 +535,11 @@ namespace ELROLIA.Common.Protos.C3 {
       size += variables_.CalculateSize(_repeated_variables_codec);
       size += ioFunctionBlocks_.CalculateSize(_repeated_ioFunctionBlocks_codec);
       size += statusFlags_.CalculateSize(_repeated_statusFlags_codec);
-      if (cpuInfo_ != null) {
-        size += 1 + pb::CodedOutputStream.ComputeMessageSize(CpuInfo);
+      if (cpu1_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(Cpu1);
+      }
+      if (cpu2_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(Cpu2);
       }
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
@@ -533,11 +559,17 @@ namespace ELROLIA.Common.Protos.C3 {
       variables_.Add(other.variables_);
       ioFunctionBlocks_.Add(other.ioFunctionBlocks_);
       statusFlags_.Add(other.statusFlags_);
-      if (other.cpuInfo_ != null) {
-        if (cpuInfo_ == null) {
-          CpuInfo = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+      if (other.cpu1_ != null) {
+        if (cpu1_ == null) {
+          Cpu1 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
         }
-        CpuInfo.MergeFrom(other.CpuInfo);
+        Cpu1.MergeFrom(other.Cpu1);
+      }
+      if (other.cpu2_ != null) {
+        if (cpu2_ == null) {
+          Cpu2 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+        }
+        Cpu2.MergeFrom(other.Cpu2);
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
@@ -575,10 +607,17 @@ namespace ELROLIA.Common.Protos.C3 {
             break;
           }
           case 42: {
-            if (cpuInfo_ == null) {
-              CpuInfo = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+            if (cpu1_ == null) {
+              Cpu1 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
             }
-            input.ReadMessage(CpuInfo);
+            input.ReadMessage(Cpu1);
+            break;
+          }
+          case 50: {
+            if (cpu2_ == null) {
+              Cpu2 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+            }
+            input.ReadMessage(Cpu2);
             break;
           }
         }
@@ -617,10 +656,17 @@ namespace ELROLIA.Common.Protos.C3 {
             break;
           }
           case 42: {
-            if (cpuInfo_ == null) {
-              CpuInfo = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+            if (cpu1_ == null) {
+              Cpu1 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
             }
-            input.ReadMessage(CpuInfo);
+            input.ReadMessage(Cpu1);
+            break;
+          }
+          case 50: {
+            if (cpu2_ == null) {
+              Cpu2 = new global::ELROLIA.Common.Protos.C3.CPUInfo();
+            }
+            input.ReadMessage(Cpu2);
             break;
           }
         }

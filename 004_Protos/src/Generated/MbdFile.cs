@@ -32,7 +32,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
             "ASgFIoUCCgpCaW5hcnlQYXJ0EjUKDWJpbl9wYXJ0X3R5cGUYASABKA4yHi5t",
             "YmQuQmluYXJ5UGFydC5CaW5hcnlQYXJ0VHlwZRIMCgRkYXRhGAIgASgMEhEK",
             "CWRhdGFfaGFzaBgDIAEoDBINCgVub25jZRgEIAEoDBIWCg5zZWNyZXRfa2V5",
-            "X2lkeBgFIAEoBRIZChFjdHJfY291bnRlcl9zdGFydBgGIAEoDRIbChNkYXRh",
+            "X2lkeBgFIAEoBRIZChFjdHJfY291bnRlcl9zdGFydBgGIAEoBRIbChNkYXRh",
             "X3BhcnRpdGlvbl9zaXplGAcgASgFIkAKDkJpbmFyeVBhcnRUeXBlEg4KCkJP",
             "T1RMT0FERVIQABIOCgpGSVJNV0FSRTAwEAESDgoKRklSTVdBUkUwMRACQiCq",
             "Ah1FTFJPTElBLkNvbW1vbi5Qcm90b3MuTWJkRmlsZWIGcHJvdG8z"));
@@ -615,10 +615,10 @@ namespace ELROLIA.Common.Protos.MbdFile {
 
     /// <summary>Field number for the "ctr_counter_start" field.</summary>
     public const int CtrCounterStartFieldNumber = 6;
-    private uint ctrCounterStart_;
+    private int ctrCounterStart_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public uint CtrCounterStart {
+    public int CtrCounterStart {
       get { return ctrCounterStart_; }
       set {
         ctrCounterStart_ = value;
@@ -713,7 +713,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
       }
       if (CtrCounterStart != 0) {
         output.WriteRawTag(48);
-        output.WriteUInt32(CtrCounterStart);
+        output.WriteInt32(CtrCounterStart);
       }
       if (DataPartitionSize != 0) {
         output.WriteRawTag(56);
@@ -751,7 +751,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
       }
       if (CtrCounterStart != 0) {
         output.WriteRawTag(48);
-        output.WriteUInt32(CtrCounterStart);
+        output.WriteInt32(CtrCounterStart);
       }
       if (DataPartitionSize != 0) {
         output.WriteRawTag(56);
@@ -783,7 +783,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
         size += 1 + pb::CodedOutputStream.ComputeInt32Size(SecretKeyIdx);
       }
       if (CtrCounterStart != 0) {
-        size += 1 + pb::CodedOutputStream.ComputeUInt32Size(CtrCounterStart);
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(CtrCounterStart);
       }
       if (DataPartitionSize != 0) {
         size += 1 + pb::CodedOutputStream.ComputeInt32Size(DataPartitionSize);
@@ -861,7 +861,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
             break;
           }
           case 48: {
-            CtrCounterStart = input.ReadUInt32();
+            CtrCounterStart = input.ReadInt32();
             break;
           }
           case 56: {
@@ -908,7 +908,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
             break;
           }
           case 48: {
-            CtrCounterStart = input.ReadUInt32();
+            CtrCounterStart = input.ReadInt32();
             break;
           }
           case 56: {

@@ -38,7 +38,7 @@ public abstract class CynotoReqBase : CynotoPktBase
 
         // The checksum is seeded with the first two packed bytes and the Id, and runs over bytes 4
         // up to the end of the data.
-        var crc = ELROLIA.Common.Util.CRC.Fletcher16(span[4..PktData.Size], (ushort)(span[0] | (span[1] << 8)), Id);
+        var crc = CRC.Fletcher16(span[4..PktData.Size], (ushort)(span[0] | (span[1] << 8)), Id);
 
         // The checksum is stored little-endian right after the data.
         span[PktData.Size + 0] = (byte)crc;

@@ -33,14 +33,14 @@ public abstract class CynotoReqBaseExt : CynotoPktBase
 
         PktData.Pack(span[..PktData.Size]);
 
-        var crc = ELROLIA.Common.Util.CRC.Fletcher16(span[4..PktData.Size], (ushort)(span[0] | (span[1] << 8)), Id);
+        var crc = CRC.Fletcher16(span[4..PktData.Size], (ushort)(span[0] | (span[1] << 8)), Id);
         span[PktData.Size + 0] = (byte)crc;
         span[PktData.Size + 1] = (byte)(crc >> 8);
 
         if (ExtData != null)
         {
             ExtData.CopyTo(span[(PktData.Size + 2)..]);
-            var extCrc = ELROLIA.Common.Util.CRC.Fletcher32(ExtData);
+            var extCrc = CRC.Fletcher32(ExtData);
             // The Fletcher32 over the extended data is written little-endian right after it.
             BinaryPrimitives.WriteUInt32LittleEndian(span[(PktData.Size + 2 + ExtDataLength)..], extCrc);
         }

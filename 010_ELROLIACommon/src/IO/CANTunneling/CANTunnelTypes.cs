@@ -50,3 +50,25 @@ public enum GatewayFileType : byte
     CWA = 18,
     CWB = 19,
 }
+
+/// <summary>
+/// Transfer arguments the gateway calls use. The confirm command carries the file type
+/// SIMPLE_CAN_CONFIG_APPROVAL in its top byte, as SendFile does; the read of the current
+/// configuration names the SIMPLE_CAN_CONFIG type the same way. The version query has no argument
+/// of its own (value assumed).
+/// </summary>
+public enum CAN_XFER_ARG : uint
+{
+    GW_FIRMWARE_VERSIONS = 0,
+    GW_CONFIG_CUR = (uint)Dsg.Generated._main.XFER_FILE_TYPE.SIMPLE_CAN_CONFIG << 24,
+    GW_CONFIG_CONFIRM_COMMAND = (uint)Dsg.Generated._main.XFER_FILE_TYPE.SIMPLE_CAN_CONFIG_APPROVAL << 24,
+}
+
+/// <summary>
+/// CAN identifiers of the gateway configuration protocol. The firmware definitions in the tree lack
+/// them, so the value is assumed.
+/// </summary>
+public enum CAN_CONFIG : uint
+{
+    SUX_ACKNOWLEDGE = 0x7F0,
+}

@@ -12,6 +12,8 @@ using MsgPack.Serialization;
 using Util;
 using static Util.StructWrapper;
 
+namespace Util.Garvevex
+{
 /// <summary>
 /// Enumeration defining the available flash block sizes for erase operations.<br />
 /// Corresponds to size of flash block divided by 4096.
@@ -69,6 +71,7 @@ public enum CAN_MESSAGE_FLAGS : byte
     /// Triggers a callback when we receive this message.
     /// </summary>
     CALLBACK = (1 << 3),
+}
 }
 
 namespace Util.Garvevex.main_cmds

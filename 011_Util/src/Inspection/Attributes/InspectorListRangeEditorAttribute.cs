@@ -12,4 +12,9 @@ public class InspectorListRangeEditorAttribute : InspectorListEditorAttribute
 		: base(Enumerable.Range(minValue, maxValue - minValue + 1).ToArray())
 	{
 	}
+
+	public InspectorListRangeEditorAttribute(int minValue, int maxValue, string format)
+		: base(format, Enumerable.Range(minValue, maxValue - minValue + 1).ToArray())
+	{
+	}
 }

@@ -93,6 +93,9 @@ namespace ELROLIA.Common.Dsg.Generated._main
         DISABLE_RADIO = 2,
         DISABLE_RADIO_TX = 4,
         DO_REPEAT_DBG_MEM = 8,
+        // The firmware definitions in the tree lack the next two; the app writes them, so their bits are assumed.
+        COMM_FLAGS_SMALL_PACKETS_IN_BCAST = 16,
+        RADIO_MODE_7_8_BAUD = 32,
     }
 
     public enum CPU_FAMILY : ushort

@@ -1007,6 +1007,9 @@ namespace ELROLIA.Common.Dsg.Generated._main
         None = 0x00,
         NETWORK_ID = 0x01,
         IGNORE_PASSWORD = 0x02,
+        // The firmware definitions in the tree lack the next two; the app sends them, so their bits are assumed.
+        CLEAR_SESSION_ID = 0x04,
+        ENTER_BIG_BOOTLOADER = 0x08,
     }
 
     public enum RADIO_ERROR_REASON : byte

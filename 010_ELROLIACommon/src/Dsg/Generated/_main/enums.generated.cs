@@ -9,6 +9,10 @@ namespace ELROLIA.Common.Dsg.Generated._main {
         EXTERNAL=0b0010,
         RANDOM_BOTH=0b0011,
         AUTO_TEST_MODE=0b0100,
+        // The firmware definitions in the tree lack the next three; the app writes them, so their values are assumed.
+        ANTENNA_SS_PREF=0b0101,
+        ANTENNA_GAIN_PREF=0b0110,
+        ANTENNA_COMBINED=0b0111,
     }
     /// <summary>
     /// Compare whole values, not bits. BAD_SLOT_ID (0b0111) shares bits with CRC, BAD_LEN_DMA and
