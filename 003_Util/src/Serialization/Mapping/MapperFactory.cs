@@ -14,8 +14,9 @@ namespace Util.Serialization.Mapping {
 
         public MapperFactory(IEnumerable<Assembly> assembliesToSearch)
         {
-            // This is assigned before Config is built because Configure reads it.
-            _assembliesToSearch = assembliesToSearch;
+            // This is assigned before Config is built because Configure reads it. Parts that share one
+            // assembly are scanned once, or their maps would be added twice.
+            _assembliesToSearch = assembliesToSearch.Distinct();
 
             Config = new MapperConfiguration(Configure);
 
