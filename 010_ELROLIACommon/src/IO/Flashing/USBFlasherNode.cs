@@ -1,4 +1,3 @@
-using System.Text;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
@@ -27,8 +26,8 @@ public class USBFlasherNode : FlasherNodeBase
 
     /// <summary>
     /// CPU2's boot info decides which firmware applies, and it is only rewritten when its hash
-    /// differs. Early returns after boot failures leave FlashHashes unset and only log the EEPROM
-    /// details.
+    /// differs. Early returns after boot failures leave FlashHashes unset and Success false, and only
+    /// log what the unit reports about itself.
     /// </summary>
     public async Task Flash(SimplifierPortCollection devs, CancellationToken ct = default)
     {
@@ -49,8 +48,7 @@ public class USBFlasherNode : FlasherNodeBase
         }
         catch (Exception e)
         {
-            ELROLIA.Common.Framework.Logging.TrySetup();
-            _logger.LogError(e, "node {nodeId}", Jab.ID);
+            _logger.LogError(e, "node {nodeId}", ID);
             foreach (var device in devs.V08.Where(d2 => d2.Value == Jab))
             {
                 await eepromInspector(device);
@@ -60,35 +58,20 @@ public class USBFlasherNode : FlasherNodeBase
         
         var currentCPU1MbdSw = cpu2Booty.SoftwareID;
 
-        SimplifierInfo info = await jab.GetInfo(ct);
-
-        // The firmware is looked up by CPU2's software ID first, then by the two IDs from the
-        // production header. The first match wins.
-        var fwOpt = _binCollectionManager.GetMbd(currentCPU1MbdSw);
-        if (fwOpt == null)
+        // The firmware is looked up by CPU2's software ID among the node's firmwares.
+        if (!Options.Firmwares.TryGetValue(currentCPU1MbdSw, out var fw))
         {
-            fwOpt = _binCollectionManager.GetMbd(info.ProductionData.header.software_id1);
-            if (fwOpt == null)
-            {
-                fwOpt = _binCollectionManager.GetMbd(info.ProductionData.header.software_id2);
-            }
-        }
-        
-        if (fwOpt == null)
-        {
-            throw new Exception("MBD firmware is not known for software ID: " + Encoding.ASCII.GetString(currentCPU1MbdSw));
+            throw new Exception("MBD firmware is not known for software ID: " + currentCPU1MbdSw);
         }
 
-        var fw = fwOpt.Value;
-        SetStatus("Flashing firmware...");
-        byte[] fw_hash = fw.Sha256;
+        Status = "Flashing firmware...";
         
-        // Programming runs only when the stored hash differs, and the readback hash must then
-        // equal the image hash or the node fails.
-        if (!fw_hash.SequenceEqual(cpu2Booty.SoftwareBinHash))
+        // Programming runs only when the unit's hashes differ from the image, and the unit must
+        // then report the image's hashes or the node fails.
+        if (cpu2Booty.NeedUpdate(fw))
         {
-            var progMemoryHash = await jab.FlashMbdWithBooty(fw, ct: ct);
-            if (!progMemoryHash.SequenceEqual(fw_hash))
+            await jab.FlashMbdWithBooty(fw, ct: ct);
+            if ((await jab.GetBootyInfo(ct)).NeedUpdate(fw))
             {
                 throw new Exception("Prog memory hash is not matching. Failed to program MBD firmware?");
             }
@@ -111,8 +94,7 @@ public class USBFlasherNode : FlasherNodeBase
         }
         catch (Exception e)
         {
-            ELROLIA.Common.Framework.Logging.TrySetup();
-            _logger.LogError(e, "node {nodeId}", Jab.ID);
+            _logger.LogError(e, "node {nodeId}", ID);
             foreach (var device in devs.V08.Where(d2 => d2.Value == Jab))
             {
                 await eepromInspector(device);
@@ -121,12 +103,11 @@ public class USBFlasherNode : FlasherNodeBase
             return;
         }
 
-        // DstCpu is not changed between these two reads, so both are taken from the currently
-        // selected CPU.
-        var bootyInfoCPU1 = await jab.GetBootyInfo(ct);
-        var bootyInfoCPU2 = await jab.GetBootyInfo(ct);
-        FlashHashes = new SimplifierFlashHashes(bootyInfoCPU1.SoftwareBinHash, bootyInfoCPU2.SoftwareBinHash);
-        CurrentMbdSW = bootyInfoCPU1.SoftwareID;
+        FlashHashes = await jab.TryGetFlashHashes();
+        await GetBootyInfoCPU1(true);
+        await GetBootyInfoCPU2(true);
+        RefreshBincoll(_binCollectionManager);
+        Success = true;
 
         foreach (var device in devs.V08.Where(d2 => d2.Value == Jab))
         {
@@ -138,12 +119,12 @@ public class USBFlasherNode : FlasherNodeBase
         {
             try
             {
-                var (sn, pv, flags) = await kv.Value.EEPROMInspector();
-                _logger.LogInformation("node {nodeId} has protovariant {pv} id {sn}", kv.Key, pv.ToLongString(), sn);
+                var bootyInfo = await kv.Value.GetBootyInfo();
+                _logger.LogInformation("node {nodeId} has firmware {fw} id {sn}", kv.Key, bootyInfo.FirmwareVersion, bootyInfo.SerialNumber);
             }
             catch (Exception)
             {
-                _logger.LogInformation("node {nodeId} is v08 but the eeprom inspector failed", kv.Key);
+                _logger.LogInformation("node {nodeId} is v08 but reading its info failed", kv.Key);
             }
         }
     }
