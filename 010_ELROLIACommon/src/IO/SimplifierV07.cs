@@ -17,9 +17,8 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
     /// </summary>
     public async Task<SimplifierInfo> GetAllInfo(CancellationToken ct = default)
     {
-        var cdata = (await Probe(ct)).Probe.Data.cdata;
-        var table = new ProductDescrTableV01(await ReadMem(cdata.product_table_ptr, cdata.product_table_size, ct));
-        var pd = await ReadMem(cdata.product_table_ptr + cdata.product_table_size, table.header.production_data_size, ct);
+        var (table, pdAddress) = await ReadProductTable(ct);
+        var pd = await ReadMem(pdAddress, table.header.production_data_size, ct);
         return new SimplifierInfo(table, new ProductionDataType0xF437C2E6(pd));
     }
 
@@ -45,7 +44,7 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
     public async Task UpgradeFirmwareCPU2(uint extBufPtr, byte[] firmware, CancellationToken ct = default)
     {
         DstCpu = 2;
-        var flashStart = (await GetAllInfo(ct)).ProductDescrTable.flash_start;
+        var flashStart = (await ReadProductTable(ct)).Table.flash_start;
         DstCpu = 1;
         await EnsureInBootLoader(ct);
         var oldReadTimeout = ReadTimeout;
@@ -70,7 +69,7 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
         var oldReadTimeout = ReadTimeout;
         ReadTimeout = TimeSpan.FromSeconds(10);
         await EnsureInBootLoader(ct);
-        var table = (await GetAllInfo(ct)).ProductDescrTable;
+        var (table, _) = await ReadProductTable(ct);
         int size = (int)table.boot_extbuf_size;
 
         for (int ptr = size; ptr < firmware.Length; ptr += size)
@@ -94,6 +93,16 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
                 ExtData = chunk
             };
         }
+    }
+
+    /// <summary>
+    /// The product table of the current DstCpu, and the address right after it.
+    /// </summary>
+    private async Task<(ProductDescrTableV01 Table, uint End)> ReadProductTable(CancellationToken ct)
+    {
+        var cdata = (await Probe(ct)).Probe.Data.cdata;
+        var table = new ProductDescrTableV01(await ReadMem(cdata.product_table_ptr, cdata.product_table_size, ct));
+        return (table, cdata.product_table_ptr + cdata.product_table_size);
     }
 
     private async Task<byte[]> ReadMem(uint addr, ushort length, CancellationToken ct)

@@ -95,8 +95,9 @@ public class SimplifierV06 : JTSerialPort
     }
 
     /// <summary>
-    /// Programming may take seconds, so replies are awaited for 8 s. CPU1 firmware restarts the unit:
-    /// the port is reopened after a second and a further pause follows.
+    /// Programming may take seconds, so replies are awaited for 8 s. CPU1 firmware restarts the unit
+    /// into the new image, which no longer speaks this protocol, so the port is then released for
+    /// the scan that finds the unit again.
     /// </summary>
     private async Task ProgramBuffer(int cpu, CMD_PRG_TYPE type, uint size)
     {
@@ -105,15 +106,9 @@ public class SimplifierV06 : JTSerialPort
         bool willRestart = cpu == 1 && type == CMD_PRG_TYPE.FIRMWARE;
         // A single try otherwise, so a slow reply does not send the program command again.
         var reply = await CmdAsync(new SerialPacket(CmdPrgBuffer, new CmdPrgBufferData { cpu = (byte)cpu, prg_type = type, size = size }.ToArray()), tries: willRestart ? 3 : 1);
-        if (willRestart)
-        {
-            await Task.Delay(1000);
-            await Reopen();
-        }
-
         _logger.LogDebug("prg CPU{cpu} {type} reply: {reply}", cpu, type, reply.Data.Hexlify());
         ReadTimeout = prevTimeout;
         if (willRestart)
-            await Task.Delay(500);
+            Dispose();
     }
 }
