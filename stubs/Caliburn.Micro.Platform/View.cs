@@ -30,9 +30,7 @@ public static class View
         // A view reused from the model's cache may still be held by the control that showed it before.
         if (view is FrameworkElement { Parent: ContentControl oldHost } && oldHost != host)
             oldHost.Content = null;
-        if (view is FrameworkElement element)
-            element.DataContext = model;
-        (model as IViewAware)?.AttachView(view, null);
+        ViewModelBinder.Bind(model, view, null!);
         host.Content = view;
     }
 }

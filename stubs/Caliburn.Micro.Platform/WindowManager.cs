@@ -16,8 +16,8 @@ public class WindowManager : IWindowManager
     {
         var view = ViewLocator.LocateForModel(rootModel, null!, null!);
         var window = view as Window ?? new Window { Content = view, SizeToContent = SizeToContent.WidthAndHeight };
+        ViewModelBinder.Bind(rootModel, view, null!);
         window.DataContext = rootModel;
-        (rootModel as IViewAware)?.AttachView(view, null);
 
         if (rootModel is IHaveDisplayName && BindingOperations.GetBinding(window, Window.TitleProperty) == null)
             window.SetBinding(Window.TitleProperty, nameof(IHaveDisplayName.DisplayName));
