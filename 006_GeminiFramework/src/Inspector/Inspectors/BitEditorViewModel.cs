@@ -9,7 +9,7 @@ namespace Gemini.Framework.Inspector.Inspectors
     /// </summary>
     public class BitEditorViewModel : SingleValueEditor<bool>
     {
-        public override bool Value => ValuePrivate;
+        public override bool Value { get => ValuePrivate; set => ValuePrivate = value; }
 
         private readonly int _bitIndex;
 
