@@ -20,8 +20,8 @@ namespace Gemini.Framework.Localization
         public static readonly ResourceCache Global = new ResourceCache("Convention");
 
         private readonly string _resourceAssemblySuffix;
-        private readonly Dictionary<Assembly, ResourceManager> _resourceManagers
-            = new Dictionary<Assembly, ResourceManager>();
+        private readonly Dictionary<(Assembly, string?), ResourceManager?> _resourceManagers
+            = new Dictionary<(Assembly, string?), ResourceManager?>();
 
         private ResourceCache(
             string resourceAssemblySuffix)
@@ -37,46 +37,37 @@ namespace Gemini.Framework.Localization
                 throw new ArgumentNullException(nameof(property), "[NullGuard] property is null.");
             }
 
-            return GetResourceManagerForAssembly(property.ComponentType.Assembly);
+            return GetResourceManagerForType(property.ComponentType);
         }
 
-        public ResourceManager? GetResourceManagerForAssembly(
-            Assembly assembly)
+        /// <summary>
+        /// Several parts build into one assembly (Core), so a type reads the convention resources of
+        /// its own part: "Part.Properties.Resources.Convention" for the longest Part that starts its
+        /// namespace and has a "Part.Properties.Resources_Convention" type, else the assembly's own.
+        /// </summary>
+        public ResourceManager? GetResourceManagerForType(
+            Type type)
         {
-            if (assembly == null)
+            if (type == null)
             {
-                throw new ArgumentNullException(nameof(assembly), "[NullGuard] assembly is null.");
+                throw new ArgumentNullException(nameof(type), "[NullGuard] type is null.");
             }
 
-            {
-                // A cached null means the assembly was already scanned and has no resources, so it
-                // is not scanned again.
-                if (_resourceManagers.ContainsKey(assembly))
-                    return _resourceManagers[assembly];
+            var assembly = type.Assembly;
+            // A cached null means the part has no resources, so it is not looked up again.
+            if (_resourceManagers.TryGetValue((assembly, type.Namespace), out var cached))
+                return cached;
 
-                var asmName = assembly.GetName();
-                // For assembly "Foo" this checks for type "Foo.Properties.Resources_Convention"
-                // and then loads base name "Foo.Properties.Resources.Convention".
-                var resourceManagerTypeName =
-                    asmName.Name + ".Properties.Resources_" + _resourceAssemblySuffix;
-                var resourceManagerExists =
-                    assembly.DefinedTypes.FirstOrDefault(t => t.FullName == resourceManagerTypeName) != null;
+            var part = assembly.DefinedTypes
+                .Where(t => t.Name == "Resources_" + _resourceAssemblySuffix && t.Namespace?.EndsWith(".Properties") == true)
+                .Select(t => t.Namespace![..^".Properties".Length])
+                .Where(p => (type.Namespace + ".").StartsWith(p + ".", StringComparison.Ordinal))
+                .MaxBy(p => p.Length) ?? assembly.GetName().Name;
+            var baseName = part + ".Properties.Resources." + _resourceAssemblySuffix;
 
-                if (resourceManagerExists)
-                {
-                    var newManager = new ResourceManager(
-                        asmName.Name + ".Properties.Resources." + _resourceAssemblySuffix,
-                        assembly);
-
-                    _resourceManagers[assembly] = newManager;
-                }
-                else
-                {
-                    _resourceManagers[assembly] = null;
-                }
-            }
-
-            return _resourceManagers[assembly];
+            return _resourceManagers[(assembly, type.Namespace)] = assembly.GetManifestResourceNames().Contains(baseName + ".resources")
+                ? new ResourceManager(baseName, assembly)
+                : null;
         }
 
         public string? GetTypeDisplayName(Type type)
@@ -88,12 +79,12 @@ namespace Gemini.Framework.Localization
 
             // Tries "Type_Color" first; for an enum it then falls back to "Enum_Color".
             var resourceName = "Type_" + type.Name;
-            var displayName = GetResourceManagerForAssembly(type.Assembly)?.GetString(resourceName);
+            var displayName = GetResourceManagerForType(type)?.GetString(resourceName);
 
             if (displayName == null && type.IsEnum)
             {
                 resourceName = "Enum_" + type.Name;
-                displayName = GetResourceManagerForAssembly(type.Assembly)?.GetString(resourceName);
+                displayName = GetResourceManagerForType(type)?.GetString(resourceName);
             }
 
             return displayName;
@@ -165,7 +156,7 @@ namespace Gemini.Framework.Localization
                 throw new ArgumentNullException(nameof(enumType), "[NullGuard] enumType is null.");
             }
 
-            var resourceManager = GetResourceManagerForAssembly(enumType.Assembly);
+            var resourceManager = GetResourceManagerForType(enumType);
             if (resourceManager == null)
             {
                 // Without resources the raw enum name is returned, never null in practice.
@@ -194,7 +185,7 @@ namespace Gemini.Framework.Localization
                 throw new ArgumentNullException(nameof(command), "[NullGuard] command is null.");
             }
 
-            var resourceManager = GetResourceManagerForAssembly(command.GetType().Assembly);
+            var resourceManager = GetResourceManagerForType(command.GetType());
             // Dots become underscores, so command "File.Open" is looked up as "Command_File_Open".
             var resourceKey = "Command_" + command.Name.Replace('.', '_');
 
@@ -211,7 +202,7 @@ namespace Gemini.Framework.Localization
                 throw new ArgumentNullException(nameof(command), "[NullGuard] command is null.");
             }
 
-            var resourceManager = GetResourceManagerForAssembly(command.GetType().Assembly);
+            var resourceManager = GetResourceManagerForType(command.GetType());
             // For "File.Open" the key is "Command_File_Open_Tooltip"; the result is null if it is
             // missing.
             var resourceKey = "Command_" + command.Name.Replace('.', '_') + "_Tooltip";
@@ -226,7 +217,7 @@ namespace Gemini.Framework.Localization
                 throw new ArgumentNullException(nameof(type), "[NullGuard] type is null.");
             }
 
-            var resourceManager = GetResourceManagerForAssembly(type.Assembly);
+            var resourceManager = GetResourceManagerForType(type);
             if (resourceManager == null)
             {
                 return null;
