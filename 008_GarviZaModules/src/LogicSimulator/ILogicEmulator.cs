@@ -2,6 +2,7 @@ using GarviZa.Modules.LogicSimulator.Windows;
 using GarviZa.Modules.OnlineMode;
 using ELROLIA.Common.Protos.C3;
 using Util.c3.EmulInterface;
+using EmulMemoryMap = Util.c2.EmulMemoryMap;
 
 namespace GarviZa.Modules.LogicSimulator;
 

@@ -2,7 +2,6 @@ using NullGuard;
 
 namespace GarviZa.Modules.Toolbox
 {
-    using global::GarviZa.Modules.SemanticSearch;
     using global::System.Collections.Generic;
     using global::System.Linq;
     using global::System.Threading;

@@ -1,6 +1,5 @@
 using Gemini.Framework.Localization;
 using NullGuard;
-using GarviZa.Data.ViewModels;
 using System;
 using System.IO;
 using System.Windows;

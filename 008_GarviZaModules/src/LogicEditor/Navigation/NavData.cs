@@ -1,6 +1,7 @@
 using Gemini.Framework.Documents;
 using NullGuard;
 using GarviZa.Modules.LogicEditor.ViewModels;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.Navigation;
 

@@ -7,6 +7,7 @@ using Gemini.Modules.Shell;
 using NullGuard;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.ProjectManager;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.Navigation;
 

@@ -2,6 +2,7 @@ using System;
 using Gemini.Modules.UndoRedo;
 using NullGuard;
 using GarviZa.Data;
+using DisallowNull = System.Diagnostics.CodeAnalysis.DisallowNullAttribute;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using Gemini.Modules.UndoRedo;
 using NullGuard;
 using GarviZa.Data.Logic;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions;
 

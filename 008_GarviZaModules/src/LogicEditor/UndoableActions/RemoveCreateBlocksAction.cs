@@ -5,6 +5,7 @@ using NullGuard;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.ViewModels;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions;
 

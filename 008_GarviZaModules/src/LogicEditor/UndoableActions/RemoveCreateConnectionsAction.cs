@@ -3,6 +3,7 @@ using System.Linq;
 using Gemini.Modules.UndoRedo;
 using NullGuard;
 using GarviZa.Data.Logic;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions;
 

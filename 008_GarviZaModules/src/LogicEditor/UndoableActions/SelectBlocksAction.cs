@@ -4,6 +4,7 @@ using Gemini.Modules.UndoRedo;
 using NullGuard;
 using GarviZa.Data.Logic;
 using GarviZa.Modules.LogicEditor.ViewModels;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions;
 

@@ -1,6 +1,7 @@
 using Gemini.Modules.UndoRedo;
 using NullGuard;
 using Util.Inspection;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.UndoableActions;
 

@@ -1,6 +1,7 @@
 using System;
 using NullGuard;
 using GarviZa.Data.Logic;
+using DisallowNull = System.Diagnostics.CodeAnalysis.DisallowNullAttribute;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {

@@ -5,11 +5,9 @@ using System.Windows;
 using AvalonDock.Controls;
 using GarviZa.Modules.OnlineMode;
 using Microsoft.Extensions.Logging;
-using GarviZa.Resources;
 using System.Runtime.CompilerServices;
 using Caliburn.Micro;
 using Gemini.Framework.ContextMenu;
-using Gemini.Framework.Services;
 using GarviZa.Data;
 using GarviZa.Data.Logic.Blocks;
 

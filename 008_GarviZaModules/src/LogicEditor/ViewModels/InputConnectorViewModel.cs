@@ -1,7 +1,6 @@
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {
     using System;
-    using Framework;
     using Data;
     using Modules.OnlineMode;
     using Data.Logic;

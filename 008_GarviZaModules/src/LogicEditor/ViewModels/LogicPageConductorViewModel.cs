@@ -5,6 +5,7 @@ using Caliburn.Micro;
 using Microsoft.Extensions.Logging;
 using NullGuard;
 using ELROLIA.Common;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {

@@ -15,6 +15,7 @@ using GarviZa.Modules.PdfPrinter.UserControls;
 using GarviZa.Modules.ProjectManager;
 using GarviZa.Properties;
 using ELROLIA.Common;
+using DisallowNull = System.Diagnostics.CodeAnalysis.DisallowNullAttribute;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {

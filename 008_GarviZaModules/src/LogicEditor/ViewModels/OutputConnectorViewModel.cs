@@ -5,6 +5,7 @@ using NullGuard;
 using GarviZa.Data.Logic;
 using GarviZa.Modules.OnlineMode;
 using ELROLIA.Common.Protos.C3;
+using DisallowNull = System.Diagnostics.CodeAnalysis.DisallowNullAttribute;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {

@@ -15,6 +15,7 @@ using GarviZa.Modules.LogicEditor.ViewModels;
 using ELROLIA.Common;
 using Cursors = System.Windows.Input.Cursors;
 using Rectangle = System.Windows.Shapes.Rectangle;
+using DragEventArgs = System.Windows.DragEventArgs;
 
 namespace GarviZa.Modules.LogicEditor.Views;
 

@@ -28,6 +28,7 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ELROLIA.Common.Framework;
+using JetBrains.Annotations;
 
 namespace GarviZa.Modules.LogicSimulator.Commands;
 
@@ -164,7 +165,6 @@ public class StartSimulationCommand : CommandDefinition
             command.Icon = IsRunning ? ELROLIA.Common.Framework.Icons.Stop : ELROLIA.Common.Framework.Icons.Play;
         }
 
-        [return: ItemNotNull]
         public override async Task Run([NotNull] Gemini.Framework.Commands.Command command)
         {
             if (command == null)

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Caliburn.Micro;
 using Util;
 using Util.c2;
+using JetBrains.Annotations;
 
 namespace GarviZa.Modules.LogicSimulator.Windows
 {

@@ -2,6 +2,7 @@ using System;
 using Caliburn.Micro;
 using Util;
 using Util.c2;
+using JetBrains.Annotations;
 
 namespace GarviZa.Modules.LogicSimulator.Windows
 {

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows.Data;
 using Caliburn.Micro;
 using NullGuard;
-using GarviZa.Data.ViewModels;
 
 namespace GarviZa.Modules.Toolbox.Converters;
 

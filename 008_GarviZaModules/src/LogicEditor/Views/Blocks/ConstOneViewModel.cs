@@ -5,7 +5,7 @@ using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.OnlineMode;
 
-using ELROLIA.Common.Protos.C3.VariableDef.Types;
+using static ELROLIA.Common.Protos.C3.VariableDef.Types;
 
 namespace GarviZa.Modules.LogicEditor.Views.Blocks;
 

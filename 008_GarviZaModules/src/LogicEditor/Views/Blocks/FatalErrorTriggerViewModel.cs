@@ -3,10 +3,6 @@ using Caliburn.Micro;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.ViewModels;
-using GarviZa.Modules.Project;
-using GarviZa.Modules.Project.Explorer;
-using GarviZa.Modules.Project.Menu;
-using GarviZa.Util;
 
 using elrolia.Util.Annotations;
 

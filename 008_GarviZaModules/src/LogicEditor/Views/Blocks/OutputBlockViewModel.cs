@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using Caliburn.Micro;
 using Gemini.Framework.Inspector;
-using JetBrains.Annotations;
+using System.Diagnostics.CodeAnalysis;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.Inspectors;
 using GarviZa.Modules.LogicEditor.ViewModels;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Gemini.Framework.Localization;
-using JetBrains.Annotations;
+using System.Diagnostics.CodeAnalysis;
 using Protos.GarviZa;
 using GarviZa.Data;
 using GarviZa.Data.Logic.Blocks;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Caliburn.Micro;
-using JetBrains.Annotations;
+using System.Diagnostics.CodeAnalysis;
 using GarviZa.Data;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.ViewModels;

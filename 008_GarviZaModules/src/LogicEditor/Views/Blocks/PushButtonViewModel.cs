@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using JetBrains.Annotations;
+using System.Diagnostics.CodeAnalysis;
 using Protos.GarviZa;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.OnlineMode;

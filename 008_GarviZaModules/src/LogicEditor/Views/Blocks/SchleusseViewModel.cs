@@ -4,12 +4,9 @@ using System.Diagnostics.CodeAnalysis;
 using Gemini.Framework.Dialogs;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.OnlineMode;
-using GarviZa.Modules.OnlineMode.Models;
-using DialLoc = GarviZa.Resources.Dialogs;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
 using Microsoft.Extensions.Logging;
-using GarviZa.Util;
 
 
 namespace GarviZa.Modules.LogicEditor.Views.Blocks

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.OnlineMode;
-using GarviZa.Modules.OnlineMode.Models;
-using GarviZa.Resources;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
 using AvalonDock.Controls;

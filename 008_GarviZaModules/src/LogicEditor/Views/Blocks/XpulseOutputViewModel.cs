@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using GarviZa.Data;
 using GarviZa.Data.Logic.Blocks;
-using GarviZa.Resources;
 using GarviZa.Modules.LogicEditor.ViewModels;
 
 namespace GarviZa.Modules.LogicEditor.Views.Blocks
