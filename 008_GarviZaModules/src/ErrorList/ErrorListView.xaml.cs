@@ -22,7 +22,7 @@ public partial class ErrorListView : UserControl
         {
             ValidationErrorSeverity.Error => ErrorToggleButton.IsChecked ?? true,
             ValidationErrorSeverity.Warning => WarningToggleButton.IsChecked ?? true,
-            ValidationErrorSeverity.Message => MessageToggleButton.IsChecked ?? true,
+            ValidationErrorSeverity.Info => MessageToggleButton.IsChecked ?? true,
             _ => true,
         };
     }

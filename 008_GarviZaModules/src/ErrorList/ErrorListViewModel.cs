@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Caliburn.Micro;
@@ -12,6 +13,7 @@ using JetBrains.Annotations;
 using GarviZa.Data;
 using GarviZa.Data.Validation;
 using GarviZa.Modules.ProjectManager;
+using Util;
 
 namespace GarviZa.Modules.ErrorList;
 
@@ -54,7 +56,7 @@ public class ErrorListViewModel : Tool, IErrorList
                 return;
 
             _showErrors = value;
-            this.OnPropertyChanged(PropertyChangedEventArgsCache.ShowErrors);
+            this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(ShowErrors)));
         }
     }
 
@@ -70,7 +72,7 @@ public class ErrorListViewModel : Tool, IErrorList
                 return;
 
             _showWarnings = value;
-            this.OnPropertyChanged(PropertyChangedEventArgsCache.ShowWarnings);
+            this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(ShowWarnings)));
         }
     }
 
@@ -86,7 +88,7 @@ public class ErrorListViewModel : Tool, IErrorList
                 return;
 
             _showMessages = value;
-            this.OnPropertyChanged(PropertyChangedEventArgsCache.ShowMessages);
+            this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(ShowMessages)));
         }
     }
 

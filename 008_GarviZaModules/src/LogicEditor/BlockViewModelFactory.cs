@@ -19,7 +19,7 @@ namespace GarviZa.Modules.LogicEditor
     /// </summary>
     public class BlockViewModelFactory : IBlockViewModelFactory
     {
-        private static readonly ILogger Log = Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
         public Type BaseLogicBlockType => typeof(LogicBlock);
         public Type BaseLogicBlockViewModelType => typeof(LogicBlockViewModel);

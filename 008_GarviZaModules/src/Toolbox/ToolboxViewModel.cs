@@ -196,12 +196,12 @@ public class ToolboxViewModel : Tool, IToolbox
 
                     // some elements are not suitable or not yet finished - hide them in release versions
                     var ca = i.ObjectType.GetCustomAttribute<VisibleAtReleaseLevelAttribute>();
-                    // Alpha blocks are hidden only when no debugger is attached, the app is not a
+                    // Drop-level blocks are hidden only when no debugger is attached, the app is not a
                     // debug build, and the version is a sharp or RC release. A hidden item keeps
                     // its consumed sort number, leaving a gap.
                     if (ca != null && !Debugger.IsAttached && !_appInfo.IsDebug &&
                         (_appInfo.Version.IsSharpRelease || _appInfo.Version.IsRcRelease) &&
-                        ca.PreReleaseType == PreReleaseType.Alpha)
+                        ca.PreReleaseType == PreReleaseType.Drop)
                     {
                         continue; 
                     }

@@ -44,9 +44,8 @@ public class VerifyProjectCommand : CommandDefinition
 	        if (ProjectManager.Project == null)
 		        return Task.CompletedTask;
             
-            // Both flags are true, so this always runs the full recheck: references and the
-            // project itself.
-            return ErrorList.RefreshErrorItems(validateReferences: true, validateProject: true);
+            // Validates the project and shows the result, with a dialog on success and on errors.
+            return ErrorList.RefreshErrorItems(showSuccessDialog: true, showErrorDialogs: true);
         }
     }
 }

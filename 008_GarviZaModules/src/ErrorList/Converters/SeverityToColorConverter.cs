@@ -7,7 +7,7 @@ using GarviZa.Data.Validation;
 namespace GarviZa.Modules.ErrorList.Converters;
 
 /// <summary>
-/// Maps a validation severity to a brush for the error list. None is shown as info, and any unknown
+/// Maps a validation severity to a brush for the error list. Info is shown in the info brush, and any unknown
 /// value or non-severity input falls back to the error brush. That way an unexpected value still
 /// draws attention instead of rendering blank.
 /// </summary>
@@ -27,7 +27,7 @@ public class SeverityToColorConverter : IValueConverter
         {
             var brush = severity switch
             {
-                ValidationErrorSeverity.None => InfoBrush,
+                ValidationErrorSeverity.Info => InfoBrush,
                 ValidationErrorSeverity.Warning => WarningBrush,
                 ValidationErrorSeverity.Error => ErrorBrush,
                 _ => ErrorBrush

@@ -18,7 +18,7 @@ public class SeverityToIconConverter : IValueConverter
         {
             var icon = severity switch
             {
-                ValidationErrorSeverity.None => Icons.Info,
+                ValidationErrorSeverity.Info => Icons.Info,
                 ValidationErrorSeverity.Warning => Icons.Warning,
                 ValidationErrorSeverity.Error => Icons.Error,
                 _ => null

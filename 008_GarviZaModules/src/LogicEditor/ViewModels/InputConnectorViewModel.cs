@@ -99,21 +99,21 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
                 // return value is always Safe or Unsafe
                 if (this.UnderlyingInputConnector.RequiredSafeness != null && !this.Block.IsOnline)
                 {
-                    return this.UnderlyingInputConnector.RequiredSafeness == Safeness.Yes
+                    return this.UnderlyingInputConnector.RequiredSafeness == Safeness.Safe
                         ? LogicSignalState.Safe
                         : LogicSignalState.Unsafe;
                 }
 
                 // if this input is not connected, return required signal type
                 // return value is always Int, Safe or Unsafe
-                if (this.UnderlyingInputConnector.RequiredLogicSignalType == LogicSignalTypes.All)
+                if (this.UnderlyingInputConnector.RequiredLogicSignalType == LogicSignalTypes.Any)
                 {
                     return this.UnderlyingInputConnector.IsSafe ? LogicSignalState.Safe : LogicSignalState.Unsafe;
                 }
 
-                // True when any required type other than S is allowed, so mixed or non-S
-                // requirements show Int; only a pure S requirement falls through to safety.
-                if ((this.UnderlyingInputConnector.RequiredLogicSignalType & (LogicSignalTypes.All & ~LogicSignalTypes.S)) > 0)
+                // True when any required type other than Bool is allowed, so mixed or non-Bool
+                // requirements show Int; only a pure Bool requirement falls through to safety.
+                if ((this.UnderlyingInputConnector.RequiredLogicSignalType & (LogicSignalTypes.Any & ~LogicSignalTypes.Bool)) > 0)
                 {
                     return LogicSignalState.Int;
                 }

@@ -26,6 +26,7 @@ using ELROLIA.Common.Framework;
 using ELROLIA.Common.Protos.C3;
 using ELROLIA.Common.Util;
 using Util.Inspection;
+using Util;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels;
 
@@ -428,7 +429,7 @@ public class LogicBlockViewModel : UncachedViewAware, IInspectable
       OnAddedToGraph();
   }
 
-  public virtual IEnumerable<IInspectorMember> GetInspectorMembers() => UnderlyingLogicBlock.GetPropertyDescriptorsDefaultEditors();
+  public virtual IEnumerable<IInspectorMember> GetInspectorMembers() => Inspection.GetPropertyDescriptorsDefaultEditors(UnderlyingLogicBlock);
 
   /// <summary>
   /// Rebuilt from scratch on each call. The graph's own actions come first, followed by the block
@@ -627,23 +628,23 @@ public class LogicBlockViewModel : UncachedViewAware, IInspectable
 
         switch (dialog.Type)
         {
-          case MemorySourceType.MemorySourceL:
+          case MemorySourceType.Local:
             break;
-          case MemorySourceType.MemorySourceB:
-          case MemorySourceType.MemorySourceG:
+          case MemorySourceType.GlobalSafe:
+          case MemorySourceType.GlobalSafeUnlatched:
 
-            // A B memory fed from an unsafe input is turned into a G memory. Both types draw from
-            // the global pool.
+            // A global safe memory fed from an unsafe input is turned into an unlatched one. Both
+            // types draw from the global pool.
             if (!msb.Input.IsSafe)
             {
-              msb.Type = MemorySourceType.MemorySourceG;
+              msb.Type = MemorySourceType.GlobalSafeUnlatched;
             }
 
             msb.MemoryNumber = globalMemories.FirstOrDefault();
 
             globalMemories.RemoveAt(0);
             break;
-          case MemorySourceType.MemorySourceD:
+          case MemorySourceType.GlobalNonSafe:
             msb.MemoryNumber = diagMemories.FirstOrDefault();
             diagMemories.RemoveAt(0);
             break;

@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using AutoMapper;
+using Google.Protobuf;
 using Caliburn.Micro;
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;

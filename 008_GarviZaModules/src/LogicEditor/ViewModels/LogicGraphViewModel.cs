@@ -27,6 +27,7 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using ELROLIA.Common.Framework;
 using GarviZa.Properties;
+using Util;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {
@@ -504,7 +505,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
 
             if (from != null && to != null && from.Block != to.Block)
             {
-                if (Graph.CanConnect(from, to) is ConnectError error and not ConnectError.None)
+                if (Graph.CanConnect(from, to) is ConnectError error and not ConnectError.NoError)
                 {
                     _dialogManager.ShowErrorMessage(string.Format(
                             Resources.ErrorCannotConnect, error))

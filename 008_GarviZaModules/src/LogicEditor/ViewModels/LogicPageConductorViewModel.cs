@@ -16,7 +16,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
     {
 
         private static readonly Microsoft.Extensions.Logging.ILogger Log
-            = Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
+            = ELROLIA.Common.Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
 
         #region Properties
 

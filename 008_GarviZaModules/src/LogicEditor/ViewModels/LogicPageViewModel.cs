@@ -26,7 +26,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
     {
 
         private static readonly Microsoft.Extensions.Logging.ILogger Log
-            = Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
+            = ELROLIA.Common.Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
 
         private readonly IDialogManager _dialogManager;
         private readonly IProjectValidator _projectValidator;
@@ -229,7 +229,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
             if (Editor.IsOnline == true)
                 return;
 
-            var dlg = new InputDialog(Resources.RenamePageMessage, Name);
+            var dlg = new InputDialog(Resources.RenamePageMessage, Name, s => s is { Length: < 40 and > 0 });
             await _dialogManager.ShowDialogAsync(dlg);
             if (!dlg.UserAccepted)
                 return;

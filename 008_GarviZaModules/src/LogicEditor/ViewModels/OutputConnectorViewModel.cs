@@ -91,7 +91,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
                 switch (state.Type)
                 {
                     // Boolean values are shown as 1 or 0 rather than True or False.
-                    case VariableDef.Types.DataType.Boolean:
+                    case VariableDef.Types.DataType.Bool:
                         bool boolValue = (bool)state.Value;
                         return $"{(boolValue ? 1 : 0)}" + age;
                     default:
@@ -114,7 +114,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
             {
                 // Any signal type bit besides Boolean makes the output an integer signal, whatever
                 // its online state.
-                if ((UnderlyingOutputConnector.SignalType & ~SignalType.Boolean) > 0)
+                if ((UnderlyingOutputConnector.SignalType & ~LogicSignalTypes.Bool) > 0)
                 {
                     return LogicSignalState.Int;
                 }
@@ -135,8 +135,8 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
 
                 return state.Type switch
                 {
-                    VariableDef.Types.DataType.Undefined => LogicSignalState.Undefined,
-                    VariableDef.Types.DataType.Boolean => state.AsBool ? LogicSignalState.Safe : LogicSignalState.Unsafe,
+                    VariableDef.Types.DataType.NoType => LogicSignalState.Undefined,
+                    VariableDef.Types.DataType.Bool => state.AsBool ? LogicSignalState.Safe : LogicSignalState.Unsafe,
                     _ => LogicSignalState.Int
                 };
             }
@@ -242,7 +242,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
 
             connection.IsSafe = IsSafe;
             // A connection is analog when the signal type has no Boolean bit.
-            connection.IsAnalog = (UnderlyingOutputConnector.SignalType & SignalType.Boolean) == 0;
+            connection.IsAnalog = (UnderlyingOutputConnector.SignalType & LogicSignalTypes.Bool) == 0;
             
             RaiseConnectionsChanged();
         }

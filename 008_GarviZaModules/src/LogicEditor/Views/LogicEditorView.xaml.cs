@@ -16,12 +16,13 @@ using ELROLIA.Common;
 using Cursors = System.Windows.Input.Cursors;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using DragEventArgs = System.Windows.DragEventArgs;
+using Util;
 
 namespace GarviZa.Modules.LogicEditor.Views;
 
 public partial class LogicEditorView : UserControl, ILogicEditorView
 {
-    private static readonly ILogger Log = Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+    private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
     public LogicEditorViewModel ViewModel => (LogicEditorViewModel)DataContext ?? throw new InvalidOperationException();
 
@@ -254,6 +255,11 @@ public partial class LogicEditorView : UserControl, ILogicEditorView
         if (!this.IsLoaded) return;
 
         this.CenterView();
+    }
+
+    private void OnAddPageButtonClick(object sender, RoutedEventArgs e)
+    {
+        ViewModel.AddNewPage().FireAndForgetSafeAsync();
     }
     
     private int id = new Random().Next();

@@ -12,12 +12,13 @@ using Microsoft.Extensions.Logging;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.Toolbox;
 using ELROLIA.Common;
+using Util;
 
 namespace GarviZa.Modules.LogicEditor.Views;
 
 public partial class LogicPageView : INotifyPropertyChanged
 {
-    private static readonly ILogger Log = Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+    private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
     private bool _printMode;
 

@@ -16,7 +16,7 @@ public class AssumeSafeViewModel : LogicBlockViewModel<AssumeSafe>
         : base(block)
     {
         // Lets the base constructor run before the check.
-        Require.NotNullArgument(block, nameof(block));
+        ArgumentNullException.ThrowIfNull(block);
 
         // Single() throws unless the block has exactly one input and exactly one output connector.
         _input = InputConnectors.Single();
@@ -25,7 +25,7 @@ public class AssumeSafeViewModel : LogicBlockViewModel<AssumeSafe>
 
     public override void OnOnlineUpdate([NotNull] OnlineNode node)
     {
-        Require.NotNullArgument(node, nameof(node));
+        ArgumentNullException.ThrowIfNull(node);
 
         // The output shows the live state of the input signal, without change.
         _output.SetOnlineModeState(node.GetOnlineModeState(_input.SignalName));

@@ -19,12 +19,12 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
                 // marker tells them apart. Unknown types show no symbol.
                 return Block.BooleanFunctionType switch
                 {
-                    BooleanFunctionType.BooleanFunctionAnd => "&",
-                    BooleanFunctionType.BooleanFunctionNand => "&",
-                    BooleanFunctionType.BooleanFunctionOr => "≥1",
-                    BooleanFunctionType.BooleanFunctionNor => "≥1",
-                    BooleanFunctionType.BooleanFunctionXor => "=1",
-                    BooleanFunctionType.BooleanFunctionXnor => "=1",
+                    BooleanFunctionType.And => "&",
+                    BooleanFunctionType.Nand => "&",
+                    BooleanFunctionType.Or => "≥1",
+                    BooleanFunctionType.Nor => "≥1",
+                    BooleanFunctionType.Xor => "=1",
+                    BooleanFunctionType.Xnor => "=1",
                     _ => "",
                 };
             }
@@ -43,7 +43,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
         public BooleanFunctionBaseViewModel([NotNull]BooleanFunctionBase block)
             : base(block)
         {
-            Require.NotNullArgument(block, nameof(block));
+            ArgumentNullException.ThrowIfNull(block);
 
             // The block is kept up to date so symbol, name and inversion follow later type
             // changes.
@@ -64,9 +64,9 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
         {
             // Exactly one output connector is required; it is marked inverted for NAND, NOR and
             // XNOR only.
-            OutputConnectors.Single().IsInverted = Block.BooleanFunctionType == BooleanFunctionType.BooleanFunctionNand
-                || Block.BooleanFunctionType == BooleanFunctionType.BooleanFunctionNor
-                || Block.BooleanFunctionType == BooleanFunctionType.BooleanFunctionXnor;
+            OutputConnectors.Single().IsInverted = Block.BooleanFunctionType == BooleanFunctionType.Nand
+                || Block.BooleanFunctionType == BooleanFunctionType.Nor
+                || Block.BooleanFunctionType == BooleanFunctionType.Xnor;
         }
     }
 }

@@ -37,10 +37,10 @@ public class CommentBlockViewModel : LogicBlockViewModel
             // size of 24.
             return Block.TextSize switch
             {
-                Protos.GarviZa.CommentBlockTextSize.CommentBlockSizeSmall => 18,
-                Protos.GarviZa.CommentBlockTextSize.CommentBlockSizeMedium => 24,
-                Protos.GarviZa.CommentBlockTextSize.CommentBlockSizeLarge => 32,
-                Protos.GarviZa.CommentBlockTextSize.CommentBlockSizeHuge => 36,
+                Protos.GarviZa.CommentBlockTextSize.Small => 18,
+                Protos.GarviZa.CommentBlockTextSize.Medium => 24,
+                Protos.GarviZa.CommentBlockTextSize.Large => 32,
+                Protos.GarviZa.CommentBlockTextSize.Huge => 36,
                 _ => 24,
             };
         }
@@ -73,7 +73,7 @@ public class CommentBlockViewModel : LogicBlockViewModel
     public CommentBlockViewModel([NotNull]CommentBlock block)
         : base(block)
     {
-        Require.NotNullArgument(block, nameof(block));
+        ArgumentNullException.ThrowIfNull(block);
 
         _block = block;
     }

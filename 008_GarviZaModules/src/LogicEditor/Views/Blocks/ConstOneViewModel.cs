@@ -24,6 +24,6 @@ public class ConstOneViewModel : LogicBlockViewModel<ConstOne> {
     }
 
     public override void OnOnlineUpdate(OnlineNode node) {
-        Output.SetOnlineModeState(new OnlineSignalStateV2(true, DataType.Bool));
+        Output.SetOnlineModeState(new OnlineSignalStateV2(true, DataType.Bool, null));
     }
 }

@@ -23,6 +23,6 @@ public class ConstZeroViewModel : LogicBlockViewModel<ConstZero> {
     }
 
     public override void OnOnlineUpdate(OnlineNode node) {
-        Output.SetOnlineModeState(new OnlineSignalStateV2(false, DataType.Bool));
+        Output.SetOnlineModeState(new OnlineSignalStateV2(false, DataType.Bool, null));
     }
 }

@@ -22,7 +22,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 	/// </summary>
 	public class InputPinViewModel : PinViewModel, IDisposable
 	{
-		private static readonly ILogger Log = Framework.Logging.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
+		private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
 
 		private readonly InputPin _pin; // backing field
 
@@ -180,10 +180,10 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 			}
 
 			OutputPin outputToBounce = null;
-			if (Pin.SignalTypeOn.IsPulseType())
+			if (SignalTypeHelper.IsPulseType(Pin.SignalTypeOn))
 			{
 				// If this signal toggles on and off by pair...
-				if (Pin.SignalTypeOff.IsPulseType())
+				if (SignalTypeHelper.IsPulseType(Pin.SignalTypeOff))
 				{
 					// ...copy from an output pin with the same signal pair
 					outputToBounce = Node.Node.Blocks.OfType<IHavePins>().SelectMany(b => b.Pins).OfType<OutputPin>().FirstOrDefault(pin => pin.SignalTypeOn == Pin.SignalTypeOn && pin.SignalTypeOff == Pin.SignalTypeOff);

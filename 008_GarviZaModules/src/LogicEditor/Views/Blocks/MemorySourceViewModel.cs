@@ -33,15 +33,15 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
                 {
                     case Protos.GarviZa.MemorySourceType.Local:
                         return "";
-                    case Protos.GarviZa.MemorySourceType.Referenced:
+                    case Protos.GarviZa.MemorySourceType.GlobalSafeLocalNonSafeEnforced:
                         return "";
-                    case Protos.GarviZa.MemorySourceType.ReferencedGm:
+                    case Protos.GarviZa.MemorySourceType.GlobalSafeUnlatched:
                         // Memory number 0 means no number chosen, so the flair shows "--" instead
                         // of "→ GM0".
                         return Block.MemoryNumber != 0 ? $"→ GM{Block.MemoryNumber}" : "--";
-                    case Protos.GarviZa.MemorySourceType.Gm:
+                    case Protos.GarviZa.MemorySourceType.GlobalSafe:
                         return Block.MemoryNumber != 0 ? $"→ GM{Block.MemoryNumber}" : "--";
-                    case Protos.GarviZa.MemorySourceType.Dm:
+                    case Protos.GarviZa.MemorySourceType.GlobalNonSafe:
                         return Block.MemoryNumber != 0 ? $"→ DM{Block.MemoryNumber}" : "--";
                     default:
                         // Any memory type not listed here throws, so a new enum value must be
@@ -62,14 +62,14 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
             {
                 switch (Block.Type)
                 {
-                    case Protos.GarviZa.MemorySourceType.ReferencedGm:
+                    case Protos.GarviZa.MemorySourceType.GlobalSafeUnlatched:
                         return "GM";
-                    case Protos.GarviZa.MemorySourceType.Gm:
+                    case Protos.GarviZa.MemorySourceType.GlobalSafe:
                         return "GM";
-                    case Protos.GarviZa.MemorySourceType.Dm:
+                    case Protos.GarviZa.MemorySourceType.GlobalNonSafe:
                         return "DM";
                     default:
-                        // Local and Referenced memories throw here; callers should only read this
+                        // Local and local-enforced memories throw here; callers should only read this
                         // for global types.
                         throw new ArgumentOutOfRangeException();
                 }
@@ -90,8 +90,8 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 
         public bool IsGlobal
         {
-            // Relies on enum order: every type declared after Referenced counts as global.
-            get { return Block.Type > Protos.GarviZa.MemorySourceType.Referenced; }
+            // The global types are those stored outside the node's local memories.
+            get { return Block.Storage != MemorySourceStorage.Local; }
         }
 
         public override bool IsSafe
@@ -143,37 +143,37 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
             {
                 switch (Block.Color)
                 {
-                    case Protos.GarviZa.MemoryColor.Black:
+                    case Protos.GarviZa.MemoryColor.Unspecified:
                         return System.Drawing.Color.FromArgb(103, 103, 112);
-                    case Protos.GarviZa.MemoryColor.DarkGreen:
+                    case Protos.GarviZa.MemoryColor.Green:
                         return System.Drawing.Color.FromArgb(68, 175, 56);
-                    case Protos.GarviZa.MemoryColor.DarkCyan:
+                    case Protos.GarviZa.MemoryColor.Cyan:
                         return System.Drawing.Color.FromArgb(22, 204, 204);
-                    case Protos.GarviZa.MemoryColor.DodgerBlue:
+                    case Protos.GarviZa.MemoryColor.Blue:
                         return System.Drawing.Color.DodgerBlue;
-                    case Protos.GarviZa.MemoryColor.DarkOrchid:
+                    case Protos.GarviZa.MemoryColor.Purple:
                         return System.Drawing.Color.DarkOrchid;
-                    case Protos.GarviZa.MemoryColor.LightPurple:
+                    case Protos.GarviZa.MemoryColor.Magenta:
                         return System.Drawing.Color.Magenta;
-                    case Protos.GarviZa.MemoryColor.DarkRose:
+                    case Protos.GarviZa.MemoryColor.Red:
                         return System.Drawing.Color.FromArgb(194, 67, 76);
                     case Protos.GarviZa.MemoryColor.Orange:
                         return System.Drawing.Color.Orange;
-                    case Protos.GarviZa.MemoryColor.DarkOliveGreen:
+                    case Protos.GarviZa.MemoryColor.DarkGreen:
                         return System.Drawing.Color.DarkOliveGreen;
-                    case Protos.GarviZa.MemoryColor.DarkerCyan:
+                    case Protos.GarviZa.MemoryColor.DarkCyan:
                         return System.Drawing.Color.DarkCyan;
-                    case Protos.GarviZa.MemoryColor.DarkSlateBlue:
+                    case Protos.GarviZa.MemoryColor.DarkBlue:
                         return System.Drawing.Color.DarkSlateBlue;
-                    case Protos.GarviZa.MemoryColor.MediumPurple:
+                    case Protos.GarviZa.MemoryColor.DarkPurple:
                         return System.Drawing.Color.MediumPurple;
                     case Protos.GarviZa.MemoryColor.DarkMagenta:
                         return System.Drawing.Color.DarkMagenta;
-                    case Protos.GarviZa.MemoryColor.DarkerRose:
+                    case Protos.GarviZa.MemoryColor.DarkRed:
                         return System.Drawing.Color.DarkRed;
                     case Protos.GarviZa.MemoryColor.DarkOrange:
                         return System.Drawing.Color.DarkOrange;
-                    case Protos.GarviZa.MemoryColor.DarkYellow:
+                    case Protos.GarviZa.MemoryColor.Gold:
                         return System.Drawing.Color.FromArgb(219, 182, 0);
                 }
 
@@ -261,7 +261,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
         private void RefreshColors()
         {
             BackgroundColor = ColorToColor(MemoryColorToColor);
-            MemoryTextForegroundBrush = Block.Color == Protos.GarviZa.MemoryColor.DarkYellow
+            MemoryTextForegroundBrush = Block.Color == Protos.GarviZa.MemoryColor.Gold
                 ? Brushes.White
                 : Brushes.White;
         }
@@ -378,7 +378,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
                 // Changing the type clears the memory number, so a number picked for one type
                 // never carries over.
                 Block.MemoryNumber = 0;
-                if (Block.Type == Protos.GarviZa.MemorySourceType.Referenced)
+                if (Block.Type == Protos.GarviZa.MemorySourceType.GlobalSafeLocalNonSafeEnforced)
                 {
                     Block.MemoryNumber = 0;
                 }
@@ -399,9 +399,8 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
                 var baseProp = Inspection.GetPropertyDescriptor(Block, nameof(MemorySource.MemoryNumber));
 
                 var editor = new ListEditorViewModel<int>(baseProp);
-                // The number list is visible only for global types, using the same enum ordering
-                // as IsGlobal.
-                editor.ShowIf(Block, () => Block.Type > Protos.GarviZa.MemorySourceType.Referenced);
+                // The number list is visible only for global types, the same test as IsGlobal.
+                editor.ShowIf(Block, () => Block.Storage != MemorySourceStorage.Local);
                 
                 // Entry 0 ("--") means unassigned and is always selectable.
                 editor.Items.Add(new ListEditorItem {Value = 0, DisplayName = "--", IsEnabled = true});
