@@ -2,6 +2,8 @@ using GarviZa.Data.Validation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
+using Util;
 
 namespace GarviZa.Modules.ErrorList;
 
@@ -25,6 +27,15 @@ public partial class ErrorListView : UserControl
             ValidationErrorSeverity.Info => MessageToggleButton.IsChecked ?? true,
             _ => true,
         };
+    }
+
+    /// <summary>
+    /// A double click goes to the object the error is about.
+    /// </summary>
+    private void OnErrorsListViewMouseDoubleClick(object sender, MouseButtonEventArgs e)
+    {
+        if (ErrorsListView.SelectedItem is ErrorViewModel error)
+            error.OnDoubleClick().FireAndForgetSafeAsync();
     }
 
     private void OnButtonCheckedChanged(object sender, RoutedEventArgs e)

@@ -16,7 +16,6 @@ using ELROLIA.Common;
 using Cursors = System.Windows.Input.Cursors;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using DragEventArgs = System.Windows.DragEventArgs;
-using Util;
 
 namespace GarviZa.Modules.LogicEditor.Views;
 
@@ -255,11 +254,6 @@ public partial class LogicEditorView : UserControl, ILogicEditorView
         if (!this.IsLoaded) return;
 
         this.CenterView();
-    }
-
-    private void OnAddPageButtonClick(object sender, RoutedEventArgs e)
-    {
-        ViewModel.AddNewPage().FireAndForgetSafeAsync();
     }
     
     private int id = new Random().Next();

@@ -179,11 +179,11 @@ public class StartSimulationCommand : CommandDefinition
             }
             else if (IsRunning)
             {
-                // The stopped runner is not cleared here but in OnEmulStopped. The
-                // null-conditional calls tolerate the property being cleared by that handler in
-                // between.
-                EmulRunner?.Stop();
-                EmulRunner?.Dispose();
+                // The stopped runner is not cleared here but in OnEmulStopped, which Stop raises,
+                // so the runner is held here to be disposed after it.
+                var runner = EmulRunner;
+                runner.Stop();
+                runner.Dispose();
             }
             else
             {
@@ -371,11 +371,11 @@ public class StartSimulationCommand : CommandDefinition
             // a prompt.
             if (new Type[]
                 {
-                    typeof(ICommandHandler<OpenProjectOverviewDocumentCommand>),
-                    typeof(ICommandHandler<OpenAppDirCommand>),
-                    typeof(ICommandHandler<ShowInspectorToolCommand>),
-                    typeof(ICommandHandler<ShowToolboxCommand>),
-                    typeof(ICommandHandler<ShowErrorListCommand>)
+                    typeof(OpenProjectOverviewDocumentCommand),
+                    typeof(OpenAppDirCommand),
+                    typeof(ShowInspectorToolCommand),
+                    typeof(ShowToolboxCommand),
+                    typeof(ShowErrorListCommand)
                 }.Contains<Type>(command.CommandDefinitionType))
             {
                 return true;
