@@ -70,6 +70,7 @@ public class EmulC3Runner : OnlineModeRunner
         }
         catch (InvalidOperationException e)
         {
+            _dll.Dispose();
             await _dialogManager.ShowErrorMessage(e.Message);
             return false;
         }
@@ -80,22 +81,33 @@ public class EmulC3Runner : OnlineModeRunner
     {
         var sw = Stopwatch.StartNew();
         long ticksDone = 0;
-        while (!stopToken.IsCancellationRequested)
+        try
         {
-            // Runs as many fast ticks as real time has passed since the last step.
-            var ticksDue = sw.ElapsedMilliseconds * FastTicksPerMs;
+            while (!stopToken.IsCancellationRequested)
+            {
+                // Runs as many fast ticks as real time has passed since the last step.
+                var ticksDue = sw.ElapsedMilliseconds * FastTicksPerMs;
+                lock (_lock)
+                {
+                    if (stopToken.IsCancellationRequested) break;
+                    foreach (var (input, output) in _copiedVoltages)
+                    {
+                        WriteVoltage(input, _system.NodeSimulMaps[NodeIndexOf(output.Block)].Read<uint>($"io_pin_mv[{output.PinNumber - 1}]") / 1000.0);
+                    }
+                    _dll.RunSystems((uint)(ticksDue - ticksDone));
+                    _system.CopyGlobalMemories();
+                }
+                ticksDone = ticksDue;
+                await Task.Delay(10, stopToken);
+            }
+        }
+        finally
+        {
+            // However the simulation ends, the library is freed once no step runs any more.
             lock (_lock)
             {
-                if (stopToken.IsCancellationRequested) break;
-                foreach (var (input, output) in _copiedVoltages)
-                {
-                    WriteVoltage(input, _system.NodeSimulMaps[NodeIndexOf(output.Block)].Read<uint>($"io_pin_mv[{output.PinNumber - 1}]") / 1000.0);
-                }
-                _dll.RunSystems((uint)(ticksDue - ticksDone));
-                _system.CopyGlobalMemories();
+                _dll.Dispose();
             }
-            ticksDone = ticksDue;
-            await Task.Delay(10, stopToken);
         }
     }
 
@@ -103,6 +115,7 @@ public class EmulC3Runner : OnlineModeRunner
     {
         lock (_lock)
         {
+            if (_dll.IsDisposed) return;
             foreach (var (node, storage) in _nodeStorages)
             {
                 node.Connected = true;
@@ -134,6 +147,7 @@ public class EmulC3Runner : OnlineModeRunner
 
     private void WriteVoltage(InputPin pin, double voltage)
     {
+        if (_dll.IsDisposed) return;
         var nodeIndex = NodeIndexOf(pin.Block);
         // The pin's ADC reading is calculated from the voltage written here.
         _system.SetHowToSimulatePinAdc(nodeIndex, pin.PinNumber - 1, PinAdcSimulationMode.CalculateFromVoltage);
