@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Threading.Tasks;
 using GarviZa.Data.Logic.Blocks;
+using GarviZa.Modules.LogicEditor.Dialogs;
 using GarviZa.Modules.LogicEditor.ViewModels;
 
 namespace GarviZa.Modules.LogicEditor.Views.Blocks
@@ -42,11 +44,22 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 
         /// <summary>
         /// A memory on this reference's own node can always be read; one on another node only when
-        /// it is global, as the validation requires.
+        /// it is global.
         /// </summary>
         public bool CanLinkTo(MemorySourceViewModel memory)
         {
-            return memory.Node == Node || memory.Block.Type > Protos.GarviZa.MemorySourceType.Local;
+            return memory.Node == Node || memory.IsGlobal;
+        }
+
+        /// <summary>
+        /// A reference placed in the graph asks which memory it reads.
+        /// </summary>
+        public override async Task OnDrop()
+        {
+            var sources = await new FindMemorySourceDialog(this).ShowResultDialogAsync();
+            var source = sources?.FirstOrDefault();
+            if (source != null)
+                Block.SourceMemoryGuid = source.MemoryGuid;
         }
     }
 }
