@@ -5,6 +5,7 @@ using Caliburn.Micro;
 using Microsoft.Extensions.Logging;
 using NullGuard;
 using ELROLIA.Common;
+using System.Diagnostics.CodeAnalysis;
 
 namespace GarviZa.Modules.LogicEditor.ViewModels
 {
@@ -15,7 +16,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
     {
 
         private static readonly Microsoft.Extensions.Logging.ILogger Log
-            = Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
+            = ELROLIA.Common.Framework.Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!.DeclaringType!);
 
         #region Properties
 

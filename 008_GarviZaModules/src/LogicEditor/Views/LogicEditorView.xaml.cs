@@ -15,12 +15,13 @@ using GarviZa.Modules.LogicEditor.ViewModels;
 using ELROLIA.Common;
 using Cursors = System.Windows.Input.Cursors;
 using Rectangle = System.Windows.Shapes.Rectangle;
+using DragEventArgs = System.Windows.DragEventArgs;
 
 namespace GarviZa.Modules.LogicEditor.Views;
 
 public partial class LogicEditorView : UserControl, ILogicEditorView
 {
-    private static readonly ILogger Log = Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+    private static readonly ILogger Log = ELROLIA.Common.Framework.Logging.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
     public LogicEditorViewModel ViewModel => (LogicEditorViewModel)DataContext ?? throw new InvalidOperationException();
 
