@@ -1,9 +1,9 @@
 using System.ComponentModel;
 using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Data;
-using GarviZa.Util;
+using Util;
 using ELROLIA.Common.IO.Old;
 using ELROLIA.Common.Util;
 

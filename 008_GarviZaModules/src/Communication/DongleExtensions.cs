@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Serial;
 using Serial.Data.Old;
 using Serial.V06;
-using GarviZa.Data.TSRange;
 using GarviZa.Modules.AutomaticUpdate;
 using GarviZa.Modules.ProjectManager;
 using GarviZa.Properties;

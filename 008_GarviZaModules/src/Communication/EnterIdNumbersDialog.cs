@@ -1,7 +1,7 @@
 using System.Text;
 using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Modules.ProjectManager;
 using ELROLIA.Common.Util;
 using Util;

@@ -9,6 +9,7 @@ using JetBrains.Annotations;
 using ReactiveUI;
 using GarviZa.Properties;
 using ELROLIA.Common.IO.Online;
+using Util;
 
 namespace GarviZa.Modules.OnlineMode;
 
@@ -63,8 +64,8 @@ public class OnlineDocument: Document
         //all nodes
         foreach (var n in Network.Nodes.Values)
         {
-            n.RaisePropertyChanged(nameof(OnlineNode.IsTimedOut));
-            n.RaisePropertyChanged(nameof(OnlineNode.IsOffline));
+            n.RaisePropertyChanged(nameof(ELROLIA.Common.IO.Online.OnlineNode.IsTimedOut));
+            n.RaisePropertyChanged(nameof(ELROLIA.Common.IO.Online.OnlineNode.IsOffline));
         }
     }
 

@@ -7,7 +7,6 @@ using Gemini.Framework.Dialogs;
 using Serial;
 using Serial.V06;
 using GarviZa.Modules.ProjectManager;
-using GarviZa.Modules.SettingsManager;
 using GarviZa.Properties;
 using Util;
 using Util.Logging;

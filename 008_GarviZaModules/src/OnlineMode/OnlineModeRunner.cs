@@ -49,6 +49,9 @@ public abstract class OnlineModeRunner : IOnlineData, IRunner, IDisposable
 
 	protected OnlineModeRunner(IDialogManager dialogManager, ProjectViewModel project)
 	{
+		_logger = ELROLIA.Common.Framework.Logging.GetLogger<OnlineModeRunner>();
+		_guiUpdateTimer = new DispatcherTimer(DispatcherPriority.Render) { Interval = TimeSpan.FromMilliseconds(50) };
+		_stopCts = new CancellationTokenSource();
 		_dialogManager = dialogManager;
 		Project = project;
 		var compileResult = project.CompileResult ?? throw new InvalidOperationException("Tried to go online not compiled??");

@@ -5,9 +5,9 @@ using GarviZa.Modules.OnlineMode.Evaluators;
 using GarviZa.Modules.ProjectManager;
 
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Primitives;
 using ELROLIA.Common.Protos.C3;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 using Caliburn.Micro;
 

@@ -4,7 +4,6 @@ using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
 using Gemini.Modules.Shell;
 using GarviZa.Modules.ProjectManager;
-using GarviZa.Modules.StatisticsActivity;
 using ELROLIA.Common;
 using ELROLIA.Common.IO;
 using ELROLIA.Common.IO.Old;
@@ -17,6 +16,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
+using RadioPacket = Serial.Data.RadioPacket;
 
 public class RadioOnlineModeRunner : OnlineModeRunner
 {
@@ -50,7 +50,7 @@ public class RadioOnlineModeRunner : OnlineModeRunner
         ArgumentNullException.ThrowIfNull(online);
         ArgumentNullException.ThrowIfNull(dongle);
 
-        this._logger = Framework.Logging.GetLogger<RadioOnlineModeRunner>();
+        this._logger = ELROLIA.Common.Framework.Logging.GetLogger<RadioOnlineModeRunner>();
         // Bounded to 2000 packets; TryWrite drops new packets once the queue is full until the GUI
         // tick drains it.
         this._packetQueue = Channel.CreateBounded<RadioPacket>(capacity: 2000);
@@ -85,7 +85,7 @@ public class RadioOnlineModeRunner : OnlineModeRunner
             {
                 // RadioRx returning null means nothing arrived; the short delay below keeps the
                 // loop from spinning.
-                var packetRx = await this._dongle.RadioRx(stopToken: stopToken);
+                var packetRx = await this._dongle.RadioRx(ct: stopToken);
                 if (packetRx is not null)
                 {
                     this._packetQueue.Writer.TryWrite(packetRx);

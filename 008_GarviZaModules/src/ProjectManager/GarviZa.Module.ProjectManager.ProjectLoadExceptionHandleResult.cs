@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Gemini.Framework.Util;
 using JetBrains.Annotations;
-using Protos.Managers.V1;
+using Util;
 
 namespace GarviZa.Modules.ProjectManager;
 

@@ -14,7 +14,6 @@ using Gemini.Framework.Dialogs;
 using Gemini.Framework.Documents;
 using Gemini.Framework.Tools;
 using Gemini.Modules.Shell;
-using Gemini.Modules.Toolbox;
 using Microsoft.Extensions.Logging;
 using Protos.GarviZa;
 using GarviZa.Data;
@@ -29,14 +28,11 @@ using GarviZa.Modules.ProjectManager.Commands;
 using GarviZa.Modules.ProjectManager.Dialogs;
 using GarviZa.Modules.ProjectManager.Dialogs.NodeSettingsDialog;
 using GarviZa.Modules.ProjectManager.Dialogs.ProjectSettingsDialog;
-using GarviZa.Modules.ToolboxView;
 using GarviZa.Properties;
 using elrolia.Util.Annotations;
 using ELROLIA.Common;
-using ELROLIA.Common.DataPackage;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.PopUpMessages.Project;
 using ELROLIA.Common.Util;
 using Util;
 
@@ -821,7 +817,7 @@ public sealed class ProjectManagerViewModel
                         var backupProjectHash = project.GenerateSl3(latest).Doc?.UpdateSha1();
 
                         // A missing original hash never counts as a match.
-                        if (originalProjectHash.HasValue && Sha1.Equals(originalProjectHash, backupProjectHash))
+                        if (originalProjectHash != null && Sha1.Equals(originalProjectHash, backupProjectHash))
                         {
                             await SetProject(originalProject!);
                             ProjectViewModel!.ProjectFile = originalFile;

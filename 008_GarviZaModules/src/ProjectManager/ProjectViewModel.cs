@@ -15,21 +15,18 @@ using GarviZa.Data.Logic;
 using GarviZa.Data.Serialization;
 using GarviZa.Data.Validation;
 using GarviZa.Modules.ErrorList;
-using GarviZa.Modules.ExternalGrid;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.LogicEditor.Views.Blocks;
 using GarviZa.Modules.OnlineMode;
 using GarviZa.Modules.ProjectManager.Dialogs.ProjectSettingsDialog;
 using GarviZa.Modules.ProjectManager.Documents;
 using GarviZa.Modules.Toolbox;
-using GarviZa.Modules.Welcome;
 using GarviZa.Properties;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.Framework.Manager;
 using ELROLIA.Common.IO.Online.Simulation;
-using GarviZa.Data.Logic.Ssplog;
 using ELROLIA.Common.Protos.C3;
 using ELROLIA.Common.Util;
+using Util;
 using ELROLIA.Common.Firmware;
 using elrolia.Util.Annotations;
 
@@ -518,7 +515,7 @@ namespace GarviZa.Modules.ProjectManager {
 
                 string message;
 
-                LogicInfo logicInfo = compileResult.ResultZip.LogicInfo;
+                C3TopLevelOutput logicInfo = compileResult.ResultZip.LogicInfo;
 
                 // The checksum is printed as eight upper-case hex digits, for example 255 shows as
                 // 000000FF.

@@ -17,6 +17,8 @@ using ELROLIA.Common.Protos.MemmapRead;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
 using System.IO;
+using Protos.GarviZa;
+using SerialNumber = Util.SerialNumber;
 
 namespace GarviZa.Modules.Communication.Commands
 {

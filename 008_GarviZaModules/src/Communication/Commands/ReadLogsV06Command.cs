@@ -11,12 +11,8 @@ using Protos.Dsg;
 using Serial;
 using Serial.Dalsavel.Logs;
 using Serial.V06;
-using GarviZa.Common;
-using GarviZa.Framework;
 using GarviZa.Modules.Communication.Logs;
-using GarviZa.Modules.Devices;
 using GarviZa.Properties;
-using GarviZa.Utils;
 
 namespace GarviZa.Modules.Communication.Commands
 {

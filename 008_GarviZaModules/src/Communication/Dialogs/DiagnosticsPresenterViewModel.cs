@@ -1,9 +1,9 @@
 using Caliburn.Micro;
 
-using ELROLIA.Common.IO.GraphRequests;
 
 using ELROLIA.Common.IO.Flashing;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 
 namespace GarviZa.Modules.Communication.Dialogs;

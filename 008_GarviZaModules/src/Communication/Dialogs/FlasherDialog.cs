@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 
 using ReactiveUI;
 
-using GarviZa.Modules.Logs;
 using GarviZa.Modules.ProjectManager;
 
 using GarviZa.Properties;

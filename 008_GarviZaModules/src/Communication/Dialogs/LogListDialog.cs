@@ -4,11 +4,9 @@ using Gemini.Framework.Dialogs;
 
 using MsgPack;
 
-using ELROLIA.Common.IO.JSON;
 using ELROLIA.Common.IO.Online;
 
 
-using GarviZa.Modules.PropertyGrid;
 
 using ELROLIA.Common.Util;
 

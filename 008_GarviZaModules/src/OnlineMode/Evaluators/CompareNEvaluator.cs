@@ -2,7 +2,6 @@ using ELROLIA.Common.Protos.C3;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using GarviZa.Modules.OnlineMode.ScreenNodes.FuncBlocks;
 
 namespace GarviZa.Modules.OnlineMode.Evaluators
 {

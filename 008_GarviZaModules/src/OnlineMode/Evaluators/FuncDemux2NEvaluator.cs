@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ELROLIA.Common.Protos.C3;
-using GarviZa.Modules.OnlineMode.ScreenNodes.FuncBlocks;
 
 namespace GarviZa.Modules.OnlineMode.Evaluators
 {

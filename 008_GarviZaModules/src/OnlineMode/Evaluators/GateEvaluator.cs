@@ -2,7 +2,6 @@ using System;
 using ELROLIA.Common.Protos.C3;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using GarviZa.Modules.OnlineMode.ScreenNodes.FuncBlocks;
 using Protos.GarviZa;
 using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Framework;

@@ -1,6 +1,5 @@
 using ELROLIA.Common.Protos.C3;
 using System.Diagnostics.CodeAnalysis;
-using GarviZa.Modules.OnlineMode.ScreenNodes.FuncBlocks;
 
 namespace GarviZa.Modules.OnlineMode.Evaluators
 {

@@ -1,7 +1,6 @@
 using System;
 using ELROLIA.Common.Protos.C3;
 using System.Diagnostics.CodeAnalysis;
-using GarviZa.Modules.OnlineMode.ScreenNodes.FuncBlocks;
 
 namespace GarviZa.Modules.OnlineMode.Evaluators
 {

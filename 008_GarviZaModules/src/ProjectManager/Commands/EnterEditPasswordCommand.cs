@@ -2,8 +2,6 @@ using System.Windows;
 using Gemini.Framework;
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
-using Gemini.Framework.Services;
-using GarviZa.Modules.Main.Views.ErrorViews;
 using Google.Protobuf;
 
 namespace GarviZa.Modules.ProjectManager.Commands

@@ -6,9 +6,6 @@ using GarviZa.Modules.ProjectManager.Dialogs;
 using System;
 using System.Windows;
 using Gemini.Framework.Dialogs;
-using Gemini.Framework.Services;
-using GarviZa.Modules.Main.Views.ErrorViews;
-using GarviZa.Modules.Main.Views.FileSaveSuccessView;
 using System.Threading.Tasks;
 using ELROLIA.Common.Framework;
 

@@ -1,7 +1,4 @@
 using Gemini.Framework.Commands;
-using Gemini.Framework.Services;
-using GarviZa.Modules.Main.Views.FileSave;
-using GarviZa.Modules.Main.Views.FileSaveSuccessView;
 using GarviZa.Modules.ProjectManager.Dialogs;
 using ELROLIA.Common.Framework;
 using System;

@@ -1,8 +1,5 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
-using Gemini.Framework.Services;
-using GarviZa.Modules.Main.Views.FileSave;
-using GarviZa.Modules.Main.Views.FileSaveSuccessView;
 using GarviZa.Modules.ProjectManager.Dialogs;
 using GarviZa.Properties;
 using ELROLIA.Common.Framework;

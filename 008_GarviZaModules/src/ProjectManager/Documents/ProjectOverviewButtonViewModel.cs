@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 using Caliburn.Micro;
 using Gemini.Framework.Commands;
+using JetBrains.Annotations;
 using NullGuard;
 
 namespace GarviZa.Modules.ProjectManager.Documents

@@ -12,6 +12,7 @@ using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using Gemini.Framework.Documents;
 using Gemini.Framework.Util;
+using JetBrains.Annotations;
 using NullGuard;
 using GarviZa.Data;
 using GarviZa.Modules.LogicSimulator.Commands;

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using Caliburn.Micro;
 
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
+using JetBrains.Annotations;
 
 namespace GarviZa.Modules.ProjectManager.Dialogs.NodeSettingsDialog
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using JetBrains.Annotations;
 using NullGuard;
 
 namespace GarviZa.Modules.ProjectManager.Documents.Boxes

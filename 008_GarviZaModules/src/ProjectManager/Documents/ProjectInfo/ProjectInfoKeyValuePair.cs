@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using JetBrains.Annotations;
 using NullGuard;
 
 namespace GarviZa.Modules.ProjectManager.Documents.ProjectInfo

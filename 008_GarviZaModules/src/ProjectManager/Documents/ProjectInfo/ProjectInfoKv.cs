@@ -1,4 +1,5 @@
 using System.Windows;
+using JetBrains.Annotations;
 using NullGuard;
 
 namespace GarviZa.Modules.ProjectManager.Documents.ProjectInfo

@@ -1,5 +1,6 @@
 using System.Windows.Input;
 using Gemini.Framework.Commands;
+using JetBrains.Annotations;
 using NullGuard;
 using Caliburn.Micro;
 using GarviZa.Modules.PdfPrinter.Commands;

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using Caliburn.Micro;
 using Protos.GarviZa;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Data;
 using GarviZa.Properties;
 

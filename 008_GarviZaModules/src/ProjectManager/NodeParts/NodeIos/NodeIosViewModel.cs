@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Reflection;
 using Util;
 using System.Linq;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Modules.LogicEditor.Views.Blocks;

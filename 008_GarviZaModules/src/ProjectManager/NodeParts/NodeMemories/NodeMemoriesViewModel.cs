@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Util;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Data.Logic;
 using GarviZa.Modules.LogicEditor.Views.Blocks;
 using Caliburn.Micro;
