@@ -53,7 +53,7 @@ namespace GarviZa.Modules.Communication
                         // Starts the bar slightly above zero so it shows movement before the first
                         // progress report arrives.
                         flashDialog.CurrentProgress = 0.05;
-                        await dongle.FlashFirmware(fw, flashDialog.Progress);
+                        await dongle.FlashFirmware(fw, new Progress<Util.Shared.ProgressMessage>(m => flashDialog.Progress.Report(new(m.Message, m.Progress))));
                     }
                 }
             }

@@ -82,7 +82,7 @@ namespace GarviZa.Modules.OnlineMode
                     try
                     {
                         data = await monitor.CollectCrcDebugData(TimeSpan.FromSeconds(5), null, ids,
-                            cancellationToken: dlg.UserCancellationRequestedToken);
+                            ct: dlg.UserCancellationRequestedToken);
                     }
                     catch (OperationCanceledException)
                     {
@@ -123,13 +123,14 @@ namespace GarviZa.Modules.OnlineMode
                     return null;
                 }
 
-                // The device's running configuration hash must equal the short SHA-1 of the
-                // compiled project, otherwise monitoring would read a network set up from a
-                // different configuration.
-                if (!data.ConfigSha1.Equals(project.CompileResult.Sha1.ShortSha1))
+                // The device's running configuration hash must equal the checksum of the compiled
+                // project, otherwise monitoring would read a network set up from a different
+                // configuration.
+                var projectSha = new ShortSha1(project.CompileResult!.LogicHash);
+                if (!data.ConfigSha1.Equals(projectSha))
                 {
                     string message = string.Format(Resources.ConfigurationNotUpdatedMessage,
-                        data.ConfigSha1, project.CompileResult.Sha1.ShortSha1);
+                        data.ConfigSha1, projectSha);
                     await _dialogManager.ShowErrorMessage(message);
                     return null;
                 }

@@ -127,14 +127,14 @@ public class OnlineNode : PropertyChangedBase
         // Reset, SetMask and StatusFlag storage are left out here. Status flags are kept
         // separately in _statusFlags. Both arrays are ordered by BitIdx.
         _variablesCpu1 = LogicInfo.Variables
-        .Where(v => v.Cpu == 1 && v.Storage is not VariableDef.Types.STORAGE.Reset and
+        .Where(v => v.Cpu == VariableDef.Types.CPU._1 && v.Storage is not VariableDef.Types.STORAGE.Reset and
             not VariableDef.Types.STORAGE.SetMask and
             not VariableDef.Types.STORAGE.StatusFlag)
         .OrderBy(v => v.BitIdx)
         .ToArray();
 
         _statusFlags = LogicInfo.Variables
-        .Where(v => v.Cpu == 1 && v.Storage == VariableDef.Types.STORAGE.StatusFlag)
+        .Where(v => v.Cpu == VariableDef.Types.CPU._1 && v.Storage == VariableDef.Types.STORAGE.StatusFlag)
         .OrderBy(v => v.BitIdx)
         .ToArray();
 
@@ -301,12 +301,12 @@ public class OnlineNode : PropertyChangedBase
         // While disconnected, every signal reads as unknown regardless of cached InternalSignals.
         if (!Connected)
         {
-            return new OnlineSignalStateV2(null, VariableDef.Types.DataType.DtyInt, 0);
+            return new OnlineSignalStateV2(null, VariableDef.Types.DataType.I16, 0);
         }
 
         if (signalName == null)
         {
-            return new OnlineSignalStateV2(null, VariableDef.Types.DataType.DtyInt, 0);
+            return new OnlineSignalStateV2(null, VariableDef.Types.DataType.I16, 0);
         }
 
         // The literal names "0" and "1" stand for constant signals and need no memory lookup.
@@ -323,7 +323,7 @@ public class OnlineNode : PropertyChangedBase
         var variable = VariablesCPU1.FirstOrDefault(v => v.Storage == VariableDef.Types.STORAGE.Input && v.Name == signalName)
         ?? VariablesCPU1.FirstOrDefault(v => v.Name == signalName);
 
-        if (variable == null) return new OnlineSignalStateV2(null, VariableDef.Types.DataType.DtyInt, 0);
+        if (variable == null) return new OnlineSignalStateV2(null, VariableDef.Types.DataType.I16, 0);
         return GetOnlineModeState(variable);
     }
 

@@ -44,8 +44,13 @@ public static class GarviZaDialogManagerExtensions
         return waitForResult && (await dialog).Result == DefaultButtonType.Yes;
     }
 
-    public static Task ShowMonitorNotConnectedError(this IDialogManager dialogManager) =>
-        dialogManager.ShowErrorMessage(Resources.MonitorNotConnectedMessage);
+    /// <summary>
+    /// With okIsYes the box also offers Cancel, so OK means "try again".
+    /// </summary>
+    public static Task<MessageDialogResult<DefaultButtonType>> ShowMonitorNotConnectedError(this IDialogManager dialogManager, bool okIsYes = false) =>
+        okIsYes
+            ? dialogManager.ShowErrorMessage(Resources.MonitorNotConnectedMessage, DefaultButtonType.OK, DefaultButtonType.Cancel)
+            : dialogManager.ShowErrorMessage(Resources.MonitorNotConnectedMessage);
 
     public static Task ShowMonitorDisconnectedError(this IDialogManager dialogManager) =>
         dialogManager.ShowErrorMessage(Resources.MonitorDisconnectedMessage);

@@ -2,6 +2,7 @@ using System;
 using Gemini.Framework.Async;
 using Gemini.Framework.ContextMenu;
 using Gemini.Framework.Util;
+using Util;
 using JetBrains.Annotations;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using Caliburn.Micro;

@@ -386,7 +386,7 @@ namespace GarviZa.Modules.ProjectManager {
         public async Task CompileAsync(bool simulator)
         {
             if(!await CheckPasswordToCompileAndDownload()) return;
-            if (!(await IoC.Get<IErrorList>().RefreshErrorItems(showWindowIfFailed: false, showWindowIfSucceeded: true)).Success) return;
+            if (!(await IoC.Get<IErrorList>().RefreshErrorItems(showSuccessDialog: true, showErrorDialogs: false)).Success) return;
             RefreshIsValidAndSsplogSha1();
             await CompileSl3Async(simulator);
         }

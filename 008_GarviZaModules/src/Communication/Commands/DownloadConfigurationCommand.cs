@@ -18,6 +18,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Util.Exceptions;
 using Caliburn.Micro;
 
 namespace GarviZa.Modules.Communication.Commands
@@ -70,7 +71,7 @@ namespace GarviZa.Modules.Communication.Commands
                     return;
 
                 if (!project.IsCompiled) 
-                    await project.CompileAsync();
+                    await project.CompileAsync(false);
 
                 // Compiling can fail without throwing, so IsCompiled is checked again; a failed
                 // compile ends the command silently here.
@@ -96,7 +97,7 @@ namespace GarviZa.Modules.Communication.Commands
 
                 var options = ctx.MakeFlasherOptions();
 
-                if (_commandLineArgs.FirmwareOverrideFiles.Any())
+                if (_commandLineArgs.FirmwareOverrideFiles?.Any() == true)
                 {
                     // Overrides apply only when the user answers Yes; any other answer keeps the
                     // firmware from the bin collection.
@@ -153,8 +154,8 @@ namespace GarviZa.Modules.Communication.Commands
                 while (true)
                 {
                     var dialog = new EnterIdNumbersDialog(
-                        projectViewModel: _projectManager.ProjectViewModel,
-                        errorDialogManager: _dialogManager);
+                        project: _projectManager.ProjectViewModel,
+                        dialogManager: _dialogManager);
 
                     await _dialogManager.ShowDialogAsync(dialog);
 
@@ -244,7 +245,7 @@ namespace GarviZa.Modules.Communication.Commands
             private async Task DoV07USB(ProjectViewModel project, FlasherOptions options)
             {
                 var flasher = new FlasherDialog(project,
-                    usbFlasher: new USBFlasher(_deviceFactory, _binCollectionManager, options));
+                    flasher: new USBFlasher(_deviceFactory, _binCollectionManager, options));
 
                 await _dialogManager.ShowDialogAsync(flasher);
             }

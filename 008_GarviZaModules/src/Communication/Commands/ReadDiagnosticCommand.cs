@@ -193,7 +193,7 @@ namespace GarviZa.Modules.Communication.Commands
                 {
                     // The reset is addressed to CPU 1.
                     jab.DstCpu = 1;
-                    await jab.Reset(CynotoResetType.SystemRelease);
+                    await jab.Reset(CynotoResetType.NormalMode);
                 }
 
 

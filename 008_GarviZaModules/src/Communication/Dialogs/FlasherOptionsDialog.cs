@@ -4,6 +4,7 @@ using Gemini.Framework.Dialogs;
 
 using ELROLIA.Common.IO.Flashing;
 using ELROLIA.Common.Util;
+using SerialNumber = Util.SerialNumber;
 
 namespace GarviZa.Modules.Communication.Dialogs;
 

@@ -1,3 +1,4 @@
+using System.IO;
 using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
 using NullGuard;
@@ -42,8 +43,8 @@ public class LogMessageDialog : DialogBase
             var settings = await IoC.Get<IDialogManager>().ShowSaveFileDialog(
                 Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
                 fileName: "logs.csv",
-                defaultFileExt: "csv",
-                filter: new FileDialogFilter("CSV files", "CSV"));
+                fileExtensionWithoutDot: "csv",
+                filters: new FileDialogFilter("CSV files", "CSV"));
 
             // Cancelling the save dialog writes nothing.
             if (!settings.YesWasClicked) return;

@@ -29,7 +29,7 @@ namespace GarviZa.Modules.OnlineMode.Dialogs
 
                 switch (device.DeviceType)
                 {
-                    case DeviceType.NormalUsb:
+                    case DeviceType.Simplifier:
                         // The serial falls back to "-" when absent and is replaced by the parsed
                         // ID when one can be read from it.
                         var deviceSerialStr = device.DeviceSerial ?? "-";
@@ -41,7 +41,7 @@ namespace GarviZa.Modules.OnlineMode.Dialogs
                         DisplayName =
                             string.Format(Resources.SelectDeviceDisplayNameUSB, deviceSerialStr, device.DeviceName);
                         break;
-                    case DeviceType.Radio:
+                    case DeviceType.RadioDongle:
                         DisplayName = string.Format(Resources.SelectDeviceDisplayNameRadio, device.DeviceName);
                         break;
                     // Only USB and radio devices can be listed; any other type throws while the

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
@@ -56,18 +57,19 @@ namespace GarviZa.Modules.ProjectManager.Commands
                         {
                             // Probing is the only step the user can cancel; other exceptions,
                             // including cancellation, are not caught here and leave the handler.
-                            await port.Probe(cancellationToken: progressDlg.UserCancellationRequestedToken);
+                            await port.Probe(ct: progressDlg.UserCancellationRequestedToken);
 
                             // Cancel is switched off once the device answers, so the flash step
                             // runs with no cancel offered.
                             progressDlg.CanCancel = false;
 
-                            // Only a CfgZipV07 result can be flashed; any other type throws a
-                            // plain Exception, which none of the handlers below catch.
-                            if (!(project.CompileResult is CfgZipV07 cfg))
-                                throw new Exception();
+                            // The compile result is read as the V07 config zip it is. One port
+                            // takes the configuration of a one-node project (Single throws
+                            // otherwise), restarting warm afterwards as a firmware flash does.
+                            project.CompileResult.Stream.Position = 0;
+                            var cfg = new CfgZipV07(project.CompileResult.Stream);
 
-                            await port.FlashConfig(cfg);
+                            await port.FlashConfig(cfg, project.Nodes.Single().NodeIndex, RESET_MAGIC_TYPE.RESTART_WARM);
 
                             await progressDlg.FinishAsync();
 

@@ -12,6 +12,7 @@ using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using Gemini.Framework.Documents;
 using Gemini.Framework.Util;
+using Util;
 using JetBrains.Annotations;
 using NullGuard;
 using GarviZa.Data;
@@ -421,7 +422,7 @@ namespace GarviZa.Modules.ProjectManager.Documents
 
         public async Task OnGatewayClicked()
         {
-            await _dialogManager.ShowDialogAsync(new EditSimpleCANDialog(ProjectViewModel));
+            await _dialogManager.ShowDialogAsync(new Dialogs.EditCANNetworksDialog(ProjectViewModel));
         }
 
         /// <summary>

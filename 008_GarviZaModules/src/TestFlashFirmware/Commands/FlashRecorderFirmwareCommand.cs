@@ -9,6 +9,8 @@ using Gemini.Framework.Dialogs;
 using NullGuard;
 using Serial;
 using Serial.Data;
+using Serial.Data.Dsg;
+using Serial.Data.Structs;
 using Serial.Dalsavel;
 using Util;
 using Util.Logging;

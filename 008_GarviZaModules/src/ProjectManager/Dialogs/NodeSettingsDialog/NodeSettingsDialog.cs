@@ -26,8 +26,9 @@ public class NodeSettingsDialog : DialogBase
         DisplayName = Properties.Resources.NodeSettings;
 
         _nodeSettingsViewModel = new NodeSettingsViewModel(_node, mapper);
-        // Offers the networks of the node's own project.
-        NodeSettingsViewModel.InspectCANNetworks(node.Project.CANNetworks.Networks);
+        // Offers the networks of the node's own project; a node not yet added to one has none.
+        if (node.HasProject)
+            NodeSettingsViewModel.InspectCANNetworks(node.Project.CANNetworks.Networks);
 
         BottomButtons.Add(new DefaultButton(DefaultButtonType.OK) { IsDefault = true });
         BottomButtons.Add(new DefaultButton(DefaultButtonType.Cancel) { IsCancel = true });

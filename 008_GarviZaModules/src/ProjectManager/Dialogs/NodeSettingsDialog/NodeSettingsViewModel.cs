@@ -3,6 +3,7 @@ using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
 using Gemini.Framework.Inspector;
 using Gemini.Framework.Inspector.Inspectors;
+using Conventions = Gemini.Framework.Inspector.Conventions;
 using Gemini.Modules.Shell;
 using Microsoft.Win32;
 using GarviZa.Data;

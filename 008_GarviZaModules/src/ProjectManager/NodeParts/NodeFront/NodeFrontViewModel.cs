@@ -20,29 +20,31 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeFront
         public NodeFrontPanelConfiguration NodeFrontPanel { get; }
             
         /// <summary>
-        /// None and Display map to null, so those positions produce no button image. A button value
-        /// missing from this table throws KeyNotFoundException when its position is read.
+        /// Unspecified and Position5Display map to null, so those positions produce no button image.
+        /// A button value missing from this table throws KeyNotFoundException when its position is
+        /// read.
         /// </summary>
         private readonly Dictionary<FrontPanelButton, string> _buttonTypes = new Dictionary<FrontPanelButton, string>
         {
-            {FrontPanelButton.None, null},
-            {FrontPanelButton.E1, "E1.png"},
-            {FrontPanelButton.E2, "E2.png"},
-            {FrontPanelButton.P5, "P5.png"},
-            {FrontPanelButton.P2, "P2.png"},
-            {FrontPanelButton.P4, "P4.png"},
-            {FrontPanelButton.P3, "P3.png"},
-            {FrontPanelButton.P7, "P7.png"},
-            {FrontPanelButton.P6, "P6.png"},
-            {FrontPanelButton.K1_2, "K1-2.png"},
-            {FrontPanelButton.K3_4, "K3-4.png"},
-            {FrontPanelButton.K5_6, "K5-6.png"},
-            {FrontPanelButton.K7_8, "K7-8.png"},
-            {FrontPanelButton.Display, null},
-            {FrontPanelButton.Bd1, "BD-1.png"},
-            {FrontPanelButton.U0, "U0.png"},
-            {FrontPanelButton.M1_2Front, "M12-front-1.png"},
-            {FrontPanelButton.Kss1_2, "KSS1-2.png"}
+            {FrontPanelButton.Unspecified, null},
+            {FrontPanelButton.EStop, "E1.png"},
+            {FrontPanelButton.EStopInd, "E2.png"},
+            {FrontPanelButton.PbBlue, "P5.png"},
+            {FrontPanelButton.PbRed, "P2.png"},
+            {FrontPanelButton.PbGreen, "P4.png"},
+            {FrontPanelButton.PbYellow, "P3.png"},
+            {FrontPanelButton.PbBlack, "P7.png"},
+            {FrontPanelButton.PbWhite, "P6.png"},
+            {FrontPanelButton.Ks12, "K1-2.png"},
+            {FrontPanelButton.Ks34, "K3-4.png"},
+            {FrontPanelButton.Ks56, "K5-6.png"},
+            {FrontPanelButton.Ks78, "K7-8.png"},
+            {FrontPanelButton.Position5Display, null},
+            {FrontPanelButton.Blinddeckel, "BD-1.png"},
+            {FrontPanelButton.LargeEStop, "LargeEStop.png"},
+            {FrontPanelButton.EStopBlock, "EStopBlock.png"},
+            {FrontPanelButton.M12Female, "M12-front-1.png"},
+            {FrontPanelButton.Switch, "KSS1-2.png"}
         };
 
         private const string ResourceBaseName = "pack://application:,,,/GarviZa;component/Modules/ProjectManager/Project/NodeParts/NodeFront/Pictures/";
@@ -60,7 +62,7 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeFront
         /// <summary>
         /// The display can only occupy position 5, so HasDisplay depends on BtnPos5 alone.
         /// </summary>
-        public bool HasDisplay => NodeFrontPanel.BtnPos5 == FrontPanelButton.Display;
+        public bool HasDisplay => NodeFrontPanel.BtnPos5 == FrontPanelButton.Position5Display;
 
         [CanBeNull] private Uri GetBtn(string png)
         {
@@ -79,8 +81,8 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeFront
         private Uri GetQConnector(string qPos, QConnector connector)
         {
             // The file name is the position name followed by the enum name, for example "Q1" and
-            // value X give "Q1X.png".
-            return connector == QConnector.None ? null : new Uri($"{ResourceBaseName}{qPos}{connector}.png");
+            // value B give "Q1B.png".
+            return connector == QConnector.Unspecified ? null : new Uri($"{ResourceBaseName}{qPos}{connector}.png");
         }
 
 

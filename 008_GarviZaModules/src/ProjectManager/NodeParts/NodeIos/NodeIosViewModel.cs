@@ -57,7 +57,7 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeIos
 
         private void InitializeTerminals(NodeHardwareType nodeType)
         {
-            // Terminals 1 to 14 alternate odd left and even right; only M12 hardware adds 15 on
+            // Terminals 1 to 14 alternate odd left and even right; only S16 hardware adds 15 on
             // the left and 16 on the right.
             for (int i = 1; i <= 14; i++)
             {
@@ -67,7 +67,7 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeIos
                     TerminalsLeft.Add(new IoTerminalViewModel(i));
             }
 
-            if (nodeType != NodeHardwareType.M12) return;
+            if (nodeType != NodeHardwareType.S16) return;
 
             TerminalsLeft.Add(new IoTerminalViewModel(15));
             TerminalsRight.Add(new IoTerminalViewModel(16));
