@@ -96,8 +96,9 @@ public abstract class OnlineModeRunner : IOnlineData, IRunner, IDisposable
 			throw;
 		} finally {
 			// Stop runs on every exit, normal, cancelled or failed, so the editing tools come back
-			// even when the background loop dies on its own.
-			Stop();
+			// even when the background loop dies on its own. The loop runs off the UI thread, and
+			// Stop restores the UI, so it is sent to the UI thread.
+			Execute.BeginOnUIThread(Stop);
 		}
 	}
 

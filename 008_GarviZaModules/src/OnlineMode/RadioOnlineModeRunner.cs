@@ -112,7 +112,7 @@ public class RadioOnlineModeRunner : OnlineModeRunner
         {
             // Dispose runs before Stop so the dongle is released however the loop ended.
             this._dongle.Dispose();
-            this.Stop();
+            Execute.BeginOnUIThread(this.Stop);
         }
     }
 

@@ -748,8 +748,8 @@ public sealed class ProjectManagerViewModel
 
     public bool CanHandleFiles(string[] files)
     {
-        // The match is on "smn" without the dot, while the drop handler filters on ".smn".
-        return files.Any(f => f.EndsWith("smn"));
+        // The same files HandleFileDrop takes: a project to open or node templates to import.
+        return files.Any(f => f.EndsWith(".simple") || f.EndsWith(".smn"));
     }
 
     public double Priority => 100;

@@ -17,11 +17,34 @@ namespace GarviZa.Modules.Communication.Commands
             }
 
             /// <summary>
-            /// Does nothing yet: the command finishes at once without touching the device or the
-            /// dialog manager.
+            /// Erases the logs on the memory module of the simplifier on USB, reached as
+            /// ReadLogsV06Command reaches it.
             /// </summary>
             public override async Task Run(Command command)
             {
+                var simplifier = await Serial.Devices.GetSimplifier2();
+                if (simplifier == null)
+                {
+                    await _dialogManager.ShowSimplifierNotConnectedError();
+                    return;
+                }
+
+                try
+                {
+                    await simplifier.EnterProgrammingMode();
+                    var memcard = await simplifier.GetMemcardIfInstalled();
+                    if (memcard == null)
+                    {
+                        await _dialogManager.ShowErrorMessage("Memory module not present in simplifier.");
+                        return;
+                    }
+
+                    await memcard.EraseLogs();
+                }
+                finally
+                {
+                    simplifier.Dispose();
+                }
             }
         }
     }

@@ -241,6 +241,7 @@ public class NoProjectOpenViewModel : PropertyChangedBase, IStartupTask
              Path = recent.Path,
              LastOpenedTicksUtc = recent.LastOpen?.ToUniversalTime().Ticks ?? 0,
              Name = recent.ProjectName,
+             Pinned = recent.IsPinned,
           });
        }
     }
