@@ -3,6 +3,7 @@ using Gemini.Framework.Commands;
 using JetBrains.Annotations;
 using NullGuard;
 using Caliburn.Micro;
+using GarviZa.Modules.ErrorList.Commands;
 using GarviZa.Modules.PdfPrinter.Commands;
 using GarviZa.Modules.ProjectManager.Commands;
 using System;
@@ -50,8 +51,7 @@ namespace GarviZa.Modules.ProjectManager.Documents.ProjectInfo
 
             ICommandService commandService = IoC.Get<ICommandService>();
             _generatePdfCommand = commandService.GetTargetableCommand<PrintPdfCommand>();
-            // Verify is wired to NotImplementedCommand.
-            _verifyCommand = commandService.GetTargetableCommand<NotImplementedCommand>();
+            _verifyCommand = commandService.GetTargetableCommand<VerifyProjectCommand>();
             // Resolved as targetable commands, so they run against the active target rather than
             // directly on this project.
             _compileProjectCommand = commandService.GetTargetableCommand<CompileProjectCommand>();
