@@ -161,7 +161,7 @@ namespace GarviZa.Modules.Communication.Commands
                 probe = await jab.Probe();
 
                 // raw logs
-                var rawLogs = await jab.TryReadRawMemoryCardLogs(maxLogs: 1024, progress: progressDialog.Progress, cancel: progressDialog.UserCancellationRequestedToken);
+                var rawLogs = await jab.TryReadRawMemoryCardLogs(numSectors: 1024, progress: progressDialog.Progress, ct: progressDialog.UserCancellationRequestedToken);
 
                 // The progress dialog is closed before the export and resume prompts so they are
                 // not hidden behind it.
