@@ -49,6 +49,9 @@ public abstract class OnlineModeRunner : IOnlineData, IRunner, IDisposable
 
 	protected OnlineModeRunner(IDialogManager dialogManager, ProjectViewModel project)
 	{
+		_logger = ELROLIA.Common.Framework.Logging.GetLogger<OnlineModeRunner>();
+		_guiUpdateTimer = new DispatcherTimer(DispatcherPriority.Render) { Interval = TimeSpan.FromMilliseconds(50) };
+		_stopCts = new CancellationTokenSource();
 		_dialogManager = dialogManager;
 		Project = project;
 		var compileResult = project.CompileResult ?? throw new InvalidOperationException("Tried to go online not compiled??");
@@ -93,8 +96,9 @@ public abstract class OnlineModeRunner : IOnlineData, IRunner, IDisposable
 			throw;
 		} finally {
 			// Stop runs on every exit, normal, cancelled or failed, so the editing tools come back
-			// even when the background loop dies on its own.
-			Stop();
+			// even when the background loop dies on its own. The loop runs off the UI thread, and
+			// Stop restores the UI, so it is sent to the UI thread.
+			Execute.BeginOnUIThread(Stop);
 		}
 	}
 

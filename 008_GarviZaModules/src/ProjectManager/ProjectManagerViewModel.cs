@@ -14,7 +14,6 @@ using Gemini.Framework.Dialogs;
 using Gemini.Framework.Documents;
 using Gemini.Framework.Tools;
 using Gemini.Modules.Shell;
-using Gemini.Modules.Toolbox;
 using Microsoft.Extensions.Logging;
 using Protos.GarviZa;
 using GarviZa.Data;
@@ -29,14 +28,11 @@ using GarviZa.Modules.ProjectManager.Commands;
 using GarviZa.Modules.ProjectManager.Dialogs;
 using GarviZa.Modules.ProjectManager.Dialogs.NodeSettingsDialog;
 using GarviZa.Modules.ProjectManager.Dialogs.ProjectSettingsDialog;
-using GarviZa.Modules.ToolboxView;
 using GarviZa.Properties;
 using elrolia.Util.Annotations;
 using ELROLIA.Common;
-using ELROLIA.Common.DataPackage;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
-using ELROLIA.Common.PopUpMessages.Project;
 using ELROLIA.Common.Util;
 using Util;
 
@@ -512,7 +508,7 @@ public sealed class ProjectManagerViewModel
                 var frontConfigs = finalProject.Nodes.Select(n => n.FrontPanelConfiguration);
                 foreach (var frontConfig in frontConfigs)
                 {
-                    frontConfig.BtnPos5 = FrontPanelButton.Cert;
+                    frontConfig.BtnPos5 = FrontPanelButton.LargeEStop;
                 }
             }
 
@@ -752,8 +748,8 @@ public sealed class ProjectManagerViewModel
 
     public bool CanHandleFiles(string[] files)
     {
-        // The match is on "smn" without the dot, while the drop handler filters on ".smn".
-        return files.Any(f => f.EndsWith("smn"));
+        // The same files HandleFileDrop takes: a project to open or node templates to import.
+        return files.Any(f => f.EndsWith(".simple") || f.EndsWith(".smn"));
     }
 
     public double Priority => 100;
@@ -821,7 +817,7 @@ public sealed class ProjectManagerViewModel
                         var backupProjectHash = project.GenerateSl3(latest).Doc?.UpdateSha1();
 
                         // A missing original hash never counts as a match.
-                        if (originalProjectHash.HasValue && Sha1.Equals(originalProjectHash, backupProjectHash))
+                        if (originalProjectHash != null && Sha1.Equals(originalProjectHash, backupProjectHash))
                         {
                             await SetProject(originalProject!);
                             ProjectViewModel!.ProjectFile = originalFile;

@@ -17,6 +17,8 @@ using ELROLIA.Common.Protos.MemmapRead;
 using ELROLIA.Common.Protos.PgDsg;
 using ELROLIA.Common.Util;
 using System.IO;
+using Protos.GarviZa;
+using SerialNumber = Util.SerialNumber;
 
 namespace GarviZa.Modules.Communication.Commands
 {
@@ -159,7 +161,7 @@ namespace GarviZa.Modules.Communication.Commands
                 probe = await jab.Probe();
 
                 // raw logs
-                var rawLogs = await jab.TryReadRawMemoryCardLogs(maxLogs: 1024, progress: progressDialog.Progress, cancel: progressDialog.UserCancellationRequestedToken);
+                var rawLogs = await jab.TryReadRawMemoryCardLogs(numSectors: 1024, progress: progressDialog.Progress, ct: progressDialog.UserCancellationRequestedToken);
 
                 // The progress dialog is closed before the export and resume prompts so they are
                 // not hidden behind it.
@@ -191,7 +193,7 @@ namespace GarviZa.Modules.Communication.Commands
                 {
                     // The reset is addressed to CPU 1.
                     jab.DstCpu = 1;
-                    await jab.Reset(CynotoResetType.SystemRelease);
+                    await jab.Reset(CynotoResetType.NormalMode);
                 }
 
 
