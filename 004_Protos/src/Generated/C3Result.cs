@@ -26,37 +26,48 @@ namespace ELROLIA.Common.Protos.C3 {
           string.Concat(
             "ChJDMy9jM19yZXN1bHQucHJvdG8SAmMzIkIKEEMzVG9wTGV2ZWxPdXRwdXQS",
             "EQoJbG9naWNfc2hhGAEgASgMEhsKBW5vZGVzGAIgAygLMgwuYzMuTm9kZUlu",
-            "Zm8iygEKCE5vZGVJbmZvEhAKCG5vZGVfaWR4GAEgASgFEiIKCXZhcmlhYmxl",
+            "Zm8izgEKCE5vZGVJbmZvEhAKCG5vZGVfaWR4GAEgASgFEiIKCXZhcmlhYmxl",
             "cxgCIAMoCzIPLmMzLlZhcmlhYmxlRGVmEisKEmlvX2Z1bmN0aW9uX2Jsb2Nr",
-            "cxgDIAMoCzIPLmMzLklPRnVuY0Jsb2NrEiUKDHN0YXR1c19mbGFncxgEIAMo",
-            "CzIPLmMzLlZhcmlhYmxlRGVmEhkKBGNwdTEYBSABKAsyCy5jMy5DUFVJbmZv",
-            "EhkKBGNwdTIYBiABKAsyCy5jMy5DUFVJbmZvIhoKDExpc3RPZlN0cmluZxIK",
-            "CgJycxgBIAMoCSIPCg1DcHVNZW1vcnlJbmZvIqQDCgtWYXJpYWJsZURlZhIM",
-            "CgRuYW1lGAEgASgJEioKCGRhdGFfdHlwGAIgASgOMhguYzMuVmFyaWFibGVE",
-            "ZWYuRGF0YVR5cGUSEAoIYml0X3NpemUYAyABKAUSIAoDY3B1GAQgASgOMhMu",
-            "YzMuVmFyaWFibGVEZWYuQ1BVEhAKCG5vZGVfaWR4GAUgASgFEigKB3N0b3Jh",
-            "Z2UYBiABKA4yFy5jMy5WYXJpYWJsZURlZi5TVE9SQUdFEg8KB2JpdF9pZHgY",
-            "ByABKAUiJwoDQ1BVEgwKCENQVV9OT05FEAASCAoEQ1BVMRABEggKBENQVTIQ",
-            "AiJVCghEYXRhVHlwZRILCgdOT19UWVBFEAASCAoEQk9PTBABEgYKAlU4EAIS",
-            "BgoCSTgQAxIHCgNVMTYQBBIHCgNJMTYQBRIHCgNVMzIQBhIHCgNJMzIQByJa",
-            "CgdTVE9SQUdFEhAKDFNUT1JBR0VfTk9ORRAAEgwKCE1FTV9NQVAxEAESCwoH",
-            "Q1BVMVRPMhACEgsKB0NQVTJUTzEQAxILCgdHTEJfTUVNEAQSCAoERU1VTBAF",
-            "Ig0KC0MzUmVzZXJ2ZWQ1IoQBCgdDUFVJbmZvEhYKDnppcF9sb2dpY19uYW1l",
-            "GAEgASgJEg4KBnNoYTI1NhgCIAEoDBISCgpoZWFkZXJfY3JjGAMgASgMEhUK",
-            "DWxvZ2ljX3ByZ19jcmMYBCABKAwSJgoLbWVtb3J5X2luZm8YBSABKAsyES5j",
-            "My5DcHVNZW1vcnlJbmZvIuICCgtJT0Z1bmNCbG9jaxIMCgRuYW1lGAEgASgJ",
-            "EgsKA3R5cBgCIAEoCRIPCgdpc19zYWZlGAMgASgIEhMKC2dyYXBoX2xldmVs",
-            "GAQgASgFEh0KFWRlcHJlY2F0ZWRfaW5wdXRfdmFycxgFIAMoCRITCgtvdXRw",
-            "dXRfdmFycxgGIAMoCRIzCgphdHRyaWJ1dGVzGAcgAygLMh8uYzMuSU9GdW5j",
-            "QmxvY2suQXR0cmlidXRlc0VudHJ5EjIKCmlucHV0X3ZhcnMYCCADKAsyHi5j",
-            "My5JT0Z1bmNCbG9jay5JbnB1dFZhcnNFbnRyeRoxCg9BdHRyaWJ1dGVzRW50",
-            "cnkSCwoDa2V5GAEgASgJEg0KBXZhbHVlGAIgASgJOgI4ARpCCg5JbnB1dFZh",
-            "cnNFbnRyeRILCgNrZXkYASABKAkSHwoFdmFsdWUYAiABKAsyEC5jMy5MaXN0",
-            "T2ZTdHJpbmc6AjgBKqcBCghMb2dMZXZlbBIZChVMT0dfTEVWRUxfVU5TUEVD",
-            "SUZJRUQQABITCg9MT0dfTEVWRUxfVFJBQ0UQARITCg9MT0dfTEVWRUxfREVC",
-            "VUcQAhISCg5MT0dfTEVWRUxfSU5GTxADEhUKEUxPR19MRVZFTF9XQVJOSU5H",
-            "EAQSEwoPTE9HX0xFVkVMX0VSUk9SEAUSFgoSTE9HX0xFVkVMX0NSSVRJQ0FM",
-            "EAZCG6oCGEVMUk9MSUEuQ29tbW9uLlByb3Rvcy5DM2IGcHJvdG8z"));
+            "cxgDIAMoCzIPLmMzLklPRnVuY0Jsb2NrEikKDHN0YXR1c19mbGFncxgEIAMo",
+            "CzITLmMzLkxvZ2ljU3RhdHVzRmxhZxIZCgRjcHUxGAUgASgLMgsuYzMuQ1BV",
+            "SW5mbxIZCgRjcHUyGAYgASgLMgsuYzMuQ1BVSW5mbyIaCgxMaXN0T2ZTdHJp",
+            "bmcSCgoCcnMYASADKAkiDwoNQ3B1TWVtb3J5SW5mbyKZBgoLVmFyaWFibGVE",
+            "ZWYSDAoEbmFtZRgBIAEoCRIqCghkYXRhX3R5cBgCIAEoDjIYLmMzLlZhcmlh",
+            "YmxlRGVmLkRhdGFUeXBlEhAKCGJpdF9zaXplGAMgASgFEiAKA2NwdRgEIAEo",
+            "DjITLmMzLlZhcmlhYmxlRGVmLkNQVRIQCghub2RlX2lkeBgFIAEoBRIoCgdz",
+            "dG9yYWdlGAYgASgOMhcuYzMuVmFyaWFibGVEZWYuU1RPUkFHRRIPCgdiaXRf",
+            "aWR4GAcgASgFIicKA0NQVRIMCghDUFVfTk9ORRAAEggKBENQVTEQARIICgRD",
+            "UFUyEAIiVQoIRGF0YVR5cGUSCwoHTk9fVFlQRRAAEggKBEJPT0wQARIGCgJV",
+            "OBACEgYKAkk4EAMSBwoDVTE2EAQSBwoDSTE2EAUSBwoDVTMyEAYSBwoDSTMy",
+            "EAcizgMKB1NUT1JBR0USEAoMU1RPUkFHRV9OT05FEAASDAoITUVNX01BUDEQ",
+            "ARILCgdDUFUxVE8yEAISCwoHQ1BVMlRPMRADEgsKB0dMQl9NRU0QBBIICgRF",
+            "TVVMEAUSCQoFSU5QVVQQBhIOCgpJTlBVVF9SRUFEEAcSDAoIUkFESU9fUlgQ",
+            "CBIUChBOT05TQUZFX1JBRElPX1JYEAkSEQoNU0lNUExFX0NBTl9SWBAKEhkK",
+            "FU5PTlNBRkVfU0lNUExFX0NBTl9SWBALEgoKBkdCQ19SWBAMEhIKDk5PTlNB",
+            "RkVfR0JDX1JYEA0SFwoTQ0FMSUJSQVRJT05fTUVNX0RFVhAOEgYKAk1ZEA8S",
+            "CgoGR0xPQkFMEBASEwoPR0xPQkFMX1VOU0FGRTY0EBESEwoPU0lNUExFX0NB",
+            "Tl9TQUZFEBISFQoRU0lNUExFX0NBTl9VTlNBRkUQExIPCgtCQ19DQU5fU0FG",
+            "RRAUEhEKDUJDX0NBTl9VTlNBRkUQFRIJCgVGTE9BVBAWEgoKBkZMT0FUMhAX",
+            "EgkKBVJFU0VUEBgSDAoIU0VUX01BU0sQGRIPCgtTVEFUVVNfRkxBRxAaEhIK",
+            "DlNUQUNLX1ZBUklBQkxFEBsiDQoLQzNSZXNlcnZlZDUihAEKB0NQVUluZm8S",
+            "FgoOemlwX2xvZ2ljX25hbWUYASABKAkSDgoGc2hhMjU2GAIgASgMEhIKCmhl",
+            "YWRlcl9jcmMYAyABKAwSFQoNbG9naWNfcHJnX2NyYxgEIAEoDBImCgttZW1v",
+            "cnlfaW5mbxgFIAEoCzIRLmMzLkNwdU1lbW9yeUluZm8i4gIKC0lPRnVuY0Js",
+            "b2NrEgwKBG5hbWUYASABKAkSCwoDdHlwGAIgASgJEg8KB2lzX3NhZmUYAyAB",
+            "KAgSEwoLZ3JhcGhfbGV2ZWwYBCABKAUSHQoVZGVwcmVjYXRlZF9pbnB1dF92",
+            "YXJzGAUgAygJEhMKC291dHB1dF92YXJzGAYgAygJEjMKCmF0dHJpYnV0ZXMY",
+            "ByADKAsyHy5jMy5JT0Z1bmNCbG9jay5BdHRyaWJ1dGVzRW50cnkSMgoKaW5w",
+            "dXRfdmFycxgIIAMoCzIeLmMzLklPRnVuY0Jsb2NrLklucHV0VmFyc0VudHJ5",
+            "GjEKD0F0dHJpYnV0ZXNFbnRyeRILCgNrZXkYASABKAkSDQoFdmFsdWUYAiAB",
+            "KAk6AjgBGkIKDklucHV0VmFyc0VudHJ5EgsKA2tleRgBIAEoCRIfCgV2YWx1",
+            "ZRgCIAEoCzIQLmMzLkxpc3RPZlN0cmluZzoCOAEiegoPTG9naWNTdGF0dXNG",
+            "bGFnEhIKCmJsb2NrX25hbWUYASABKAkSDAoEbmFtZRgCIAEoCRIPCgdmbGFn",
+            "X25yGAMgASgFEhMKC2Rlc2NyaXB0aW9uGAQgASgJEh8KCWxvZ19sZXZlbBgF",
+            "IAEoDjIMLmMzLkxvZ0xldmVsKqcBCghMb2dMZXZlbBIZChVMT0dfTEVWRUxf",
+            "VU5TUEVDSUZJRUQQABITCg9MT0dfTEVWRUxfVFJBQ0UQARITCg9MT0dfTEVW",
+            "RUxfREVCVUcQAhISCg5MT0dfTEVWRUxfSU5GTxADEhUKEUxPR19MRVZFTF9X",
+            "QVJOSU5HEAQSEwoPTE9HX0xFVkVMX0VSUk9SEAUSFgoSTE9HX0xFVkVMX0NS",
+            "SVRJQ0FMEAZCG6oCGEVMUk9MSUEuQ29tbW9uLlByb3Rvcy5DM2IGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::ELROLIA.Common.Protos.C3.LogLevel), }, null, new pbr::GeneratedClrTypeInfo[] {
@@ -67,7 +78,8 @@ namespace ELROLIA.Common.Protos.C3 {
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.VariableDef), global::ELROLIA.Common.Protos.C3.VariableDef.Parser, new[]{ "Name", "DataTyp", "BitSize", "Cpu", "NodeIdx", "Storage", "BitIdx" }, null, new[]{ typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.CPU), typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.DataType), typeof(global::ELROLIA.Common.Protos.C3.VariableDef.Types.STORAGE) }, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.C3Reserved5), global::ELROLIA.Common.Protos.C3.C3Reserved5.Parser, null, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.CPUInfo), global::ELROLIA.Common.Protos.C3.CPUInfo.Parser, new[]{ "ZipLogicName", "Sha256", "HeaderCrc", "LogicPrgCrc", "MemoryInfo" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.IOFuncBlock), global::ELROLIA.Common.Protos.C3.IOFuncBlock.Parser, new[]{ "Name", "Typ", "IsSafe", "GraphLevel", "DeprecatedInputVars", "OutputVars", "Attributes", "InputVars" }, null, null, null, new pbr::GeneratedClrTypeInfo[] { null, null, })
+            new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.IOFuncBlock), global::ELROLIA.Common.Protos.C3.IOFuncBlock.Parser, new[]{ "Name", "Typ", "IsSafe", "GraphLevel", "DeprecatedInputVars", "OutputVars", "Attributes", "InputVars" }, null, null, null, new pbr::GeneratedClrTypeInfo[] { null, null, }),
+            new pbr::GeneratedClrTypeInfo(typeof(global::ELROLIA.Common.Protos.C3.LogicStatusFlag), global::ELROLIA.Common.Protos.C3.LogicStatusFlag.Parser, new[]{ "BlockName", "Name", "FlagNr", "Description", "LogLevel" }, null, null, null, null)
           }));
     }
     #endregion
@@ -394,12 +406,12 @@ namespace ELROLIA.Common.Protos.C3 {
 
     /// <summary>Field number for the "status_flags" field.</summary>
     public const int StatusFlagsFieldNumber = 4;
-    private static readonly pb::FieldCodec<global::ELROLIA.Common.Protos.C3.VariableDef> _repeated_statusFlags_codec
-        = pb::FieldCodec.ForMessage(34, global::ELROLIA.Common.Protos.C3.VariableDef.Parser);
-    private readonly pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.VariableDef> statusFlags_ = new pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.VariableDef>();
+    private static readonly pb::FieldCodec<global::ELROLIA.Common.Protos.C3.LogicStatusFlag> _repeated_statusFlags_codec
+        = pb::FieldCodec.ForMessage(34, global::ELROLIA.Common.Protos.C3.LogicStatusFlag.Parser);
+    private readonly pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.LogicStatusFlag> statusFlags_ = new pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.LogicStatusFlag>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.VariableDef> StatusFlags {
+    public pbc::RepeatedField<global::ELROLIA.Common.Protos.C3.LogicStatusFlag> StatusFlags {
       get { return statusFlags_; }
     }
 
@@ -1491,6 +1503,31 @@ namespace ELROLIA.Common.Protos.C3 {
         [pbr::OriginalName("CPU2TO1")] Cpu2To1 = 3,
         [pbr::OriginalName("GLB_MEM")] GlbMem = 4,
         [pbr::OriginalName("EMUL")] Emul = 5,
+        /// <summary>
+        /// the storages the online and simulation runners (008) read
+        /// </summary>
+        [pbr::OriginalName("INPUT")] Input = 6,
+        [pbr::OriginalName("INPUT_READ")] InputRead = 7,
+        [pbr::OriginalName("RADIO_RX")] RadioRx = 8,
+        [pbr::OriginalName("NONSAFE_RADIO_RX")] NonsafeRadioRx = 9,
+        [pbr::OriginalName("SIMPLE_CAN_RX")] SimpleCanRx = 10,
+        [pbr::OriginalName("NONSAFE_SIMPLE_CAN_RX")] NonsafeSimpleCanRx = 11,
+        [pbr::OriginalName("GBC_RX")] GbcRx = 12,
+        [pbr::OriginalName("NONSAFE_GBC_RX")] NonsafeGbcRx = 13,
+        [pbr::OriginalName("CALIBRATION_MEM_DEV")] CalibrationMemDev = 14,
+        [pbr::OriginalName("MY")] My = 15,
+        [pbr::OriginalName("GLOBAL")] Global = 16,
+        [pbr::OriginalName("GLOBAL_UNSAFE64")] GlobalUnsafe64 = 17,
+        [pbr::OriginalName("SIMPLE_CAN_SAFE")] SimpleCanSafe = 18,
+        [pbr::OriginalName("SIMPLE_CAN_UNSAFE")] SimpleCanUnsafe = 19,
+        [pbr::OriginalName("BC_CAN_SAFE")] BcCanSafe = 20,
+        [pbr::OriginalName("BC_CAN_UNSAFE")] BcCanUnsafe = 21,
+        [pbr::OriginalName("FLOAT")] Float = 22,
+        [pbr::OriginalName("FLOAT2")] Float2 = 23,
+        [pbr::OriginalName("RESET")] Reset = 24,
+        [pbr::OriginalName("SET_MASK")] SetMask = 25,
+        [pbr::OriginalName("STATUS_FLAG")] StatusFlag = 26,
+        [pbr::OriginalName("STACK_VARIABLE")] StackVariable = 27,
       }
 
     }
@@ -1655,6 +1692,355 @@ namespace ELROLIA.Common.Protos.C3 {
           default:
             _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
             break;
+        }
+      }
+    }
+    #endif
+
+  }
+
+  /// <summary>
+  /// [8] a status flag of a logic block (008 OnlineNode, LogicBlockViewModel, RadioOnlineModeRunner)
+  /// </summary>
+  [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
+  public sealed partial class LogicStatusFlag : pb::IMessage<LogicStatusFlag>
+  #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      , pb::IBufferMessage
+  #endif
+  {
+    private static readonly pb::MessageParser<LogicStatusFlag> _parser = new pb::MessageParser<LogicStatusFlag>(() => new LogicStatusFlag());
+    private pb::UnknownFieldSet _unknownFields;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pb::MessageParser<LogicStatusFlag> Parser { get { return _parser; } }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public static pbr::MessageDescriptor Descriptor {
+      get { return global::ELROLIA.Common.Protos.C3.C3ResultReflection.Descriptor.MessageTypes[8]; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    pbr::MessageDescriptor pb::IMessage.Descriptor {
+      get { return Descriptor; }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public LogicStatusFlag() {
+      OnConstruction();
+    }
+
+    partial void OnConstruction();
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public LogicStatusFlag(LogicStatusFlag other) : this() {
+      blockName_ = other.blockName_;
+      name_ = other.name_;
+      flagNr_ = other.flagNr_;
+      description_ = other.description_;
+      logLevel_ = other.logLevel_;
+      _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public LogicStatusFlag Clone() {
+      return new LogicStatusFlag(this);
+    }
+
+    /// <summary>Field number for the "block_name" field.</summary>
+    public const int BlockNameFieldNumber = 1;
+    private string blockName_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string BlockName {
+      get { return blockName_; }
+      set {
+        blockName_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "name" field.</summary>
+    public const int NameFieldNumber = 2;
+    private string name_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string Name {
+      get { return name_; }
+      set {
+        name_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "flag_nr" field.</summary>
+    public const int FlagNrFieldNumber = 3;
+    private int flagNr_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int FlagNr {
+      get { return flagNr_; }
+      set {
+        flagNr_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "description" field.</summary>
+    public const int DescriptionFieldNumber = 4;
+    private string description_ = "";
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public string Description {
+      get { return description_; }
+      set {
+        description_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
+      }
+    }
+
+    /// <summary>Field number for the "log_level" field.</summary>
+    public const int LogLevelFieldNumber = 5;
+    private global::ELROLIA.Common.Protos.C3.LogLevel logLevel_ = global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public global::ELROLIA.Common.Protos.C3.LogLevel LogLevel {
+      get { return logLevel_; }
+      set {
+        logLevel_ = value;
+      }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override bool Equals(object other) {
+      return Equals(other as LogicStatusFlag);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool Equals(LogicStatusFlag other) {
+      if (ReferenceEquals(other, null)) {
+        return false;
+      }
+      if (ReferenceEquals(other, this)) {
+        return true;
+      }
+      if (BlockName != other.BlockName) return false;
+      if (Name != other.Name) return false;
+      if (FlagNr != other.FlagNr) return false;
+      if (Description != other.Description) return false;
+      if (LogLevel != other.LogLevel) return false;
+      return Equals(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override int GetHashCode() {
+      int hash = 1;
+      if (BlockName.Length != 0) hash ^= BlockName.GetHashCode();
+      if (Name.Length != 0) hash ^= Name.GetHashCode();
+      if (FlagNr != 0) hash ^= FlagNr.GetHashCode();
+      if (Description.Length != 0) hash ^= Description.GetHashCode();
+      if (LogLevel != global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified) hash ^= LogLevel.GetHashCode();
+      if (_unknownFields != null) {
+        hash ^= _unknownFields.GetHashCode();
+      }
+      return hash;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public override string ToString() {
+      return pb::JsonFormatter.ToDiagnosticString(this);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void WriteTo(pb::CodedOutputStream output) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      output.WriteRawMessage(this);
+    #else
+      if (BlockName.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(BlockName);
+      }
+      if (Name.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Name);
+      }
+      if (FlagNr != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(FlagNr);
+      }
+      if (Description.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(Description);
+      }
+      if (LogLevel != global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified) {
+        output.WriteRawTag(40);
+        output.WriteEnum((int) LogLevel);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(output);
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalWriteTo(ref pb::WriteContext output) {
+      if (BlockName.Length != 0) {
+        output.WriteRawTag(10);
+        output.WriteString(BlockName);
+      }
+      if (Name.Length != 0) {
+        output.WriteRawTag(18);
+        output.WriteString(Name);
+      }
+      if (FlagNr != 0) {
+        output.WriteRawTag(24);
+        output.WriteInt32(FlagNr);
+      }
+      if (Description.Length != 0) {
+        output.WriteRawTag(34);
+        output.WriteString(Description);
+      }
+      if (LogLevel != global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified) {
+        output.WriteRawTag(40);
+        output.WriteEnum((int) LogLevel);
+      }
+      if (_unknownFields != null) {
+        _unknownFields.WriteTo(ref output);
+      }
+    }
+    #endif
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int CalculateSize() {
+      int size = 0;
+      if (BlockName.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(BlockName);
+      }
+      if (Name.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Name);
+      }
+      if (FlagNr != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(FlagNr);
+      }
+      if (Description.Length != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeStringSize(Description);
+      }
+      if (LogLevel != global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified) {
+        size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) LogLevel);
+      }
+      if (_unknownFields != null) {
+        size += _unknownFields.CalculateSize();
+      }
+      return size;
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(LogicStatusFlag other) {
+      if (other == null) {
+        return;
+      }
+      if (other.BlockName.Length != 0) {
+        BlockName = other.BlockName;
+      }
+      if (other.Name.Length != 0) {
+        Name = other.Name;
+      }
+      if (other.FlagNr != 0) {
+        FlagNr = other.FlagNr;
+      }
+      if (other.Description.Length != 0) {
+        Description = other.Description;
+      }
+      if (other.LogLevel != global::ELROLIA.Common.Protos.C3.LogLevel.Unspecified) {
+        LogLevel = other.LogLevel;
+      }
+      _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public void MergeFrom(pb::CodedInputStream input) {
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+      input.ReadRawMessage(this);
+    #else
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, input);
+            break;
+          case 10: {
+            BlockName = input.ReadString();
+            break;
+          }
+          case 18: {
+            Name = input.ReadString();
+            break;
+          }
+          case 24: {
+            FlagNr = input.ReadInt32();
+            break;
+          }
+          case 34: {
+            Description = input.ReadString();
+            break;
+          }
+          case 40: {
+            LogLevel = (global::ELROLIA.Common.Protos.C3.LogLevel) input.ReadEnum();
+            break;
+          }
+        }
+      }
+    #endif
+    }
+
+    #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    void pb::IBufferMessage.InternalMergeFrom(ref pb::ParseContext input) {
+      uint tag;
+      while ((tag = input.ReadTag()) != 0) {
+      if ((tag & 7) == 4) {
+        // Abort on any end group tag.
+        return;
+      }
+      switch(tag) {
+          default:
+            _unknownFields = pb::UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
+            break;
+          case 10: {
+            BlockName = input.ReadString();
+            break;
+          }
+          case 18: {
+            Name = input.ReadString();
+            break;
+          }
+          case 24: {
+            FlagNr = input.ReadInt32();
+            break;
+          }
+          case 34: {
+            Description = input.ReadString();
+            break;
+          }
+          case 40: {
+            LogLevel = (global::ELROLIA.Common.Protos.C3.LogLevel) input.ReadEnum();
+            break;
+          }
         }
       }
     }
