@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Threading.Tasks;
+using Gemini;
 using Gemini.Framework.Dialogs;
 using Gemini.Modules.MainWindow;
 using Protos.GarviZa;
@@ -53,11 +54,11 @@ namespace GarviZa.Modules.AppState
 
                     switch (checkActivation.Result)
                     {
-                        case CheckActivationResult.ResultCodeOk:
+                        case CheckActivationResult.Activated:
                             _appState.State.ActivationInfo.UtcLastServerCheck = DateTime.UtcNow.Ticks;
                             break;
 
-                        case CheckActivationResult.ResultCodeLastCheckTooOld:
+                        case CheckActivationResult.ErrorCodeTooOld:
                             await this.UserEnterInfoAndActivateApp();
                             break;
 

@@ -3,6 +3,7 @@ using System.Text.Json;
 using Newtonsoft.Json.Linq;
 using ELROLIA.Common;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace GarviZa.Modules.AutomaticUpdate
 {
@@ -27,8 +28,8 @@ namespace GarviZa.Modules.AutomaticUpdate
 
 		public CheckForUpdatesResult(SemanticVersion currentVersion, JsonDocument json)
 		{
-			NullGuard.NotNull(currentVersion);
-			NullGuard.NotNull(json);
+			ArgumentNullException.ThrowIfNull(currentVersion);
+			ArgumentNullException.ThrowIfNull(json);
 
 			this.releasesToApply = [];
 			var root = json.RootElement;

@@ -1,5 +1,6 @@
 using System.Text.Json;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace GarviZa.Modules.AutomaticUpdate
 {

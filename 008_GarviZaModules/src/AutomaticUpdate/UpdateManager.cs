@@ -37,9 +37,9 @@ namespace GarviZa.Modules.AutomaticUpdate
 
 		public UpdateManager(IDialogManager dialogManager, IAppState appState, IAppInfo appInfo)
 		{
-			NullGuard.NotNull(dialogManager);
-			NullGuard.NotNull(appState);
-			NullGuard.NotNull(appInfo);
+			ArgumentNullException.ThrowIfNull(dialogManager);
+			ArgumentNullException.ThrowIfNull(appState);
+			ArgumentNullException.ThrowIfNull(appInfo);
 			_logger = Logging.GetLogger<UpdateManager>();
 			_dialogManager = dialogManager;
 			_appState = appState;
@@ -61,8 +61,8 @@ namespace GarviZa.Modules.AutomaticUpdate
 		/// <inheritdoc />
 		public async Task OnStartup(string[] args, IProgress<string> progress)
 		{
-			NullGuard.NotNull(args);
-			NullGuard.NotNull(progress);
+			ArgumentNullException.ThrowIfNull(args);
+			ArgumentNullException.ThrowIfNull(progress);
 
 			_logger.LogInformation("Releases URL: {path}", ReleaseUrl);
 
@@ -74,14 +74,14 @@ namespace GarviZa.Modules.AutomaticUpdate
 
 			switch (_appInfo.ReleaseChannel)
 			{
-				case ReleaseChannel.Local:
-				case ReleaseChannel.PublicStandalone:
+				case ReleaseChannel.Debug:
+				case ReleaseChannel.None:
 					_logger.LogInformation("Standalone app, no updates.");
 					return;
 
-				case ReleaseChannel.CorpLocal:
-				case ReleaseChannel.CorpAlpha:
-				case ReleaseChannel.CorpRelease:
+				case ReleaseChannel.Testing:
+				case ReleaseChannel.PreRelease:
+				case ReleaseChannel.Live:
 					break;
 
 			}

@@ -12,10 +12,7 @@ using Google.Protobuf;
 using Microsoft.Extensions.Logging;
 using Protos.GarviZa;
 using Protos.GarviZaWebApi;
-using GarviZa.Infrastructure.Clients;
-using GarviZa.Infrastructure.Network;
 using GarviZa.Modules.AppState;
-using GarviZa.Modules.Diagnostic.Events;
 using ELROLIA.Common.Framework;
 
 namespace GarviZa.Modules.Diagnostic;

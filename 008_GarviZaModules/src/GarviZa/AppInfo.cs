@@ -2,6 +2,7 @@ using Microsoft.Extensions.Logging;
 using GarviZa.Data;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 using System.Runtime.InteropServices;
 
 namespace GarviZa
@@ -12,7 +13,7 @@ namespace GarviZa
   /// <remarks>
   /// "Dependent" as in dependent upon Squirrel's update logic.
   /// </remarks> 
-  public class AppInfo : IAppInfo
+  public class AppInfo : IAppInfo, Gemini.IApp
   {
     private readonly SemanticVersion _version;
     private readonly String _appDir;
@@ -43,7 +44,24 @@ namespace GarviZa
     public Boolean IsDeployed => File.Exists(SquirrelUpdateExe);
 
 
-    public Boolean IsAdvancedSettingsEnabled => IsDebug || ReleaseChannel == ReleaseChannel.testing || Version.IsDropRelease;
+    public Boolean IsAdvancedSettingsEnabled => IsDebug || ReleaseChannel == ReleaseChannel.Testing || Version.IsDropRelease;
+
+    public event EventHandler? InDebugModeChanged;
+
+    /// <summary>
+    /// Set by the hidden Debug menu's key sequence (EnterDebugModeCommand) and never cleared.
+    /// </summary>
+    public Boolean InDebugMode { get; private set; }
+
+    public String AppInformationalVersion => Version.ToString();
+
+    public SemanticVersion AppVersion => Version;
+
+    public void EnterDebugMode()
+    {
+      InDebugMode = true;
+      InDebugModeChanged?.Invoke(this, EventArgs.Empty);
+    }
 
 
     public Boolean IsDebug
@@ -101,11 +119,11 @@ namespace GarviZa
 
       ReleaseChannel = ReleaseChannelName switch
       {
-        "testing" => ReleaseChannel.testing,
-        "rc" => ReleaseChannel.rc,
-        "production" => ReleaseChannel.production,
-        null => ReleaseChannel.local,
-        _ => ReleaseChannel.unknownChannel,
+        "testing" => ReleaseChannel.Testing,
+        "rc" => ReleaseChannel.PreRelease,
+        "production" => ReleaseChannel.Live,
+        null => ReleaseChannel.Debug,
+        _ => ReleaseChannel.None,
       };
 
       logger.LogInformation("On release channel: {channel}", ReleaseChannel);

@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using Gemini;
 using Gemini.Framework;
 using Gemini.Framework.Async;
-using Gemini.Framework.Configuration;
 using Gemini.Framework.Inspector;
 using Gemini.Framework.Util;
 using Gemini.Modules.Shell;
@@ -22,13 +21,17 @@ using GarviZa.Modules.Diagnostic;
 using GarviZa.Modules.ErrorList;
 using GarviZa.Modules.InspectorTool;
 using GarviZa.Modules.LogicEditor;
-using GarviZa.Modules.LogicEditor.Diagnostic;
 using GarviZa.Modules.LogicEditor.Navigation;
 using GarviZa.Modules.MainWindow;
+using GarviZa.Modules.OnlineMode;
 using GarviZa.Modules.ProjectManager;
 using GarviZa.Modules.SettingsEditor;
 using GarviZa.Modules.StatusBar;
 using GarviZa.Modules.Startup;
+using GarviZa.Modules.Tests;
+using GarviZa.Modules.Help.About;
+using GarviZa.Modules.SsplogVisualizer;
+using GarviZa.Services;
 using GarviZa.Modules.Toolbox;
 using GarviZa.Modules.UserInfoForm;
 using ELROLIA.Common.Firmware;
@@ -37,7 +40,8 @@ using ELROLIA.Common.IO;
 using Util.Serialization;
 using Util.Serialization.Mapping;
 using static GraphEditor.Controls.GraphControl;
-using static Util.Helpers;
+using static Util.TaskExtensions;
+using IExceptionHandler = Util.IExceptionHandler;
 using static Util.Paths;
 
 namespace GarviZa;
@@ -81,10 +85,13 @@ public class Bootstrapper : ApplicationBootstrapper
 
     private void RegisterServices(Container container)
     {
+        // GarviZa's main window and file drop handlers replace the ones Gemini registered.
+        container.Options.AllowOverridingRegistrations = true;
         container.Register<IMainWindow, MainWindowViewModel>(Lifestyle.Singleton);
         container.Collection.Register<IFileDropHandler>(SelectAssemblies());
         container.RegisterInstance(SMCommandLineArgs.Instance);
         container.Register<IAppInfo, AppInfo>(Lifestyle.Singleton);
+        container.Register<IApp, AppInfo>(Lifestyle.Singleton);
         container.Register(typeof(ILogger<>), typeof(Logger<>), Lifestyle.Singleton);
         container.RegisterInstance(Logging.LoggerFactory);
 
@@ -97,15 +104,20 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IDiagnosticsManager, DiagnosticsManager>(Lifestyle.Singleton);
 
         container.Register<IBlockViewModelFactory, BlockViewModelFactory>(Lifestyle.Singleton);
+        container.Register<Serial.Data.IDefsManager, DefsManager>(Lifestyle.Singleton);
+        container.Register<ISmapiService, SmapiServiceAccessLayer>(Lifestyle.Singleton);
+        container.Register<IAppTester, AppTester>(Lifestyle.Singleton);
+        container.Collection.Register<IAppTest>(SelectAssemblies());
+        container.Register<AboutDialog>(Lifestyle.Transient);
+        container.Register<SsplogVisualizerViewModel>(Lifestyle.Singleton);
 
-        // These use the default lifestyle, which in SimpleInjector is transient unless the
-        // container is configured otherwise.
+        // These use the default lifestyle, which the Gemini bootstrapper sets to singleton.
         container.Register<ISettingsManager, SettingsManager>();
         container.Register<IUpdateManager, UpdateManager>();
         container.Register<IStartupManager, StartupManager>();
         container.Register<IAppState, AppState>();
         container.Register<IUserInfoForm, UserInfoFormViewModel>(Lifestyle.Singleton);
-        container.Register<IOnlineModeHelper, OnlineModeHelper>(Lifestyle.Transient);
+        container.Register<IOnlineModeHelper, GarviZa.Modules.OnlineMode.OnlineModeHelper>(Lifestyle.Transient);
         container.Register<INavigationManager, NavigationManager>(Lifestyle.Singleton);
 
         // Device object management
@@ -114,7 +126,6 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IDeviceFactory, DeviceFactory>();
         container.RegisterInstance(new DeviceFactoryOptions());
 
-        container.Register<IS3SdkHelper, S3SdkHelper>();
 
         #region Register Project required services (serializers etc.)
 

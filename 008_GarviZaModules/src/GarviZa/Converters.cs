@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 using ELROLIA.Common;
 using ELROLIA.Common.Protos.C3;
-using ELROLIA.Common.User;
+using ELROLIA.Common.Framework;
 
 namespace GarviZa
 {
@@ -22,12 +22,12 @@ namespace GarviZa
       {
         var loglevel = (LogLevel)value;
 
-        // Debug and Verbose share the same colour. Error, Fatal and any level not listed fall
+        // Debug and Trace share the same colour. Error, Critical and any level not listed fall
         // through to red.
         return loglevel is LogLevel.Debug ? Brushes.Lime :
-               loglevel is LogLevel.Verbose ? Brushes.Lime :
+               loglevel is LogLevel.Trace ? Brushes.Lime :
                loglevel is LogLevel.Info ? Brushes.White :
-               loglevel is LogLevel.Warn ? Brushes.Orange :
+               loglevel is LogLevel.Warning ? Brushes.Orange :
                Brushes.Red;
       }
       else
@@ -67,12 +67,12 @@ namespace GarviZa
         var loglevel = (LogLevel)value;
 
         // A level not listed here falls back to its enum name as the text.
-        return loglevel is LogLevel.Debug ?   TextIcons.Info :
-               loglevel is LogLevel.Verbose ? TextIcons.Info :
-               loglevel is LogLevel.Info ?    TextIcons.Info :
-               loglevel is LogLevel.Warn ?    TextIcons.Warning :
-               loglevel is LogLevel.Error ?   TextIcons.Error :
-               loglevel is LogLevel.Fatal ?   TextIcons.Error :
+        return loglevel is LogLevel.Debug ?   Icons.Info :
+               loglevel is LogLevel.Trace ? Icons.Info :
+               loglevel is LogLevel.Info ?    Icons.Info :
+               loglevel is LogLevel.Warning ?    Icons.Warning :
+               loglevel is LogLevel.Error ?   Icons.Error :
+               loglevel is LogLevel.Critical ?   Icons.Error :
                                               loglevel.ToString();
       }
       else

@@ -1,5 +1,5 @@
 using Gemini.Framework.Dialogs;
-using Gemini.Framework.Util;
+using Util;
 
 namespace GarviZa;
 

@@ -4,7 +4,7 @@ using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.Util;
 using System;
-using System.Basics;
+using SemanticVersion = Util.SemanticVersion;
 using System.IO;
 
 namespace GarviZa;
@@ -58,8 +58,8 @@ public class GarviZaBinCollectionFilter : IBinCollectionFilter
 
         if (bc.SemanticVersion == null)
         {
-            // Unversioned collections appear only outside the Release and Beta channels.
-            return _appInfo.ReleaseChannel is not (ReleaseChannel.Release or ReleaseChannel.Beta);
+            // Unversioned collections appear only outside the Live and PreRelease channels.
+            return _appInfo.ReleaseChannel is not (ReleaseChannel.Live or ReleaseChannel.PreRelease);
         }
 
         if (!IsCompatible(bc.SemanticVersion))
@@ -69,7 +69,7 @@ public class GarviZaBinCollectionFilter : IBinCollectionFilter
 
         if (bc.IsManuallyImported)
         {
-            bool isNotDevBuild = _appInfo.ReleaseChannel is ReleaseChannel.Release or ReleaseChannel.Beta;
+            bool isNotDevBuild = _appInfo.ReleaseChannel is ReleaseChannel.Live or ReleaseChannel.PreRelease;
             // SemanticVersion is already non-null here, so manually imported compatible
             // collections are always shown.
             return !isNotDevBuild || bc.SemanticVersion != null;
@@ -80,16 +80,16 @@ public class GarviZaBinCollectionFilter : IBinCollectionFilter
             return true;
         }
 
-        // RC builds are hidden only on the Release channel; drop builds are hidden on both Release
-        // and Beta.
+        // RC builds are hidden only on the Live channel; drop builds are hidden on both Live and
+        // PreRelease.
         if (bc.SemanticVersion.IsRcRelease)
         {
-            return _appInfo.ReleaseChannel != ReleaseChannel.Release;
+            return _appInfo.ReleaseChannel != ReleaseChannel.Live;
         }
 
         if (bc.SemanticVersion.IsDropRelease)
         {
-            return _appInfo.ReleaseChannel is not (ReleaseChannel.Release or ReleaseChannel.Beta);
+            return _appInfo.ReleaseChannel is not (ReleaseChannel.Live or ReleaseChannel.PreRelease);
         }
 
         // Versions that are neither sharp, RC nor drop are shown once compatible.
@@ -111,12 +111,12 @@ public class GarviZaBinCollectionFilter : IBinCollectionFilter
 
         if (binCollectionVersion.IsRcRelease)
         {
-            return isCompatible && _appInfo.ReleaseChannel != ReleaseChannel.Release;
+            return isCompatible && _appInfo.ReleaseChannel != ReleaseChannel.Live;
         }
 
         if (binCollectionVersion.IsDropRelease)
         {
-            return isCompatible && _appInfo.ReleaseChannel is not (ReleaseChannel.Release or ReleaseChannel.Beta);
+            return isCompatible && _appInfo.ReleaseChannel is not (ReleaseChannel.Live or ReleaseChannel.PreRelease);
         }
 
         return isCompatible;

@@ -1,5 +1,6 @@
 using GarviZa.Data;
 using ELROLIA.Common.Util;
+using SemanticVersion = Util.SemanticVersion;
 
 namespace GarviZa;
 

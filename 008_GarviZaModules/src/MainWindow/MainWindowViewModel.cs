@@ -221,8 +221,8 @@ NotifyOfPropertyChange(() => Shell);}
             title += _appInfo.ReleaseChannel switch
             {
                 ReleaseChannel.Testing => " (testing)",
-                ReleaseChannel.Rc => " (rc)",
-                ReleaseChannel.Standalone => " (standalone)",
+                ReleaseChannel.PreRelease => " (rc)",
+                ReleaseChannel.None => " (standalone)",
                 _ => ""
             };
 

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Gemini.Framework.Localization;
 using Protos.GarviZa;
-using Protos.GarviZa.SharedMessages;
 using ELROLIA.Common.Util;
 using System.ComponentModel;
 using System.Diagnostics;

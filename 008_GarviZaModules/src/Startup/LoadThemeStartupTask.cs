@@ -5,7 +5,6 @@ using Gemini.Framework;
 using Gemini.Framework.Themes;
 using Microsoft.Extensions.Logging;
 using NullGuard;
-using GarviZa.Data.Controls;
 using GarviZa.Modules.SettingsEditor;
 using Protos.GarviZa;
 

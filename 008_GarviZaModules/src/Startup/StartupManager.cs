@@ -11,7 +11,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Caliburn.Micro;
-using GarviZa.Data.Controls;
 
 namespace GarviZa.Modules.Startup;
 

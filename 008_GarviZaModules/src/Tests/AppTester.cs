@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
+using Gemini;
 using Gemini.Framework.Dialogs;
 using Gemini.Modules.MainWindow;
 using Gemini.Modules.Shell;

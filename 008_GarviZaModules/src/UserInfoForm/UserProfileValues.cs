@@ -1,8 +1,6 @@
 using System.Linq;
 using Util.Inspection;
 using Util.Inspection.Attributes;
-using Util.Inspection.Extensions;
-using MinLength = Util.Inspection.Attributes.MinLengthAttribute;
 
 // ReSharper disable CheckNamespace
 
@@ -22,7 +20,7 @@ namespace GarviZa.Modules.UserInfoForm
         /// True when any validation rule fails, for example an empty or null name under
         /// MinLength(1).
         /// </summary>
-        public bool Invalid => this.Validate().Any();
+        public bool Invalid => Validation.Validate(this).Any();
 
         public UserProfileValues(ISettingsManager settingsManager)
         {

@@ -1,6 +1,5 @@
 using System.Windows;
 using Gemini.Framework.Commands;
-using Gemini.Framework.Menus;
 using GarviZa.Properties;
 using ELROLIA.Common;
 
@@ -15,11 +14,11 @@ namespace GarviZa.Modules.AutomaticUpdate.Commands
 
 		public class Handler(IUpdateManager updateManager) : GlobalCommandHandler<CheckForUpdateCommand>
 		{
-			private readonly IUpdateManager _updateManager = NullGuard.NotNull(updateManager);
+			private readonly IUpdateManager _updateManager = updateManager ?? throw new ArgumentNullException(nameof(updateManager));
 
 			public override Task Run(Command command)
 			{
-				NullGuard.NotNull(command);
+				ArgumentNullException.ThrowIfNull(command);
 				// The returned task is handed back so the command framework can await the whole
 				// check-and-install flow.
 				return _updateManager.UserRequestCheckForUpdates();

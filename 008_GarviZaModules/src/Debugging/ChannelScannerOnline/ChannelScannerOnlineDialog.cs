@@ -1,10 +1,10 @@
 using Caliburn.Micro;
 using Gemini.Framework.Async;
 using Gemini.Framework.Dialogs;
-using GarviZa.Annotations;
+using JetBrains.Annotations;
 using GarviZa.Data;
-using GarviZa.Util;
-using ELROLIA.Common.IO.Old;
+using Serial.V06;
+using Util;
 
 // ReSharper disable InconsistentNaming
 
@@ -12,7 +12,7 @@ namespace GarviZa.Modules.Debugging.ChannelScannerOnline;
 
 public class ChannelScannerOnlineDialog : DialogBase
 {
-    private readonly RadioDongle _dongle;
+    private readonly Dongle2 _dongle;
     private readonly CancellationTokenSource _cts;
     public List<ChannelViewModel> Channels { get; }
     private ChannelViewModel _selectedChannel = null!;
@@ -28,7 +28,7 @@ public class ChannelScannerOnlineDialog : DialogBase
         }
     }
 
-    public ChannelScannerOnlineDialog([NotNull] RadioDongle? dongle)
+    public ChannelScannerOnlineDialog([NotNull] Dongle2? dongle)
     {
         if (dongle == null) throw new ArgumentNullException(nameof(dongle));
         _cts = new CancellationTokenSource();

@@ -1,6 +1,5 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
-using GarviZa.Modules.GraphManager.Implementation;
 using GarviZa.Modules.ProjectManager;
 using Util;
 

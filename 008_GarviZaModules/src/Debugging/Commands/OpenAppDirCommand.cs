@@ -1,6 +1,5 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
-using GarviZa.Modules.GraphManager.Implementation;
 using GarviZa.Modules.ProjectManager;
 using Util;
 
@@ -18,9 +17,8 @@ public class OpenAppDirCommand: CommandDefinition
 	{
 		public override Task Run(Command command)
 		{
-			// Opens the current working directory, which may differ from the executable's folder
-			// when started from elsewhere.
-			Process.Start("explorer.exe", Directory.GetCurrentDirectory());
+			// The executable's folder, whatever the working directory.
+			Process.Start("explorer.exe", AppContext.BaseDirectory);
 			
 			return Task.CompletedTask;
 		}

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using Gemini.Framework.Commands;
-using Gemini.Framework.Menus;
-using GarviZa.Util;
+using Util;
 
 namespace GarviZa.Modules.Debugging.Commands;
 

@@ -67,7 +67,7 @@ namespace GarviZa.Modules.Debugging.Commands
                     while (true)
                     {
                         var chNumResult =
-                            await _dialogManager.ShowResultDialogAsync(new InputDialog("Enter channel number", "1"));
+                            await _dialogManager.ShowResultDialogAsync(new InputDialog("Enter channel number", "1", _ => true));
                         if (!chNumResult.UserAccepted)
                             return;
                         if (int.TryParse(chNumResult.Result, out chNum) && chNum <= 16 && chNum >= 1)

@@ -1,7 +1,6 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using NullGuard;
-using GarviZa.Data.ViewModels.Health.Sophy;
 using GarviZa.Modules.ErrorList;
 using GarviZa.Modules.ProjectManager;
 using System;

@@ -2,21 +2,11 @@ using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using NullGuard;
 using Protos.GarviZa;
-using GarviZa.Data.Enums;
-using GarviZa.Data.Models.Events;
-using GarviZa.Modules.Communication.Tables;
 using GarviZa.Modules.Diagnostic;
-using GarviZa.Modules.Protocol;
-using GarviZa.Modules.Validation;
-using GarviZa.Modules.Validation.ChannelValidation;
 using System;
 using System.Threading.Tasks;
 using GarviZa.Modules.Communication;
 using Serial.V06;
-using GarviZa.Modules.Communication.Export;
-using GarviZa.Modules.Communication.DongleVersions;
-using GarviZa.Modules.Communication.v06;
-using GarviZa.Modules.Communication.v05;
 
 namespace GarviZa.Modules.Debugging.Commands
 {
@@ -51,7 +41,7 @@ namespace GarviZa.Modules.Debugging.Commands
                 AppDiagnosticReport_DTO reportBase = this._diagnosticsManager.GetReportBase();
 
                 // The input starts empty, and an accepted empty message still sends a report.
-                var inputDialog = new InputDialog("Enter message", "");
+                var inputDialog = new InputDialog("Enter message", "", _ => true);
                 var result = await _dialogManager.ShowResultDialogAsync(inputDialog);
 
                 // On cancel nothing is sent and the report base is thrown away.

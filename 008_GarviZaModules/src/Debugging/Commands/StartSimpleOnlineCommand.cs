@@ -5,7 +5,6 @@ using GarviZa.Modules.Debugging.ChannelScannerOnline;
 using System;
 using System.Threading.Tasks;
 using Util.c1;
-using GarviZa.Modules.Communication.Tables;
 using Protos.GarviZa;
 using GarviZa.Modules.Communication;
 

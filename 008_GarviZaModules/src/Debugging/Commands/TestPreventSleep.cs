@@ -1,5 +1,4 @@
 using Gemini.Framework.Commands;
-using Gemini.Framework.Menus;
 
 namespace GarviZa.Modules.Debugging.Commands;
 

@@ -3,7 +3,6 @@ using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using GarviZa.Modules.Debugging.ExceptionReportViewer;
 using GarviZa.Modules.ProjectManager;
-using GarviZa.Utilities;
 using CM = Caliburn.Micro;
 
 namespace GarviZa.Modules.Debugging.Commands

@@ -6,7 +6,6 @@ using Gemini.Framework.Inspector;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Protos.GarviZa;
-using GarviZa.Modules.Ebx.Documents.EbxProject;
 using GarviZa.Modules.ProjectManager;
 using Util;
 

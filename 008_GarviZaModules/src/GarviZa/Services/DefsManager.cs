@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Gemini;
 using Gemini.Modules.MainWindow;
 using Protos.GarviZa;
 using Serial;

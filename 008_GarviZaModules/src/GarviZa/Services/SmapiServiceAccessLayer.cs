@@ -186,7 +186,7 @@ namespace GarviZa.Services
         Code = activationInfo.ActivationCode,
         Email = activationInfo.Email,
         UserGuid = activationInfo.UserGuid,
-        UserAppVersion = App.InformationalVersion
+        UserAppVersion = AppInfo.GetAppVersion().ToString()
       };
       Log.Debug("Sending CheckActivationCodeRequest for user: "
         + request.UserGuid, "CheckActivation");

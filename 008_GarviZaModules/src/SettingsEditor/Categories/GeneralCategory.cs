@@ -53,15 +53,12 @@ public class GeneralCategory : SettingsCategoryBase
     #endregion
 
     /// <summary>
-    /// The InspectorInclude list limits the languages offered to these five values.
+    /// The InspectorInclude list limits the languages offered to these values.
     /// </summary>
     [InspectorOrder(1)]
     [InspectorInclude(
         GarviZaLanguage.English,
-        GarviZaLanguage.GermanDe,
-        GarviZaLanguage.SimplifiedChinese,
-        GarviZaLanguage.ChineseCn,
-        GarviZaLanguage.ChineseTw
+        GarviZaLanguage.German
         )]
     public GarviZaLanguage LanguageCode
     {
