@@ -24,6 +24,6 @@ public static class LoggerExtensions
 
         // Caller is filled in by the compiler from the calling member's name unless one is passed
         // explicitly.
-        logger.Debug($"[{caller} at {EntryPoint.GetTimeSinceStartup()}] {message}", nameof(TimeDebug));
+        logger.Debug($"[{caller} at {DateTime.Now - System.Diagnostics.Process.GetCurrentProcess().StartTime}] {message}", nameof(TimeDebug));
     }
 }

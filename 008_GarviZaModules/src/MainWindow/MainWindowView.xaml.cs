@@ -11,6 +11,8 @@ using Gemini.Framework.Dialogs;
 using AdonisUI.Controls;
 using Gemini.Framework.Async;
 using ELROLIA.Common;
+using Util;
+using Util.Exceptions;
 
 namespace GarviZa.Modules.MainWindow
 {

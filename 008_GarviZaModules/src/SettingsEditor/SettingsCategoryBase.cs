@@ -2,6 +2,7 @@ using Caliburn.Micro;
 using Gemini.Framework.Localization;
 using Protos.GarviZa;
 using ELROLIA.Common.Util;
+using Util;
 using System.ComponentModel;
 using System.Diagnostics;
 
@@ -14,6 +15,11 @@ namespace GarviZa.Modules.SettingsEditor;
 public abstract class SettingsCategoryBase : PropertyChangedBase, ISettingsCategory
 {
     private readonly ISettingsManager _settingsManager;
+
+    /// <summary>
+    /// The OnPropertyChanged form the categories call, raising PropertyChanged as NotifyOfPropertyChange does.
+    /// </summary>
+    protected void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
 
     public ISettingsManager SettingsManager
     {

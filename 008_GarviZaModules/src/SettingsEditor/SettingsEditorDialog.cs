@@ -128,7 +128,7 @@ public partial class SettingsEditorDialog : DialogBase, ISettingsDialog
         // refresh touches bound properties.
         var result = await _dialogManager.ShowResultDialogAsync(new MessageDialog<RestoreToDefaultMessage>()).ConfigureAwait(true);
 
-        if (result.Result != RestoreToDefaultMessage.Yes)
+        if (result.Result != RestoreToDefaultMessage.Restore)
             return;
 
         // Only the working copy is reset here; the stored settings change only when the dialog is

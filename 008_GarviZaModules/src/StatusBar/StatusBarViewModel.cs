@@ -14,6 +14,11 @@ public class StatusBarViewModel : PropertyChangedBase, IStatusBar, IHandle<IHave
     private string _text;
     private bool _somethingActive;
 
+    /// <summary>
+    /// The OnPropertyChanged form the setters call, raising PropertyChanged as NotifyOfPropertyChange does.
+    /// </summary>
+    private void OnPropertyChanged(string propertyName) => NotifyOfPropertyChange(propertyName);
+
     public StatusBarViewModel(IEventAggregator eventAggregator)
     {
         // Messages are marshalled to the UI thread, so the bound properties only change there.

@@ -53,7 +53,7 @@ namespace GarviZa.Modules.Debugging.Commands
                 if (this._projectManager.Project != null)
                 {
                     // A failed validation ends the command here; the dialog is never shown.
-                    var validateProject = await this._errorList.RefreshErrorItems(saveErrorsList: false, addIBLinkOffset: true);
+                    var validateProject = await this._errorList.RefreshErrorItems(showSuccessDialog: false, showErrorDialogs: true);
 
                     if (validateProject.Success)
                     {
@@ -67,9 +67,9 @@ namespace GarviZa.Modules.Debugging.Commands
                             ?? this._settingsManager.Settings.General.DefaultProjectFolder;
 
                         var saveResult = await this._dialogManager.ShowSaveFileDialog(
-                            defaultFolderOverride: inputDefaultPath,
-                            defaultFileName: (_projectManager.ProjectViewModel?.Name ?? "logic") + ".ssplog",
-                            defaultFileExt: "ssplog",
+                            initialDirectory: inputDefaultPath,
+                            fileName: (_projectManager.ProjectViewModel?.Name ?? "logic") + ".ssplog",
+                            fileExtensionWithoutDot: "ssplog",
                             filters: new Gemini.Framework.Dialogs.FileDialogFilter("ssplog", "ssplog"));
 
                         if (saveResult.YesWasClicked)

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Gemini.Framework.Commands;
+using Gemini.Framework.Dialogs;
 using GarviZa.Modules.AutomaticUpdate;
 using Util;
 using CM = Caliburn.Micro;
