@@ -27,7 +27,7 @@ namespace GarviZa.Modules.AutomaticUpdate
 		private readonly IAppState _appState;
 		private readonly IAppInfo _appInfo;
 
-		private const string BucketUrl = "https://releasechannels.example";
+		private static string BucketUrl => SMCommandLineArgs.Instance.ReleaseChannelsUrl;
 		private const string BucketName = "releasechannels";
 
 		private string ReleaseChannelBucketDirectory { get; }

@@ -13,6 +13,7 @@ using Microsoft.Extensions.Logging;
 using Protos.GarviZa;
 using Protos.GarviZaWebApi;
 using GarviZa.Modules.AppState;
+using GarviZa.Services;
 using ELROLIA.Common.Framework;
 
 namespace GarviZa.Modules.Diagnostic;
@@ -28,17 +29,20 @@ public class DiagnosticsManager :
 {
 	private readonly IAppInfo _appInfo;
 	private readonly IAppState _appState;
+	private readonly ISmapiService _smapiService;
 	private readonly ILogger _logger;
 	
 	private bool _startupComplete;
     
     public DiagnosticsManager(
 	    IAppInfo appInfo,
-	    IAppState appState)
+	    IAppState appState,
+	    ISmapiService smapiService)
     {
 	    _logger = Logging.GetLogger<DiagnosticsManager>();
 	    _appInfo = appInfo;
 	    _appState = appState;
+	    _smapiService = smapiService;
     }
     
     public AppDiagnosticReport_DTO GetReportBase()
@@ -100,10 +104,15 @@ public class DiagnosticsManager :
 
     public async Task OnStartup(string[] args, IProgress<string> progress)
     {
-	    await SendSavedDiagnosticReports();
-	    // Set only after sending finishes. If SendSavedDiagnosticReports throws, this stays false
-	    // and CanShutdownAsync waits until its token is cancelled.
-	    _startupComplete = true;
+	    // Set once sending finishes, also when it throws, so CanShutdownAsync never waits for ever.
+	    try
+	    {
+		    await SendSavedDiagnosticReports();
+	    }
+	    finally
+	    {
+		    _startupComplete = true;
+	    }
     }
 
     public async Task SendDiagnosticReport(AppDiagnosticReport_DTO report)
@@ -112,6 +121,7 @@ public class DiagnosticsManager :
 	    
 	    try
 	    {
+		    await _smapiService.SaveS3GenericFile(CreateRequest(report));
 		    _logger.LogInformation("Report " + report.Metadata.Guid + " sent.");
 	    }
 	    catch (Exception e)

@@ -153,7 +153,22 @@ public class Bootstrapper : ApplicationBootstrapper
 
         #endregion
 
-        container.Collection.Register<IStartupTask>(SelectAssemblies());
+        // Startup tasks run one after another in this order: the theme before anything is shown, a
+        // possible update before the user is asked anything, the hardware definitions before the
+        // targets and the project that read them, a project opened before the start screen looks for
+        // one, and the long compiler download last.
+        container.Collection.Register<IStartupTask>(
+            typeof(LoadThemeStartupTask),
+            typeof(UpdateManager),
+            typeof(AppActivationManager),
+            typeof(UserInfoFormViewModel),
+            typeof(DiagnosticsManager),
+            typeof(EnsureExtractedDefinitionsTask),
+            typeof(DefsManager),
+            typeof(ProjectTargetManager),
+            typeof(ProjectManagerViewModel),
+            typeof(GarviZa.Modules.ProjectManager.NoProjectOpen.NoProjectOpenViewModel),
+            typeof(EnsureExtractedCompilersTask));
         container.Collection.Register<IGuardShutdown>(SelectAssemblies());
     }
 

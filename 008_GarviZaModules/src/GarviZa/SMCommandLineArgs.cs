@@ -31,6 +31,20 @@ public class SMCommandLineArgs
     public IList<string> FirmwareOverrideFiles { get; set; } = null; 
     
 
+    // The servers the app calls by itself; a run that must not reach them points these elsewhere.
+
+    [Option("smapi-url", Default = "https://api.service.example", Required = false)]
+    public string SmapiUrl { get; set; }
+
+    [Option("release-channels-url", Default = "https://releasechannels.example", Required = false)]
+    public string ReleaseChannelsUrl { get; set; }
+
+    [Option("downloads-url", Default = "https://downloads.example/public", Required = false)]
+    public string DownloadsUrl { get; set; }
+
+    [Option("hwdefs-url", Default = "https://defs-storage.example/public/hwdefs.yaml", Required = false)]
+    public string HwDefsUrl { get; set; }
+
     private static SMCommandLineArgs _instance;
 
     /// <summary>

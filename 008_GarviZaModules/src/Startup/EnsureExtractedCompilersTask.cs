@@ -62,7 +62,7 @@ public class EnsureExtractedCompilersTask(
                     {
                         progressDialogController.Message = Resources.StatusFinishingInstallation;
                         await S3Helper.SaveToFile(
-                            $"https://downloads.example/public/{llvmBuildId}.7z",
+                            $"{SMCommandLineArgs.Instance.DownloadsUrl}/{llvmBuildId}.7z",
                             llvm16Archive
                         );
                         progressDialogController.CurrentProgress = 0.3;
@@ -100,7 +100,7 @@ public class EnsureExtractedCompilersTask(
                     if (!File.Exists(Path.Combine(Util.Paths.LlvmMingwFolder + ".7z")))
                     {
                         await S3Helper.SaveToFile(
-                            $"https://downloads.example/public/{llvmMingwBuildId}.7z",
+                            $"{SMCommandLineArgs.Instance.DownloadsUrl}/{llvmMingwBuildId}.7z",
                             llvmMingwArchive
                         );
                     }

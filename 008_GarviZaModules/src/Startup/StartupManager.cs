@@ -55,15 +55,13 @@ public class StartupManager : IStartupManager, IGuardShutdown
             try
             {
                 _logger.LogDebug($"Running startup task {startupTask}");
-                // Tasks run strictly one after another, in the order they were injected.
+                // Tasks run strictly one after another, in the order they were registered.
                 await startupTask.OnStartup(_args, progress);
             }
             catch (Exception e)
             {
+                // A failing task is logged and the others still run, so StartupTasks completes.
                 _logger.LogError(e, "Task {t} threw an exception.", startupTask);
-                // On failure the remaining tasks are skipped and StartupTasks never completes,
-                // because _tcs is only resolved after the loop.
-                throw;
             }
         }
 

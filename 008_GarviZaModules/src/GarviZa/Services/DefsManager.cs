@@ -156,7 +156,7 @@ public class DefsManager : IDefsManager, IStartupTask
             return false;
         }
 
-        await S3Helper.SaveToFile("https://defs-storage.example/public/hwdefs.yaml", HwDefsPath, ct);
+        await S3Helper.SaveToFile(SMCommandLineArgs.Instance.HwDefsUrl, HwDefsPath, ct);
         return true;
     }
 

@@ -21,7 +21,7 @@ namespace GarviZa.Services
 
     private GrpcChannel? _channel;
 
-    private string ApiGarviZaUrl { get { return "https://api.service.example"; } }
+    private string ApiGarviZaUrl { get { return SMCommandLineArgs.Instance.SmapiUrl; } }
 
     private string LocalUrl { get { return "https://localhost:5001"; } }
 
