@@ -78,7 +78,9 @@ namespace GarviZa.Modules.AppState
 
         private async Task UserEnterInfoAndActivateApp()
         {
-
+            // The dialog stores the entered user info and activation code in the app state, which
+            // OnStartup then saves; the server checks the code on the next start.
+            await _dialogManager.ShowDialogAsync(new UserEnterInfoDialog(_appState, _dialogManager));
         }
 
 

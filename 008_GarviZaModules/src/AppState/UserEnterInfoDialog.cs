@@ -9,6 +9,7 @@ using Gemini.Framework.Inspector;
 using NullGuard;
 using Protos.GarviZa;
 using Protos.GarviZaWebApi;
+using GarviZa.Services;
 using Util.Inspection;
 using Util.Inspection.Attributes;
 using Resources = GarviZa.Properties.Resources;
@@ -236,6 +237,7 @@ public class UserEnterInfoDialog : DialogBase
         _activationInfo.Email = _userInfoField.Email;
 
         CodeRequested = true;
+        await IoC.Get<ISmapiService>().RequestSendActivationEmail(_activationInfo);
 
         // Requests are throttled: the button stays disabled for 30 seconds (30000 ms) before it
         // can be used again.

@@ -25,7 +25,7 @@ public class SMCommandLineArgs
     public string? ReleaseChannel { get; set; }
 
     /// <summary>
-    /// Stays null when the option is not given, so readers must check for null before use.
+    /// The parser leaves an empty list when the option is not given.
     /// </summary>
     [Option("firmware", Required = false)]
     public IList<string> FirmwareOverrideFiles { get; set; } = null; 

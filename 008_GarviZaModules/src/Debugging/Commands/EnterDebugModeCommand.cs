@@ -33,9 +33,14 @@ namespace GarviZa.Modules.Debugging.Commands
             private int _runCount;
             private DateTime LastPressed { get; set; }
 
+            public Handler(IApp app)
+            {
+                _app = app;
+            }
+
             /// <summary>
             /// Counts presses and only enters debug mode on the third; a press more than a second
-            /// after the previous one resets the count to zero.
+            /// after the previous one starts the count again from itself.
             /// </summary>
             public override async Task Run(Command command)
             {
@@ -48,7 +53,7 @@ namespace GarviZa.Modules.Debugging.Commands
                         var now = DateTime.Now;
                         if (now.Subtract(LastPressed) > TimeSpan.FromSeconds(1))
                         {
-                            _runCount = 0;
+                            _runCount = 1;
                         }
 
                         LastPressed = now;

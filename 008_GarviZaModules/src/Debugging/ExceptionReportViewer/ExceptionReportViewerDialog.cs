@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using Protos.GarviZa;
 using GarviZa.Modules.ProjectManager;
 using Util;
+using Caliburn.Micro;
 
 namespace GarviZa.Modules.Debugging.ExceptionReportViewer;
 
@@ -73,6 +74,10 @@ public class ExceptionReportViewerDialog : DialogBase
     public bool CanLoadProject() => LoadedProject != null;
     public async Task LoadProject()
     {
+        // The report holds the project as it was at the crash, the same copy the crash saved as
+        // the backup project, so it is restored the same way.
+        var projectManager = (ProjectManagerViewModel)IoC.Get<IProjectManager>();
+        await projectManager.RestoreBackupProject(new BackupProject_DTO { Project = LoadedProject });
     }
     public void OpenReport(string fileName)
     {

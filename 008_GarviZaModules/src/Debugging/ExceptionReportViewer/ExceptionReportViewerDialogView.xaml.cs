@@ -30,4 +30,17 @@ public partial class ExceptionReportViewerDialogView : UserControl
         // Only the first dropped file is opened, and any others are ignored.
         viewModel.OpenReport(items[0]);
     }
+
+    private async void OpenReport_OnClick(object sender, RoutedEventArgs e)
+    {
+        if (DataContext is ExceptionReportViewerDialog viewModel)
+            await viewModel.OpenReport();
+    }
+
+    private async void LoadProject_OnClick(object sender, RoutedEventArgs e)
+    {
+        // Only a report that carried a project has one to load.
+        if (DataContext is ExceptionReportViewerDialog viewModel && viewModel.CanLoadProject())
+            await viewModel.LoadProject();
+    }
 }
