@@ -126,7 +126,6 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IDeviceFactory, DeviceFactory>();
         container.RegisterInstance(new DeviceFactoryOptions());
 
-
         #region Register Project required services (serializers etc.)
 
         // For each assembly, register any relevant serializers
