@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Gemini;
 using Gemini.Modules.MainWindow;
 using Protos.GarviZa;
 using Serial;
@@ -155,7 +156,7 @@ public class DefsManager : IDefsManager, IStartupTask
             return false;
         }
 
-        await S3Helper.SaveToFile("https://defs-storage.example/public/hwdefs.yaml", HwDefsPath, ct);
+        await S3Helper.SaveToFile(SMCommandLineArgs.Instance.HwDefsUrl, HwDefsPath, ct);
         return true;
     }
 

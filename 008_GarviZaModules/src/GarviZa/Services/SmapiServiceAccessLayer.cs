@@ -21,7 +21,7 @@ namespace GarviZa.Services
 
     private GrpcChannel? _channel;
 
-    private string ApiGarviZaUrl { get { return "https://api.service.example"; } }
+    private string ApiGarviZaUrl { get { return SMCommandLineArgs.Instance.SmapiUrl; } }
 
     private string LocalUrl { get { return "https://localhost:5001"; } }
 
@@ -186,7 +186,7 @@ namespace GarviZa.Services
         Code = activationInfo.ActivationCode,
         Email = activationInfo.Email,
         UserGuid = activationInfo.UserGuid,
-        UserAppVersion = App.InformationalVersion
+        UserAppVersion = AppInfo.GetAppVersion().ToString()
       };
       Log.Debug("Sending CheckActivationCodeRequest for user: "
         + request.UserGuid, "CheckActivation");
