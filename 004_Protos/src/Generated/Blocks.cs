@@ -1249,7 +1249,6 @@ namespace Protos.GarviZa {
       enableErrorOutput_ = other.enableErrorOutput_;
       fbkFallTime_ = other.fbkFallTime_ != null ? other.fbkFallTime_.Clone() : null;
       enableErrorClearInput_ = other.enableErrorClearInput_;
-      feedbackMonitoringTime_ = other.feedbackMonitoringTime_ != null ? other.feedbackMonitoringTime_.Clone() : null;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -1311,8 +1310,8 @@ namespace Protos.GarviZa {
     public const int EnableErrorClearInputFieldNumber = 6;
     private bool enableErrorClearInput_;
     /// <summary>
-    /// --- not in embedded descriptor; OldNodeLogicLoader.cs:1476 sets EnableErrorClearInput,
-    ///     009 Logic/Blocks/SynchronizedOutput.cs saves FeedbackMonitoringTime
+    /// --- not in embedded descriptor; OldNodeLogicLoader.cs:1476 sets EnableErrorClearInput
+    ///     (009 Logic/Blocks/SynchronizedOutput.cs saves FeedbackMonitoringTime as fbk_fall_time)
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -1320,18 +1319,6 @@ namespace Protos.GarviZa {
       get { return enableErrorClearInput_; }
       set {
         enableErrorClearInput_ = value;
-      }
-    }
-
-    /// <summary>Field number for the "feedback_monitoring_time" field.</summary>
-    public const int FeedbackMonitoringTimeFieldNumber = 7;
-    private global::Protos.GarviZa.TypedTimeSpan_DTO feedbackMonitoringTime_;
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public global::Protos.GarviZa.TypedTimeSpan_DTO FeedbackMonitoringTime {
-      get { return feedbackMonitoringTime_; }
-      set {
-        feedbackMonitoringTime_ = value;
       }
     }
 
@@ -1355,7 +1342,6 @@ namespace Protos.GarviZa {
       if (EnableErrorOutput != other.EnableErrorOutput) return false;
       if (!object.Equals(FbkFallTime, other.FbkFallTime)) return false;
       if (EnableErrorClearInput != other.EnableErrorClearInput) return false;
-      if (!object.Equals(FeedbackMonitoringTime, other.FeedbackMonitoringTime)) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -1368,7 +1354,6 @@ namespace Protos.GarviZa {
       if (EnableErrorOutput != false) hash ^= EnableErrorOutput.GetHashCode();
       if (fbkFallTime_ != null) hash ^= FbkFallTime.GetHashCode();
       if (EnableErrorClearInput != false) hash ^= EnableErrorClearInput.GetHashCode();
-      if (feedbackMonitoringTime_ != null) hash ^= FeedbackMonitoringTime.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -1407,10 +1392,6 @@ namespace Protos.GarviZa {
         output.WriteRawTag(48);
         output.WriteBool(EnableErrorClearInput);
       }
-      if (feedbackMonitoringTime_ != null) {
-        output.WriteRawTag(58);
-        output.WriteMessage(FeedbackMonitoringTime);
-      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
       }
@@ -1441,10 +1422,6 @@ namespace Protos.GarviZa {
         output.WriteRawTag(48);
         output.WriteBool(EnableErrorClearInput);
       }
-      if (feedbackMonitoringTime_ != null) {
-        output.WriteRawTag(58);
-        output.WriteMessage(FeedbackMonitoringTime);
-      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
       }
@@ -1469,9 +1446,6 @@ namespace Protos.GarviZa {
       }
       if (EnableErrorClearInput != false) {
         size += 1 + 1;
-      }
-      if (feedbackMonitoringTime_ != null) {
-        size += 1 + pb::CodedOutputStream.ComputeMessageSize(FeedbackMonitoringTime);
       }
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
@@ -1502,12 +1476,6 @@ namespace Protos.GarviZa {
       }
       if (other.EnableErrorClearInput != false) {
         EnableErrorClearInput = other.EnableErrorClearInput;
-      }
-      if (other.feedbackMonitoringTime_ != null) {
-        if (feedbackMonitoringTime_ == null) {
-          FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-        }
-        FeedbackMonitoringTime.MergeFrom(other.FeedbackMonitoringTime);
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
@@ -1551,13 +1519,6 @@ namespace Protos.GarviZa {
             EnableErrorClearInput = input.ReadBool();
             break;
           }
-          case 58: {
-            if (feedbackMonitoringTime_ == null) {
-              FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-            }
-            input.ReadMessage(FeedbackMonitoringTime);
-            break;
-          }
         }
       }
     #endif
@@ -1598,13 +1559,6 @@ namespace Protos.GarviZa {
           }
           case 48: {
             EnableErrorClearInput = input.ReadBool();
-            break;
-          }
-          case 58: {
-            if (feedbackMonitoringTime_ == null) {
-              FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-            }
-            input.ReadMessage(FeedbackMonitoringTime);
             break;
           }
         }
@@ -4127,7 +4081,6 @@ namespace Protos.GarviZa {
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public Feedback_DTO(Feedback_DTO other) : this() {
       fbkFallTime_ = other.fbkFallTime_ != null ? other.fbkFallTime_.Clone() : null;
-      feedbackMonitoringTime_ = other.feedbackMonitoringTime_ != null ? other.feedbackMonitoringTime_.Clone() : null;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -4140,27 +4093,15 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "fbk_fall_time" field.</summary>
     public const int FbkFallTimeFieldNumber = 1;
     private global::Protos.GarviZa.TypedTimeSpan_DTO fbkFallTime_;
+    /// <summary>
+    /// 009 Logic/Blocks/Feedback.cs FeedbackMonitoringTime
+    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::Protos.GarviZa.TypedTimeSpan_DTO FbkFallTime {
       get { return fbkFallTime_; }
       set {
         fbkFallTime_ = value;
-      }
-    }
-
-    /// <summary>Field number for the "feedback_monitoring_time" field.</summary>
-    public const int FeedbackMonitoringTimeFieldNumber = 2;
-    private global::Protos.GarviZa.TypedTimeSpan_DTO feedbackMonitoringTime_;
-    /// <summary>
-    /// --- not in embedded descriptor; 009 Logic/Blocks/Feedback.cs saves FeedbackMonitoringTime
-    /// </summary>
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
-    public global::Protos.GarviZa.TypedTimeSpan_DTO FeedbackMonitoringTime {
-      get { return feedbackMonitoringTime_; }
-      set {
-        feedbackMonitoringTime_ = value;
       }
     }
 
@@ -4180,7 +4121,6 @@ namespace Protos.GarviZa {
         return true;
       }
       if (!object.Equals(FbkFallTime, other.FbkFallTime)) return false;
-      if (!object.Equals(FeedbackMonitoringTime, other.FeedbackMonitoringTime)) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -4189,7 +4129,6 @@ namespace Protos.GarviZa {
     public override int GetHashCode() {
       int hash = 1;
       if (fbkFallTime_ != null) hash ^= FbkFallTime.GetHashCode();
-      if (feedbackMonitoringTime_ != null) hash ^= FeedbackMonitoringTime.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -4212,10 +4151,6 @@ namespace Protos.GarviZa {
         output.WriteRawTag(10);
         output.WriteMessage(FbkFallTime);
       }
-      if (feedbackMonitoringTime_ != null) {
-        output.WriteRawTag(18);
-        output.WriteMessage(FeedbackMonitoringTime);
-      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
       }
@@ -4230,10 +4165,6 @@ namespace Protos.GarviZa {
         output.WriteRawTag(10);
         output.WriteMessage(FbkFallTime);
       }
-      if (feedbackMonitoringTime_ != null) {
-        output.WriteRawTag(18);
-        output.WriteMessage(FeedbackMonitoringTime);
-      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
       }
@@ -4246,9 +4177,6 @@ namespace Protos.GarviZa {
       int size = 0;
       if (fbkFallTime_ != null) {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(FbkFallTime);
-      }
-      if (feedbackMonitoringTime_ != null) {
-        size += 1 + pb::CodedOutputStream.ComputeMessageSize(FeedbackMonitoringTime);
       }
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
@@ -4267,12 +4195,6 @@ namespace Protos.GarviZa {
           FbkFallTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
         }
         FbkFallTime.MergeFrom(other.FbkFallTime);
-      }
-      if (other.feedbackMonitoringTime_ != null) {
-        if (feedbackMonitoringTime_ == null) {
-          FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-        }
-        FeedbackMonitoringTime.MergeFrom(other.FeedbackMonitoringTime);
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
@@ -4300,13 +4222,6 @@ namespace Protos.GarviZa {
             input.ReadMessage(FbkFallTime);
             break;
           }
-          case 18: {
-            if (feedbackMonitoringTime_ == null) {
-              FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-            }
-            input.ReadMessage(FeedbackMonitoringTime);
-            break;
-          }
         }
       }
     #endif
@@ -4331,13 +4246,6 @@ namespace Protos.GarviZa {
               FbkFallTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
             }
             input.ReadMessage(FbkFallTime);
-            break;
-          }
-          case 18: {
-            if (feedbackMonitoringTime_ == null) {
-              FeedbackMonitoringTime = new global::Protos.GarviZa.TypedTimeSpan_DTO();
-            }
-            input.ReadMessage(FeedbackMonitoringTime);
             break;
           }
         }

@@ -27,110 +27,113 @@ namespace Protos.GarviZa {
             "ChpTaW1wbGlmaWVyTWFuYWdlci9pby5wcm90bxIGYmxvY2tzIg4KDElucHV0",
             "UGluX0RUTyJeChFQaW5Db2xsZWN0aW9uX0RUTxIqCgRtb2RlGAEgASgOMhwu",
             "YmxvY2tzLlBpbkNvbmZpZ3VyYXRpb25Nb2RlEh0KBHBpbnMYAiADKAsyDy5i",
-            "bG9ja3MuUGluX0RUTyKPAQoHUGluX0RUTxISCgpwaW5fbnVtYmVyGAEgASgF",
+            "bG9ja3MuUGluX0RUTyKZAgoHUGluX0RUTxISCgpwaW5fbnVtYmVyGAEgASgF",
             "EhMKC2lzX2ludmVydGVkGAIgASgIEiwKDnNpZ25hbF90eXBlX29uGAMgASgO",
             "MhQuYmxvY2tzLklvU2lnbmFsVHlwZRItCg9zaWduYWxfdHlwZV9vZmYYBCAB",
-            "KA4yFC5ibG9ja3MuSW9TaWduYWxUeXBlKqUWCgxJb1NpZ25hbFR5cGUSHgoa",
-            "SU9fU0lHTkFMX1RZUEVfVU5TUEVDSUZJRUQQABIXChNJT19TSUdOQUxfVFlQ",
-            "RV9QTFVTEAESFwoTSU9fU0lHTkFMX1RZUEVfT1NTRBACEhcKE0lPX1NJR05B",
-            "TF9UWVBFX1pFUk8QAxIaChZJT19TSUdOQUxfVFlQRV9BX1BVTFNFEAQSGgoW",
-            "SU9fU0lHTkFMX1RZUEVfQl9QVUxTRRAFEhoKFklPX1NJR05BTF9UWVBFX0Nf",
-            "UFVMU0UQBhIaChZJT19TSUdOQUxfVFlQRV9EX1BVTFNFEAcSGwoXSU9fU0lH",
-            "TkFMX1RZUEVfbkFfUFVMU0UQCBIbChdJT19TSUdOQUxfVFlQRV9uQl9QVUxT",
-            "RRAJEhsKF0lPX1NJR05BTF9UWVBFX25DX1BVTFNFEAoSGwoXSU9fU0lHTkFM",
-            "X1RZUEVfbkRfUFVMU0UQCxIbChdJT19TSUdOQUxfVFlQRV9FMV9QVUxTRRAO",
-            "EhsKF0lPX1NJR05BTF9UWVBFX0UyX1BVTFNFEA8SGwoXSU9fU0lHTkFMX1RZ",
-            "UEVfRTNfUFVMU0UQEBIbChdJT19TSUdOQUxfVFlQRV9FNF9QVUxTRRAREhwK",
-            "GElPX1NJR05BTF9UWVBFX25FMV9QVUxTRRASEhwKGElPX1NJR05BTF9UWVBF",
-            "X25FMl9QVUxTRRATEhwKGElPX1NJR05BTF9UWVBFX25FM19QVUxTRRAUEhwK",
-            "GElPX1NJR05BTF9UWVBFX25FNF9QVUxTRRAVEhoKFklPX1NJR05BTF9UWVBF",
-            "X0VfUFVMU0UQFhIbChdJT19TSUdOQUxfVFlQRV9uRV9QVUxTRRAXEiIKHklP",
-            "X1NJR05BTF9UWVBFX1dJTkRPV19ISUdIX0VSUhBkEiEKHUlPX1NJR05BTF9U",
-            "WVBFX1dJTkRPV19MT1dfRVJSEGUSJAogSU9fU0lHTkFMX1RZUEVfTl9XSU5E",
-            "T1dfSElHSF9FUlIQbhIjCh9JT19TSUdOQUxfVFlQRV9OX1dJTkRPV19MT1df",
-            "RVJSEG8SIgodSU9fU0lHTkFMX1RZUEVfQUNMS19ORUdfUFVMU0UQyAESIgod",
-            "SU9fU0lHTkFMX1RZUEVfQUNMS19QT1NfUFVMU0UQyQESGwoWSU9fU0lHTkFM",
-            "X1RZUEVfQU5BTE9HMhDKARIiCh1JT19TSUdOQUxfVFlQRV9CQ0xLX05FR19Q",
-            "VUxTRRDLARIiCh1JT19TSUdOQUxfVFlQRV9CQ0xLX1BPU19QVUxTRRDMARIi",
-            "Ch1JT19TSUdOQUxfVFlQRV9DQ0xLX05FR19QVUxTRRDNARIiCh1JT19TSUdO",
-            "QUxfVFlQRV9DQ0xLX1BPU19QVUxTRRDOARIiCh1JT19TSUdOQUxfVFlQRV9E",
-            "Q0xLX05FR19QVUxTRRDPARIiCh1JT19TSUdOQUxfVFlQRV9EQ0xLX1BPU19Q",
-            "VUxTRRDQARIfChpJT19TSUdOQUxfVFlQRV9ET19OT1RfQ0FSRRDRARIbChZJ",
-            "T19TSUdOQUxfVFlQRV9HTkRfR05EENIBEhsKFklPX1NJR05BTF9UWVBFX0dO",
-            "RF9WREMQ0wESIgodSU9fU0lHTkFMX1RZUEVfR1JPVU5ERURfTE9HSUMQ1AES",
-            "GAoTSU9fU0lHTkFMX1RZUEVfSElHSBDVARIjCh5JT19TSUdOQUxfVFlQRV9J",
-            "TlZFUlNFX0VETV9MT1cQ1gESJQogSU9fU0lHTkFMX1RZUEVfSU5WRVJTRV9M",
-            "T0dJQ19MT1cQ1wESJAofSU9fU0lHTkFMX1RZUEVfSU5WRVJTRV9PU0REX0xP",
-            "VxDYARItCihJT19TSUdOQUxfVFlQRV9JTlZFUlNFX1RFU1RfU09VUkNFX01J",
-            "TlVTENkBEiwKJ0lPX1NJR05BTF9UWVBFX0lOVkVSU0VfVEVTVF9TT1VSQ0Vf",
-            "UExVUxDaARIjCh5JT19TSUdOQUxfVFlQRV9JTlZFUlNFX1ZEQ19MT1cQ2wES",
-            "HAoXSU9fU0lHTkFMX1RZUEVfTENNM19BTlkQ3AESHQoYSU9fU0lHTkFMX1RZ",
-            "UEVfTENNM19ORUcwEN0BEh0KGElPX1NJR05BTF9UWVBFX0xDTTNfTkVHMRDe",
-            "ARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX05FRzIQ3wESHQoYSU9fU0lHTkFM",
-            "X1RZUEVfTENNM19ORUczEOABEiAKG0lPX1NJR05BTF9UWVBFX0xDTTNfTkVH",
-            "X0FOWRDhARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX1BPUzAQ4gESHQoYSU9f",
-            "U0lHTkFMX1RZUEVfTENNM19QT1MxEOMBEh0KGElPX1NJR05BTF9UWVBFX0xD",
-            "TTNfUE9TMhDkARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX1BPUzMQ5QESHgoZ",
-            "SU9fU0lHTkFMX1RZUEVfTE9HSUNfSElHSBDmARIXChJJT19TSUdOQUxfVFlQ",
-            "RV9MT1cQ5wESIgodSU9fU0lHTkFMX1RZUEVfTl9TT1VSQ0VfUFVMU0UQ6AES",
-            "IgodSU9fU0lHTkFMX1RZUEVfTl9TVVBQTFlfUFVMU0UQ6QESHQoYSU9fU0lH",
-            "TkFMX1RZUEVfT1NTRF9ISUdIEOoBEhYKEUlPX1NJR05BTF9UWVBFX1BOEOsB",
-            "EhYKEUlPX1NJR05BTF9UWVBFX1BQEOwBEiUKIElPX1NJR05BTF9UWVBFX1NJ",
-            "R19UWVBFX0RJU0FCTEVEEO0BEiMKHklPX1NJR05BTF9UWVBFX1NJR19UWVBF",
-            "X09VVFBVVBDuARIeChlJT19TSUdOQUxfVFlQRV9TSU5FMTAwX0haEO8BEh0K",
-            "GElPX1NJR05BTF9UWVBFX1NJTkUxMF9IWhDwARIeChlJT19TSUdOQUxfVFlQ",
-            "RV9TSU5FMjAwX0haEPEBEh0KGElPX1NJR05BTF9UWVBFX1NJTkUyMF9IWhDy",
-            "ARIeChlJT19TSUdOQUxfVFlQRV9TSU5FNTAwX0haEPMBEh0KGElPX1NJR05B",
-            "TF9UWVBFX1NJTkU1MF9IWhD0ARIaChVJT19TSUdOQUxfVFlQRV9TT1VSQ0UQ",
-            "9QESGwoWSU9fU0lHTkFMX1RZUEVfU09VUkNFMhD2ARIbChZJT19TSUdOQUxf",
-            "VFlQRV9TT1VSQ0UzEPcBEhsKFklPX1NJR05BTF9UWVBFX1NPVVJDRTQQ+AES",
-            "IAobSU9fU0lHTkFMX1RZUEVfU09VUkNFX1BVTFNFEPkBEiQKH0lPX1NJR05B",
-            "TF9UWVBFX1NQRUNJRklDX1ZPTFRBR0UQ+gESGwoWSU9fU0lHTkFMX1RZUEVf",
-            "U1NQTE9HMBD7ARIbChZJT19TSUdOQUxfVFlQRV9TU1BMT0cxEPwBEiQKH0lP",
-            "X1NJR05BTF9UWVBFX1NUX0NPTlRBQ1RfU0VOU0UQ/QESJwoiSU9fU0lHTkFM",
-            "X1RZUEVfU1RfVkFMVkVfRkxPV19TRU5TRRD+ARIlCiBJT19TSUdOQUxfVFlQ",
-            "RV9TVF9WT0xUQUdFX1dJTkRPVxD/ARIaChVJT19TSUdOQUxfVFlQRV9TVVBQ",
-            "TFkQgAISGwoWSU9fU0lHTkFMX1RZUEVfU1VQUExZMhCBAhIbChZJT19TSUdO",
-            "QUxfVFlQRV9TVVBQTFkzEIICEhsKFklPX1NJR05BTF9UWVBFX1NVUFBMWTQQ",
-            "gwISIAobSU9fU0lHTkFMX1RZUEVfU1VQUExZX1BVTFNFEIQCEhsKFklPX1NJ",
-            "R05BTF9UWVBFX1VOS05PV04QhQISFwoSSU9fU0lHTkFMX1RZUEVfVkRDEIYC",
-            "KsIKChRQaW5Db25maWd1cmF0aW9uTW9kZRImCiJQSU5fQ09ORklHVVJBVElP",
-            "Tl9NT0RFX1VOU1BFQ0lGSUVEEAASHQoZUElOX0NPTkZJR1VSQVRJT05fTU9E",
-            "RV9YMRABEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDIQAhIdChlQSU5f",
-            "Q09ORklHVVJBVElPTl9NT0RFX1gzEAMSHQoZUElOX0NPTkZJR1VSQVRJT05f",
-            "TU9ERV9YNBAEEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDUQBRIdChlQ",
-            "SU5fQ09ORklHVVJBVElPTl9NT0RFX1g2EAYSHQoZUElOX0NPTkZJR1VSQVRJ",
-            "T05fTU9ERV9YNxAHEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDgQCBIk",
-            "CiBQSU5fQ09ORklHVVJBVElPTl9NT0RFX1NJTkdMRV9OQxAKEiQKIFBJTl9D",
-            "T05GSUdVUkFUSU9OX01PREVfU0lOR0xFX05PEAsSJAogUElOX0NPTkZJR1VS",
-            "QVRJT05fTU9ERV9ET1VCTEVfTkMQDBIkCiBQSU5fQ09ORklHVVJBVElPTl9N",
-            "T0RFX0RPVUJMRV9OTxANEicKI1BJTl9DT05GSUdVUkFUSU9OX01PREVfRE9V",
-            "QkxFX05DX05PEA4SJQohUElOX0NPTkZJR1VSQVRJT05fTU9ERV9RVUFEX05D",
-            "X05PEA8SJgoiUElOX0NPTkZJR1VSQVRJT05fTU9ERV9ET1VCTEVfT1NTRBAQ",
-            "EicKI1BJTl9DT05GSUdVUkFUSU9OX01PREVfQU5BTE9HX0lOUFVUEBQSJAog",
-            "UElOX0NPTkZJR1VSQVRJT05fTU9ERV9GT1VSX09TU0QQFRIgChxQSU5fQ09O",
-            "RklHVVJBVElPTl9NT0RFX0lOUFVUEBYSIQodUElOX0NPTkZJR1VSQVRJT05f",
-            "TU9ERV9JTlBVVFMQFxIdChlQSU5fQ09ORklHVVJBVElPTl9NT0RFX0lPEBgS",
-            "JgoiUElOX0NPTkZJR1VSQVRJT05fTU9ERV9JT19JTlZFUlRFRBAZEiIKHlBJ",
-            "Tl9DT05GSUdVUkFUSU9OX01PREVfSU9fVEVTVBAaEigKJFBJTl9DT05GSUdV",
-            "UkFUSU9OX01PREVfTElHSFRfQ1VSVEFJThAbEiQKIFBJTl9DT05GSUdVUkFU",
-            "SU9OX01PREVfTlBfTk9STUFMEBwSIgoeUElOX0NPTkZJR1VSQVRJT05fTU9E",
-            "RV9PTkVfU1MxEB0SJAogUElOX0NPTkZJR1VSQVRJT05fTU9ERV9QUF9OT1JN",
-            "QUwQHhIpCiVQSU5fQ09ORklHVVJBVElPTl9NT0RFX1BQX05QX0lOVkVSVEVE",
-            "EB8SJwojUElOX0NPTkZJR1VSQVRJT05fTU9ERV9QUF9OUF9OT1JNQUwQIBIn",
-            "CiNQSU5fQ09ORklHVVJBVElPTl9NT0RFX1RXT19JTlZFUlRFRBAhEigKJFBJ",
-            "Tl9DT05GSUdVUkFUSU9OX01PREVfVFdPX05QX05PUk1BTBAiEiMKH1BJTl9D",
-            "T05GSUdVUkFUSU9OX01PREVfVFdPX09TU0QQIxIjCh9QSU5fQ09ORklHVVJB",
-            "VElPTl9NT0RFX1RXT19QSU5TECQSKAokUElOX0NPTkZJR1VSQVRJT05fTU9E",
-            "RV9UV09fUFBfTk9STUFMECUSIgoeUElOX0NPTkZJR1VSQVRJT05fTU9ERV9U",
-            "V09fU1MxECYSIgoeUElOX0NPTkZJR1VSQVRJT05fTU9ERV9YX1BVTFNFECdC",
-            "EaoCDlByb3Rvcy5HYXJ2aVphYgZwcm90bzM="));
+            "KA4yFC5ibG9ja3MuSW9TaWduYWxUeXBlEicKH2NvbXBhcmVfdXNpbmdfc3Bl",
+            "Y2lmaWNfdm9sdGFnZXMYBSABKAgSLwonc3BlY2lmaWNfdm9sdGFnZV9taWxs",
+            "aV92b2x0X2hpZ2hfc2lnbmFsGAYgASgFEi4KJnNwZWNpZmljX3ZvbHRhZ2Vf",
+            "bWlsbGlfdm9sdF9sb3dfc2lnbmFsGAcgASgFKqUWCgxJb1NpZ25hbFR5cGUS",
+            "HgoaSU9fU0lHTkFMX1RZUEVfVU5TUEVDSUZJRUQQABIXChNJT19TSUdOQUxf",
+            "VFlQRV9QTFVTEAESFwoTSU9fU0lHTkFMX1RZUEVfT1NTRBACEhcKE0lPX1NJ",
+            "R05BTF9UWVBFX1pFUk8QAxIaChZJT19TSUdOQUxfVFlQRV9BX1BVTFNFEAQS",
+            "GgoWSU9fU0lHTkFMX1RZUEVfQl9QVUxTRRAFEhoKFklPX1NJR05BTF9UWVBF",
+            "X0NfUFVMU0UQBhIaChZJT19TSUdOQUxfVFlQRV9EX1BVTFNFEAcSGwoXSU9f",
+            "U0lHTkFMX1RZUEVfbkFfUFVMU0UQCBIbChdJT19TSUdOQUxfVFlQRV9uQl9Q",
+            "VUxTRRAJEhsKF0lPX1NJR05BTF9UWVBFX25DX1BVTFNFEAoSGwoXSU9fU0lH",
+            "TkFMX1RZUEVfbkRfUFVMU0UQCxIbChdJT19TSUdOQUxfVFlQRV9FMV9QVUxT",
+            "RRAOEhsKF0lPX1NJR05BTF9UWVBFX0UyX1BVTFNFEA8SGwoXSU9fU0lHTkFM",
+            "X1RZUEVfRTNfUFVMU0UQEBIbChdJT19TSUdOQUxfVFlQRV9FNF9QVUxTRRAR",
+            "EhwKGElPX1NJR05BTF9UWVBFX25FMV9QVUxTRRASEhwKGElPX1NJR05BTF9U",
+            "WVBFX25FMl9QVUxTRRATEhwKGElPX1NJR05BTF9UWVBFX25FM19QVUxTRRAU",
+            "EhwKGElPX1NJR05BTF9UWVBFX25FNF9QVUxTRRAVEhoKFklPX1NJR05BTF9U",
+            "WVBFX0VfUFVMU0UQFhIbChdJT19TSUdOQUxfVFlQRV9uRV9QVUxTRRAXEiIK",
+            "HklPX1NJR05BTF9UWVBFX1dJTkRPV19ISUdIX0VSUhBkEiEKHUlPX1NJR05B",
+            "TF9UWVBFX1dJTkRPV19MT1dfRVJSEGUSJAogSU9fU0lHTkFMX1RZUEVfTl9X",
+            "SU5ET1dfSElHSF9FUlIQbhIjCh9JT19TSUdOQUxfVFlQRV9OX1dJTkRPV19M",
+            "T1dfRVJSEG8SIgodSU9fU0lHTkFMX1RZUEVfQUNMS19ORUdfUFVMU0UQyAES",
+            "IgodSU9fU0lHTkFMX1RZUEVfQUNMS19QT1NfUFVMU0UQyQESGwoWSU9fU0lH",
+            "TkFMX1RZUEVfQU5BTE9HMhDKARIiCh1JT19TSUdOQUxfVFlQRV9CQ0xLX05F",
+            "R19QVUxTRRDLARIiCh1JT19TSUdOQUxfVFlQRV9CQ0xLX1BPU19QVUxTRRDM",
+            "ARIiCh1JT19TSUdOQUxfVFlQRV9DQ0xLX05FR19QVUxTRRDNARIiCh1JT19T",
+            "SUdOQUxfVFlQRV9DQ0xLX1BPU19QVUxTRRDOARIiCh1JT19TSUdOQUxfVFlQ",
+            "RV9EQ0xLX05FR19QVUxTRRDPARIiCh1JT19TSUdOQUxfVFlQRV9EQ0xLX1BP",
+            "U19QVUxTRRDQARIfChpJT19TSUdOQUxfVFlQRV9ET19OT1RfQ0FSRRDRARIb",
+            "ChZJT19TSUdOQUxfVFlQRV9HTkRfR05EENIBEhsKFklPX1NJR05BTF9UWVBF",
+            "X0dORF9WREMQ0wESIgodSU9fU0lHTkFMX1RZUEVfR1JPVU5ERURfTE9HSUMQ",
+            "1AESGAoTSU9fU0lHTkFMX1RZUEVfSElHSBDVARIjCh5JT19TSUdOQUxfVFlQ",
+            "RV9JTlZFUlNFX0VETV9MT1cQ1gESJQogSU9fU0lHTkFMX1RZUEVfSU5WRVJT",
+            "RV9MT0dJQ19MT1cQ1wESJAofSU9fU0lHTkFMX1RZUEVfSU5WRVJTRV9PU0RE",
+            "X0xPVxDYARItCihJT19TSUdOQUxfVFlQRV9JTlZFUlNFX1RFU1RfU09VUkNF",
+            "X01JTlVTENkBEiwKJ0lPX1NJR05BTF9UWVBFX0lOVkVSU0VfVEVTVF9TT1VS",
+            "Q0VfUExVUxDaARIjCh5JT19TSUdOQUxfVFlQRV9JTlZFUlNFX1ZEQ19MT1cQ",
+            "2wESHAoXSU9fU0lHTkFMX1RZUEVfTENNM19BTlkQ3AESHQoYSU9fU0lHTkFM",
+            "X1RZUEVfTENNM19ORUcwEN0BEh0KGElPX1NJR05BTF9UWVBFX0xDTTNfTkVH",
+            "MRDeARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX05FRzIQ3wESHQoYSU9fU0lH",
+            "TkFMX1RZUEVfTENNM19ORUczEOABEiAKG0lPX1NJR05BTF9UWVBFX0xDTTNf",
+            "TkVHX0FOWRDhARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX1BPUzAQ4gESHQoY",
+            "SU9fU0lHTkFMX1RZUEVfTENNM19QT1MxEOMBEh0KGElPX1NJR05BTF9UWVBF",
+            "X0xDTTNfUE9TMhDkARIdChhJT19TSUdOQUxfVFlQRV9MQ00zX1BPUzMQ5QES",
+            "HgoZSU9fU0lHTkFMX1RZUEVfTE9HSUNfSElHSBDmARIXChJJT19TSUdOQUxf",
+            "VFlQRV9MT1cQ5wESIgodSU9fU0lHTkFMX1RZUEVfTl9TT1VSQ0VfUFVMU0UQ",
+            "6AESIgodSU9fU0lHTkFMX1RZUEVfTl9TVVBQTFlfUFVMU0UQ6QESHQoYSU9f",
+            "U0lHTkFMX1RZUEVfT1NTRF9ISUdIEOoBEhYKEUlPX1NJR05BTF9UWVBFX1BO",
+            "EOsBEhYKEUlPX1NJR05BTF9UWVBFX1BQEOwBEiUKIElPX1NJR05BTF9UWVBF",
+            "X1NJR19UWVBFX0RJU0FCTEVEEO0BEiMKHklPX1NJR05BTF9UWVBFX1NJR19U",
+            "WVBFX09VVFBVVBDuARIeChlJT19TSUdOQUxfVFlQRV9TSU5FMTAwX0haEO8B",
+            "Eh0KGElPX1NJR05BTF9UWVBFX1NJTkUxMF9IWhDwARIeChlJT19TSUdOQUxf",
+            "VFlQRV9TSU5FMjAwX0haEPEBEh0KGElPX1NJR05BTF9UWVBFX1NJTkUyMF9I",
+            "WhDyARIeChlJT19TSUdOQUxfVFlQRV9TSU5FNTAwX0haEPMBEh0KGElPX1NJ",
+            "R05BTF9UWVBFX1NJTkU1MF9IWhD0ARIaChVJT19TSUdOQUxfVFlQRV9TT1VS",
+            "Q0UQ9QESGwoWSU9fU0lHTkFMX1RZUEVfU09VUkNFMhD2ARIbChZJT19TSUdO",
+            "QUxfVFlQRV9TT1VSQ0UzEPcBEhsKFklPX1NJR05BTF9UWVBFX1NPVVJDRTQQ",
+            "+AESIAobSU9fU0lHTkFMX1RZUEVfU09VUkNFX1BVTFNFEPkBEiQKH0lPX1NJ",
+            "R05BTF9UWVBFX1NQRUNJRklDX1ZPTFRBR0UQ+gESGwoWSU9fU0lHTkFMX1RZ",
+            "UEVfU1NQTE9HMBD7ARIbChZJT19TSUdOQUxfVFlQRV9TU1BMT0cxEPwBEiQK",
+            "H0lPX1NJR05BTF9UWVBFX1NUX0NPTlRBQ1RfU0VOU0UQ/QESJwoiSU9fU0lH",
+            "TkFMX1RZUEVfU1RfVkFMVkVfRkxPV19TRU5TRRD+ARIlCiBJT19TSUdOQUxf",
+            "VFlQRV9TVF9WT0xUQUdFX1dJTkRPVxD/ARIaChVJT19TSUdOQUxfVFlQRV9T",
+            "VVBQTFkQgAISGwoWSU9fU0lHTkFMX1RZUEVfU1VQUExZMhCBAhIbChZJT19T",
+            "SUdOQUxfVFlQRV9TVVBQTFkzEIICEhsKFklPX1NJR05BTF9UWVBFX1NVUFBM",
+            "WTQQgwISIAobSU9fU0lHTkFMX1RZUEVfU1VQUExZX1BVTFNFEIQCEhsKFklP",
+            "X1NJR05BTF9UWVBFX1VOS05PV04QhQISFwoSSU9fU0lHTkFMX1RZUEVfVkRD",
+            "EIYCKsIKChRQaW5Db25maWd1cmF0aW9uTW9kZRImCiJQSU5fQ09ORklHVVJB",
+            "VElPTl9NT0RFX1VOU1BFQ0lGSUVEEAASHQoZUElOX0NPTkZJR1VSQVRJT05f",
+            "TU9ERV9YMRABEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDIQAhIdChlQ",
+            "SU5fQ09ORklHVVJBVElPTl9NT0RFX1gzEAMSHQoZUElOX0NPTkZJR1VSQVRJ",
+            "T05fTU9ERV9YNBAEEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDUQBRId",
+            "ChlQSU5fQ09ORklHVVJBVElPTl9NT0RFX1g2EAYSHQoZUElOX0NPTkZJR1VS",
+            "QVRJT05fTU9ERV9YNxAHEh0KGVBJTl9DT05GSUdVUkFUSU9OX01PREVfWDgQ",
+            "CBIkCiBQSU5fQ09ORklHVVJBVElPTl9NT0RFX1NJTkdMRV9OQxAKEiQKIFBJ",
+            "Tl9DT05GSUdVUkFUSU9OX01PREVfU0lOR0xFX05PEAsSJAogUElOX0NPTkZJ",
+            "R1VSQVRJT05fTU9ERV9ET1VCTEVfTkMQDBIkCiBQSU5fQ09ORklHVVJBVElP",
+            "Tl9NT0RFX0RPVUJMRV9OTxANEicKI1BJTl9DT05GSUdVUkFUSU9OX01PREVf",
+            "RE9VQkxFX05DX05PEA4SJQohUElOX0NPTkZJR1VSQVRJT05fTU9ERV9RVUFE",
+            "X05DX05PEA8SJgoiUElOX0NPTkZJR1VSQVRJT05fTU9ERV9ET1VCTEVfT1NT",
+            "RBAQEicKI1BJTl9DT05GSUdVUkFUSU9OX01PREVfQU5BTE9HX0lOUFVUEBQS",
+            "JAogUElOX0NPTkZJR1VSQVRJT05fTU9ERV9GT1VSX09TU0QQFRIgChxQSU5f",
+            "Q09ORklHVVJBVElPTl9NT0RFX0lOUFVUEBYSIQodUElOX0NPTkZJR1VSQVRJ",
+            "T05fTU9ERV9JTlBVVFMQFxIdChlQSU5fQ09ORklHVVJBVElPTl9NT0RFX0lP",
+            "EBgSJgoiUElOX0NPTkZJR1VSQVRJT05fTU9ERV9JT19JTlZFUlRFRBAZEiIK",
+            "HlBJTl9DT05GSUdVUkFUSU9OX01PREVfSU9fVEVTVBAaEigKJFBJTl9DT05G",
+            "SUdVUkFUSU9OX01PREVfTElHSFRfQ1VSVEFJThAbEiQKIFBJTl9DT05GSUdV",
+            "UkFUSU9OX01PREVfTlBfTk9STUFMEBwSIgoeUElOX0NPTkZJR1VSQVRJT05f",
+            "TU9ERV9PTkVfU1MxEB0SJAogUElOX0NPTkZJR1VSQVRJT05fTU9ERV9QUF9O",
+            "T1JNQUwQHhIpCiVQSU5fQ09ORklHVVJBVElPTl9NT0RFX1BQX05QX0lOVkVS",
+            "VEVEEB8SJwojUElOX0NPTkZJR1VSQVRJT05fTU9ERV9QUF9OUF9OT1JNQUwQ",
+            "IBInCiNQSU5fQ09ORklHVVJBVElPTl9NT0RFX1RXT19JTlZFUlRFRBAhEigK",
+            "JFBJTl9DT05GSUdVUkFUSU9OX01PREVfVFdPX05QX05PUk1BTBAiEiMKH1BJ",
+            "Tl9DT05GSUdVUkFUSU9OX01PREVfVFdPX09TU0QQIxIjCh9QSU5fQ09ORklH",
+            "VVJBVElPTl9NT0RFX1RXT19QSU5TECQSKAokUElOX0NPTkZJR1VSQVRJT05f",
+            "TU9ERV9UV09fUFBfTk9STUFMECUSIgoeUElOX0NPTkZJR1VSQVRJT05fTU9E",
+            "RV9UV09fU1MxECYSIgoeUElOX0NPTkZJR1VSQVRJT05fTU9ERV9YX1BVTFNF",
+            "ECdCEaoCDlByb3Rvcy5HYXJ2aVphYgZwcm90bzM="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.IoSignalType), typeof(global::Protos.GarviZa.PinConfigurationMode), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.InputPin_DTO), global::Protos.GarviZa.InputPin_DTO.Parser, null, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.PinCollection_DTO), global::Protos.GarviZa.PinCollection_DTO.Parser, new[]{ "Mode", "Pins" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.Pin_DTO), global::Protos.GarviZa.Pin_DTO.Parser, new[]{ "PinNumber", "IsInverted", "SignalTypeOn", "SignalTypeOff" }, null, null, null, null)
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.Pin_DTO), global::Protos.GarviZa.Pin_DTO.Parser, new[]{ "PinNumber", "IsInverted", "SignalTypeOn", "SignalTypeOff", "CompareUsingSpecificVoltages", "SpecificVoltageMilliVoltHighSignal", "SpecificVoltageMilliVoltLowSignal" }, null, null, null, null)
           }));
     }
     #endregion
@@ -576,6 +579,9 @@ namespace Protos.GarviZa {
       isInverted_ = other.isInverted_;
       signalTypeOn_ = other.signalTypeOn_;
       signalTypeOff_ = other.signalTypeOff_;
+      compareUsingSpecificVoltages_ = other.compareUsingSpecificVoltages_;
+      specificVoltageMilliVoltHighSignal_ = other.specificVoltageMilliVoltHighSignal_;
+      specificVoltageMilliVoltLowSignal_ = other.specificVoltageMilliVoltLowSignal_;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -633,6 +639,45 @@ namespace Protos.GarviZa {
       }
     }
 
+    /// <summary>Field number for the "compare_using_specific_voltages" field.</summary>
+    public const int CompareUsingSpecificVoltagesFieldNumber = 5;
+    private bool compareUsingSpecificVoltages_;
+    /// <summary>
+    /// 009 Logic/Blocks/IPin.cs
+    /// </summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public bool CompareUsingSpecificVoltages {
+      get { return compareUsingSpecificVoltages_; }
+      set {
+        compareUsingSpecificVoltages_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "specific_voltage_milli_volt_high_signal" field.</summary>
+    public const int SpecificVoltageMilliVoltHighSignalFieldNumber = 6;
+    private int specificVoltageMilliVoltHighSignal_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int SpecificVoltageMilliVoltHighSignal {
+      get { return specificVoltageMilliVoltHighSignal_; }
+      set {
+        specificVoltageMilliVoltHighSignal_ = value;
+      }
+    }
+
+    /// <summary>Field number for the "specific_voltage_milli_volt_low_signal" field.</summary>
+    public const int SpecificVoltageMilliVoltLowSignalFieldNumber = 7;
+    private int specificVoltageMilliVoltLowSignal_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public int SpecificVoltageMilliVoltLowSignal {
+      get { return specificVoltageMilliVoltLowSignal_; }
+      set {
+        specificVoltageMilliVoltLowSignal_ = value;
+      }
+    }
+
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public override bool Equals(object other) {
@@ -652,6 +697,9 @@ namespace Protos.GarviZa {
       if (IsInverted != other.IsInverted) return false;
       if (SignalTypeOn != other.SignalTypeOn) return false;
       if (SignalTypeOff != other.SignalTypeOff) return false;
+      if (CompareUsingSpecificVoltages != other.CompareUsingSpecificVoltages) return false;
+      if (SpecificVoltageMilliVoltHighSignal != other.SpecificVoltageMilliVoltHighSignal) return false;
+      if (SpecificVoltageMilliVoltLowSignal != other.SpecificVoltageMilliVoltLowSignal) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -663,6 +711,9 @@ namespace Protos.GarviZa {
       if (IsInverted != false) hash ^= IsInverted.GetHashCode();
       if (SignalTypeOn != global::Protos.GarviZa.IoSignalType.Unspecified) hash ^= SignalTypeOn.GetHashCode();
       if (SignalTypeOff != global::Protos.GarviZa.IoSignalType.Unspecified) hash ^= SignalTypeOff.GetHashCode();
+      if (CompareUsingSpecificVoltages != false) hash ^= CompareUsingSpecificVoltages.GetHashCode();
+      if (SpecificVoltageMilliVoltHighSignal != 0) hash ^= SpecificVoltageMilliVoltHighSignal.GetHashCode();
+      if (SpecificVoltageMilliVoltLowSignal != 0) hash ^= SpecificVoltageMilliVoltLowSignal.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -697,6 +748,18 @@ namespace Protos.GarviZa {
         output.WriteRawTag(32);
         output.WriteEnum((int) SignalTypeOff);
       }
+      if (CompareUsingSpecificVoltages != false) {
+        output.WriteRawTag(40);
+        output.WriteBool(CompareUsingSpecificVoltages);
+      }
+      if (SpecificVoltageMilliVoltHighSignal != 0) {
+        output.WriteRawTag(48);
+        output.WriteInt32(SpecificVoltageMilliVoltHighSignal);
+      }
+      if (SpecificVoltageMilliVoltLowSignal != 0) {
+        output.WriteRawTag(56);
+        output.WriteInt32(SpecificVoltageMilliVoltLowSignal);
+      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
       }
@@ -723,6 +786,18 @@ namespace Protos.GarviZa {
         output.WriteRawTag(32);
         output.WriteEnum((int) SignalTypeOff);
       }
+      if (CompareUsingSpecificVoltages != false) {
+        output.WriteRawTag(40);
+        output.WriteBool(CompareUsingSpecificVoltages);
+      }
+      if (SpecificVoltageMilliVoltHighSignal != 0) {
+        output.WriteRawTag(48);
+        output.WriteInt32(SpecificVoltageMilliVoltHighSignal);
+      }
+      if (SpecificVoltageMilliVoltLowSignal != 0) {
+        output.WriteRawTag(56);
+        output.WriteInt32(SpecificVoltageMilliVoltLowSignal);
+      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
       }
@@ -744,6 +819,15 @@ namespace Protos.GarviZa {
       }
       if (SignalTypeOff != global::Protos.GarviZa.IoSignalType.Unspecified) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) SignalTypeOff);
+      }
+      if (CompareUsingSpecificVoltages != false) {
+        size += 1 + 1;
+      }
+      if (SpecificVoltageMilliVoltHighSignal != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(SpecificVoltageMilliVoltHighSignal);
+      }
+      if (SpecificVoltageMilliVoltLowSignal != 0) {
+        size += 1 + pb::CodedOutputStream.ComputeInt32Size(SpecificVoltageMilliVoltLowSignal);
       }
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
@@ -768,6 +852,15 @@ namespace Protos.GarviZa {
       }
       if (other.SignalTypeOff != global::Protos.GarviZa.IoSignalType.Unspecified) {
         SignalTypeOff = other.SignalTypeOff;
+      }
+      if (other.CompareUsingSpecificVoltages != false) {
+        CompareUsingSpecificVoltages = other.CompareUsingSpecificVoltages;
+      }
+      if (other.SpecificVoltageMilliVoltHighSignal != 0) {
+        SpecificVoltageMilliVoltHighSignal = other.SpecificVoltageMilliVoltHighSignal;
+      }
+      if (other.SpecificVoltageMilliVoltLowSignal != 0) {
+        SpecificVoltageMilliVoltLowSignal = other.SpecificVoltageMilliVoltLowSignal;
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
@@ -804,6 +897,18 @@ namespace Protos.GarviZa {
             SignalTypeOff = (global::Protos.GarviZa.IoSignalType) input.ReadEnum();
             break;
           }
+          case 40: {
+            CompareUsingSpecificVoltages = input.ReadBool();
+            break;
+          }
+          case 48: {
+            SpecificVoltageMilliVoltHighSignal = input.ReadInt32();
+            break;
+          }
+          case 56: {
+            SpecificVoltageMilliVoltLowSignal = input.ReadInt32();
+            break;
+          }
         }
       }
     #endif
@@ -837,6 +942,18 @@ namespace Protos.GarviZa {
           }
           case 32: {
             SignalTypeOff = (global::Protos.GarviZa.IoSignalType) input.ReadEnum();
+            break;
+          }
+          case 40: {
+            CompareUsingSpecificVoltages = input.ReadBool();
+            break;
+          }
+          case 48: {
+            SpecificVoltageMilliVoltHighSignal = input.ReadInt32();
+            break;
+          }
+          case 56: {
+            SpecificVoltageMilliVoltLowSignal = input.ReadInt32();
             break;
           }
         }

@@ -31,88 +31,88 @@ namespace Protos.GarviZa {
             "Lk5vZGVDb21tdW5pY2F0aW9uU2V0dGluZ3NfRFRPEkgKGWZyb250X3BhbmVs",
             "X2NvbmZpZ3VyYXRpb24YAyABKAsyJS5ub2RlLk5vZGVGcm9udFBhbmVsQ29u",
             "ZmlndXJhdGlvbl9EVE8SMQoPbG9naWNfY29udGFpbmVyGAQgASgLMhgubm9k",
-            "ZS5Mb2dpY0NvbnRhaW5lcl9EVE8ivgIKEE5vZGVTZXR0aW5nc19EVE8SEQoJ",
+            "ZS5Mb2dpY0NvbnRhaW5lcl9EVE8i1AIKEE5vZGVTZXR0aW5nc19EVE8SEQoJ",
             "bm9kZV9uYW1lGAEgASgJEhkKEW51bV9tZW1vcnlfZ3JvdXBzGAIgASgFEiEK",
             "CW5vZGVfdHlwZRgDIAEoDjIOLm5vZGUuTm9kZVR5cGUSEwoLbm9kZV9udW1i",
             "ZXIYBCABKAUSFQoNc2VyaWFsX251bWJlchgFIAEoDRItCg1oYXJkd2FyZV90",
             "eXBlGAYgASgOMhYubm9kZS5Ob2RlSGFyZHdhcmVUeXBlEicKDGFudGVubmFf",
             "bW9kZRgHIAEoDjIRLm5vZGUuQW50ZW5uYU1vZGUSIQoZdHhfcG93ZXJfaW50",
             "ZXJuYWxfYW50ZW5uYRgIIAEoBRIhChl0eF9wb3dlcl9leHRlcm5hbF9hbnRl",
-            "bm5hGAkgASgFEg8KB2dvdF9jYW4YCiABKAgizwEKHU5vZGVDb21tdW5pY2F0",
-            "aW9uU2V0dGluZ3NfRFRPEj4KFmRpc3BsYXlfY29ubmVjdG9yX21vZGUYASAB",
-            "KA4yHi5ub2RlLk5vZGVEaXNwbGF5Q29ubmVjdG9yTW9kZRIcChRnYmNfYmNh",
-            "c3RfdGltZV9yYW5nZRgCIAEoDRInCg9jYW4wX25ldHdvcmtfaWQYAyABKAsy",
-            "Di51dGlsLkd1aWRfRFRPEicKD2NhbjFfbmV0d29ya19pZBgEIAEoCzIOLnV0",
-            "aWwuR3VpZF9EVE8ikwMKH05vZGVGcm9udFBhbmVsQ29uZmlndXJhdGlvbl9E",
-            "VE8SKAoIYnRuX3BvczEYASABKA4yFi5ub2RlLkZyb250UGFuZWxCdXR0b24S",
-            "KAoIYnRuX3BvczIYAiABKA4yFi5ub2RlLkZyb250UGFuZWxCdXR0b24SKAoI",
-            "YnRuX3BvczMYAyABKA4yFi5ub2RlLkZyb250UGFuZWxCdXR0b24SKAoIYnRu",
-            "X3BvczQYBCABKA4yFi5ub2RlLkZyb250UGFuZWxCdXR0b24SKAoIYnRuX3Bv",
-            "czUYBSABKA4yFi5ub2RlLkZyb250UGFuZWxCdXR0b24SJgoMY29ubmVjdG9y",
-            "X3ExGAYgASgOMhAubm9kZS5RQ29ubmVjdG9yEiYKDGNvbm5lY3Rvcl9xMhgH",
-            "IAEoDjIQLm5vZGUuUUNvbm5lY3RvchImCgxjb25uZWN0b3JfcTMYCCABKA4y",
-            "EC5ub2RlLlFDb25uZWN0b3ISJgoMY29ubmVjdG9yX3E0GAkgASgOMhAubm9k",
-            "ZS5RQ29ubmVjdG9yIjgKEkxvZ2ljQ29udGFpbmVyX0RUTxIiCgVwYWdlcxgB",
-            "IAMoCzITLm5vZGUuTG9naWNQYWdlX0RUTyKLAQoNTG9naWNQYWdlX0RUTxIM",
-            "CgRuYW1lGAEgASgJEj4KFnBhZ2VfdmVyaWZpY2F0aW9uX2luZm8YAiABKAsy",
-            "Hi5ub2RlLlBhZ2VWZXJpZmljYXRpb25JbmZvX0RUTxIsCgVsb2dpYxgDIAEo",
-            "CzIdLmxvZ2ljLkxvZ2ljR3JvdXBUZW1wbGF0ZV9EVE8idwoYUGFnZVZlcmlm",
-            "aWNhdGlvbkluZm9fRFRPEgwKBGhhc2gYASABKA0SFgoOdGltZV91dGNfdGlj",
-            "a3MYAiABKAMSIgoadGltZV96b25lX3V0Y19vZmZzZXRfdGlja3MYAyABKAMS",
-            "EQoJdXNlcl9uYW1lGAQgASgJIssBChBOb2RlVGVtcGxhdGVfRFRPEgwKBG5h",
-            "bWUYASABKAkSLQoNaGFyZHdhcmVfdHlwZRgCIAEoDjIWLm5vZGUuTm9kZUhh",
-            "cmR3YXJlVHlwZRJIChlmcm9udF9wYW5lbF9jb25maWd1cmF0aW9uGAMgASgL",
-            "MiUubm9kZS5Ob2RlRnJvbnRQYW5lbENvbmZpZ3VyYXRpb25fRFRPEjAKDmxv",
-            "Z2ljX3RlbXBsYXRlGAQgASgLMhgubm9kZS5Mb2dpY0NvbnRhaW5lcl9EVE8q",
-            "ggEKEE5vZGVIYXJkd2FyZVR5cGUSGgoWTk9ERV9IQVJEV0FSRV9UWVBFX1Mx",
-            "NhAAEhoKFk5PREVfSEFSRFdBUkVfVFlQRV9TMTQQARIbChdOT0RFX0hBUkRX",
-            "QVJFX1RZUEVfVUMzNRACEhkKFU5PREVfSEFSRFdBUkVfVFlQRV9QQxADKo4F",
-            "ChBGcm9udFBhbmVsQnV0dG9uEiIKHkZST05UX1BBTkVMX0JVVFRPTl9VTlNQ",
-            "RUNJRklFRBAAEh0KGUZST05UX1BBTkVMX0JVVFRPTl9FX1NUT1AQARIhCh1G",
-            "Uk9OVF9QQU5FTF9CVVRUT05fRV9TVE9QX0lORBACEh4KGkZST05UX1BBTkVM",
-            "X0JVVFRPTl9QQl9CTFVFEAMSHQoZRlJPTlRfUEFORUxfQlVUVE9OX1BCX1JF",
-            "RBAEEh8KG0ZST05UX1BBTkVMX0JVVFRPTl9QQl9HUkVFThAFEiAKHEZST05U",
-            "X1BBTkVMX0JVVFRPTl9QQl9ZRUxMT1cQBhIfChtGUk9OVF9QQU5FTF9CVVRU",
-            "T05fUEJfQkxBQ0sQBxIfChtGUk9OVF9QQU5FTF9CVVRUT05fUEJfV0hJVEUQ",
-            "CBIcChhGUk9OVF9QQU5FTF9CVVRUT05fS1NfMTIQCRIcChhGUk9OVF9QQU5F",
-            "TF9CVVRUT05fS1NfMzQQChIcChhGUk9OVF9QQU5FTF9CVVRUT05fS1NfNTYQ",
-            "CxIcChhGUk9OVF9QQU5FTF9CVVRUT05fS1NfNzgQDBIoCiRGUk9OVF9QQU5F",
-            "TF9CVVRUT05fUE9TSVRJT041X0RJU1BMQVkQDRIiCh5GUk9OVF9QQU5FTF9C",
-            "VVRUT05fQkxJTkRERUNLRUwQDhIhCh1GUk9OVF9QQU5FTF9CVVRUT05fTTEy",
-            "X0ZFTUFMRRAPEiMKH0ZST05UX1BBTkVMX0JVVFRPTl9MQVJHRV9FX1NUT1AQ",
-            "EBIjCh9GUk9OVF9QQU5FTF9CVVRUT05fRV9TVE9QX0JMT0NLEBESHQoZRlJP",
-            "TlRfUEFORUxfQlVUVE9OX1NXSVRDSBASKogBCgpRQ29ubmVjdG9yEhsKF1Ff",
-            "Q09OTkVDVE9SX1VOU1BFQ0lGSUVEEAASEQoNUV9DT05ORUNUT1JfQhABEhEK",
-            "DVFfQ09OTkVDVE9SX0QQAhIRCg1RX0NPTk5FQ1RPUl9JEAMSEQoNUV9DT05O",
-            "RUNUT1JfRhAEEhEKDVFfQ09OTkVDVE9SX0sQBSrFAQoITm9kZVR5cGUSFQoR",
-            "Tk9ERV9UWVBFX1VOS05PV04QABIUChBOT0RFX1RZUEVfTk9STUFMEAESFAoQ",
-            "Tk9ERV9UWVBFX01BU1RFUhACEhMKD05PREVfVFlQRV9TTEFWRRADEhYKEk5P",
-            "REVfVFlQRV9MSVNURU5FUhAEEhIKDk5PREVfVFlQRV9UWEVSEAUSHwobTk9E",
-            "RV9UWVBFX1RYRVJfQU5EX0xJU1RFTkVSEAYSFAoQTk9ERV9UWVBFX1JFTVNJ",
-            "TRAHKu8BCgtBbnRlbm5hTW9kZRIYChRBTlRFTk5BX01PREVfVU5LTk9XThAA",
-            "EhkKFUFOVEVOTkFfTU9ERV9JTlRFUk5BTBABEhkKFUFOVEVOTkFfTU9ERV9F",
-            "WFRFUk5BTBACEhkKFUFOVEVOTkFfTU9ERV9DT01CSU5FRBADEhoKFkFOVEVO",
-            "TkFfTU9ERV9HQUlOX1BSRUYQBBIZChVBTlRFTk5BX01PREVfU0lHX1BSRUYQ",
-            "BRIeChpBTlRFTk5BX01PREVfUlNTSV9JTlRFUk5BTBAGEh4KGkFOVEVOTkFf",
-            "TU9ERV9SU1NJX0VYVEVSTkFMEAcqrAQKGE5vZGVEaXNwbGF5Q29ubmVjdG9y",
-            "TW9kZRInCiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfVU5LTk9XThAA",
-            "Ei0KKU5PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9OT1RfSU5TVEFMTEVE",
-            "EAESLQopTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0tFRVBfSEFSRFdB",
-            "UkUQAhIkCiBOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfRlVMTBADEicK",
-            "I05PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9ESVNQTEFZEAQSKwonTk9E",
-            "RV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0xFRF9ESVNQTEFZEAUSLQopTk9E",
-            "RV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0RFQlVHX0FORF9DQU4QBhIuCipO",
-            "T0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfTU9EQlVTX0FORF9DQU4QBxIn",
-            "CiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfSkFMTUVWTxAIEisKJ05P",
-            "REVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9HQkNfRUxST0xJQRAJEisKJ05P",
-            "REVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9HQkNfU1BFQ0lBTBAKEisKJ05P",
-            "REVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9FTFJPTElBX0dCQxALQhGqAg5Q",
-            "cm90b3MuR2FydmlaYWIGcHJvdG8z"));
+            "bm5hGAkgASgFEg8KB2dvdF9jYW4YCiABKAgSFAoMbGlzdGVuZXJfaWRzGAsg",
+            "AygDIs8BCh1Ob2RlQ29tbXVuaWNhdGlvblNldHRpbmdzX0RUTxI+ChZkaXNw",
+            "bGF5X2Nvbm5lY3Rvcl9tb2RlGAEgASgOMh4ubm9kZS5Ob2RlRGlzcGxheUNv",
+            "bm5lY3Rvck1vZGUSHAoUZ2JjX2JjYXN0X3RpbWVfcmFuZ2UYAiABKA0SJwoP",
+            "Y2FuMF9uZXR3b3JrX2lkGAMgASgLMg4udXRpbC5HdWlkX0RUTxInCg9jYW4x",
+            "X25ldHdvcmtfaWQYBCABKAsyDi51dGlsLkd1aWRfRFRPIpMDCh9Ob2RlRnJv",
+            "bnRQYW5lbENvbmZpZ3VyYXRpb25fRFRPEigKCGJ0bl9wb3MxGAEgASgOMhYu",
+            "bm9kZS5Gcm9udFBhbmVsQnV0dG9uEigKCGJ0bl9wb3MyGAIgASgOMhYubm9k",
+            "ZS5Gcm9udFBhbmVsQnV0dG9uEigKCGJ0bl9wb3MzGAMgASgOMhYubm9kZS5G",
+            "cm9udFBhbmVsQnV0dG9uEigKCGJ0bl9wb3M0GAQgASgOMhYubm9kZS5Gcm9u",
+            "dFBhbmVsQnV0dG9uEigKCGJ0bl9wb3M1GAUgASgOMhYubm9kZS5Gcm9udFBh",
+            "bmVsQnV0dG9uEiYKDGNvbm5lY3Rvcl9xMRgGIAEoDjIQLm5vZGUuUUNvbm5l",
+            "Y3RvchImCgxjb25uZWN0b3JfcTIYByABKA4yEC5ub2RlLlFDb25uZWN0b3IS",
+            "JgoMY29ubmVjdG9yX3EzGAggASgOMhAubm9kZS5RQ29ubmVjdG9yEiYKDGNv",
+            "bm5lY3Rvcl9xNBgJIAEoDjIQLm5vZGUuUUNvbm5lY3RvciI4ChJMb2dpY0Nv",
+            "bnRhaW5lcl9EVE8SIgoFcGFnZXMYASADKAsyEy5ub2RlLkxvZ2ljUGFnZV9E",
+            "VE8iiwEKDUxvZ2ljUGFnZV9EVE8SDAoEbmFtZRgBIAEoCRI+ChZwYWdlX3Zl",
+            "cmlmaWNhdGlvbl9pbmZvGAIgASgLMh4ubm9kZS5QYWdlVmVyaWZpY2F0aW9u",
+            "SW5mb19EVE8SLAoFbG9naWMYAyABKAsyHS5sb2dpYy5Mb2dpY0dyb3VwVGVt",
+            "cGxhdGVfRFRPIncKGFBhZ2VWZXJpZmljYXRpb25JbmZvX0RUTxIMCgRoYXNo",
+            "GAEgASgNEhYKDnRpbWVfdXRjX3RpY2tzGAIgASgDEiIKGnRpbWVfem9uZV91",
+            "dGNfb2Zmc2V0X3RpY2tzGAMgASgDEhEKCXVzZXJfbmFtZRgEIAEoCSLLAQoQ",
+            "Tm9kZVRlbXBsYXRlX0RUTxIMCgRuYW1lGAEgASgJEi0KDWhhcmR3YXJlX3R5",
+            "cGUYAiABKA4yFi5ub2RlLk5vZGVIYXJkd2FyZVR5cGUSSAoZZnJvbnRfcGFu",
+            "ZWxfY29uZmlndXJhdGlvbhgDIAEoCzIlLm5vZGUuTm9kZUZyb250UGFuZWxD",
+            "b25maWd1cmF0aW9uX0RUTxIwCg5sb2dpY190ZW1wbGF0ZRgEIAEoCzIYLm5v",
+            "ZGUuTG9naWNDb250YWluZXJfRFRPKoIBChBOb2RlSGFyZHdhcmVUeXBlEhoK",
+            "Fk5PREVfSEFSRFdBUkVfVFlQRV9TMTYQABIaChZOT0RFX0hBUkRXQVJFX1RZ",
+            "UEVfUzE0EAESGwoXTk9ERV9IQVJEV0FSRV9UWVBFX1VDMzUQAhIZChVOT0RF",
+            "X0hBUkRXQVJFX1RZUEVfUEMQAyqOBQoQRnJvbnRQYW5lbEJ1dHRvbhIiCh5G",
+            "Uk9OVF9QQU5FTF9CVVRUT05fVU5TUEVDSUZJRUQQABIdChlGUk9OVF9QQU5F",
+            "TF9CVVRUT05fRV9TVE9QEAESIQodRlJPTlRfUEFORUxfQlVUVE9OX0VfU1RP",
+            "UF9JTkQQAhIeChpGUk9OVF9QQU5FTF9CVVRUT05fUEJfQkxVRRADEh0KGUZS",
+            "T05UX1BBTkVMX0JVVFRPTl9QQl9SRUQQBBIfChtGUk9OVF9QQU5FTF9CVVRU",
+            "T05fUEJfR1JFRU4QBRIgChxGUk9OVF9QQU5FTF9CVVRUT05fUEJfWUVMTE9X",
+            "EAYSHwobRlJPTlRfUEFORUxfQlVUVE9OX1BCX0JMQUNLEAcSHwobRlJPTlRf",
+            "UEFORUxfQlVUVE9OX1BCX1dISVRFEAgSHAoYRlJPTlRfUEFORUxfQlVUVE9O",
+            "X0tTXzEyEAkSHAoYRlJPTlRfUEFORUxfQlVUVE9OX0tTXzM0EAoSHAoYRlJP",
+            "TlRfUEFORUxfQlVUVE9OX0tTXzU2EAsSHAoYRlJPTlRfUEFORUxfQlVUVE9O",
+            "X0tTXzc4EAwSKAokRlJPTlRfUEFORUxfQlVUVE9OX1BPU0lUSU9ONV9ESVNQ",
+            "TEFZEA0SIgoeRlJPTlRfUEFORUxfQlVUVE9OX0JMSU5EREVDS0VMEA4SIQod",
+            "RlJPTlRfUEFORUxfQlVUVE9OX00xMl9GRU1BTEUQDxIjCh9GUk9OVF9QQU5F",
+            "TF9CVVRUT05fTEFSR0VfRV9TVE9QEBASIwofRlJPTlRfUEFORUxfQlVUVE9O",
+            "X0VfU1RPUF9CTE9DSxAREh0KGUZST05UX1BBTkVMX0JVVFRPTl9TV0lUQ0gQ",
+            "EiqIAQoKUUNvbm5lY3RvchIbChdRX0NPTk5FQ1RPUl9VTlNQRUNJRklFRBAA",
+            "EhEKDVFfQ09OTkVDVE9SX0IQARIRCg1RX0NPTk5FQ1RPUl9EEAISEQoNUV9D",
+            "T05ORUNUT1JfSRADEhEKDVFfQ09OTkVDVE9SX0YQBBIRCg1RX0NPTk5FQ1RP",
+            "Ul9LEAUqxQEKCE5vZGVUeXBlEhUKEU5PREVfVFlQRV9VTktOT1dOEAASFAoQ",
+            "Tk9ERV9UWVBFX05PUk1BTBABEhQKEE5PREVfVFlQRV9NQVNURVIQAhITCg9O",
+            "T0RFX1RZUEVfU0xBVkUQAxIWChJOT0RFX1RZUEVfTElTVEVORVIQBBISCg5O",
+            "T0RFX1RZUEVfVFhFUhAFEh8KG05PREVfVFlQRV9UWEVSX0FORF9MSVNURU5F",
+            "UhAGEhQKEE5PREVfVFlQRV9SRU1TSU0QByrvAQoLQW50ZW5uYU1vZGUSGAoU",
+            "QU5URU5OQV9NT0RFX1VOS05PV04QABIZChVBTlRFTk5BX01PREVfSU5URVJO",
+            "QUwQARIZChVBTlRFTk5BX01PREVfRVhURVJOQUwQAhIZChVBTlRFTk5BX01P",
+            "REVfQ09NQklORUQQAxIaChZBTlRFTk5BX01PREVfR0FJTl9QUkVGEAQSGQoV",
+            "QU5URU5OQV9NT0RFX1NJR19QUkVGEAUSHgoaQU5URU5OQV9NT0RFX1JTU0lf",
+            "SU5URVJOQUwQBhIeChpBTlRFTk5BX01PREVfUlNTSV9FWFRFUk5BTBAHKqwE",
+            "ChhOb2RlRGlzcGxheUNvbm5lY3Rvck1vZGUSJwojTk9ERV9ESVNQTEFZX0NP",
+            "Tk5FQ1RPUl9NT0RFX1VOS05PV04QABItCilOT0RFX0RJU1BMQVlfQ09OTkVD",
+            "VE9SX01PREVfTk9UX0lOU1RBTExFRBABEi0KKU5PREVfRElTUExBWV9DT05O",
+            "RUNUT1JfTU9ERV9LRUVQX0hBUkRXQVJFEAISJAogTk9ERV9ESVNQTEFZX0NP",
+            "Tk5FQ1RPUl9NT0RFX0ZVTEwQAxInCiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9S",
+            "X01PREVfRElTUExBWRAEEisKJ05PREVfRElTUExBWV9DT05ORUNUT1JfTU9E",
+            "RV9MRURfRElTUExBWRAFEi0KKU5PREVfRElTUExBWV9DT05ORUNUT1JfTU9E",
+            "RV9ERUJVR19BTkRfQ0FOEAYSLgoqTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9N",
+            "T0RFX01PREJVU19BTkRfQ0FOEAcSJwojTk9ERV9ESVNQTEFZX0NPTk5FQ1RP",
+            "Ul9NT0RFX0pBTE1FVk8QCBIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
+            "REVfR0JDX0VMUk9MSUEQCRIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
+            "REVfR0JDX1NQRUNJQUwQChIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
+            "REVfRUxST0xJQV9HQkMQC0IRqgIOUHJvdG9zLkdhcnZpWmFiBnByb3RvMw=="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.DefaultReflection.Descriptor, global::Protos.GarviZa.LogicReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.NodeHardwareType), typeof(global::Protos.GarviZa.FrontPanelButton), typeof(global::Protos.GarviZa.QConnector), typeof(global::Protos.GarviZa.NodeType), typeof(global::Protos.GarviZa.AntennaMode), typeof(global::Protos.GarviZa.NodeDisplayConnectorMode), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.Node_DTO), global::Protos.GarviZa.Node_DTO.Parser, new[]{ "Settings", "CommunicationSettings", "FrontPanelConfiguration", "LogicContainer" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.NodeSettings_DTO), global::Protos.GarviZa.NodeSettings_DTO.Parser, new[]{ "NodeName", "NumMemoryGroups", "NodeType", "NodeNumber", "SerialNumber", "HardwareType", "AntennaMode", "TxPowerInternalAntenna", "TxPowerExternalAntenna", "GotCan" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.NodeSettings_DTO), global::Protos.GarviZa.NodeSettings_DTO.Parser, new[]{ "NodeName", "NumMemoryGroups", "NodeType", "NodeNumber", "SerialNumber", "HardwareType", "AntennaMode", "TxPowerInternalAntenna", "TxPowerExternalAntenna", "GotCan", "ListenerIds" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.NodeCommunicationSettings_DTO), global::Protos.GarviZa.NodeCommunicationSettings_DTO.Parser, new[]{ "DisplayConnectorMode", "GbcBcastTimeRange", "Can0NetworkId", "Can1NetworkId" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.NodeFrontPanelConfiguration_DTO), global::Protos.GarviZa.NodeFrontPanelConfiguration_DTO.Parser, new[]{ "BtnPos1", "BtnPos2", "BtnPos3", "BtnPos4", "BtnPos5", "ConnectorQ1", "ConnectorQ2", "ConnectorQ3", "ConnectorQ4" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.LogicContainer_DTO), global::Protos.GarviZa.LogicContainer_DTO.Parser, new[]{ "Pages" }, null, null, null, null),
@@ -571,6 +571,7 @@ namespace Protos.GarviZa {
       txPowerInternalAntenna_ = other.txPowerInternalAntenna_;
       txPowerExternalAntenna_ = other.txPowerExternalAntenna_;
       gotCan_ = other.gotCan_;
+      listenerIds_ = other.listenerIds_.Clone();
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -703,6 +704,20 @@ namespace Protos.GarviZa {
       }
     }
 
+    /// <summary>Field number for the "listener_ids" field.</summary>
+    public const int ListenerIdsFieldNumber = 11;
+    private static readonly pb::FieldCodec<long> _repeated_listenerIds_codec
+        = pb::FieldCodec.ForInt64(90);
+    private readonly pbc::RepeatedField<long> listenerIds_ = new pbc::RepeatedField<long>();
+    /// <summary>
+    /// 009 NodeSettings.cs ListenerIds
+    /// </summary>
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public pbc::RepeatedField<long> ListenerIds {
+      get { return listenerIds_; }
+    }
+
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public override bool Equals(object other) {
@@ -728,6 +743,7 @@ namespace Protos.GarviZa {
       if (TxPowerInternalAntenna != other.TxPowerInternalAntenna) return false;
       if (TxPowerExternalAntenna != other.TxPowerExternalAntenna) return false;
       if (GotCan != other.GotCan) return false;
+      if(!listenerIds_.Equals(other.listenerIds_)) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -745,6 +761,7 @@ namespace Protos.GarviZa {
       if (TxPowerInternalAntenna != 0) hash ^= TxPowerInternalAntenna.GetHashCode();
       if (TxPowerExternalAntenna != 0) hash ^= TxPowerExternalAntenna.GetHashCode();
       if (GotCan != false) hash ^= GotCan.GetHashCode();
+      hash ^= listenerIds_.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -803,6 +820,7 @@ namespace Protos.GarviZa {
         output.WriteRawTag(80);
         output.WriteBool(GotCan);
       }
+      listenerIds_.WriteTo(output, _repeated_listenerIds_codec);
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
       }
@@ -853,6 +871,7 @@ namespace Protos.GarviZa {
         output.WriteRawTag(80);
         output.WriteBool(GotCan);
       }
+      listenerIds_.WriteTo(ref output, _repeated_listenerIds_codec);
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
       }
@@ -893,6 +912,7 @@ namespace Protos.GarviZa {
       if (GotCan != false) {
         size += 1 + 1;
       }
+      size += listenerIds_.CalculateSize(_repeated_listenerIds_codec);
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
       }
@@ -935,6 +955,7 @@ namespace Protos.GarviZa {
       if (other.GotCan != false) {
         GotCan = other.GotCan;
       }
+      listenerIds_.Add(other.listenerIds_);
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
 
@@ -994,6 +1015,11 @@ namespace Protos.GarviZa {
             GotCan = input.ReadBool();
             break;
           }
+          case 90:
+          case 88: {
+            listenerIds_.AddEntriesFrom(input, _repeated_listenerIds_codec);
+            break;
+          }
         }
       }
     #endif
@@ -1051,6 +1077,11 @@ namespace Protos.GarviZa {
           }
           case 80: {
             GotCan = input.ReadBool();
+            break;
+          }
+          case 90:
+          case 88: {
+            listenerIds_.AddEntriesFrom(ref input, _repeated_listenerIds_codec);
             break;
           }
         }

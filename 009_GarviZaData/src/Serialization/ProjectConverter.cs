@@ -167,7 +167,7 @@ public class ProjectConverter : IProjectConverter {
 
         foreach (var node in project.Nodes) {
             if (node.Settings.NodeType == NodeType.Unknown) {
-                node.Settings.NodeType = NodeType.Normal;
+                node.Settings.NodeType = NodeType.Txer;
             }
 
             var commSettings = node.CommunicationSettings;

@@ -35,6 +35,7 @@ public class Feedback : LogicBlock
     /// Default 2 s; no min/max attributes, and TotalMilliseconds is emitted unrounded.
     /// </summary>
     private Util.TypedTimeSpan _feedbackMonitoringTime = Util.TypedTimeSpan.FromMilliseconds(2000);
+    [AutoMapper.Configuration.Annotations.SourceMember(nameof(Protos.GarviZa.Feedback_DTO.FbkFallTime))]
     public Util.TypedTimeSpan FeedbackMonitoringTime
     {
         get => _feedbackMonitoringTime;

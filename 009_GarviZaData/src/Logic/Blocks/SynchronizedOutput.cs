@@ -43,6 +43,7 @@ namespace GarviZa.Data.Logic.Blocks
         [InspectorOrder(2)] public virtual bool EnableErrorClearInput => ErrorClearInput.IsEnabled;
         [InspectorOrder(3)] public virtual bool EnableFeedbackInput => FeedbackInput.IsEnabled;
         [InspectorOrder(4), InspectorShowIf(nameof(EnableFeedbackInput)), MinTypedTimeSpanValue(0, TimeDisplayUnit.Milliseconds), MaxTypedTimeSpanValue(60_000, TimeDisplayUnit.Milliseconds)]
+        [AutoMapper.Configuration.Annotations.SourceMember(nameof(SynchronizedOutput_DTO.FbkFallTime))]
         public virtual TypedTimeSpan FeedbackMonitoringTime
         {
             get { return fbkMonitoringTime; }

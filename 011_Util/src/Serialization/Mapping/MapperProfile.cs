@@ -83,6 +83,15 @@ public class MapperProfile : Profile {
                 dMap.ForMember(propertyInfo.Name, opts => opts.Ignore());
                 modMap.ForSourceMember(sourceName, opts => opts.DoNotValidate());
             }
+
+            // Message fields that no settable property of the class takes (fields of older schema
+            // versions, values the class only reads out) are not loaded; those the class has no
+            // property for at all are not saved either.
+            List<string> taken = GetPropertiesThatShouldBeSaved(cls).Select(p => p.GetCustomAttribute<SourceMemberAttribute>()?.Name ?? p.Name).ToList();
+            foreach (PropertyInfo field in GetPropertiesThatShouldBeSaved(src).Where(f => !taken.Contains(f.Name) && !cls.GetProperties().Any(p => p.Name == f.Name && p.CanWrite))) {
+                dMap.ForSourceMember(field.Name, opts => opts.DoNotValidate());
+                if (cls.GetProperties().All(p => p.Name != field.Name)) modMap.ForMember(field.Name, opts => opts.Ignore());
+            }
         }
     }
 
