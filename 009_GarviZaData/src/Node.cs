@@ -289,6 +289,7 @@ public class Node : INotifyPropertyChanged
         // Any antenna mode not listed here throws.
         settings.General.Write("antenna_mode", this.Settings.AntennaMode switch
         {
+            AntennaMode.Internal => DsgGenerated.ANTENNA_SELECT.INTERNAL,
             AntennaMode.External => DsgGenerated.ANTENNA_SELECT.EXTERNAL,
             AntennaMode.RssiExternal => DsgGenerated.ANTENNA_SELECT.EXTERNAL,
             AntennaMode.RssiInternal => DsgGenerated.ANTENNA_SELECT.INTERNAL,

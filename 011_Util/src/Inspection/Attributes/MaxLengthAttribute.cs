@@ -17,7 +17,7 @@ public class MaxLengthAttribute : ValueValidatorAttribute, IValueValidator<strin
 		int maxLen = _maxLen;
 		if (num.GetValueOrDefault() > maxLen && num.HasValue)
 		{
-			return string.Format(Resources.Validation_StringMaxLen, _maxLen);
+			return string.Format(Resources.Validation_StringMaxLen, value, _maxLen);
 		}
 		return null;
 	}

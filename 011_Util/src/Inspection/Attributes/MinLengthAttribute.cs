@@ -18,12 +18,12 @@ public class MinLengthAttribute : ValueValidatorAttribute, IValueValidator<strin
 		int minLen = _minLen;
 		if (num.GetValueOrDefault() < minLen && num.HasValue)
 		{
-			return string.Format(Resources.Validation_StringMinLen, _minLen);
+			return string.Format(Resources.Validation_StringMinLen, value, _minLen);
 		}
 		// Without acceptWhiteSpace, null, empty or blank text fails even when the minimum is zero.
 		if (!_acceptWhiteSpace && string.IsNullOrWhiteSpace(value))
 		{
-			return string.Format(Resources.Validation_StringMinLen, _minLen);
+			return string.Format(Resources.Validation_StringMinLen, value, _minLen);
 		}
 		return null;
 	}
