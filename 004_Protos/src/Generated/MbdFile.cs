@@ -34,7 +34,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
             "CWRhdGFfaGFzaBgDIAEoDBINCgVub25jZRgEIAEoDBIWCg5zZWNyZXRfa2V5",
             "X2lkeBgFIAEoBRIZChFjdHJfY291bnRlcl9zdGFydBgGIAEoBRIbChNkYXRh",
             "X3BhcnRpdGlvbl9zaXplGAcgASgFIkAKDkJpbmFyeVBhcnRUeXBlEg4KCkJP",
-            "T1RMT0FERVIQABIOCgpGSVJNV0FSRTAwEAESDgoKRklSTVdBUkUwMRACQiCq",
+            "T1RMT0FERVIQABIOCgpGSVJNV0FSRTAwEGQSDgoKRklSTVdBUkUwMRBlQiCq",
             "Ah1FTFJPTElBLkNvbW1vbi5Qcm90b3MuTWJkRmlsZWIGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
@@ -927,8 +927,11 @@ namespace ELROLIA.Common.Protos.MbdFile {
     public static partial class Types {
       public enum BinaryPartType {
         [pbr::OriginalName("BOOTLOADER")] Bootloader = 0,
-        [pbr::OriginalName("FIRMWARE00")] Firmware00 = 1,
-        [pbr::OriginalName("FIRMWARE01")] Firmware01 = 2,
+        /// <summary>
+        /// MbdFile.cs: firmware parts are 100..199, extra parts 200..299
+        /// </summary>
+        [pbr::OriginalName("FIRMWARE00")] Firmware00 = 100,
+        [pbr::OriginalName("FIRMWARE01")] Firmware01 = 101,
       }
 
     }
