@@ -1,0 +1,45 @@
+using Util;
+
+namespace Core.Tests.UtilPart;
+
+public class ValueTypeTests
+{
+    [Fact]
+    public void TypedTimeSpanKeepsItsUnitApartFromItsLength()
+    {
+        Assert.Equal(1500, new TypedTimeSpan(1.5, TimeDisplayUnit.Seconds).TotalMilliseconds);
+        Assert.NotEqual(TypedTimeSpan.FromSeconds(60), TypedTimeSpan.FromMinutes(1));
+        Assert.True(TypedTimeSpan.FromSeconds(60) >= TypedTimeSpan.FromMinutes(1) && TypedTimeSpan.FromSeconds(60) <= TypedTimeSpan.FromMinutes(1));
+        Assert.Equal(12, TypedTimeSpan.FromMilliseconds(12.9).RoundedMillis);
+        Assert.Equal(13, TypedTimeSpan.FromMilliseconds(12.6).RoundedToMillis().RoundedMillis);
+    }
+
+    [Theory]
+    [InlineData(18, true)]
+    [InlineData(17, false)]
+    [InlineData(0, true)]
+    [InlineData(-18, false)]
+    public void SerialNumberNeedsItsCheckDigit(long value, bool valid)
+    {
+        Assert.Equal(valid, SerialNumber.IsValid(value));
+        if (!valid) Assert.Throws<InvalidSerialNumberException>(() => new SerialNumber(value));
+    }
+
+    [Fact]
+    public void SerialNumberFromTheNumberTheDevicesCarryGetsItsCheckDigit()
+    {
+        Assert.Equal(18, SerialNumber.FromActual(1).Value);
+        Assert.Equal(1u, new SerialNumber(18).Actual);
+    }
+
+    [Theory]
+    [InlineData("a94a8fe5ccb19ba61c4c0873d391e987982fbbd3", true)]
+    [InlineData("A94A8FE5CCB19BA61C4C0873D391E987982FBBD3", true)]
+    [InlineData("a94a8fe5ccb19ba61c4c0873d391e987982fbbd", false)]
+    [InlineData("g94a8fe5ccb19ba61c4c0873d391e987982fbbd3", false)]
+    public void Sha1ParsesFortyHexDigits(string text, bool valid)
+    {
+        Assert.Equal(valid, Sha1.TryParse(text, out var sha1));
+        if (valid) Assert.Equal(Sha1.CalculateSha1("test"u8.ToArray()), sha1);
+    }
+}
