@@ -42,4 +42,23 @@ public class LogicGraphTests
         Assert.True(and.Output.IsSafe);
         Assert.True(gateway.Output.IsSafe);
     }
+
+    [Fact]
+    public void VerifiedPageStaysVerifiedOnlyWhileItsLogicIsUnchanged()
+    {
+        var page = Services.NewProject().Nodes[0].LogicContainer.Pages.Single();
+        var estop = page.Logic.Add<EStop>();
+        var output = page.Logic.Add<OSSDOutput>();
+        page.Logic.Connect(estop.ON, output.ControlInput);
+        page.PageVerificationInfo = new GarviZa.Data.PageVerificationInfo { Hash = page.Hash };
+
+        estop.X += 100;
+        Assert.True(page.IsHashVerified);
+        estop.PinCollection.First().PinNumber = 5;
+        Assert.False(page.IsHashVerified);
+        estop.PinCollection.First().PinNumber = 0;
+        Assert.True(page.IsHashVerified);
+        page.Logic.Disconnect(output.ControlInput.Connection);
+        Assert.False(page.IsHashVerified);
+    }
 }

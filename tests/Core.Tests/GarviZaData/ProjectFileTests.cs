@@ -38,6 +38,8 @@ public class ProjectFileTests : IDisposable
         project.Nodes[0].Settings.ListenerIds.Add(18);
         project.PasswordContainer.EditProjectPassword.Set("secret");
         Assert.Equal(GarviZa.Data.Logic.ConnectError.NoError, graph.Connect(estop.ON, output.ControlInput));
+        var page = project.Nodes[0].LogicContainer.Pages.Single();
+        page.PageVerificationInfo = new PageVerificationInfo { Hash = page.Hash, UserName = "Tester" };
 
         var file = new ProjectFile(Save(project));
         var result = _converter.Convert(file.Load());
@@ -51,6 +53,8 @@ public class ProjectFileTests : IDisposable
         Assert.Equal(700, opened.Blocks.OfType<Feedback>().Single().FeedbackMonitoringTime.RoundedMillis);
         Assert.Same(openedEstop, opened.Blocks.OfType<OSSDOutput>().Single().ControlInput.Connection!.From.Block);
         Assert.Equal([18L], opened.Nodes[0].Settings.ListenerIds);
+        Assert.True(opened.Nodes[0].LogicContainer.Pages.Single().IsHashVerified);
+        Assert.Equal(1, new ProjectFile(file.Path).ReadInfo().NumNodes);
         Assert.True(opened.PasswordContainer.EditProjectPassword.Check("secret"));
         Assert.False(opened.PasswordContainer.EditProjectPassword.Check("Secret"));
         Assert.Equal(file.ProjectDto, _converter.Convert(opened));
