@@ -57,6 +57,8 @@ public class LogicTemplateTests
         int pin = 0;
         foreach (var p in estop.PinCollection) p.PinNumber = pin += 2;
         project.Graph().Connect(estop.ON, output.ControlInput);
+        var memory = project.Graph().Add<MemorySource>();
+        project.Graph().Add<MemoryReference>().SourceMemoryGuid = memory.MemoryGuid;
         var template = new NodeTemplate_DTO
         {
             HardwareType = NodeHardwareType.S14,
@@ -70,5 +72,8 @@ public class LogicTemplateTests
         Assert.Equal("Page 1", node.LogicContainer.Pages.Single().Name);
         Assert.Same(node.Blocks.OfType<EStop>().Single(), node.Blocks.OfType<RelayOutput>().Single().ControlInput.Connection!.From.Block);
         Assert.Equal(FrontPanelButton.EStop, node.FrontPanelConfiguration.BtnPos1);
+        var importedMemory = node.Blocks.OfType<MemorySource>().Single().MemoryGuid;
+        Assert.NotEqual(memory.MemoryGuid, importedMemory);
+        Assert.Equal(importedMemory, node.Blocks.OfType<MemoryReference>().Single().SourceMemoryGuid);
     }
 }
