@@ -267,7 +267,7 @@ public class Project : INotifyPropertyChanged
             Protos.GarviZa.ProjectNetworkRadioMode.Ank24Small => 3,
             Protos.GarviZa.ProjectNetworkRadioMode.Ank24Normal => 3,
             Protos.GarviZa.ProjectNetworkRadioMode.Ank7 => 3,
-            _ => throw new ArgumentOutOfRangeException(),
+            _ => throw new SsplogException($"Bad radio mode: {Settings.RadioMode}"),
         };
 
         if (Nodes.Sum(n => n.Settings.NumMemoryGroups) <= 7)

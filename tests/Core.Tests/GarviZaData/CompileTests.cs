@@ -1,8 +1,10 @@
 using System.IO.Compression;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Protos.PgDsg;
+using GarviZa.Data;
 using GarviZa.Data.Logic.Blocks;
 using Google.Protobuf;
+using Protos.GarviZa;
 
 namespace Core.Tests.GarviZaData;
 
@@ -91,6 +93,10 @@ public class CompileTests : IDisposable
         Assert.Equal(project.Settings.RadioChannel1.Channel11Based, settings.General.Block.Read<byte>("channels[0]", settings.General.Span));
         var serials = settings.GetSettingsBlock("serial_numbers");
         Assert.Equal(1u, serials.Block.Read<uint>("serial_numbers[1]", serials.Span));
+
+        // A radio mode the compiler takes no packets for is reported as a compile error.
+        project.Settings.RadioMode = ProjectNetworkRadioMode.AutoSwitchOnDataRate;
+        Assert.Throws<SsplogException>(() => project.GenerateSl3(BinCollection.LoadFromZip(Path.Combine(_dir, "SC001-001v9.8.7.bincoll"))));
     }
 
     [Fact]
