@@ -112,6 +112,10 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("IO_SIGNAL_TYPE_SUPPLY_PULSE")] SupplyPulse = 260,
     [pbr::OriginalName("IO_SIGNAL_TYPE_UNKNOWN")] Unknown = 261,
     [pbr::OriginalName("IO_SIGNAL_TYPE_VDC")] Vdc = 262,
+    [pbr::OriginalName("IO_SIGNAL_TYPE_UN_OUT")] UnOut = 263,
+    [pbr::OriginalName("IO_SIGNAL_TYPE_UN_OUT12V")] UnOut12V = 264,
+    [pbr::OriginalName("IO_SIGNAL_TYPE_UN_OUT0V")] UnOut0V = 265,
+    [pbr::OriginalName("IO_SIGNAL_TYPE_UN_MAGNET")] UnMagnet = 266,
   }
 
   /// <summary>

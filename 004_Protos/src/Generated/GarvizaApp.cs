@@ -37,43 +37,44 @@ namespace Protos.GarviZa {
             "TGFuZ3VhZ2USJwoJdGhlbWVfa2V5GAMgASgOMhQuYXBwLkdhcnZpWmFUaGVt",
             "ZUtleRIRCgl1c2VyX25hbWUYBCABKAkSFAoMdXNlcl9jb21wYW55GAUgASgJ",
             "EhgKEG5vX2NoZWNrX3VwZGF0ZXMYBiABKAgSHwoXc3RhcnRfc2ltdWxhdGlv",
-            "bl9wYXVzZWQYByABKAgibgoSQWN0aXZhdGlvbkluZm9fRFRPEhcKD2FjdGl2",
-            "YXRpb25fY29kZRgBIAEoAxIPCgdjb21wYW55GAIgASgJEg0KBWVtYWlsGAMg",
-            "ASgJEgwKBG5hbWUYBCABKAkSEQoJdXNlcl9ndWlkGAUgASgJIkgKEUJhY2t1",
-            "cFByb2plY3RfRFRPEgwKBHBhdGgYASABKAkSJQoHcHJvamVjdBgCIAEoCzIU",
-            "LnByb2plY3QuUHJvamVjdF9EVE8iRQoSUmVjZW50UHJvamVjdHNfRFRPEi8K",
-            "D3JlY2VudF9wcm9qZWN0cxgBIAMoCzIWLmFwcC5SZWNlbnRQcm9qZWN0X0RU",
-            "TyJeChFSZWNlbnRQcm9qZWN0X0RUTxIMCgRuYW1lGAEgASgJEgwKBHBhdGgY",
-            "AiABKAkSDgoGcGlubmVkGAMgASgIEh0KFWxhc3Rfb3BlbmVkX3RpY2tzX3V0",
-            "YxgEIAEoAyLkAQoQU3RhbmRhcmROb2RlX0RUTxIoCgh0ZW1wbGF0ZRgBIAEo",
-            "CzIWLm5vZGUuTm9kZVRlbXBsYXRlX0RUTxIWCg5hcnRpY2xlX251bWJlchgC",
-            "IAEoCRIZChFjb25maWd1cmF0b3JfY29kZRgDIAEoCRIUCgx1c2VkX3NlbnNv",
-            "cnMYBCABKAkSEwoLd2ViX3BhZ2VfZGUYBSABKAkSEwoLd2ViX3BhZ2Vfc2UY",
-            "BiABKAkSGAoQZGVzY3JpcHRpb25fbG9uZxgHIAEoCRIZChFkZXNjcmlwdGlv",
-            "bl9zaG9ydBgIIAEoCSI/ChJNZW1tYXBSZWFkRmlsZV9EVE8SKQoIY2FwdHVy",
-            "ZXMYASADKAsyFy5hcHAuTWVtbWFwQ2FwdHVyZTJfRFRPIoMBChJNZW1tYXBD",
-            "YXB0dXJlMl9EVE8SEwoLbWFpbl9wYl9yYXcYASABKAwSEAoIc2V0dGluZ3MY",
-            "AiABKAwSIwoJbG9nX2xpc3RzGAMgAygLMhAuYXBwLkxvZ0xpc3RfRFRPEiEK",
-            "BHRhYnMYBCADKAsyEy5hcHAuQ2FwdHVyZVRhYl9EVE8iSAoOQ2FwdHVyZVRh",
-            "Yl9EVE8SGQoRZHNnX2NvbXBvdW5kX25hbWUYASABKAkSDgoGaGVhZGVyGAIg",
-            "ASgJEgsKA3JhdxgDIAEoDCI5CgtMb2dMaXN0X0RUTxIOCgZoZWFkZXIYASAB",
-            "KAkSGgoEbG9ncxgCIAMoCzIMLmFwcC5Mb2dfRFRPIhoKB0xvZ19EVE8SDwoH",
-            "cmF3X2xvZxgBIAEoDCrtAQoPR2FydmlaYUxhbmd1YWdlEiAKHEdBUlZJWkFf",
-            "TEFOR1VBR0VfVU5TUEVDSUZJRUQQABIjCh9HQVJWSVpBX0xBTkdVQUdFX1NZ",
-            "U1RFTV9ERUZBVUxUEAESHAoYR0FSVklaQV9MQU5HVUFHRV9FTkdMSVNIEAIS",
-            "GwoXR0FSVklaQV9MQU5HVUFHRV9HRVJNQU4QAxIcChhHQVJWSVpBX0xBTkdV",
-            "QUdFX1NXRURJU0gQBBIcChhHQVJWSVpBX0xBTkdVQUdFX1NQQU5JU0gQBRIc",
-            "ChhHQVJWSVpBX0xBTkdVQUdFX0lUQUxJQU4QBiptCg9HYXJ2aVphVGhlbWVL",
-            "ZXkSIQodR0FSVklaQV9USEVNRV9LRVlfVU5TUEVDSUZJRUQQABIbChdHQVJW",
-            "SVpBX1RIRU1FX0tFWV9MSUdIVBABEhoKFkdBUlZJWkFfVEhFTUVfS0VZX0RB",
-            "UksQAkIRqgIOUHJvdG9zLkdhcnZpWmFiBnByb3RvMw=="));
+            "bl9wYXVzZWQYByABKAgijQEKEkFjdGl2YXRpb25JbmZvX0RUTxIXCg9hY3Rp",
+            "dmF0aW9uX2NvZGUYASABKAMSDwoHY29tcGFueRgCIAEoCRINCgVlbWFpbBgD",
+            "IAEoCRIMCgRuYW1lGAQgASgJEhEKCXVzZXJfZ3VpZBgFIAEoCRIdChV1dGNf",
+            "bGFzdF9zZXJ2ZXJfY2hlY2sYBiABKAMiSAoRQmFja3VwUHJvamVjdF9EVE8S",
+            "DAoEcGF0aBgBIAEoCRIlCgdwcm9qZWN0GAIgASgLMhQucHJvamVjdC5Qcm9q",
+            "ZWN0X0RUTyJFChJSZWNlbnRQcm9qZWN0c19EVE8SLwoPcmVjZW50X3Byb2pl",
+            "Y3RzGAEgAygLMhYuYXBwLlJlY2VudFByb2plY3RfRFRPIl4KEVJlY2VudFBy",
+            "b2plY3RfRFRPEgwKBG5hbWUYASABKAkSDAoEcGF0aBgCIAEoCRIOCgZwaW5u",
+            "ZWQYAyABKAgSHQoVbGFzdF9vcGVuZWRfdGlja3NfdXRjGAQgASgDIuQBChBT",
+            "dGFuZGFyZE5vZGVfRFRPEigKCHRlbXBsYXRlGAEgASgLMhYubm9kZS5Ob2Rl",
+            "VGVtcGxhdGVfRFRPEhYKDmFydGljbGVfbnVtYmVyGAIgASgJEhkKEWNvbmZp",
+            "Z3VyYXRvcl9jb2RlGAMgASgJEhQKDHVzZWRfc2Vuc29ycxgEIAEoCRITCgt3",
+            "ZWJfcGFnZV9kZRgFIAEoCRITCgt3ZWJfcGFnZV9zZRgGIAEoCRIYChBkZXNj",
+            "cmlwdGlvbl9sb25nGAcgASgJEhkKEWRlc2NyaXB0aW9uX3Nob3J0GAggASgJ",
+            "Ij8KEk1lbW1hcFJlYWRGaWxlX0RUTxIpCghjYXB0dXJlcxgBIAMoCzIXLmFw",
+            "cC5NZW1tYXBDYXB0dXJlMl9EVE8igwEKEk1lbW1hcENhcHR1cmUyX0RUTxIT",
+            "CgttYWluX3BiX3JhdxgBIAEoDBIQCghzZXR0aW5ncxgCIAEoDBIjCglsb2df",
+            "bGlzdHMYAyADKAsyEC5hcHAuTG9nTGlzdF9EVE8SIQoEdGFicxgEIAMoCzIT",
+            "LmFwcC5DYXB0dXJlVGFiX0RUTyJICg5DYXB0dXJlVGFiX0RUTxIZChFkc2df",
+            "Y29tcG91bmRfbmFtZRgBIAEoCRIOCgZoZWFkZXIYAiABKAkSCwoDcmF3GAMg",
+            "ASgMIjkKC0xvZ0xpc3RfRFRPEg4KBmhlYWRlchgBIAEoCRIaCgRsb2dzGAIg",
+            "AygLMgwuYXBwLkxvZ19EVE8iGgoHTG9nX0RUTxIPCgdyYXdfbG9nGAEgASgM",
+            "Ku0BCg9HYXJ2aVphTGFuZ3VhZ2USIAocR0FSVklaQV9MQU5HVUFHRV9VTlNQ",
+            "RUNJRklFRBAAEiMKH0dBUlZJWkFfTEFOR1VBR0VfU1lTVEVNX0RFRkFVTFQQ",
+            "ARIcChhHQVJWSVpBX0xBTkdVQUdFX0VOR0xJU0gQAhIbChdHQVJWSVpBX0xB",
+            "TkdVQUdFX0dFUk1BThADEhwKGEdBUlZJWkFfTEFOR1VBR0VfU1dFRElTSBAE",
+            "EhwKGEdBUlZJWkFfTEFOR1VBR0VfU1BBTklTSBAFEhwKGEdBUlZJWkFfTEFO",
+            "R1VBR0VfSVRBTElBThAGKm0KD0dhcnZpWmFUaGVtZUtleRIhCh1HQVJWSVpB",
+            "X1RIRU1FX0tFWV9VTlNQRUNJRklFRBAAEhsKF0dBUlZJWkFfVEhFTUVfS0VZ",
+            "X0xJR0hUEAESGgoWR0FSVklaQV9USEVNRV9LRVlfREFSSxACQhGqAg5Qcm90",
+            "b3MuR2FydmlaYWIGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.ProjectDtoReflection.Descriptor, global::Protos.GarviZa.NodeDtoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.GarviZaLanguage), typeof(global::Protos.GarviZa.GarviZaThemeKey), }, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.AppState_DTO), global::Protos.GarviZa.AppState_DTO.Parser, new[]{ "AppGuid", "Settings", "ActivationInfo", "BackupProject", "RecentProjects" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.Settings_DTO), global::Protos.GarviZa.Settings_DTO.Parser, new[]{ "General" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.General_DTO), global::Protos.GarviZa.General_DTO.Parser, new[]{ "DefaultProjectFolder", "Language", "ThemeKey", "UserName", "UserCompany", "NoCheckUpdates", "StartSimulationPaused" }, null, null, null, null),
-            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ActivationInfo_DTO), global::Protos.GarviZa.ActivationInfo_DTO.Parser, new[]{ "ActivationCode", "Company", "Email", "Name", "UserGuid" }, null, null, null, null),
+            new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.ActivationInfo_DTO), global::Protos.GarviZa.ActivationInfo_DTO.Parser, new[]{ "ActivationCode", "Company", "Email", "Name", "UserGuid", "UtcLastServerCheck" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.BackupProject_DTO), global::Protos.GarviZa.BackupProject_DTO.Parser, new[]{ "Path", "Project" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.RecentProjects_DTO), global::Protos.GarviZa.RecentProjects_DTO.Parser, new[]{ "RecentProjects" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::Protos.GarviZa.RecentProject_DTO), global::Protos.GarviZa.RecentProject_DTO.Parser, new[]{ "Name", "Path", "Pinned", "LastOpenedTicksUtc" }, null, null, null, null),
@@ -1153,6 +1154,7 @@ namespace Protos.GarviZa {
       email_ = other.email_;
       name_ = other.name_;
       userGuid_ = other.userGuid_;
+      utcLastServerCheck_ = other.utcLastServerCheck_;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
 
@@ -1222,6 +1224,18 @@ namespace Protos.GarviZa {
       }
     }
 
+    /// <summary>Field number for the "utc_last_server_check" field.</summary>
+    public const int UtcLastServerCheckFieldNumber = 6;
+    private long utcLastServerCheck_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
+    public long UtcLastServerCheck {
+      get { return utcLastServerCheck_; }
+      set {
+        utcLastServerCheck_ = value;
+      }
+    }
+
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public override bool Equals(object other) {
@@ -1242,6 +1256,7 @@ namespace Protos.GarviZa {
       if (Email != other.Email) return false;
       if (Name != other.Name) return false;
       if (UserGuid != other.UserGuid) return false;
+      if (UtcLastServerCheck != other.UtcLastServerCheck) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
 
@@ -1254,6 +1269,7 @@ namespace Protos.GarviZa {
       if (Email.Length != 0) hash ^= Email.GetHashCode();
       if (Name.Length != 0) hash ^= Name.GetHashCode();
       if (UserGuid.Length != 0) hash ^= UserGuid.GetHashCode();
+      if (UtcLastServerCheck != 0L) hash ^= UtcLastServerCheck.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -1292,6 +1308,10 @@ namespace Protos.GarviZa {
         output.WriteRawTag(42);
         output.WriteString(UserGuid);
       }
+      if (UtcLastServerCheck != 0L) {
+        output.WriteRawTag(48);
+        output.WriteInt64(UtcLastServerCheck);
+      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(output);
       }
@@ -1322,6 +1342,10 @@ namespace Protos.GarviZa {
         output.WriteRawTag(42);
         output.WriteString(UserGuid);
       }
+      if (UtcLastServerCheck != 0L) {
+        output.WriteRawTag(48);
+        output.WriteInt64(UtcLastServerCheck);
+      }
       if (_unknownFields != null) {
         _unknownFields.WriteTo(ref output);
       }
@@ -1346,6 +1370,9 @@ namespace Protos.GarviZa {
       }
       if (UserGuid.Length != 0) {
         size += 1 + pb::CodedOutputStream.ComputeStringSize(UserGuid);
+      }
+      if (UtcLastServerCheck != 0L) {
+        size += 1 + pb::CodedOutputStream.ComputeInt64Size(UtcLastServerCheck);
       }
       if (_unknownFields != null) {
         size += _unknownFields.CalculateSize();
@@ -1373,6 +1400,9 @@ namespace Protos.GarviZa {
       }
       if (other.UserGuid.Length != 0) {
         UserGuid = other.UserGuid;
+      }
+      if (other.UtcLastServerCheck != 0L) {
+        UtcLastServerCheck = other.UtcLastServerCheck;
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
     }
@@ -1413,6 +1443,10 @@ namespace Protos.GarviZa {
             UserGuid = input.ReadString();
             break;
           }
+          case 48: {
+            UtcLastServerCheck = input.ReadInt64();
+            break;
+          }
         }
       }
     #endif
@@ -1450,6 +1484,10 @@ namespace Protos.GarviZa {
           }
           case 42: {
             UserGuid = input.ReadString();
+            break;
+          }
+          case 48: {
+            UtcLastServerCheck = input.ReadInt64();
             break;
           }
         }
