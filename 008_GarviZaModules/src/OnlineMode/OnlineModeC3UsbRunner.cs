@@ -17,6 +17,12 @@ using ELROLIA.Common.IO;
 using ELROLIA.Common.IO.Online;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Protos.C3;
+using A_JAB_CONN_NODE = ELROLIA.Common.Dsg.Generated._main.ConfigMemMapCPU1;
+using MEMMAP_REORD_JAB_CONN_NODE_COMMON2 = ELROLIA.Common.Dsg.Generated._main.MemMapCPUCommon2;
+using MEM_FOR_RADIO_IN_JAB_NODE = ELROLIA.Common.Dsg.Generated._main.ConfigCPU1UnsafeMems;
+using MEM_RADIO_MEM = ELROLIA.Common.Dsg.Generated._main.MemgroupSetRadioSafe;
+using MEM_SIMPLECAN = ELROLIA.Common.Dsg.Generated._main.MemgroupSetSimpleCANSafe;
+using MEM_GBC_LR = ELROLIA.Common.Dsg.Generated._main.MemgroupSetBlackChannelSafe;
 
 namespace GarviZa.Modules.OnlineMode;
 
