@@ -27,6 +27,10 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("PROJECT_TARGET_V06_PRE63")] V06Pre63 = 8,
     [pbr::OriginalName("PROJECT_TARGET_V06_DBG")] V06Dbg = 100,
     [pbr::OriginalName("PROJECT_TARGET_V06_DBG_2")] V06Dbg2 = 101,
+    [pbr::OriginalName("PROJECT_TARGET_VIO")] VIO = 102,
+    [pbr::OriginalName("PROJECT_TARGET_VIN")] VIN = 103,
+    [pbr::OriginalName("PROJECT_TARGET_LOGIC_MODULE4")] LogicModule4 = 104,
+    [pbr::OriginalName("PROJECT_TARGET_SIO")] SIO = 105,
   }
 
   #endregion

@@ -6,6 +6,7 @@ using Protos.GarviZa;
 using Serial.Data;
 using Serial.Data.Old;
 using Gemini.Framework.Localization;
+using Gemini;
 using Gemini.Modules.MainWindow;
 using System.Threading.Tasks;
 using Util.Versioning;
@@ -140,5 +141,17 @@ namespace GarviZa.Modules.ProjectManager
         public JTVersion FirmwareVersionCpu2 { get; }
         public Serial.V06.FirmwareCollection FirmwareCollection => _firmwareCollection ?? throw new InvalidOperationException();
         public bool Show { get; set; }
+
+        public ProjectTargetInfo(ProjectTarget target, ProjectTarget toolboxItemsTarget, string compilerFileName,
+            JTVersion firmwareVersionCpu1, JTVersion firmwareVersionCpu2, bool show)
+        {
+            Target = target;
+            ToolboxItemsTarget = toolboxItemsTarget;
+            _compilerFileName = compilerFileName;
+            FirmwareVersionCpu1 = firmwareVersionCpu1;
+            FirmwareVersionCpu2 = firmwareVersionCpu2;
+            _firmwareCollection = new Serial.V06.FirmwareCollection(firmwareVersionCpu1, firmwareVersionCpu2);
+            Show = show;
+        }
     }
 }
