@@ -30,7 +30,6 @@ using GarviZa.Modules.StatusBar;
 using GarviZa.Modules.Startup;
 using GarviZa.Modules.Tests;
 using GarviZa.Modules.Help.About;
-using GarviZa.Modules.SsplogVisualizer;
 using GarviZa.Services;
 using GarviZa.Modules.Toolbox;
 using GarviZa.Modules.UserInfoForm;
@@ -109,7 +108,6 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IAppTester, AppTester>(Lifestyle.Singleton);
         container.Collection.Register<IAppTest>(SelectAssemblies());
         container.Register<AboutDialog>(Lifestyle.Transient);
-        container.Register<SsplogVisualizerViewModel>(Lifestyle.Singleton);
 
         // These use the default lifestyle, which the Gemini bootstrapper sets to singleton.
         container.Register<ISettingsManager, SettingsManager>();
