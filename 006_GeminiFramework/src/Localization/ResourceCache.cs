@@ -203,9 +203,9 @@ namespace Gemini.Framework.Localization
             }
 
             var resourceManager = GetResourceManagerForType(command.GetType());
-            // For "File.Open" the key is "Command_File_Open_Tooltip"; the result is null if it is
+            // For "File.Open" the key is "Command_File_Open_ToolTip"; the result is null if it is
             // missing.
-            var resourceKey = "Command_" + command.Name.Replace('.', '_') + "_Tooltip";
+            var resourceKey = "Command_" + command.Name.Replace('.', '_') + "_ToolTip";
 
             return resourceManager?.GetString(resourceKey);
         }
