@@ -778,13 +778,12 @@ public sealed class ProjectManagerViewModel
             }
         }
 
-        // Only the first argument is considered, and it must end in .simple and exist on disk.
-        if (args.Length != 0 &&
-            (args[0].EndsWith(".simple")
-             || args[0].EndsWith(".simple"))
-            && File.Exists(args[0]))
+        // The first argument that ends in .simple is opened if it exists on disk; options such as
+        // --log Debug may stand before it.
+        var file = args.FirstOrDefault(a => a.EndsWith(".simple"));
+        if (file != null && File.Exists(file))
         {
-            await OpenProjectFile(args[0]);
+            await OpenProjectFile(file);
         }
     }
 
