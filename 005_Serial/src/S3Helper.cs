@@ -33,6 +33,11 @@ namespace Serial {
         };
 
         private static readonly HttpClient _http = new HttpClient(_handler);
+
+        /// <summary>
+        /// Address of the bucket that GetFiles lists; the app sets it from its --defs-bucket-url option.
+        /// </summary>
+        public static string BucketUrl { get; set; }
         
         /// <summary>
         /// Returns full URLs built from each listed key. Up to three attempts, one second apart.
@@ -41,7 +46,7 @@ namespace Serial {
         public static async Task<IEnumerable<string>> GetFiles(string prefix, CancellationToken ct = default)
 		{
 			List<string> list = new List<string>();
-			string text = "https://defs-bucket.example/";
+			string text = BucketUrl;
 			string text2 = text + "?list-type=2&prefix=" + prefix; 
 			for (var i = 0; i < 3; i++)
 			{

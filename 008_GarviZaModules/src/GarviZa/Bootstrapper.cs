@@ -89,6 +89,7 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IMainWindow, MainWindowViewModel>(Lifestyle.Singleton);
         container.Collection.Register<IFileDropHandler>(SelectAssemblies());
         container.RegisterInstance(SMCommandLineArgs.Instance);
+        Serial.S3Helper.BucketUrl = SMCommandLineArgs.Instance.DefsBucketUrl;
         container.Register<IAppInfo, AppInfo>(Lifestyle.Singleton);
         container.Register<IApp, AppInfo>(Lifestyle.Singleton);
         container.Register(typeof(ILogger<>), typeof(Logger<>), Lifestyle.Singleton);

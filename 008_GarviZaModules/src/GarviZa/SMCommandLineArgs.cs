@@ -45,6 +45,9 @@ public class SMCommandLineArgs
     [Option("hwdefs-url", Default = "https://defs-storage.example/public/hwdefs.yaml", Required = false)]
     public string HwDefsUrl { get; set; }
 
+    [Option("defs-bucket-url", Default = "https://defs-bucket.example/", Required = false)]
+    public string DefsBucketUrl { get; set; }
+
     private static SMCommandLineArgs _instance;
 
     /// <summary>
