@@ -30,7 +30,6 @@ using GarviZa.Modules.StatusBar;
 using GarviZa.Modules.Startup;
 using GarviZa.Modules.Tests;
 using GarviZa.Modules.Help.About;
-using GarviZa.Modules.SsplogVisualizer;
 using GarviZa.Services;
 using GarviZa.Modules.Toolbox;
 using GarviZa.Modules.UserInfoForm;
@@ -90,6 +89,7 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IMainWindow, MainWindowViewModel>(Lifestyle.Singleton);
         container.Collection.Register<IFileDropHandler>(SelectAssemblies());
         container.RegisterInstance(SMCommandLineArgs.Instance);
+        Serial.S3Helper.BucketUrl = SMCommandLineArgs.Instance.DefsBucketUrl;
         container.Register<IAppInfo, AppInfo>(Lifestyle.Singleton);
         container.Register<IApp, AppInfo>(Lifestyle.Singleton);
         container.Register(typeof(ILogger<>), typeof(Logger<>), Lifestyle.Singleton);
@@ -109,7 +109,6 @@ public class Bootstrapper : ApplicationBootstrapper
         container.Register<IAppTester, AppTester>(Lifestyle.Singleton);
         container.Collection.Register<IAppTest>(SelectAssemblies());
         container.Register<AboutDialog>(Lifestyle.Transient);
-        container.Register<SsplogVisualizerViewModel>(Lifestyle.Singleton);
 
         // These use the default lifestyle, which the Gemini bootstrapper sets to singleton.
         container.Register<ISettingsManager, SettingsManager>();
