@@ -132,6 +132,8 @@ public class Bootstrapper : ApplicationBootstrapper
         // Serializers and other project services come from the same scanned assemblies as the
         // collections above.
         regs.Register(container, SelectAssemblies());
+        // The mapper also takes the maps of this assembly (standard node parameters).
+        ConfigureMapper(container);
 
         #endregion
 
