@@ -9,7 +9,7 @@ namespace Gemini.Modules.MainMenu.Views
     {
         public MainMenuView()
         {
-            // Loads the markup, which declares no children.
+            // Loads the markup, which holds the menu.
             InitializeComponent();
         }
     }

@@ -9,7 +9,7 @@ namespace Gemini.Modules.ToolBars.Views
 	{
 		public ToolBarItemSeparatorView()
 		{
-			// Loads the XAML, which has no content.
+			// Loads the XAML, which holds a tool bar separator.
 			InitializeComponent();
 		}
 	}

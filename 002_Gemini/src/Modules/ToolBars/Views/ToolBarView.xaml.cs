@@ -9,7 +9,7 @@ namespace Gemini.Modules.ToolBars.Views
 	{
 		public ToolBarView()
 		{
-			// Loads the XAML, which has no content.
+			// Loads the XAML, which holds the tool bar.
 			InitializeComponent();
 		}
 	}

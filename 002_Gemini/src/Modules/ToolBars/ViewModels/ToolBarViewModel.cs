@@ -1,7 +1,6 @@
 using Caliburn.Micro;
-using Gemini.Modules.ToolBars.ViewModels;
 
-namespace Gemini.Modules.ToolBars
+namespace Gemini.Modules.ToolBars.ViewModels
 {
 	/// <summary>
 	/// The shell's tool bar: the items ToolBarBuilder adds, shown while IsVisible.
