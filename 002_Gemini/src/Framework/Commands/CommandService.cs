@@ -26,8 +26,7 @@ namespace Gemini.Framework.Commands
 			CommandDefinitions.FirstOrDefault(d => d.Name == commandName);
 
 		public CommandDefinition GetCommandDefinition(Type commandDefinitionType) =>
-			CommandDefinitions.FirstOrDefault(d => d.GetType() == commandDefinitionType)
-			?? throw new InvalidOperationException($"No command definition {commandDefinitionType} is registered.");
+			CommandDefinitions.First(d => d.GetType() == commandDefinitionType);
 
 		public CommandDefinition GetCommandDefinition<TCommand>() where TCommand : CommandDefinition =>
 			GetCommandDefinition(typeof(TCommand));
