@@ -21,9 +21,10 @@ namespace AvalonDock.Layout.Serialization
         public LayoutContent Model { get; } = model;
     }
 
-    public class XmlLayoutSerializer(DockingManager manager)
+    public class XmlLayoutSerializer
     {
-        public DockingManager Manager { get; } = manager;
+        // The stand-in manager has no layout to read or fill, so it is not kept.
+        public XmlLayoutSerializer(DockingManager manager) { }
 
         public event EventHandler<LayoutSerializationCallbackEventArgs>? LayoutSerializationCallback;
 
