@@ -10,22 +10,17 @@ namespace Caliburn.Micro;
 public abstract class BootstrapperBase
 {
     private readonly bool _useApplication;
-    private bool _isInitialized;
 
-    protected BootstrapperBase(bool useApplication = true)
+    protected BootstrapperBase(bool useApplication)
     {
         _useApplication = useApplication;
     }
 
     public void Initialize()
     {
-        if (_isInitialized)
-            return;
-        _isInitialized = true;
-
         PlatformProvider.Current = new XamlPlatformProvider();
         StartRuntime();
-        if (_useApplication && Application.Current != null)
+        if (_useApplication)
             PrepareApplication();
     }
 

@@ -1,7 +1,6 @@
-// Stand-in for Caliburn.Micro's WPF window manager: shows a view model in a window (its view if that is a
-// window, else a window holding the view), activates it, and asks it (IGuardClose) before the window closes.
+// Stand-in for Caliburn.Micro's WPF window manager: shows a view model whose view is a window (the main window),
+// activates it, and asks it (IGuardClose) before the window closes.
 using System.Windows;
-using System.Windows.Data;
 
 namespace Caliburn.Micro;
 
@@ -14,13 +13,8 @@ public class WindowManager : IWindowManager
 {
     public async Task ShowWindowAsync(object rootModel)
     {
-        var view = ViewLocator.LocateForModel(rootModel, null!, null!);
-        var window = view as Window ?? new Window { Content = view, SizeToContent = SizeToContent.WidthAndHeight };
-        ViewModelBinder.Bind(rootModel, view, null!);
-        window.DataContext = rootModel;
-
-        if (rootModel is IHaveDisplayName && BindingOperations.GetBinding(window, Window.TitleProperty) == null)
-            window.SetBinding(Window.TitleProperty, nameof(IHaveDisplayName.DisplayName));
+        var window = (Window)ViewLocator.LocateForModel(rootModel, null!, null!);
+        ViewModelBinder.Bind(rootModel, window, null!);
 
         if (rootModel is IActivate activate)
             await activate.ActivateAsync();
