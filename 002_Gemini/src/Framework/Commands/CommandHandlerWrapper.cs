@@ -11,8 +11,8 @@ namespace Gemini.Framework.Commands
 	{
 		public CommandHandlerWrapper(Type commandDefinitionType, object commandHandler)
 		{
-			CommandDefinitionType = commandDefinitionType ?? throw new ArgumentNullException(nameof(commandDefinitionType));
-			CommandHandler = commandHandler ?? throw new ArgumentNullException(nameof(commandHandler));
+			CommandDefinitionType = commandDefinitionType;
+			CommandHandler = commandHandler;
 		}
 
 		public Type CommandDefinitionType { get; }

@@ -15,8 +15,8 @@ namespace Gemini.Framework.Commands
 
 		public TargetableCommand(Command command, ICommandRouter commandRouter)
 		{
-			Command = command ?? throw new ArgumentNullException(nameof(command));
-			_commandRouter = commandRouter ?? throw new ArgumentNullException(nameof(commandRouter));
+			Command = command;
+			_commandRouter = commandRouter;
 		}
 
 		public Command Command { get; }
