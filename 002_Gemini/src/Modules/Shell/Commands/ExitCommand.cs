@@ -10,6 +10,10 @@ namespace Gemini.Modules.Shell.Commands
     {
         public override string Name => "File.Exit";
 
+        public override string Text => Properties.Resources.Command_FileExit_Text;
+
+        public override string ToolTip => Properties.Resources.Command_FileExit_ToolTip;
+
         public override string Icon => Icons.Close;
 
         /// <summary>
