@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using PropertyChanged;
 using Serial;
 using Serial.V06;
+using GarviZa.Commands;
 using GarviZa.Modules.AutomaticUpdate;
 using GarviZa.Properties;
 using Util;

@@ -7,6 +7,9 @@ namespace GarviZa.Modules.SsplogVisualizer
 	/// </summary>
 	public partial class SsplogVisualizerView : UserControl
 	{
+		/// <summary>
+		/// The XAML declares no content, so this view shows nothing of its own.
+		/// </summary>
 		public SsplogVisualizerView()
 		{
 			InitializeComponent();

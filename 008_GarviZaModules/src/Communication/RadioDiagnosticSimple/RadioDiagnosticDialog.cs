@@ -8,6 +8,7 @@ using Serial.Data.Dsg;
 using Serial.Data.V06.Dsg;
 using Serial.V06;
 using GarviZa.Modules.OnlineMode;
+using GarviZa.Modules.OnlineMode.AdrFwUpgrade;
 using GarviZa.Modules.OnlineMode.Views;
 using GarviZa.Modules.ProjectManager;
 using Util;

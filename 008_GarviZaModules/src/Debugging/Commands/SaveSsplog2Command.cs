@@ -1,6 +1,7 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using NullGuard;
+using GarviZa.Data.ViewModels.Health.Sophy;
 using GarviZa.Modules.ErrorList;
 using GarviZa.Modules.ProjectManager;
 using System;
@@ -56,13 +57,13 @@ namespace GarviZa.Modules.Debugging.Commands
                 {
 					// Validation runs before the dialog, so an invalid project never gets as far
 					// as asking for a file name.
-					var validateProject = await this._errorList.RefreshErrorItems(showSuccessDialog: false, showErrorDialogs: true);
+					var validateProject = await this._errorList.RefreshErrorItems(saveErrorsList: false, addIBLinkOffset: true);
 
 					if (validateProject.Success)
 					{
 						// Unlike the old format, the dialog here always opens in the default
 						// project folder and proposes "logic.ssplog2".
-						var saveResult = await this._dialogManager.ShowSaveFileDialog(initialDirectory: this._settingsManager.Settings.General.DefaultProjectFolder, fileName: "logic.ssplog2", fileExtensionWithoutDot: "ssplog2", filters: new Gemini.Framework.Dialogs.FileDialogFilter("ssplog2", "ssplog2"));
+						var saveResult = await this._dialogManager.ShowSaveFileDialog(defaultFolderOverride: this._settingsManager.Settings.General.DefaultProjectFolder, defaultFileName: "logic.ssplog2", defaultFileExt: "ssplog2", filters: new Gemini.Framework.Dialogs.FileDialogFilter("ssplog2", "ssplog2"));
 						
 						if (saveResult.YesWasClicked)
 						{

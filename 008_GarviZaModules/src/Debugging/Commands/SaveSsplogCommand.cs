@@ -1,6 +1,7 @@
 using Gemini.Framework.Commands;
 using Gemini.Framework.Dialogs;
 using NullGuard;
+using GarviZa.Data.ViewModels.Health.Sophy;
 using GarviZa.Modules.ErrorList;
 using GarviZa.Modules.ProjectManager;
 using System;
@@ -53,7 +54,7 @@ namespace GarviZa.Modules.Debugging.Commands
                 if (this._projectManager.Project != null)
                 {
                     // A failed validation ends the command here; the dialog is never shown.
-                    var validateProject = await this._errorList.RefreshErrorItems(showSuccessDialog: false, showErrorDialogs: true);
+                    var validateProject = await this._errorList.RefreshErrorItems(saveErrorsList: false, addIBLinkOffset: true);
 
                     if (validateProject.Success)
                     {
@@ -67,9 +68,9 @@ namespace GarviZa.Modules.Debugging.Commands
                             ?? this._settingsManager.Settings.General.DefaultProjectFolder;
 
                         var saveResult = await this._dialogManager.ShowSaveFileDialog(
-                            initialDirectory: inputDefaultPath,
-                            fileName: (_projectManager.ProjectViewModel?.Name ?? "logic") + ".ssplog",
-                            fileExtensionWithoutDot: "ssplog",
+                            defaultFolderOverride: inputDefaultPath,
+                            defaultFileName: (_projectManager.ProjectViewModel?.Name ?? "logic") + ".ssplog",
+                            defaultFileExt: "ssplog",
                             filters: new Gemini.Framework.Dialogs.FileDialogFilter("ssplog", "ssplog"));
 
                         if (saveResult.YesWasClicked)
