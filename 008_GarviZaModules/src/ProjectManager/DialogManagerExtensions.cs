@@ -52,12 +52,6 @@ public static class GarviZaDialogManagerExtensions
             ? dialogManager.ShowErrorMessage(Resources.MonitorNotConnectedMessage, DefaultButtonType.OK, DefaultButtonType.Cancel)
             : dialogManager.ShowErrorMessage(Resources.MonitorNotConnectedMessage);
 
-    public static Task ShowMonitorDisconnectedError(this IDialogManager dialogManager) =>
-        dialogManager.ShowErrorMessage(Resources.MonitorDisconnectedMessage);
-
     public static Task ShowSimplifierNotConnectedError(this IDialogManager dialogManager) =>
         dialogManager.ShowErrorMessage(Resources.SimplifierNotConnectedMessage);
-
-    public static Task ShowSimplifierDisconnectedError(this IDialogManager dialogManager) =>
-        dialogManager.ShowErrorMessage(Resources.SimplifierDisconnectedMessage);
 }
