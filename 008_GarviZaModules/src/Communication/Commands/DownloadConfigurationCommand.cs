@@ -97,7 +97,7 @@ namespace GarviZa.Modules.Communication.Commands
 
                 var options = ctx.MakeFlasherOptions();
 
-                if (_commandLineArgs.FirmwareOverrideFiles?.Any() == true)
+                if (_commandLineArgs.FirmwareOverrideFiles.Any())
                 {
                     // Overrides apply only when the user answers Yes; any other answer keeps the
                     // firmware from the bin collection.
