@@ -43,8 +43,9 @@ namespace GarviZa.Modules.PdfPrinter
                 throw new ArgumentNullException(nameof(settings), "[NullGuard] settings is null.");
             if (progress == null)
                 throw new ArgumentNullException(nameof(progress), "[NullGuard] progress is null.");
-            // Roboto from the embedded resource, else an installed Roboto, else WPF's default font.
-            _fontFamily = new FontFamily("pack://application:,,,/GarviZa;component/Resources/Fonts/#Roboto, Roboto");
+            // Loads Roboto from the embedded resource so the report does not depend on fonts
+            // installed on the machine.
+            _fontFamily = new FontFamily("pack://application:,,,/GarviZa;component/Resources/Fonts/#Roboto");
             _progress = progress;
             _project = project;
             _settings = settings;

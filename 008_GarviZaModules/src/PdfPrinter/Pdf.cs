@@ -11,7 +11,7 @@ namespace GarviZa.Modules.PdfPrinter
     {
         private static readonly FontFamily fontFamily =
             new FontFamily(
-                @"pack://application:,,,/GarviZa;component/Resources/Fonts/#Roboto, Roboto")
+                @"pack://application:,,,/GarviZa;component/Resources/Fonts/#Roboto")
             ?? throw new InvalidOperationException("[NullGuard] Return value of property 'System.Windows.Media.FontFamily GarviZa.Modules.PdfPrinter.Pdf::FontFamily()' is null.");
 
         /// <summary>
