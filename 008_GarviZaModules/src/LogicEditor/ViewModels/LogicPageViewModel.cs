@@ -229,7 +229,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels
             if (Editor.IsOnline == true)
                 return;
 
-            var dlg = new InputDialog(Resources.RenamePageMessage, Name, s => s is { Length: < 40 and > 0 });
+            var dlg = new InputDialog(Resources.RenamePageMessage, Name, _ => true);
             await _dialogManager.ShowDialogAsync(dlg);
             if (!dlg.UserAccepted)
                 return;
