@@ -13,12 +13,12 @@ public class EnsureExtractedDefinitionsTask : IStartupTask
     private readonly ILogger _logger = ELROLIA.Common.Framework.Logging.GetLogger<EnsureExtractedDefinitionsTask>();
 
     /// <summary>
-    /// Copies each definition out of defs.zip, beside the executable, only when its target is
+    /// Copies each definition out of defs.zip, in the working directory, only when its target is
     /// absent, so existing files are never overwritten; with no zip it does nothing.
     /// </summary>
     public async Task OnStartup(string[] args, IProgress<string> progress)
     {
-        var zipPath = Path.Combine(AppContext.BaseDirectory, "defs.zip");
+        var zipPath = Path.GetFullPath(@"defs.zip");
 
         if (File.Exists(zipPath))
         {
