@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Data.Logic.Events;
-using GarviZa.Data.Logic.Exceptions;
 using GarviZa.Data.Serialization.Logic;
 using Util;
 
@@ -51,7 +50,6 @@ public class LogicGraph
 
     public void AddBlock(LogicBlock block)
     {
-        if (block.Graph != null) throw new GraphStateException("The block is already in a graph.");
         _blocks.Add(block);
         block.Graph = this;
         foreach (var output in block.AllOutputs)
@@ -65,7 +63,6 @@ public class LogicGraph
     /// </summary>
     public void RemoveBlock(LogicBlock block)
     {
-        if (!_blocks.Contains(block)) throw new GraphStateException("Not my block.");
         foreach (var connection in block.Connections.ToList())
             Disconnect(connection);
         _blocks.Remove(block);
@@ -117,7 +114,7 @@ public class LogicGraph
     public void Disconnect(LogicConnection? connection)
     {
         if (connection == null) return;
-        if (!_connections.Remove(connection)) throw new GraphStateException("Not my connection.");
+        _connections.Remove(connection);
 
         connection.From.Disconnect_Internal(connection);
         connection.To.Disconnect_Internal(connection);
