@@ -24,7 +24,7 @@ public class NewXpulseOutputPin : OutputPin
 			Typ = Sl3IoType.xpulse_out,
 			Pin = PinNumber,
 			Safe = safe,
-			Params = new Sl3NodeIOParams { Phase = (Block as XPulse2Output)?.Phase ?? 0 },
+			Params = new Sl3NodeIOParams { Phase = ((XPulse2Output)Block).Phase },
 		};
 	}
 }
