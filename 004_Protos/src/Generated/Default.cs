@@ -291,9 +291,8 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// Custom duration (not google.protobuf.Duration). Code also calls Duration.FromTimeSpan(ts)
-  /// (009 OldNodeLogicLoader.cs:937) and ts.ToDuration()/d.ToTimeSpan() (Protos.DurationAndTimestampExtensions,
-  /// missing) - those helpers are hand-written partial/extension code, not generated.
+  /// Custom duration (not google.protobuf.Duration). ts.ToDuration()/d.ToTimeSpan() are the hand-written
+  /// Protos.DurationAndTimestampExtensions (004_Protos/src), not generated.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Duration : pb::IMessage<Duration>

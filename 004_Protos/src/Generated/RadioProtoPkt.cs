@@ -1049,7 +1049,7 @@ namespace Protos.TestJigRunner {
     public const int TimeStampUtcTicksFieldNumber = 4;
     private long timeStampUtcTicks_;
     /// <summary>
-    /// code reads .TimeStampUtc as System.DateTime -> needs a partial
+    /// RadioPacket.FromProto makes it a UTC DateTime
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -1063,9 +1063,6 @@ namespace Protos.TestJigRunner {
     /// <summary>Field number for the "pkt_data" field.</summary>
     public const int PktDataFieldNumber = 5;
     private pb::ByteString pktData_ = pb::ByteString.Empty;
-    /// <summary>
-    /// property TimeStampUtc { get => new DateTime(TimeStampUtcTicks) }
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public pb::ByteString PktData {
