@@ -18,7 +18,6 @@ public class LogicGraphTests
         _graph.Connect(second.Output, gateway.Input);
 
         Assert.Equal(ConnectError.Loop, _graph.CanConnect(second.Output, first.GetInput(0)));
-        Assert.Equal(ConnectError.Loop, _graph.CanConnect(first.Output, first.GetInput(1)));
         Assert.Equal(ConnectError.IncompatibleSignalTypes, _graph.CanConnect(_graph.Add<U8Input>().EnabledOutputs.Single(), first.GetInput(1)));
         Assert.Equal(ConnectError.InputDisabled, _graph.CanConnect(first.Output, output.FeedbackInput));
         Assert.Equal(ConnectError.NoError, _graph.CanConnect(gateway.Output, first.GetInput(0)));

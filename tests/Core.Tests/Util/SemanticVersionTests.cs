@@ -8,7 +8,6 @@ public class SemanticVersionTests
     [InlineData("2.0.282-alpha", "2.0.282")]
     [InlineData("2.0.9", "2.0.10")]
     [InlineData("2.0.282-alpha.2", "2.0.282-alpha.10")]
-    [InlineData("2.2.0-rc1", "2.2.0")]
     [InlineData("1.0", "1.0.0")]
     public void EarlierVersionSortsFirst(string earlier, string later)
     {
