@@ -41,7 +41,7 @@ public class OutputPin : IPin, INotifyPropertyChanged
 
 	public bool CanChangeInvert { get; set; }
 
-	public bool CanChangeIsSpecialVoltageEnabled { get; set; }
+	public bool CanChangeIsSpecialVoltageEnabled { get; }
 
 	[Browsable(false)]
 	public bool CompareUsingSpecificVoltages { get => _compareUsingSpecificVoltages; set => Set(ref _compareUsingSpecificVoltages, value); }
@@ -83,8 +83,6 @@ public class OutputPin : IPin, INotifyPropertyChanged
 
 	public string SignalName => $"{Block.SignalName}_pin_{PinNumber}";
 
-	public bool IsRelay => PinNumber > 14;
-
 	/// <summary>
 	/// The signal that switches the pin.
 	/// </summary>
@@ -99,7 +97,7 @@ public class OutputPin : IPin, INotifyPropertyChanged
 	/// Relays monitor their contacts externally; this input of theirs takes the inverted error
 	/// clear. Null for transistor pins.
 	/// </summary>
-	public string? InvResetExtErrorControlSignal => IsRelay ? $"io.{SignalName}.inv_reset_ext_err" : null;
+	public string? InvResetExtErrorControlSignal => PinNumber > 14 ? $"io.{SignalName}.inv_reset_ext_err" : null;
 
 	public OutputPin(OutputBlock block, CompatibleOutputType types)
 	{
@@ -122,7 +120,7 @@ public class OutputPin : IPin, INotifyPropertyChanged
 
 		node.Io[SignalName] = new Sl3NodeIO
 		{
-			Typ = SignalTypeOn == IoSignalType.Pn ? Sl3IoType.ossd : IsRelay ? Sl3IoType.relay : Sl3IoType.dig_output,
+			Typ = SignalTypeOn == IoSignalType.Pn ? Sl3IoType.ossd : PinNumber > 14 ? Sl3IoType.relay : Sl3IoType.dig_output,
 			Pin = PinNumber,
 			Safe = safe,
 			Invert = IsInverted,
