@@ -6,7 +6,7 @@ namespace Util;
 /// A radio channel, 1 to 16. The radio itself numbers the same channels 11 to 26 (11-based).
 /// Channel 0 is no channel (<see cref="Zero"/>) and is 0 in both numberings.
 /// </summary>
-public sealed record RadioChannel(int Channel)
+public readonly record struct RadioChannel(int Channel)
 {
     public static RadioChannel Zero => new(0);
 

@@ -39,9 +39,9 @@ namespace Serial.V06
 {
     public class RadioFlasherParams
     {
-        public RadioChannel? OldChannel { get; set; }
+        public RadioChannel OldChannel { get; set; }
 
-        public RadioChannel? NewChannel { get; set; }
+        public RadioChannel NewChannel { get; set; }
 
         public CfgZipV06? Configuration { get; set; }
 
