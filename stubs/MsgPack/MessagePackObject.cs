@@ -104,8 +104,6 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
     public bool Equals(MessagePackObject other) => (_value, other._value) switch
     {
         (null, null) => true,
-        (long a, long b) => a == b,
-        (ulong a, ulong b) => a == b,
         (RawString or byte[], RawString or byte[]) => AsBinary().AsSpan().SequenceEqual(other.AsBinary()),
         (IList<MessagePackObject> a, IList<MessagePackObject> b) => a.SequenceEqual(b),
         (MessagePackObjectDictionary a, MessagePackObjectDictionary b) => ReferenceEquals(a, b),
@@ -128,9 +126,6 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
             default: return _value.GetHashCode();
         }
     }
-
-    public static bool operator ==(MessagePackObject left, MessagePackObject right) => left.Equals(right);
-    public static bool operator !=(MessagePackObject left, MessagePackObject right) => !left.Equals(right);
 
     /// <summary>
     /// JSON text of the value. Binaries become strings of hex digits; map keys become strings.

@@ -7,11 +7,7 @@ namespace MsgPack.Serialization;
 
 public static class MessagePackSerializer
 {
-    /// <exception cref="NotSupportedException">T is not MessagePackObject.</exception>
-    public static MessagePackSerializer<T> Get<T>()
-        => typeof(T) == typeof(MessagePackObject)
-            ? new MessagePackSerializer<T>()
-            : throw new NotSupportedException($"Only MessagePackObject is packed here, not {typeof(T)}.");
+    public static MessagePackSerializer<T> Get<T>() => new();
 
     /// <summary>
     /// Reads the first value of the stream; an empty stream gives Nil.
