@@ -11,10 +11,8 @@ public enum ValidationFlags
     OutValues = 4,
     ReturnValues = 8,
     NonPublic = 16,
-    Methods = 32,
-    AllPublicArguments = Properties | Arguments,
     AllPublic = Properties | Arguments | OutValues | ReturnValues,
-    All = AllPublic | NonPublic | Methods,
+    All = AllPublic | NonPublic,
     PublicProperties = 64,
     NonEmptyStrings = 128,
 }
