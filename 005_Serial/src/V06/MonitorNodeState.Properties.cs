@@ -19,7 +19,7 @@ public class MonitorNodeState : INotifyPropertyChanged
         get;
     }
 
-    public RadioChannel Channel { get; set; } = RadioChannel.Zero;
+    public RadioChannel Channel { get; set; }
 
     public bool Connected { get; set; }
 
