@@ -24,7 +24,6 @@ public class BootyInfo(byte[] unitInfo, byte[] firmwareInfo, byte[] bootloaderIn
     /// </summary>
     public ByteString FirmwareHash => ByteString.CopyFrom(FirmwareInfo.fw_hash.Segment.Span);
     public ByteString BootloaderHash => ByteString.CopyFrom(UnitInfo.Header.bl_hash.Segment.Span);
-    public byte[] SoftwareBinHash => FirmwareInfo.swd_hash.ToArray();
 
     /// <summary>
     /// True when the MBD's main firmware or small bootloader differs from what the CPU runs.
