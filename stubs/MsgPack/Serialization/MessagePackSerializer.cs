@@ -22,8 +22,6 @@ public static class MessagePackSerializer
 
 public sealed class MessagePackSerializer<T>
 {
-    internal MessagePackSerializer() { }
-
     public void Pack(Stream stream, T objectTree)
     {
         var buffer = new ArrayBufferWriter<byte>();
