@@ -302,7 +302,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
         if (ans.ExtData.Length != 112)
             throw new SerialException( $"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{ptr:x8}, Len: 0x{size:x8}");
 
-        return new ProductDescrTableV01(ans.ExtData, 0);
+        return new ProductDescrTableV01(ans.ExtData);
     }
 
 

@@ -124,7 +124,7 @@ public class Jab4 : IDisposable {
         if (readMemAns.ExtData.Length != 112)
             throw new SerialException(
                 $"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{ptr:x8}, Len: 0x{len:x8}");
-        return new ProductDescrTableV01(readMemAns.ExtData, 0) ??
+        return new ProductDescrTableV01(readMemAns.ExtData) ??
                throw new InvalidOperationException("failed");
     }
 

@@ -413,7 +413,7 @@ namespace Serial.Dalsavel
                 throw new SerialException($"Read ext data did not match size of {nameof(ProductDescrTableV01)}! Ptr: 0x{probeData.cdata.product_table_ptr:x8}, Len: 0x{probeData.cdata.product_table_size:x8}");
             }
 
-            return new ProductDescrTableV01(arr.ToArray(), 0);
+            return new ProductDescrTableV01(arr.ToArray());
         }
 
         public async Task<CynotoAnswerWriteMem_Data> WriteMem(uint address, byte[] data)

@@ -301,7 +301,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
         var readMemAns = await ReadMem(addr, size, ct);
         // The descriptor is parsed from the raw bytes at product_table_ptr, product_table_size
         // long.
-        var t = new ProductDescrTableV01(readMemAns.ExtData, 0);
+        var t = new ProductDescrTableV01(readMemAns.ExtData);
         return t;
     }
 }

@@ -27,12 +27,12 @@ public class ProdInfo
         if (prodInfoReply == null) throw new ArgumentNullException("prodInfoReply", "[NullGuard] prodInfoReply is null.");
         // The reply data is parsed twice, giving ProdDataInner and PDRaw as two separate instances
         // built from the same bytes.
-        _prodDataInner = new(prodInfoReply.Data, 0);
+        _prodDataInner = new(prodInfoReply.Data);
         SoftwareVersion = DataExt.SoftwareVersion(ProdDataInner);
         Id = SoftwareVersion.ID;
         SerialNumber = SerialNumber.FromActual(ProdDataInner.serial_number);
 
-        _pdRaw = new(prodInfoReply.Data, 0);
+        _pdRaw = new(prodInfoReply.Data);
     }
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]

@@ -30,7 +30,7 @@ public partial class SimplifierMonitor2
         var r = await CmdUntilReply(node, new MiscCommand(MiscCommandSubType.ReadSettings), 5000, ct);
         if (r == null)
             return default;
-        var info = new ReadSettingsInfo(r.Data, 0);
+        var info = new ReadSettingsInfo(r.Data);
         // The settings are read back through the RAM buffer after the node has staged them there;
         // the length and CRC come from the first reply.
         var binManifest = await ReadBuffer(node, 0, info.total_bytes, ct: ct);

@@ -267,7 +267,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         if (n == null)
             return false;
         Log.Debug($"Node {node.Id} now in safe state");
-        node.Info = new RadioGetInfoData(n.Data, 0);
+        node.Info = new RadioGetInfoData(n.Data);
         return true;
     }
 
@@ -366,7 +366,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
         var r = await CmdUntilReply(node, new MiscCommand(MiscCommandSubType.GetInfo, new byte[4]), 5000, ct);
         if (r == null)
             return default;
-        var data = new RadioGetInfoData(r.Data, 0);
+        var data = new RadioGetInfoData(r.Data);
         if (updateInfo)
             node.Info = data;
         return data;

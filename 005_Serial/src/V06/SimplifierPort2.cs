@@ -103,7 +103,7 @@ public class SimplifierPort2 : PortSalut
         // The reply size must match SimplifierConfigInfo.SizeBytes exactly before it is parsed.
         if (reply.Data.Length != SimplifierConfigInfo.SizeBytes)
             throw new SerialException($"reply.Data.Length != SimplifierConfigInfo.SizeBytes ({reply.Data.Hexlify()})");
-        return new SimplifierConfigInfo(reply.Data, 0);
+        return new SimplifierConfigInfo(reply.Data);
     }
 
     public async Task<Sha1> GetConfigSha1(CancellationToken ct = default)
@@ -186,12 +186,12 @@ public class SimplifierPort2 : PortSalut
         var reply = await CmdAsync(new SerialPacket(Cmd.GET_SETTINGS_INFO), 0, ct);
         if (reply.Data.Length != 22)
             throw new SerialException($"Wrong reply len: {reply.Data.Hexlify()}");
-        var settingsInfo = new SimplifierSettingsInfo(reply.Data, 0);
+        var settingsInfo = new SimplifierSettingsInfo(reply.Data);
         Log.Debug($"NumSettings={settingsInfo.num_settings}");
         return settingsInfo;
     }
 
-    public async Task<ProdDataType2> ReadProdDataLowLevel() => new ProdDataType2((await CmdAsync(new SerialPacket(Cmd.READ_MEMORY, new CmdReadMem() { cpu = 1, addr = 0x08000044, len = 128 }.ToArray()))).Data.ToArray(), 0);
+    public async Task<ProdDataType2> ReadProdDataLowLevel() => new ProdDataType2((await CmdAsync(new SerialPacket(Cmd.READ_MEMORY, new CmdReadMem() { cpu = 1, addr = 0x08000044, len = 128 }.ToArray()))).Data.ToArray());
 
     public async Task<FatalErrorInfo> ReadErrorInfo() => new FatalErrorInfo((await CmdAsync(new SerialPacket(Cmd.GET_FATAL_ERROR_INFO))).Data);
 
