@@ -1,6 +1,5 @@
 using System.IO;
 using ELROLIA.Common.Firmware;
-using ELROLIA.Common.Protos.C3;
 
 namespace Util.c2;
 
@@ -13,8 +12,6 @@ public class CfgZipV07 : C3ResultZip
     public CfgZipV07(Stream stream) : base(stream)
     {
     }
-
-    public C3TopLevelOutput CompilerOutput => LogicInfo;
 
     /// <summary>
     /// The configuration image of one node for CPU 1 or 2, as the manifest names it.
