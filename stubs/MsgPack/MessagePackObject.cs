@@ -52,7 +52,6 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
         null => null,
         long l => l is >= int.MinValue and <= int.MaxValue ? typeof(int) : typeof(long),
         RawString => typeof(string),
-        MessagePackObjectDictionary => typeof(MessagePackObjectDictionary),
         IList<MessagePackObject> => typeof(IList<MessagePackObject>),
         _ => _value.GetType(),
     };
