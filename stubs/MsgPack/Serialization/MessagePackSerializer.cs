@@ -7,11 +7,7 @@ namespace MsgPack.Serialization;
 
 public static class MessagePackSerializer
 {
-    /// <exception cref="NotSupportedException">T is not MessagePackObject.</exception>
-    public static MessagePackSerializer<T> Get<T>()
-        => typeof(T) == typeof(MessagePackObject)
-            ? new MessagePackSerializer<T>()
-            : throw new NotSupportedException($"Only MessagePackObject is packed here, not {typeof(T)}.");
+    public static MessagePackSerializer<T> Get<T>() => new();
 
     /// <summary>
     /// Reads the first value of the stream; an empty stream gives Nil.
@@ -26,8 +22,6 @@ public static class MessagePackSerializer
 
 public sealed class MessagePackSerializer<T>
 {
-    internal MessagePackSerializer() { }
-
     public void Pack(Stream stream, T objectTree)
     {
         var buffer = new ArrayBufferWriter<byte>();
