@@ -15,6 +15,7 @@ using GarviZa.Data.Logic;
 using GarviZa.Data.Serialization;
 using GarviZa.Data.Validation;
 using GarviZa.Modules.ErrorList;
+using GarviZa.Modules.LogicEditor.EventAggregatorMessages;
 using GarviZa.Modules.LogicEditor.ViewModels;
 using GarviZa.Modules.LogicEditor.Views.Blocks;
 using GarviZa.Modules.OnlineMode;
@@ -599,6 +600,7 @@ namespace GarviZa.Modules.ProjectManager {
             }
             OverviewDocument.StartOnlineMode(onlineData!);
             _onlineData = onlineData!;
+            _eventAggregator.PublishOnUIThreadAsync(new OnlineStartMessage(onlineData));
         }
         
         /// <summary>
@@ -612,6 +614,7 @@ namespace GarviZa.Modules.ProjectManager {
                 logicEditorViewModel.StopOnlineMode();
             }
             OverviewDocument.StopOnlineMode();
+            _eventAggregator.PublishOnUIThreadAsync(new OnlineEndMessage());
         }
 
         /// <summary>

@@ -94,9 +94,10 @@ public class CompileTests : IDisposable
         var serials = settings.GetSettingsBlock("serial_numbers");
         Assert.Equal(1u, serials.Block.Read<uint>("serial_numbers[1]", serials.Span));
 
-        // A radio mode the compiler takes no packets for is reported as a compile error.
+        // A radio mode the compiler takes no packets for (a new project's default) is reported as a
+        // compile error: an ApplicationException, which the shell's exception handler shows.
         project.Settings.RadioMode = ProjectNetworkRadioMode.AutoSwitchOnDataRate;
-        Assert.Throws<SsplogException>(() => project.GenerateSl3(BinCollection.LoadFromZip(Path.Combine(_dir, "SC001-001v9.8.7.bincoll"))));
+        Assert.IsAssignableFrom<ApplicationException>(Assert.Throws<SsplogException>(() => project.GenerateSl3(BinCollection.LoadFromZip(Path.Combine(_dir, "SC001-001v9.8.7.bincoll")))));
     }
 
     [Fact]

@@ -40,9 +40,12 @@ namespace Gemini.Framework.Commands
 			return Command.Enabled;
 		}
 
+		/// <summary>
+		///     Errors go to the registered exception handler.
+		/// </summary>
 		public void Execute(object parameter)
 		{
-			ExecuteAsync().FireAndForgetSafeAsync();
+			ExecuteAsync().FireAndForgetSafeAsync(new RelayExceptionHandler());
 		}
 
 		/// <summary>
