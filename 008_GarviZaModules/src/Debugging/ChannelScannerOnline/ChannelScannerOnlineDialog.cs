@@ -61,8 +61,40 @@ public class ChannelScannerOnlineDialog : DialogBase
         return await base.CanCloseAsync(ct);
     }
 
+    /// <summary>
+    /// Sweeps the channels as the channel scanner does, 50 ms on each, selecting the channel it
+    /// listens on, and stops on the first channel where a packet stronger than -90 dBm is heard,
+    /// leaving it selected. The dongle is released however the scan ends.
+    /// </summary>
     private async Task Run()
     {
+        var ct = _cts.Token;
+        try
+        {
+            while (!ct.IsCancellationRequested)
+            {
+                foreach (var channel in Channels)
+                {
+                    SelectedChannel = channel;
+                    await _dongle.SetChannel(RadioChannel.From1Based(channel.Channel));
+                    await _dongle.ClearFifo();
+                    var pkt = await _dongle.RadioRx(50, ct);
+                    if (pkt is not null && pkt.RSSI > -90)
+                        return;
+                }
+            }
+        }
+        catch (OperationCanceledException)
+        {
+        }
+        catch (Exception e)
+        {
+            await IoC.Get<IDialogManager>().ShowErrorMessage(e.Message);
+        }
+        finally
+        {
+            _dongle.Dispose();
+        }
     }
 }
 

@@ -6,7 +6,7 @@ namespace GarviZa.Modules.Debugging.CreateStandardNode;
 public partial class StandardNodeDialogView: UserControl
 {
 	/// <summary>
-	/// The XAML declares no content.
+	/// Code-behind that only loads the XAML.
 	/// </summary>
 	public StandardNodeDialogView()
 	{

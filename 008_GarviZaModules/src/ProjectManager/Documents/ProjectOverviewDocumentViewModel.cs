@@ -35,7 +35,7 @@ namespace GarviZa.Modules.ProjectManager.Documents
 {
     /// <summary>
     /// Document view model for the project overview; it mirrors the project's nodes into two lists,
-    /// masters and slaves in one and listeners in the other, and holds the online-mode and
+    /// listeners in one and all other nodes in the other, and holds the online-mode and
     /// password-box state.
     /// </summary>
     public class ProjectOverviewDocumentViewModel : Document
@@ -337,13 +337,13 @@ namespace GarviZa.Modules.ProjectManager.Documents
         }
 
         /// <summary>
-        /// Rebuilds both lists from scratch on every call, so it is safe to call repeatedly. Nodes
-        /// of any other type appear in neither list.
+        /// Rebuilds both lists from scratch on every call, so it is safe to call repeatedly. Every
+        /// node appears in exactly one list.
         /// </summary>
         public void RefreshNodes()
         {
             Nodes.Clear();
-            Nodes.AddRange(this.ProjectViewModel.Nodes.Where(n => n.Node.Settings.NodeType is NodeType.Master or NodeType.Slave));
+            Nodes.AddRange(this.ProjectViewModel.Nodes.Where(n => n.Node.Settings.NodeType is not NodeType.Listener));
             Listeners.Clear();
             Listeners.AddRange(this.ProjectViewModel.Nodes.Where(n => n.Node.Settings.NodeType is NodeType.Listener));
             // Kept as a stored property so the view can bind to whether a listener section should
@@ -441,7 +441,7 @@ namespace GarviZa.Modules.ProjectManager.Documents
                 Settings = new NodeSettings
                 {
                     HardwareType = default,
-                    SerialNumber = new(12345),
+                    SerialNumber = new(12349),
                     NodeName = "New Node",
                     NodeNumber = ProjectViewModel.Nodes.Count + 1
                 },
