@@ -59,12 +59,12 @@ namespace Serial {
 					// access.
 					string json = JsonConvert.SerializeXmlNode(doc, Newtonsoft.Json.Formatting.Indented);
 					dynamic val = JObject.Parse(json);
-					if (val.ListBucketResult.Contents != null)
+					var contents = val.ListBucketResult.Contents;
+					if (contents != null)
 					{
 						// When the listing holds exactly one key, the XML-to-JSON conversion
-						// yields a single object rather than an array, so iteration may not give
-						// the Key entries.
-						foreach (var item in val.ListBucketResult.Contents)
+						// yields a single object rather than an array.
+						foreach (var item in contents is JArray ? contents : new JArray(contents))
 						{
 							list.Add($"{text}{item.Key}");
 						}
