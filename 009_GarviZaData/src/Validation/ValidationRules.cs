@@ -4,6 +4,7 @@ using GarviZa.Data.Properties;
 
 namespace GarviZa.Data.Validation;
 
+#if false // older copies of the three I*ValidationRule.cs files, which are built
 /// <summary>
 /// Invoked by the validation manager, validate a project
 /// </summary>
@@ -27,6 +28,7 @@ public interface INodeValidationRule : IValidationRule
 {
     IEnumerable<ErrorItem> Analyze(Node node);
 }
+#endif
 
  
 public class ConsecutiveNodeNumbers : IProjectValidationRule
