@@ -13,6 +13,10 @@ public enum BBL_UF_FLAGS : byte
    None = 0x0,
    MERGE_PRODUCTION_DATA = 0x1, // flash configuration before
    NO_BOOTLOADER = 0x2, // Skip flashing of the bootloader
+   // The firmware definitions in the tree lack the next three; the app sends them, so their bits are assumed.
+   Finalize = 0x4,
+   CardFlash = 0x8,
+   BBL_UF_DONT_VERIFY = 0x10,
 }
 
 
@@ -105,6 +109,9 @@ public enum DONGLE_SETTINGS_FLAGS : byte
    /// Bits 0x20 to 0x80 are not named.
    /// </summary>
    RETRIEVE = 0x10,
+   // The firmware definitions in the tree lack the next two; the app sends them, so their bits are assumed.
+   debug = 0x20,
+   flush_printf_buf = 0x40,
 }
 
 

@@ -127,7 +127,7 @@ namespace Serial.Dalsavel
 				Data =
 				{
 					cpu = 2,
-					flags = BBL_UF_FLAGS.None,
+					flags = BBL_UF_FLAGS.BBL_UF_DONT_VERIFY,
 					reset_magic = RESET_MAGIC_TYPE.RESTART_WARM,
 					flash_addr = cpu2.StartAddress,
 					length = 8192u,

@@ -113,7 +113,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             // the loop when the start address plus pointer reaches the end address.
             ptr += notFirstChunk.Length;
         }
-        // The first chunk goes last and alone carries the caller's reset magic, so
+        // The first chunk goes last and alone carries Finalize and the caller's reset magic, so
         // the device only finalizes and may reset once every other chunk is written.
         var chunk = bin.Take((int)currentCpu1FirmwareInfo.boot_extbuf_size)
             .ToArray();
@@ -123,7 +123,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             x.Header.ext_address = currentCpu1FirmwareInfo.boot_extbuf_ptr;
             x.Data.length = currentCpu1FirmwareInfo.boot_extbuf_size;
             x.Data.cpu = 0;
-            x.Data.flags = BBL_UF_FLAGS.None;
+            x.Data.flags = BBL_UF_FLAGS.Finalize;
             x.Data.pad_val = 0xFF;
             x.Data.reset_magic = resetMagic;
             x.Data.flash_addr = firmware.FileStartAddress;
@@ -171,7 +171,9 @@ public class SimplifierCynotoPort : CynotoPort2 {
             x.Header.ext_address = currentCpu1FirmwareInfo.boot_extbuf_ptr;
             x.Header.ext_length = (uint)bin.Length;
             x.ExtData = bin;
-            x.Data.flags = BBL_UF_FLAGS.None;
+            // The flag depends on the bootloader's external buffer address: CardFlash when it
+            // equals 0x800_0000, Finalize otherwise.
+            x.Data.flags = x.Header.ext_address == 0x800_0000 ? BBL_UF_FLAGS.CardFlash : BBL_UF_FLAGS.Finalize;
         });
 
         ReadTimeout = TimeSpan.FromSeconds(10);
@@ -223,7 +225,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             pkt.ExtData = cfg2.GetBytes();
             pkt.Header.ext_address = probeTable.boot_extbuf_ptr;
             pkt.Data.cpu = 2;
-            pkt.Data.flags = BBL_UF_FLAGS.None;
+            pkt.Data.flags = BBL_UF_FLAGS.CardFlash;
             pkt.Data.reset_magic = RESET_MAGIC_TYPE.NO_RESET;
             pkt.Data.flash_addr = cfg2.StartAddress;
             pkt.Data.length = 8192;

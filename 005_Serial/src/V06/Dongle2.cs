@@ -77,7 +77,7 @@ namespace Serial.V06
                 rx_wait_time = 0,
                 scan_min_time = (ushort)300,
                 scan_max_time = (ushort)700,
-                flags = DONGLE_SETTINGS_FLAGS.None
+                flags = DONGLE_SETTINGS_FLAGS.debug | DONGLE_SETTINGS_FLAGS.flush_printf_buf
             };
         }
 
