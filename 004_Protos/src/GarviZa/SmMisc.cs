@@ -36,6 +36,8 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("FRONT_PANEL_BUTTON_LARGE_E_STOP")] LargeEStop = 16,
     [pbr::OriginalName("FRONT_PANEL_BUTTON_E_STOP_BLOCK")] EStopBlock = 17,
     [pbr::OriginalName("FRONT_PANEL_BUTTON_SWITCH")] Switch = 18,
+    // No definition in the tree has the next member; the app stores it, so its value is assumed.
+    [pbr::OriginalName("FRONT_PANEL_BUTTON_CERT")] Cert = 19,
   }
 
   /// <summary>
@@ -50,6 +52,8 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("GARVIZA_LANGUAGE_SWEDISH")] Swedish = 4,
     [pbr::OriginalName("GARVIZA_LANGUAGE_SPANISH")] Spanish = 5,
     [pbr::OriginalName("GARVIZA_LANGUAGE_ITALIAN")] Italian = 6,
+    // No definition in the tree has the next member; the app stores it, so its value is assumed.
+    [pbr::OriginalName("GARVIZA_LANGUAGE_EN_GB")] EnGb = 7,
   }
 
   /// <summary>

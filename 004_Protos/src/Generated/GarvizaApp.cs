@@ -59,15 +59,16 @@ namespace Protos.GarviZa {
             "Y29tcG91bmRfbmFtZRgBIAEoCRIOCgZoZWFkZXIYAiABKAkSCwoDcmF3GAMg",
             "ASgMIjkKC0xvZ0xpc3RfRFRPEg4KBmhlYWRlchgBIAEoCRIaCgRsb2dzGAIg",
             "AygLMgwuYXBwLkxvZ19EVE8iGgoHTG9nX0RUTxIPCgdyYXdfbG9nGAEgASgM",
-            "Ku0BCg9HYXJ2aVphTGFuZ3VhZ2USIAocR0FSVklaQV9MQU5HVUFHRV9VTlNQ",
+            "KokCCg9HYXJ2aVphTGFuZ3VhZ2USIAocR0FSVklaQV9MQU5HVUFHRV9VTlNQ",
             "RUNJRklFRBAAEiMKH0dBUlZJWkFfTEFOR1VBR0VfU1lTVEVNX0RFRkFVTFQQ",
             "ARIcChhHQVJWSVpBX0xBTkdVQUdFX0VOR0xJU0gQAhIbChdHQVJWSVpBX0xB",
             "TkdVQUdFX0dFUk1BThADEhwKGEdBUlZJWkFfTEFOR1VBR0VfU1dFRElTSBAE",
             "EhwKGEdBUlZJWkFfTEFOR1VBR0VfU1BBTklTSBAFEhwKGEdBUlZJWkFfTEFO",
-            "R1VBR0VfSVRBTElBThAGKm0KD0dhcnZpWmFUaGVtZUtleRIhCh1HQVJWSVpB",
-            "X1RIRU1FX0tFWV9VTlNQRUNJRklFRBAAEhsKF0dBUlZJWkFfVEhFTUVfS0VZ",
-            "X0xJR0hUEAESGgoWR0FSVklaQV9USEVNRV9LRVlfREFSSxACQhGqAg5Qcm90",
-            "b3MuR2FydmlaYWIGcHJvdG8z"));
+            "R1VBR0VfSVRBTElBThAGEhoKFkdBUlZJWkFfTEFOR1VBR0VfRU5fR0IQBypt",
+            "Cg9HYXJ2aVphVGhlbWVLZXkSIQodR0FSVklaQV9USEVNRV9LRVlfVU5TUEVD",
+            "SUZJRUQQABIbChdHQVJWSVpBX1RIRU1FX0tFWV9MSUdIVBABEhoKFkdBUlZJ",
+            "WkFfVEhFTUVfS0VZX0RBUksQAkIRqgIOUHJvdG9zLkdhcnZpWmFiBnByb3Rv",
+            "Mw=="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.ProjectDtoReflection.Descriptor, global::Protos.GarviZa.NodeDtoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.GarviZaLanguage), typeof(global::Protos.GarviZa.GarviZaThemeKey), }, null, new pbr::GeneratedClrTypeInfo[] {

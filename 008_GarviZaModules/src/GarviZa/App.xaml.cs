@@ -76,6 +76,7 @@ public sealed partial class App
         {
             GarviZaLanguage.SystemDefault => System.Globalization.CultureInfo.InstalledUICulture,
             GarviZaLanguage.English   => System.Globalization.CultureInfo.InstalledUICulture,
+            GarviZaLanguage.EnGb      => System.Globalization.CultureInfo.GetCultureInfo("en-GB"),
             GarviZaLanguage.German    => System.Globalization.CultureInfo.GetCultureInfo("de-DE"),
             GarviZaLanguage.Swedish   => System.Globalization.CultureInfo.GetCultureInfo("sv-SE"),
             GarviZaLanguage.Spanish   => System.Globalization.CultureInfo.GetCultureInfo("es-ES"),

@@ -508,7 +508,7 @@ public sealed class ProjectManagerViewModel
                 var frontConfigs = finalProject.Nodes.Select(n => n.FrontPanelConfiguration);
                 foreach (var frontConfig in frontConfigs)
                 {
-                    frontConfig.BtnPos5 = FrontPanelButton.LargeEStop;
+                    frontConfig.BtnPos5 = FrontPanelButton.Cert;
                 }
             }
 

@@ -20,9 +20,9 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeFront
         public NodeFrontPanelConfiguration NodeFrontPanel { get; }
             
         /// <summary>
-        /// Unspecified and Position5Display map to null, so those positions produce no button image.
-        /// A button value missing from this table throws KeyNotFoundException when its position is
-        /// read.
+        /// Unspecified, Position5Display and Cert map to null, so those positions produce no button
+        /// image. A button value missing from this table throws KeyNotFoundException when its
+        /// position is read.
         /// </summary>
         private readonly Dictionary<FrontPanelButton, string> _buttonTypes = new Dictionary<FrontPanelButton, string>
         {
@@ -40,6 +40,7 @@ namespace GarviZa.Modules.ProjectManager.NodeParts.NodeFront
             {FrontPanelButton.Ks56, "K5-6.png"},
             {FrontPanelButton.Ks78, "K7-8.png"},
             {FrontPanelButton.Position5Display, null},
+            {FrontPanelButton.Cert, null},
             {FrontPanelButton.Blinddeckel, "BD-1.png"},
             {FrontPanelButton.LargeEStop, "LargeEStop.png"},
             {FrontPanelButton.EStopBlock, "EStopBlock.png"},
