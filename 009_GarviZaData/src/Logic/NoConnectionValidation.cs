@@ -21,7 +21,13 @@ public enum NoConnectionValidation
     Warning,
 
     /// <summary>
-    /// Allow unconnected inputs and outputs with BinaryDataGenerator and do not warn.
+    /// Allow an unconnected input and do not report it.
     /// </summary>
-    None,
+    Unspecified,
+
+    /// <summary>
+    /// Not set: the value of Error, so an unconnected input is an error; an unconnected output is
+    /// not reported.
+    /// </summary>
+    None = Error,
 }
