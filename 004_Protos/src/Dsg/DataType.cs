@@ -35,8 +35,11 @@ public enum DataType
     Fp0824 = 10,
     [global::Google.Protobuf.Reflection.OriginalName("FP1616")]
     Fp1616 = 11,
+    // The 64-bit types that CompoundBuilder names, numbered as in 010's ELROLIA.Common.Protos.PgDsg.DataType.
+    UINT64 = 12,
+    INT64 = 13,
     /// <summary>
-    /// Numbering jumps from 11 to 20, and 12 to 19 are unassigned here. A value received in that
+    /// Numbering jumps from 13 to 20, and 14 to 19 are unassigned here. A value received in that
     /// gap parses as an undefined enum number, not as an error.
     /// </summary>
     [global::Google.Protobuf.Reflection.OriginalName("STRUCT")]
@@ -56,5 +59,14 @@ public enum DataType
     [global::Google.Protobuf.Reflection.OriginalName("CYNOTO_CMD_REQ")]
     CynotoCmdReq = 27,
     [global::Google.Protobuf.Reflection.OriginalName("CYNOTO_CMD_ANS")]
-    CynotoCmdAns = 28
+    CynotoCmdAns = 28,
+    // No definition in the tree has the next members (CompoundBuilder and SimpleMember name them), so their
+    // numbers are assumed.
+    STRING = 29,
+    DESIGNATORWSTRING = 30,
+    VECTOR = 31,
+    LongTime = 32,
+    LongSpan = 33,
+    ShortTime = 34,
+    ShortSpan = 35,
 }

@@ -62,6 +62,11 @@ public partial class CompoundBuilder {
 			DataType.Ptr32 or DataType.Fptr32 => BuildPointerMember(output, memberDef, underlying, addrOffset),
 			
 			DataType.Struct or DataType.Union => BuildCompoundMember(output, memberDef, underlying, addrOffset),
+			
+			DataType.INT64 or DataType.UINT64 
+				or DataType.STRING or DataType.DESIGNATORWSTRING
+				or DataType.VECTOR => 
+                BuildSimpleAmFunkingMember(output, memberDef, underlying, addrOffset),
 
 			_ => throw new ArgumentOutOfRangeException()
 		};
