@@ -204,7 +204,6 @@ public static class MenuDefinitions
                         MenuItemDefinition.Create<ShowToolboxCommand>(),
                         MenuItemDefinition.Create<ShowInspectorToolCommand>(),
                         MenuItemDefinition.Create<ShowErrorListCommand>(),
-                        MenuItemDefinition.Create<StartMemmapReadCommand>(),
                     };
                 // Navigation commands come from Gemini's Shell module.
                 yield return new MenuItemGroupDefinition

@@ -17,9 +17,9 @@ public class StartMemmapReadCommand : CommandDefinition
             // Rejects a null command even though nothing else here reads it.
             ArgumentNullException.ThrowIfNull(command);
 
-            // The reader lies in MemmapRead beside the executable; the returned task completes only
-            // when the reader exits.
-            return Process.Start(Path.Combine(AppContext.BaseDirectory, "MemmapRead", "MemmapRead.exe")).WaitForExitAsync();
+            // Relative path resolves against the process working directory, not the executable's
+            // folder; the returned task completes only when the reader exits.
+            return Process.Start("./MemmapRead/MemmapRead.exe").WaitForExitAsync();
         }
     }
 }

@@ -58,7 +58,7 @@ namespace GarviZa.Modules.Communication.Commands
                             RadioCrcCalculator crc = null;
                             for (var i = 1; i <= 16; ++i)
                             {
-                                await monitor.SetChannel(RadioChannel.From1Based(i));
+                                await monitor.SetChannel(RadioChannel.From1Based(5));
                                 crc = await monitor.CollectCrcDebugData(TimeSpan.FromSeconds(15), ct: progressDialog.UserCancellationRequestedToken);
 
                                 // The search succeeds only when the first ID reported by the

@@ -40,7 +40,7 @@ namespace GarviZa.Modules.Debugging.Commands
 
             /// <summary>
             /// Counts presses and only enters debug mode on the third; a press more than a second
-            /// after the previous one starts the count again from itself.
+            /// after the previous one resets the count to zero.
             /// </summary>
             public override async Task Run(Command command)
             {
@@ -53,7 +53,7 @@ namespace GarviZa.Modules.Debugging.Commands
                         var now = DateTime.Now;
                         if (now.Subtract(LastPressed) > TimeSpan.FromSeconds(1))
                         {
-                            _runCount = 1;
+                            _runCount = 0;
                         }
 
                         LastPressed = now;

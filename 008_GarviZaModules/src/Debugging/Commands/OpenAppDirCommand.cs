@@ -17,8 +17,9 @@ public class OpenAppDirCommand: CommandDefinition
 	{
 		public override Task Run(Command command)
 		{
-			// The executable's folder, whatever the working directory.
-			Process.Start("explorer.exe", AppContext.BaseDirectory);
+			// Opens the current working directory, which may differ from the executable's folder
+			// when started from elsewhere.
+			Process.Start("explorer.exe", Directory.GetCurrentDirectory());
 			
 			return Task.CompletedTask;
 		}
