@@ -1,9 +1,8 @@
 // Stand-in for Caliburn.Micro's WPF ViewLocator and NameTransformer: finds the view of a view model by name
 // (…ViewModel → …View, also from a ViewModels to a Views namespace, plus the rules added to NameTransformer)
-// among the types of AssemblySource and of the model's assembly, and creates it.
+// among the types of AssemblySource and of the model's assembly, and creates it (null if there is none).
 using System.Text.RegularExpressions;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace Caliburn.Micro;
 
@@ -28,7 +27,7 @@ public static class ViewLocator
 
     public static Func<Type, UIElement> GetOrCreateViewType = viewType =>
         viewType.IsAbstract || !typeof(UIElement).IsAssignableFrom(viewType)
-            ? new TextBlock { Text = $"Cannot create {viewType.FullName}." }
+            ? null!
             : (UIElement)Activator.CreateInstance(viewType)!;
 
     public static Func<Type, DependencyObject, object, UIElement> LocateForModelType = (modelType, displayLocation, context) =>
@@ -43,9 +42,7 @@ public static class ViewLocator
             .SelectMany(n => assemblies.Select(a => a.GetType(n)))
             .FirstOrDefault(t => t != null);
 
-        return viewType == null
-            ? new TextBlock { Text = $"Cannot find view for {modelType}." }
-            : GetOrCreateViewType(viewType);
+        return viewType == null ? null! : GetOrCreateViewType(viewType);
     };
 
     /// <summary>

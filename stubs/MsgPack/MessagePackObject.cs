@@ -94,7 +94,7 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
     public MessagePackObjectDictionary AsDictionary() => _value as MessagePackObjectDictionary ?? throw InvalidType("Dictionary");
 
     private InvalidOperationException InvalidType(string wanted)
-        => new($"Do not convert {UnderlyingType?.Name ?? "nil"} MessagePackObject to {wanted}.");
+        => new($"The value holds {UnderlyingType?.Name ?? "nil"}, not {wanted}.");
 
     /// <summary>
     /// Integers compare by value whatever their width or sign; strings and binaries compare by
