@@ -15,9 +15,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// NOTE: protoc emits PushButtonColor.Blue/Red/...; 009 NodeFrontPanelConfiguration.cs:251-256 uses .RED/.GREEN/...
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PushButton_DTO : pb::IMessage<PushButton_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1297,6 +1294,9 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "fbk_fall_time" field.</summary>
     public const int FbkFallTimeFieldNumber = 5;
     private global::Protos.GarviZa.TypedTimeSpan_DTO fbkFallTime_;
+    /// <summary>
+    /// the feedback monitoring time
+    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::Protos.GarviZa.TypedTimeSpan_DTO FbkFallTime {
@@ -1309,10 +1309,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "enable_error_clear_input" field.</summary>
     public const int EnableErrorClearInputFieldNumber = 6;
     private bool enableErrorClearInput_;
-    /// <summary>
-    /// --- not in embedded descriptor; OldNodeLogicLoader.cs:1476 sets EnableErrorClearInput
-    ///     (009 Logic/Blocks/SynchronizedOutput.cs saves FeedbackMonitoringTime as fbk_fall_time)
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool EnableErrorClearInput {
@@ -1918,10 +1914,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "type" field.</summary>
     public const int TypeFieldNumber = 9;
     private global::Protos.GarviZa.MemorySourceType type_ = global::Protos.GarviZa.MemorySourceType.Unknown;
-    /// <summary>
-    /// --- not in embedded descriptor; required by 009 Logic/Blocks/MemorySource.cs (saved prop Type)
-    ///     and OldNodeLogicLoader.cs:1729 (MemorySource_DTO.Type = ...)
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::Protos.GarviZa.MemorySourceType Type {
@@ -4094,7 +4086,7 @@ namespace Protos.GarviZa {
     public const int FbkFallTimeFieldNumber = 1;
     private global::Protos.GarviZa.TypedTimeSpan_DTO fbkFallTime_;
     /// <summary>
-    /// 009 Logic/Blocks/Feedback.cs FeedbackMonitoringTime
+    /// the feedback monitoring time
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -6295,9 +6287,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "start_high" field.</summary>
     public const int StartHighFieldNumber = 4;
     private bool startHigh_;
-    /// <summary>
-    /// --- not in embedded descriptor; 009 Logic/Blocks/SquareWave.cs + SquareWaveSafe.cs save StartHigh
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool StartHigh {
@@ -7626,10 +7615,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "interface" field.</summary>
     public const int InterfaceFieldNumber = 3;
     private global::Protos.GarviZa.CommunicationInterface interface_ = global::Protos.GarviZa.CommunicationInterface.Undefined;
-    /// <summary>
-    /// --- not in embedded descriptor; required by code (009 Logic/Blocks/LinkOk.cs saved props
-    ///     Interface, MemoryGroupIndex; OldNodeLogicLoader.cs:1809 sets MemoryGroupIndex)
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public global::Protos.GarviZa.CommunicationInterface Interface {

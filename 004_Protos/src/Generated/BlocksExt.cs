@@ -103,31 +103,19 @@ namespace Protos.GarviZa {
 
   }
   #region Enums
-  /// <summary>
-  /// 009 Logic/Blocks/Compare2.cs (Undefined, High, Any), 008 OnlineMode/Evaluators/Compare2Evaluator.cs
-  /// </summary>
   public enum Compare2InputType {
     [pbr::OriginalName("COMPARE2_INPUT_TYPE_UNDEFINED")] Undefined = 0,
     [pbr::OriginalName("COMPARE2_INPUT_TYPE_HIGH")] High = 1,
     [pbr::OriginalName("COMPARE2_INPUT_TYPE_ANY")] Any = 2,
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/GeneralBlackChannelRx.cs/Tx.cs, Validation/GeneralBlackChannelBlocks.cs
-  /// </summary>
   public enum BlackChannelBlockType {
     [pbr::OriginalName("BLACK_CHANNEL_BLOCK_TYPE_UNSPECIFIED")] Unspecified = 0,
-    /// <summary>
-    /// C#: Point2Point
-    /// </summary>
     [pbr::OriginalName("BLACK_CHANNEL_BLOCK_TYPE_POINT2_POINT")] Point2Point = 1,
     [pbr::OriginalName("BLACK_CHANNEL_BLOCK_TYPE_BROADCAST")] Broadcast = 2,
     [pbr::OriginalName("BLACK_CHANNEL_BLOCK_TYPE_GENERAL")] General = 3,
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/WinInput.cs, VoltageWindowInputPin.cs, SafetyStrip.cs
-  /// </summary>
   public enum VoltageCompareType {
     [pbr::OriginalName("VOLTAGE_COMPARE_TYPE_UNSPECIFIED")] Unspecified = 0,
     [pbr::OriginalName("VOLTAGE_COMPARE_TYPE_ABSOLUTE")] Absolute = 1,
@@ -136,23 +124,13 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("VOLTAGE_COMPARE_TYPE_INSIDE_HYSTERESIS")] InsideHysteresis = 4,
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/LinkOk.cs, LinkOkValidator.cs (Protos.GarviZa.CommunicationInterface.Radio ...)
-  /// </summary>
   public enum CommunicationInterface {
     [pbr::OriginalName("COMMUNICATION_INTERFACE_UNDEFINED")] Undefined = 0,
     [pbr::OriginalName("COMMUNICATION_INTERFACE_RADIO")] Radio = 1,
     [pbr::OriginalName("COMMUNICATION_INTERFACE_GATEWAY")] Gateway = 2,
-    /// <summary>
-    /// C#: Simplecan
-    /// </summary>
     [pbr::OriginalName("COMMUNICATION_INTERFACE_SIMPLECAN")] Simplecan = 3,
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/MemorySource.cs, Node.cs, ProjectConverter.cs; 008 LogicEditor (MemorySourceViewModel,
-  /// LogicBlockViewModel).
-  /// </summary>
   public enum MemorySourceType {
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_LOCAL")] Local = 1,
@@ -171,9 +149,6 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_MASTER_LOCAL_WRITE_SLAVES_READ")] MasterLocalWriteSlavesRead = 14,
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_DIAGNOSTIC")] Diagnostic = 15,
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_MEMORY_CONTENT")] MemoryContent = 16,
-    /// <summary>
-    /// C#: MemorySourceL (008 LogicBlockViewModel.cs:630)
-    /// </summary>
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_MEMORY_SOURCE_L")] MemorySourceL = 17,
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_MEMORY_SOURCE_B")] MemorySourceB = 18,
     [pbr::OriginalName("MEMORY_SOURCE_TYPE_MEMORY_SOURCE_G")] MemorySourceG = 19,
@@ -183,9 +158,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// [AnyMap(..., typeof(Compare2_DTO))] 009 Logic/Blocks/Compare2.cs: Inp00, Inp01, Inp10, Inp11
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Compare2_DTO : pb::IMessage<Compare2_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -495,9 +467,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/CompareN.cs: NumSignals (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class CompareN_DTO : pb::IMessage<CompareN_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -696,9 +665,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/Demux2N.cs: NumSignals (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Demux2N_DTO : pb::IMessage<Demux2N_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -897,10 +863,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/GeneralBlackChannelRx.cs: Timeout (TypedTimeSpan), Index (int),
-  /// BlackChannelType, PeerIdCode (uint)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class GeneralBlackChannelRx_DTO : pb::IMessage<GeneralBlackChannelRx_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1219,10 +1181,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/GeneralBlackChannelTx.cs: Index (int), BlackChannelType, TxMinBetweenMs (byte),
-  /// TxNumPrioPkt (byte), TxRefreshMs (ushort)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class GeneralBlackChannelTx_DTO : pb::IMessage<GeneralBlackChannelTx_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1569,9 +1527,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/SimpleCANRx.cs: SimpleCanId (int), FromGateway (int), SimpleCanNodeHash (uint)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class SimpleCANRx_DTO : pb::IMessage<SimpleCANRx_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1844,9 +1799,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/SimpleCANTx.cs: SimpleCanId (int), SimpleCanNodeHash (uint), EnabledConnectors (ushort)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class SimpleCANTx_DTO : pb::IMessage<SimpleCANTx_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2119,9 +2071,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/WinInput.cs: CompareType + 4 thresholds (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class WinInput_DTO : pb::IMessage<WinInput_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2469,7 +2418,7 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// 009 Logic/Blocks/XPulse2Input.cs: no saved property of its own (pins are saved by InputBlock_DTO)
+  /// No settings of its own: its pins are saved with InputBlock_DTO.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class XPulse2Input_DTO : pb::IMessage<XPulse2Input_DTO>
@@ -2632,9 +2581,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 009 Logic/Blocks/XPulse2Output.cs: Phase (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class XPulse2Output_DTO : pb::IMessage<XPulse2Output_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

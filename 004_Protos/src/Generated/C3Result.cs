@@ -90,7 +90,7 @@ namespace ELROLIA.Common.Protos.C3 {
 
   #region Messages
   /// <summary>
-  /// [0] manifest of a C3 result zip: 010 Firmware/C3ResultZip.cs:29-68 (.LogicSha ByteString, .Nodes)
+  /// Manifest of a C3 result zip.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class C3TopLevelOutput : pb::IMessage<C3TopLevelOutput>
@@ -317,8 +317,7 @@ namespace ELROLIA.Common.Protos.C3 {
   }
 
   /// <summary>
-  /// [1] per-node logic info: 008 OnlineMode/OnlineNode.cs:67-175 (.NodeIdx, .Variables, .IoFunctionBlocks,
-  /// .StatusFlags); element types inferred
+  /// Logic info of one node.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeInfo : pb::IMessage<NodeInfo>
@@ -689,7 +688,7 @@ namespace ELROLIA.Common.Protos.C3 {
   }
 
   /// <summary>
-  /// [2] value type of IOFuncBlock.input_vars map (010 C3Result.cs:468); 008 Evaluators use .Rs
+  /// Value type of IOFuncBlock.input_vars.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ListOfString : pb::IMessage<ListOfString>
@@ -878,9 +877,6 @@ namespace ELROLIA.Common.Protos.C3 {
 
   }
 
-  /// <summary>
-  /// [3] IOFuncBlock/CPUInfo.memory_info (C3Result.cs:115). No member is read anywhere -> fields unknown.
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class CpuMemoryInfo : pb::IMessage<CpuMemoryInfo>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1043,9 +1039,7 @@ namespace ELROLIA.Common.Protos.C3 {
   }
 
   /// <summary>
-  /// [4] 008 OnlineMode/OnlineNode.cs, Evaluators: .Name, .DataTyp, .BitIdx, .Storage, nested Types.DataType,
-  /// Types.CPU. Value names used in the code are inconsistent (Bool/Boolean, Int/Int32/DtyInt, Uint/Uint32,
-  /// CPU._1/Cpu1/Emul/Emulator ...) - only one spelling per value can be generated.
+  /// A variable of a node's compiled logic.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class VariableDef : pb::IMessage<VariableDef>
@@ -1470,18 +1464,9 @@ namespace ELROLIA.Common.Protos.C3 {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public static partial class Types {
-      /// <summary>
-      /// nested enums mirrored from the hand-written Util.C2.Protos.VariableDef (004 Util/C2/Protos/VariableDef.cs)
-      /// </summary>
       public enum CPU {
         [pbr::OriginalName("CPU_NONE")] None = 0,
-        /// <summary>
-        /// C#: _1
-        /// </summary>
         [pbr::OriginalName("CPU1")] _1 = 1,
-        /// <summary>
-        /// C#: _2
-        /// </summary>
         [pbr::OriginalName("CPU2")] _2 = 2,
       }
 
@@ -1503,9 +1488,6 @@ namespace ELROLIA.Common.Protos.C3 {
         [pbr::OriginalName("CPU2TO1")] Cpu2To1 = 3,
         [pbr::OriginalName("GLB_MEM")] GlbMem = 4,
         [pbr::OriginalName("EMUL")] Emul = 5,
-        /// <summary>
-        /// the storages the online and simulation runners (008) read
-        /// </summary>
         [pbr::OriginalName("INPUT")] Input = 6,
         [pbr::OriginalName("INPUT_READ")] InputRead = 7,
         [pbr::OriginalName("RADIO_RX")] RadioRx = 8,
@@ -1536,7 +1518,7 @@ namespace ELROLIA.Common.Protos.C3 {
   }
 
   /// <summary>
-  /// [5] placeholder to keep CPUInfo at index 6 (original content unknown)
+  /// Holds no data; it keeps CPUInfo and IOFuncBlock at message types 6 and 7.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class C3Reserved5 : pb::IMessage<C3Reserved5>
@@ -1700,7 +1682,7 @@ namespace ELROLIA.Common.Protos.C3 {
   }
 
   /// <summary>
-  /// [8] a status flag of a logic block (008 OnlineNode, LogicBlockViewModel, RadioOnlineModeRunner)
+  /// A status flag of a logic block.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicStatusFlag : pb::IMessage<LogicStatusFlag>

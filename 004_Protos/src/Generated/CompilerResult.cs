@@ -55,9 +55,6 @@ namespace Util.C2.Protos {
 
   }
   #region Messages
-  /// <summary>
-  /// [0] element of OutputC2.output (field 1, tag 10). No member is read anywhere -> fields unknown.
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class CompilerOutput : pb::IMessage<CompilerOutput>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -219,10 +216,6 @@ namespace Util.C2.Protos {
 
   }
 
-  /// <summary>
-  /// [1] element of OutputC2.nodes (field 3, tag 26). No member read in the core folders (the NodeInfo
-  /// read in 008 OnlineNode.cs is ELROLIA.Common.Protos.C3.NodeInfo) -> fields unknown.
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeInfo : pb::IMessage<NodeInfo>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -385,7 +378,7 @@ namespace Util.C2.Protos {
   }
 
   /// <summary>
-  /// [2], [3] placeholders keeping VariableDef at 4 and OutputC2 at 5 (original content unknown)
+  /// C2Reserved2 and C2Reserved3 hold no data; they keep VariableDef and OutputC2 at message types 4 and 5.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class C2Reserved2 : pb::IMessage<C2Reserved2>

@@ -43,8 +43,7 @@ namespace Protos.GarviZa {
   }
   #region Messages
   /// <summary>
-  /// used: .Duration (r/w, util.Duration), .Unit (r/w, Protos.TimeDisplayUnitDto)
-  ///   011_Util/src/Serialization/DefaultTypesExtensions.cs:63-72
+  /// A duration with the unit it is shown in.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class TypedTimeSpan_DTO : pb::IMessage<TypedTimeSpan_DTO>
@@ -291,8 +290,7 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// Custom duration (not google.protobuf.Duration). ts.ToDuration()/d.ToTimeSpan() are the hand-written
-  /// Protos.DurationAndTimestampExtensions (004_Protos/src), not generated.
+  /// A duration of its own (not google.protobuf.Duration).
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Duration : pb::IMessage<Duration>
@@ -530,7 +528,7 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// used as ProjectFileInfo.Time (004 ProjectDto.cs:609)
+  /// A point in time of its own (not google.protobuf.Timestamp).
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Timestamp : pb::IMessage<Timestamp>

@@ -94,9 +94,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// 008 AppState/AppState.cs, AppActivationManager.cs: AppGuid, Settings, ActivationInfo, BackupProject, RecentProjects
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class AppState_DTO : pb::IMessage<AppState_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -479,9 +476,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 SettingsEditor/*, UserInfoForm/UserProfileValues.cs: .General
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Settings_DTO : pb::IMessage<Settings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -689,9 +683,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// .DefaultProjectFolder, .Language, .ThemeKey, .UserName, .UserCompany, .NoCheckUpdates, .StartSimulationPaused
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class General_DTO : pb::IMessage<General_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1112,9 +1103,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState/UserEnterInfoDialog.cs, AppActivationManager.cs
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ActivationInfo_DTO : pb::IMessage<ActivationInfo_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1498,9 +1486,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState: .Path, .Project
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class BackupProject_DTO : pb::IMessage<BackupProject_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1745,9 +1730,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState: .RecentProjects (Add/Remove/OrderBy ...)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class RecentProjects_DTO : pb::IMessage<RecentProjects_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1935,9 +1917,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// .Name, .Path, .Pinned, .LastOpenedTicksUtc
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class RecentProject_DTO : pb::IMessage<RecentProject_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2247,9 +2226,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 Debugging/CreateStandardNode: .Template + [AutoMap] StdNodeParams saved props
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class StandardNode_DTO : pb::IMessage<StandardNode_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2717,7 +2693,7 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// 008 Communication/Commands/ReadDiagnosticCommand.cs:97-228
+  /// Memory-map captures read from a unit.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class MemmapReadFile_DTO : pb::IMessage<MemmapReadFile_DTO>

@@ -146,10 +146,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// Element type of InputBase_DTO.pins (repeated, field 6). No member of it is read or written
-  /// anywhere in the project (only InputPin_DTO.Parser in BlocksDTO.cs:435) -> fields unknown.
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class InputPin_DTO : pb::IMessage<InputPin_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -311,10 +307,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// .Mode (PinConfigurationMode, r/w) and .Pins (repeated Pin_DTO, Add/collection initializer)
-  /// 009 Logic/Blocks/InputBlock.cs:11-118, OutputBlock.cs:86, OldNodeLogicLoader.cs:1020-1100
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PinCollection_DTO : pb::IMessage<PinCollection_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -539,10 +531,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap(typeof(Pin_DTO))] on 009 Logic/Blocks/IPin.cs; members set in InputBlock.cs:177-178,
-  /// OldNodeLogicLoader.cs:1028-1038 (PinNumber int, IsInverted bool, SignalTypeOn/Off IoSignalType)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Pin_DTO : pb::IMessage<Pin_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -645,9 +633,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "compare_using_specific_voltages" field.</summary>
     public const int CompareUsingSpecificVoltagesFieldNumber = 5;
     private bool compareUsingSpecificVoltages_;
-    /// <summary>
-    /// 009 Logic/Blocks/IPin.cs
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool CompareUsingSpecificVoltages {

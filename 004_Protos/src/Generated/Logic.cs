@@ -48,9 +48,6 @@ namespace Protos.GarviZa {
 
   }
   #region Messages
-  /// <summary>
-  /// .BlockTemplates / .ConnectionTemplates (Add, foreach) - LogicConverter.cs:47, LogicEditorViewModel.cs:494
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicGroupTemplate_DTO : pb::IMessage<LogicGroupTemplate_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -264,11 +261,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 Serialization/Logic/LogicBlockTemplate.cs: BlockTypeGuid (Guid), PositionX/Y (double),
-  /// DisplayName, ID (int; C# "Id" here, AutoMapper matches case-insensitively), BlockData (SspTypeDatas);
-  /// OldNodeLogicLoader.cs:195-199
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicBlockTemplate_DTO : pb::IMessage<LogicBlockTemplate_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -670,9 +662,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 Serialization/Logic/ConnectionTemplate.cs: SrcBlock, SrcConnector, DstBlock, DstConnector (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ConnectionTemplate_DTO : pb::IMessage<ConnectionTemplate_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

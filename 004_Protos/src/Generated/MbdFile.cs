@@ -47,10 +47,6 @@ namespace ELROLIA.Common.Protos.MbdFile {
 
   }
   #region Messages
-  /// <summary>
-  /// MbdFile.cs:101-225: .CanCombineBlFw (bool), .CommitHash (bytes, Hexlify), .Parts (repeated),
-  /// .SrcMajorId/.SrcMinorId (int -> JTSoftwareID), .TargetCpuId, .VersionMajor/.VersionPre (-> JTVersion)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class MBD : pb::IMessage<MBD>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -497,11 +493,6 @@ namespace ELROLIA.Common.Protos.MbdFile {
 
   }
 
-  /// <summary>
-  /// MbdFile.cs:146-161, BootyFirmwareForUpgrade.cs:245-261, CynotoSimplifier.cs:313:
-  /// .BinPartType (Types.BinaryPartType), .Data, .DataHash (bytes), .Nonce (bytes),
-  /// .SecretKeyIdx (int), .CtrCounterStart (uint), .DataPartitionSize (int)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class BinaryPart : pb::IMessage<BinaryPart>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -928,7 +919,7 @@ namespace ELROLIA.Common.Protos.MbdFile {
       public enum BinaryPartType {
         [pbr::OriginalName("BOOTLOADER")] Bootloader = 0,
         /// <summary>
-        /// MbdFile.cs: firmware parts are 100..199, extra parts 200..299
+        /// firmware parts are numbered 100 to 199, extra parts 200 to 299
         /// </summary>
         [pbr::OriginalName("FIRMWARE00")] Firmware00 = 100,
         [pbr::OriginalName("FIRMWARE01")] Firmware01 = 101,

@@ -126,9 +126,6 @@ namespace Protos.GarviZa {
 
   }
   #region Enums
-  /// <summary>
-  /// 009 NodeSettings.cs, Node.cs, Project.cs; 008 NodeSettingsViewModel.cs, ProjectOverviewDocumentViewModel.cs
-  /// </summary>
   public enum NodeType {
     [pbr::OriginalName("NODE_TYPE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("NODE_TYPE_NORMAL")] Normal = 1,
@@ -140,9 +137,6 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("NODE_TYPE_REMSIM")] Remsim = 7,
   }
 
-  /// <summary>
-  /// 009 NodeSettings.cs (AntennaMode property), Node.cs, ProjectConverter.cs
-  /// </summary>
   public enum AntennaMode {
     [pbr::OriginalName("ANTENNA_MODE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("ANTENNA_MODE_INTERNAL")] Internal = 1,
@@ -154,9 +148,6 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("ANTENNA_MODE_RSSI_EXTERNAL")] RssiExternal = 7,
   }
 
-  /// <summary>
-  /// 009 NodeCommunicationSettings.cs (DisplayConnectorMode), Node.cs, ProjectConverter.cs; 008 NodeSettingsViewModel.cs
-  /// </summary>
   public enum NodeDisplayConnectorMode {
     [pbr::OriginalName("NODE_DISPLAY_CONNECTOR_MODE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("NODE_DISPLAY_CONNECTOR_MODE_NOT_INSTALLED")] NotInstalled = 1,
@@ -175,10 +166,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// BasicProfile.cs CreateMap&lt;Node_DTO, Node> (+ReverseMap): Settings, CommunicationSettings,
-  /// FrontPanelConfiguration, LogicContainer; 008 NodeViewModel.cs:371-373; OldNodeLoader.cs
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Node_DTO : pb::IMessage<Node_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -524,9 +511,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeSettings.cs + OldNodeSettingsLoader.cs:87-92 (GotCan)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeSettings_DTO : pb::IMessage<NodeSettings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -633,9 +617,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "serial_number" field.</summary>
     public const int SerialNumberFieldNumber = 5;
     private uint serialNumber_;
-    /// <summary>
-    /// DefaultMaps: SerialNumber &lt;-> uint
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public uint SerialNumber {
@@ -710,9 +691,6 @@ namespace Protos.GarviZa {
     private static readonly pb::FieldCodec<long> _repeated_listenerIds_codec
         = pb::FieldCodec.ForInt64(90);
     private readonly pbc::RepeatedField<long> listenerIds_ = new pbc::RepeatedField<long>();
-    /// <summary>
-    /// 009 NodeSettings.cs ListenerIds
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public pbc::RepeatedField<long> ListenerIds {
@@ -1092,10 +1070,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeCommunicationSettings.cs: DisplayConnectorMode, GbcBcastTimeRange (ushort),
-  /// Can0NetworkID, Can1NetworkID (Guid)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeCommunicationSettings_DTO : pb::IMessage<NodeCommunicationSettings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1423,9 +1397,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeFrontPanelConfiguration.cs: BtnPos1..5 (FrontPanelButton), ConnectorQ1..4 (QConnector)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeFrontPanelConfiguration_DTO : pb::IMessage<NodeFrontPanelConfiguration_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1920,9 +1891,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 LogicContainer.cs: Pages (ICollection&lt;LogicPage>)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicContainer_DTO : pb::IMessage<LogicContainer_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2110,10 +2078,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 LogicPage.cs: Name, PageVerificationInfo, Logic (LogicGraph &lt;-> LogicGroupTemplate_DTO
-  /// via LogicMapperProfile.cs); OldNodeLogicLoader.cs:95-109
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicPage_DTO : pb::IMessage<LogicPage_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2404,9 +2368,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 PageVerificationInfo.cs: Hash (uint), TimeUtcTicks, TimeZoneUtcOffsetTicks (long), UserName
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PageVerificationInfo_DTO : pb::IMessage<PageVerificationInfo_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2716,10 +2677,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 ExportNodeTemplate/ExportNodeTemplateDialog.cs:90-102, Debugging/CreateStandardNode:
-  /// Name, HardwareType, FrontPanelConfiguration, LogicTemplate
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeTemplate_DTO : pb::IMessage<NodeTemplate_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

@@ -101,19 +101,12 @@ namespace Protos.GarviZa {
 
   }
   #region Enums
-  /// <summary>
-  /// 009 Serialization/ProjectConverter.cs:122-132 (HandleUpgrade(Project, ProjectFileVersion))
-  /// </summary>
   public enum ProjectFileVersion {
     [pbr::OriginalName("PROJECT_FILE_VERSION_UNSPECIFIED")] Unspecified = 0,
     [pbr::OriginalName("PROJECT_FILE_VERSION_V1_MEMORY_SUPPORT")] V1MemorySupport = 1,
     [pbr::OriginalName("PROJECT_FILE_VERSION_V2_NODE_TX_SETTINGS")] V2NodeTxSettings = 2,
   }
 
-  /// <summary>
-  /// 009 ProjectSettings.cs (RadioMode), Project.cs, Validation/ProjectRadioValidationRule.cs,
-  /// OldFormats/OldProjectSettingsLoader.cs
-  /// </summary>
   public enum ProjectNetworkRadioMode {
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_UNSPECIFIED")] Unspecified = 0,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_UNKNOWN")] Unknown = 1,
@@ -121,16 +114,10 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_FAST_ONLY")] FastOnly = 3,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_SLOW_ONLY")] SlowOnly = 4,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_ONLY_RADIO910")] OnlyRadio910 = 5,
-    /// <summary>
-    /// C#: P2P
-    /// </summary>
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_P2_P")] P2P = 6,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_RADIO_MODE_SMALL_PACKETS")] RadioModeSmallPackets = 7,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_RADIO_MODE_SMALL_PACKETS_IN_BCAST")] RadioModeSmallPacketsInBcast = 8,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_V07_SMALL")] V07Small = 9,
-    /// <summary>
-    /// C#: V07XSmall
-    /// </summary>
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_V07_X_SMALL")] V07XSmall = 10,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_ANK24_SMALL")] Ank24Small = 11,
     [pbr::OriginalName("PROJECT_NETWORK_RADIO_MODE_ANK24_NORMAL")] Ank24Normal = 12,
@@ -141,10 +128,7 @@ namespace Protos.GarviZa {
 
   #region Messages
   /// <summary>
-  /// [0] Root of a project file. BasicProfile.cs CreateMap&lt;Project_DTO, Project> (+ReverseMap):
-  /// PasswordContainer, Settings, CANNetworks, Nodes; ProjectConverter.cs:83-132 (.Settings,
-  /// .CanNetworks, .Nodes, .ProjectFileVersion); 008 ClearPasswordsCommand.cs:46 (.PasswordContainer).
-  /// Project_DTO.CalculateSha1() (ProjectFile.cs:68) is an extension method, not generated.
+  /// Root of a project file.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Project_DTO : pb::IMessage<Project_DTO>
@@ -508,9 +492,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [1] [AutoMap(typeof(PasswordContainer_DTO))] 009 PasswordContainer.cs: Passwords (Dictionary&lt;string, Sha1>)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PasswordContainer_DTO : pb::IMessage<PasswordContainer_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -698,10 +679,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [2] Fields 1-11 copied from 004 GarviZa/ProjectDto.cs; 12-18 are the members of the domain class
-  /// 009 ProjectSettings.cs that AutoMapper maps by name (also set by OldProjectSettingsLoader.cs).
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ProjectSettings_DTO : pb::IMessage<ProjectSettings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1556,10 +1533,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [3] Fields 1-4 copied from 004 GarviZa/ProjectDto.cs; 5 is written and read by 009
-  /// Serialization/ProjectFile.cs.
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ProjectFileInfo : pb::IMessage<ProjectFileInfo>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1915,9 +1888,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 CANNetworksDefinition.cs: Networks (List&lt;SimpleCANNetworkConfiguration>)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class CANNetworksDefinition_DTO : pb::IMessage<CANNetworksDefinition_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2105,10 +2075,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 SimpleCANNetworkConfiguration.cs: NetworkGuid, Baudrate, NetworkName,
-  /// NetworkDescription, CycleTimeMs, TimeoutMs, Gateways
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class SimpleCanConfiguration_DTO : pb::IMessage<SimpleCanConfiguration_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2527,10 +2493,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 SimpleCanGatewayDefinition.cs: TxIDsBitmask (ulong), Name, TxSlotIndex, CANInterface
-  /// (AutoMapper matches TxIdsBitmask/CanInterface case-insensitively)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class SimpleCanGatewayDefinition_DTO : pb::IMessage<SimpleCanGatewayDefinition_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

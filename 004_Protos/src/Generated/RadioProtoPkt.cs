@@ -62,9 +62,7 @@ namespace Protos.TestJigRunner {
 
   #region Messages
   /// <summary>
-  /// [0] Sync record. 005_Serial/src/V06/RadioPacketFileRecorder.cs:150-171, RadioPacketFileParser2.cs:89,
-  /// 001 RadioPacket.cs:86-87: TimeRunningDongleMicros (long), DatetimeTicksUtc (long), PktSequenceNumber
-  /// (int), Channel11Based (int), CrcData (CrcData), TimeRunningTicks
+  /// Sync record.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PktSync : pb::IMessage<PktSync>
@@ -459,10 +457,7 @@ namespace Protos.TestJigRunner {
   }
 
   /// <summary>
-  /// [1] V06 normal-operation packet. 001 V06/Dsg/ProtoNormalOpPacketStatic.cs, DsgExt.cs;
-  /// 005 V06/RadioPacketFileRecorder.cs:84-134, ProtoPktsAnalyzer.cs, TimeHoleAnalyzer.cs.
-  /// (BadCrc(), TimeStampUtc(), NodeIndex(), DebugIndex(), DebugData(), NumNodes(), GetTiming(),
-  ///  PrettyPrint() are extension methods in ProtoNormalOpPacketStatic.cs, not fields.)
+  /// A V06 normal-operation packet.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ProtoNormalOpPacket : pb::IMessage<ProtoNormalOpPacket>
@@ -522,7 +517,7 @@ namespace Protos.TestJigRunner {
     public const int SyncFieldNumber = 1;
     private global::Protos.TestJigRunner.PktSync sync_;
     /// <summary>
-    /// only set on packets that carry a new sync (IsPatternExpression)
+    /// set only on packets that carry a new sync
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -563,7 +558,7 @@ namespace Protos.TestJigRunner {
 
     private int frameNumber_;
     /// <summary>
-    /// assigned from byte; written only when it changes (HasFrameNumber)
+    /// written only when it changes
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -591,7 +586,7 @@ namespace Protos.TestJigRunner {
     public const int First6BytesFieldNumber = 5;
     private pb::ByteString first6Bytes_ = pb::ByteString.Empty;
     /// <summary>
-    /// node idx, debug idx, 4 debug bytes
+    /// node index, debug index, 4 debug bytes
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -957,8 +952,7 @@ namespace Protos.TestJigRunner {
   }
 
   /// <summary>
-  /// [2] Generic recorded radio packet. 001_SerialData/src/RadioPacket.cs:83-89 (FromProto),
-  /// 005 V06/RadioPacketFileParser*.cs (IteratePackets)
+  /// A recorded radio packet.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ProtoRadioPkt : pb::IMessage<ProtoRadioPkt>
@@ -1048,9 +1042,6 @@ namespace Protos.TestJigRunner {
     /// <summary>Field number for the "time_stamp_utc_ticks" field.</summary>
     public const int TimeStampUtcTicksFieldNumber = 4;
     private long timeStampUtcTicks_;
-    /// <summary>
-    /// RadioPacket.FromProto makes it a UTC DateTime
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public long TimeStampUtcTicks {

@@ -61,7 +61,7 @@ namespace Protos {
 
   #region Messages
   /// <summary>
-  /// .Data (ByteString, 16 bytes) - 011_Util/src/Serialization/DefaultTypesExtensions.cs:18-31
+  /// A GUID as its 16 bytes.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Guid_DTO : pb::IMessage<Guid_DTO>
@@ -262,7 +262,7 @@ namespace Protos {
   }
 
   /// <summary>
-  /// .Binary (ByteString, 20 bytes) - DefaultTypesExtensions.cs:41-50
+  /// A SHA-1 hash as its 20 bytes.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Sha1_DTO : pb::IMessage<Sha1_DTO>
@@ -462,9 +462,6 @@ namespace Protos {
 
   }
 
-  /// <summary>
-  /// .Binary (uint) - 003_Util/src/Serialization/DefaultTypesExtensions.cs:56-59
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ShortSha1_DTO : pb::IMessage<ShortSha1_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -663,9 +660,6 @@ namespace Protos {
 
   }
 
-  /// <summary>
-  /// .MajorVersion, .PreVersion (int) - DefaultTypesExtensions.cs:74-81
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class JTVersion_DTO : pb::IMessage<JTVersion_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -902,9 +896,8 @@ namespace Protos {
   }
 
   /// <summary>
-  /// Polymorphic block payload written by Util.Serialization.AnyFactory.Save():
-  ///   .Type = guid of the saved class; .Datas = one TypeData per class in the hierarchy.
-  /// 011_Util/src/Serialization/AnyFactory.cs:188-289, 009 OldNodeLogicLoader.cs (39x Datas.Add)
+  /// The saved data of a block: the type GUID of its class and one TypeData per class in its
+  /// hierarchy.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class SspTypeDatas : pb::IMessage<SspTypeDatas>
@@ -1140,7 +1133,7 @@ namespace Protos {
   }
 
   /// <summary>
-  /// new TypeData { Data = ByteString, TypeGuid = Guid_DTO } - AnyFactory.cs:289
+  /// The saved data of one class.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class TypeData : pb::IMessage<TypeData>
@@ -1387,8 +1380,7 @@ namespace Protos {
   }
 
   /// <summary>
-  /// Hash list stored inside a HashedZipArchive (003_Util + 011_Util Serialization/HashedZipArchive.cs):
-  /// .Version (int const 1), .Entries (Add / FirstOrDefault), WriteTo(stream), Parser.ParseFrom(stream)
+  /// Hash list stored inside a hashed zip archive.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class HashedZipArchiveInfo : pb::IMessage<HashedZipArchiveInfo>
@@ -1614,9 +1606,6 @@ namespace Protos {
 
   }
 
-  /// <summary>
-  /// new HashedZipArchiveEntry { EntryFullName = string, Sha1 = Sha1_DTO }; compared with .Equals
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class HashedZipArchiveEntry : pb::IMessage<HashedZipArchiveEntry>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

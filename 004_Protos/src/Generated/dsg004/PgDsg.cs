@@ -387,9 +387,6 @@ namespace Protos.Dsg {
 
   }
 
-  /// <summary>
-  /// embedded descriptor: "JabusCmd" (pre-rename); C# code uses CynotoCmd
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class CynotoCmd : pb::IMessage<CynotoCmd>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE

@@ -2934,9 +2934,6 @@ namespace ELROLIA.Common.Protos.PgDsg {
     private static readonly pb::FieldCodec<global::ELROLIA.Common.Protos.PgDsg.CynotoCmd> _repeated_cynotoCmds_codec
         = pb::FieldCodec.ForMessage(34, global::ELROLIA.Common.Protos.PgDsg.CynotoCmd.Parser);
     private readonly pbc::RepeatedField<global::ELROLIA.Common.Protos.PgDsg.CynotoCmd> cynotoCmds_ = new pbc::RepeatedField<global::ELROLIA.Common.Protos.PgDsg.CynotoCmd>();
-    /// <summary>
-    /// descriptor: jabus_cmds
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public pbc::RepeatedField<global::ELROLIA.Common.Protos.PgDsg.CynotoCmd> CynotoCmds {
