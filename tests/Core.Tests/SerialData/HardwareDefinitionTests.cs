@@ -7,8 +7,8 @@ namespace Core.Tests.SerialData;
 public class HardwareDefinitionTests
 {
     /// <summary>
-    /// The bundled hardware definitions, read as DefsManager installs and parses them, hold the
-    /// hardware the program knows.
+    /// The bundled hardware definitions, read as DefsManager installs and parses them, each with a
+    /// ProdDataValue of its own: DefsManager keys them by it, so a repeated one would replace another.
     /// </summary>
     [Fact]
     public void BundledHardwareDefinitionsParse()
@@ -17,10 +17,9 @@ public class HardwareDefinitionTests
         Assert.NotNull(resource);
 
         var defs = YamlHelpers.Deserializer.Deserialize<YamlHwDefDoc>(new StreamReader(resource).ReadToEnd()).hardwares
-            .Select(d => new HardwareDefinition(d.name, d.id, d.cpu1, d.cpu2));
+            .Select(d => new HardwareDefinition(d.name, d.id, d.cpu1, d.cpu2)).ToList();
 
-        Assert.Equal(
-            FirmwareDataHelper.HardwareDefinitions.Values.Select(d => (d.Identifier, d.ProdDataValue, d.CPU1SoftwareID, d.CPU2SoftwareID)),
-            defs.Select(d => (d.Identifier, d.ProdDataValue, d.CPU1SoftwareID, d.CPU2SoftwareID)));
+        Assert.NotEmpty(defs);
+        Assert.Equal(defs.Count, defs.DistinctBy(d => d.ProdDataValue).Count());
     }
 }

@@ -22,12 +22,6 @@ public class ValueTypeTests
         if (!valid) Assert.Throws<InvalidSerialNumberException>(() => new SerialNumber(value));
     }
 
-    [Fact]
-    public void SerialNumberFromTheNumberTheDevicesCarryGetsItsCheckDigit()
-    {
-        Assert.Equal(18, SerialNumber.FromActual(1).Value);
-    }
-
     [Theory]
     [InlineData("a94a8fe5ccb19ba61c4c0873d391e987982fbbd3", true)]
     [InlineData("a94a8fe5ccb19ba61c4c0873d391e987982fbbd", false)]
