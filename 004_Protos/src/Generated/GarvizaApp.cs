@@ -59,15 +59,16 @@ namespace Protos.GarviZa {
             "Y29tcG91bmRfbmFtZRgBIAEoCRIOCgZoZWFkZXIYAiABKAkSCwoDcmF3GAMg",
             "ASgMIjkKC0xvZ0xpc3RfRFRPEg4KBmhlYWRlchgBIAEoCRIaCgRsb2dzGAIg",
             "AygLMgwuYXBwLkxvZ19EVE8iGgoHTG9nX0RUTxIPCgdyYXdfbG9nGAEgASgM",
-            "Ku0BCg9HYXJ2aVphTGFuZ3VhZ2USIAocR0FSVklaQV9MQU5HVUFHRV9VTlNQ",
+            "KokCCg9HYXJ2aVphTGFuZ3VhZ2USIAocR0FSVklaQV9MQU5HVUFHRV9VTlNQ",
             "RUNJRklFRBAAEiMKH0dBUlZJWkFfTEFOR1VBR0VfU1lTVEVNX0RFRkFVTFQQ",
             "ARIcChhHQVJWSVpBX0xBTkdVQUdFX0VOR0xJU0gQAhIbChdHQVJWSVpBX0xB",
             "TkdVQUdFX0dFUk1BThADEhwKGEdBUlZJWkFfTEFOR1VBR0VfU1dFRElTSBAE",
             "EhwKGEdBUlZJWkFfTEFOR1VBR0VfU1BBTklTSBAFEhwKGEdBUlZJWkFfTEFO",
-            "R1VBR0VfSVRBTElBThAGKm0KD0dhcnZpWmFUaGVtZUtleRIhCh1HQVJWSVpB",
-            "X1RIRU1FX0tFWV9VTlNQRUNJRklFRBAAEhsKF0dBUlZJWkFfVEhFTUVfS0VZ",
-            "X0xJR0hUEAESGgoWR0FSVklaQV9USEVNRV9LRVlfREFSSxACQhGqAg5Qcm90",
-            "b3MuR2FydmlaYWIGcHJvdG8z"));
+            "R1VBR0VfSVRBTElBThAGEhoKFkdBUlZJWkFfTEFOR1VBR0VfRU5fR0IQBypt",
+            "Cg9HYXJ2aVphVGhlbWVLZXkSIQodR0FSVklaQV9USEVNRV9LRVlfVU5TUEVD",
+            "SUZJRUQQABIbChdHQVJWSVpBX1RIRU1FX0tFWV9MSUdIVBABEhoKFkdBUlZJ",
+            "WkFfVEhFTUVfS0VZX0RBUksQAkIRqgIOUHJvdG9zLkdhcnZpWmFiBnByb3Rv",
+            "Mw=="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.ProjectDtoReflection.Descriptor, global::Protos.GarviZa.NodeDtoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.GarviZaLanguage), typeof(global::Protos.GarviZa.GarviZaThemeKey), }, null, new pbr::GeneratedClrTypeInfo[] {
@@ -93,9 +94,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// 008 AppState/AppState.cs, AppActivationManager.cs: AppGuid, Settings, ActivationInfo, BackupProject, RecentProjects
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class AppState_DTO : pb::IMessage<AppState_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -478,9 +476,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 SettingsEditor/*, UserInfoForm/UserProfileValues.cs: .General
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Settings_DTO : pb::IMessage<Settings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -688,9 +683,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// .DefaultProjectFolder, .Language, .ThemeKey, .UserName, .UserCompany, .NoCheckUpdates, .StartSimulationPaused
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class General_DTO : pb::IMessage<General_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1111,9 +1103,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState/UserEnterInfoDialog.cs, AppActivationManager.cs
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class ActivationInfo_DTO : pb::IMessage<ActivationInfo_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1497,9 +1486,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState: .Path, .Project
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class BackupProject_DTO : pb::IMessage<BackupProject_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1744,9 +1730,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 AppState: .RecentProjects (Add/Remove/OrderBy ...)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class RecentProjects_DTO : pb::IMessage<RecentProjects_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1934,9 +1917,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// .Name, .Path, .Pinned, .LastOpenedTicksUtc
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class RecentProject_DTO : pb::IMessage<RecentProject_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2246,9 +2226,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 Debugging/CreateStandardNode: .Template + [AutoMap] StdNodeParams saved props
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class StandardNode_DTO : pb::IMessage<StandardNode_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2716,7 +2693,7 @@ namespace Protos.GarviZa {
   }
 
   /// <summary>
-  /// 008 Communication/Commands/ReadDiagnosticCommand.cs:97-228
+  /// Memory-map captures read from a unit.
   /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class MemmapReadFile_DTO : pb::IMessage<MemmapReadFile_DTO>

@@ -67,7 +67,7 @@ namespace Protos.GarviZa {
             "ZGUuTG9naWNDb250YWluZXJfRFRPKoIBChBOb2RlSGFyZHdhcmVUeXBlEhoK",
             "Fk5PREVfSEFSRFdBUkVfVFlQRV9TMTYQABIaChZOT0RFX0hBUkRXQVJFX1RZ",
             "UEVfUzE0EAESGwoXTk9ERV9IQVJEV0FSRV9UWVBFX1VDMzUQAhIZChVOT0RF",
-            "X0hBUkRXQVJFX1RZUEVfUEMQAyqOBQoQRnJvbnRQYW5lbEJ1dHRvbhIiCh5G",
+            "X0hBUkRXQVJFX1RZUEVfUEMQAyqrBQoQRnJvbnRQYW5lbEJ1dHRvbhIiCh5G",
             "Uk9OVF9QQU5FTF9CVVRUT05fVU5TUEVDSUZJRUQQABIdChlGUk9OVF9QQU5F",
             "TF9CVVRUT05fRV9TVE9QEAESIQodRlJPTlRfUEFORUxfQlVUVE9OX0VfU1RP",
             "UF9JTkQQAhIeChpGUk9OVF9QQU5FTF9CVVRUT05fUEJfQkxVRRADEh0KGUZS",
@@ -82,32 +82,33 @@ namespace Protos.GarviZa {
             "RlJPTlRfUEFORUxfQlVUVE9OX00xMl9GRU1BTEUQDxIjCh9GUk9OVF9QQU5F",
             "TF9CVVRUT05fTEFSR0VfRV9TVE9QEBASIwofRlJPTlRfUEFORUxfQlVUVE9O",
             "X0VfU1RPUF9CTE9DSxAREh0KGUZST05UX1BBTkVMX0JVVFRPTl9TV0lUQ0gQ",
-            "EiqIAQoKUUNvbm5lY3RvchIbChdRX0NPTk5FQ1RPUl9VTlNQRUNJRklFRBAA",
-            "EhEKDVFfQ09OTkVDVE9SX0IQARIRCg1RX0NPTk5FQ1RPUl9EEAISEQoNUV9D",
-            "T05ORUNUT1JfSRADEhEKDVFfQ09OTkVDVE9SX0YQBBIRCg1RX0NPTk5FQ1RP",
-            "Ul9LEAUqxQEKCE5vZGVUeXBlEhUKEU5PREVfVFlQRV9VTktOT1dOEAASFAoQ",
-            "Tk9ERV9UWVBFX05PUk1BTBABEhQKEE5PREVfVFlQRV9NQVNURVIQAhITCg9O",
-            "T0RFX1RZUEVfU0xBVkUQAxIWChJOT0RFX1RZUEVfTElTVEVORVIQBBISCg5O",
-            "T0RFX1RZUEVfVFhFUhAFEh8KG05PREVfVFlQRV9UWEVSX0FORF9MSVNURU5F",
-            "UhAGEhQKEE5PREVfVFlQRV9SRU1TSU0QByrvAQoLQW50ZW5uYU1vZGUSGAoU",
-            "QU5URU5OQV9NT0RFX1VOS05PV04QABIZChVBTlRFTk5BX01PREVfSU5URVJO",
-            "QUwQARIZChVBTlRFTk5BX01PREVfRVhURVJOQUwQAhIZChVBTlRFTk5BX01P",
-            "REVfQ09NQklORUQQAxIaChZBTlRFTk5BX01PREVfR0FJTl9QUkVGEAQSGQoV",
-            "QU5URU5OQV9NT0RFX1NJR19QUkVGEAUSHgoaQU5URU5OQV9NT0RFX1JTU0lf",
-            "SU5URVJOQUwQBhIeChpBTlRFTk5BX01PREVfUlNTSV9FWFRFUk5BTBAHKqwE",
-            "ChhOb2RlRGlzcGxheUNvbm5lY3Rvck1vZGUSJwojTk9ERV9ESVNQTEFZX0NP",
-            "Tk5FQ1RPUl9NT0RFX1VOS05PV04QABItCilOT0RFX0RJU1BMQVlfQ09OTkVD",
-            "VE9SX01PREVfTk9UX0lOU1RBTExFRBABEi0KKU5PREVfRElTUExBWV9DT05O",
-            "RUNUT1JfTU9ERV9LRUVQX0hBUkRXQVJFEAISJAogTk9ERV9ESVNQTEFZX0NP",
-            "Tk5FQ1RPUl9NT0RFX0ZVTEwQAxInCiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9S",
-            "X01PREVfRElTUExBWRAEEisKJ05PREVfRElTUExBWV9DT05ORUNUT1JfTU9E",
-            "RV9MRURfRElTUExBWRAFEi0KKU5PREVfRElTUExBWV9DT05ORUNUT1JfTU9E",
-            "RV9ERUJVR19BTkRfQ0FOEAYSLgoqTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9N",
-            "T0RFX01PREJVU19BTkRfQ0FOEAcSJwojTk9ERV9ESVNQTEFZX0NPTk5FQ1RP",
-            "Ul9NT0RFX0pBTE1FVk8QCBIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
-            "REVfR0JDX0VMUk9MSUEQCRIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
-            "REVfR0JDX1NQRUNJQUwQChIrCidOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01P",
-            "REVfRUxST0xJQV9HQkMQC0IRqgIOUHJvdG9zLkdhcnZpWmFiBnByb3RvMw=="));
+            "EhIbChdGUk9OVF9QQU5FTF9CVVRUT05fQ0VSVBATKogBCgpRQ29ubmVjdG9y",
+            "EhsKF1FfQ09OTkVDVE9SX1VOU1BFQ0lGSUVEEAASEQoNUV9DT05ORUNUT1Jf",
+            "QhABEhEKDVFfQ09OTkVDVE9SX0QQAhIRCg1RX0NPTk5FQ1RPUl9JEAMSEQoN",
+            "UV9DT05ORUNUT1JfRhAEEhEKDVFfQ09OTkVDVE9SX0sQBSrFAQoITm9kZVR5",
+            "cGUSFQoRTk9ERV9UWVBFX1VOS05PV04QABIUChBOT0RFX1RZUEVfTk9STUFM",
+            "EAESFAoQTk9ERV9UWVBFX01BU1RFUhACEhMKD05PREVfVFlQRV9TTEFWRRAD",
+            "EhYKEk5PREVfVFlQRV9MSVNURU5FUhAEEhIKDk5PREVfVFlQRV9UWEVSEAUS",
+            "HwobTk9ERV9UWVBFX1RYRVJfQU5EX0xJU1RFTkVSEAYSFAoQTk9ERV9UWVBF",
+            "X1JFTVNJTRAHKu8BCgtBbnRlbm5hTW9kZRIYChRBTlRFTk5BX01PREVfVU5L",
+            "Tk9XThAAEhkKFUFOVEVOTkFfTU9ERV9JTlRFUk5BTBABEhkKFUFOVEVOTkFf",
+            "TU9ERV9FWFRFUk5BTBACEhkKFUFOVEVOTkFfTU9ERV9DT01CSU5FRBADEhoK",
+            "FkFOVEVOTkFfTU9ERV9HQUlOX1BSRUYQBBIZChVBTlRFTk5BX01PREVfU0lH",
+            "X1BSRUYQBRIeChpBTlRFTk5BX01PREVfUlNTSV9JTlRFUk5BTBAGEh4KGkFO",
+            "VEVOTkFfTU9ERV9SU1NJX0VYVEVSTkFMEAcqrAQKGE5vZGVEaXNwbGF5Q29u",
+            "bmVjdG9yTW9kZRInCiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfVU5L",
+            "Tk9XThAAEi0KKU5PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9OT1RfSU5T",
+            "VEFMTEVEEAESLQopTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0tFRVBf",
+            "SEFSRFdBUkUQAhIkCiBOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfRlVM",
+            "TBADEicKI05PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9ESVNQTEFZEAQS",
+            "KwonTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0xFRF9ESVNQTEFZEAUS",
+            "LQopTk9ERV9ESVNQTEFZX0NPTk5FQ1RPUl9NT0RFX0RFQlVHX0FORF9DQU4Q",
+            "BhIuCipOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfTU9EQlVTX0FORF9D",
+            "QU4QBxInCiNOT0RFX0RJU1BMQVlfQ09OTkVDVE9SX01PREVfSkFMTUVWTxAI",
+            "EisKJ05PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9HQkNfRUxST0xJQRAJ",
+            "EisKJ05PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9HQkNfU1BFQ0lBTBAK",
+            "EisKJ05PREVfRElTUExBWV9DT05ORUNUT1JfTU9ERV9FTFJPTElBX0dCQxAL",
+            "QhGqAg5Qcm90b3MuR2FydmlaYWIGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::Protos.GarviZa.DefaultReflection.Descriptor, global::Protos.GarviZa.LogicReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::Protos.GarviZa.NodeHardwareType), typeof(global::Protos.GarviZa.FrontPanelButton), typeof(global::Protos.GarviZa.QConnector), typeof(global::Protos.GarviZa.NodeType), typeof(global::Protos.GarviZa.AntennaMode), typeof(global::Protos.GarviZa.NodeDisplayConnectorMode), }, null, new pbr::GeneratedClrTypeInfo[] {
@@ -125,9 +126,6 @@ namespace Protos.GarviZa {
 
   }
   #region Enums
-  /// <summary>
-  /// 009 NodeSettings.cs, Node.cs, Project.cs; 008 NodeSettingsViewModel.cs, ProjectOverviewDocumentViewModel.cs
-  /// </summary>
   public enum NodeType {
     [pbr::OriginalName("NODE_TYPE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("NODE_TYPE_NORMAL")] Normal = 1,
@@ -139,9 +137,6 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("NODE_TYPE_REMSIM")] Remsim = 7,
   }
 
-  /// <summary>
-  /// 009 NodeSettings.cs (AntennaMode property), Node.cs, ProjectConverter.cs
-  /// </summary>
   public enum AntennaMode {
     [pbr::OriginalName("ANTENNA_MODE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("ANTENNA_MODE_INTERNAL")] Internal = 1,
@@ -153,9 +148,6 @@ namespace Protos.GarviZa {
     [pbr::OriginalName("ANTENNA_MODE_RSSI_EXTERNAL")] RssiExternal = 7,
   }
 
-  /// <summary>
-  /// 009 NodeCommunicationSettings.cs (DisplayConnectorMode), Node.cs, ProjectConverter.cs; 008 NodeSettingsViewModel.cs
-  /// </summary>
   public enum NodeDisplayConnectorMode {
     [pbr::OriginalName("NODE_DISPLAY_CONNECTOR_MODE_UNKNOWN")] Unknown = 0,
     [pbr::OriginalName("NODE_DISPLAY_CONNECTOR_MODE_NOT_INSTALLED")] NotInstalled = 1,
@@ -174,10 +166,6 @@ namespace Protos.GarviZa {
   #endregion
 
   #region Messages
-  /// <summary>
-  /// BasicProfile.cs CreateMap&lt;Node_DTO, Node> (+ReverseMap): Settings, CommunicationSettings,
-  /// FrontPanelConfiguration, LogicContainer; 008 NodeViewModel.cs:371-373; OldNodeLoader.cs
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class Node_DTO : pb::IMessage<Node_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -523,9 +511,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeSettings.cs + OldNodeSettingsLoader.cs:87-92 (GotCan)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeSettings_DTO : pb::IMessage<NodeSettings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -632,9 +617,6 @@ namespace Protos.GarviZa {
     /// <summary>Field number for the "serial_number" field.</summary>
     public const int SerialNumberFieldNumber = 5;
     private uint serialNumber_;
-    /// <summary>
-    /// DefaultMaps: SerialNumber &lt;-> uint
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public uint SerialNumber {
@@ -709,9 +691,6 @@ namespace Protos.GarviZa {
     private static readonly pb::FieldCodec<long> _repeated_listenerIds_codec
         = pb::FieldCodec.ForInt64(90);
     private readonly pbc::RepeatedField<long> listenerIds_ = new pbc::RepeatedField<long>();
-    /// <summary>
-    /// 009 NodeSettings.cs ListenerIds
-    /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public pbc::RepeatedField<long> ListenerIds {
@@ -1091,10 +1070,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeCommunicationSettings.cs: DisplayConnectorMode, GbcBcastTimeRange (ushort),
-  /// Can0NetworkID, Can1NetworkID (Guid)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeCommunicationSettings_DTO : pb::IMessage<NodeCommunicationSettings_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1422,9 +1397,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 NodeFrontPanelConfiguration.cs: BtnPos1..5 (FrontPanelButton), ConnectorQ1..4 (QConnector)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeFrontPanelConfiguration_DTO : pb::IMessage<NodeFrontPanelConfiguration_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -1919,9 +1891,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 LogicContainer.cs: Pages (ICollection&lt;LogicPage>)
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicContainer_DTO : pb::IMessage<LogicContainer_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2109,10 +2078,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 LogicPage.cs: Name, PageVerificationInfo, Logic (LogicGraph &lt;-> LogicGroupTemplate_DTO
-  /// via LogicMapperProfile.cs); OldNodeLogicLoader.cs:95-109
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class LogicPage_DTO : pb::IMessage<LogicPage_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2403,9 +2368,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// [AutoMap] 009 PageVerificationInfo.cs: Hash (uint), TimeUtcTicks, TimeZoneUtcOffsetTicks (long), UserName
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class PageVerificationInfo_DTO : pb::IMessage<PageVerificationInfo_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
@@ -2715,10 +2677,6 @@ namespace Protos.GarviZa {
 
   }
 
-  /// <summary>
-  /// 008 ExportNodeTemplate/ExportNodeTemplateDialog.cs:90-102, Debugging/CreateStandardNode:
-  /// Name, HardwareType, FrontPanelConfiguration, LogicTemplate
-  /// </summary>
   [global::System.Diagnostics.DebuggerDisplayAttribute("{ToString(),nq}")]
   public sealed partial class NodeTemplate_DTO : pb::IMessage<NodeTemplate_DTO>
   #if !GOOGLE_PROTOBUF_REFSTRUCT_COMPATIBILITY_MODE
