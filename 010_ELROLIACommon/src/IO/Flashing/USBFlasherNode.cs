@@ -2,6 +2,7 @@ using Microsoft.Extensions.Logging;
 using ELROLIA.Common.Firmware;
 using ELROLIA.Common.Framework;
 using ELROLIA.Common.IO.Online;
+using ELROLIA.Common.Properties;
 using ELROLIA.Common.Protos;
 using ELROLIA.Common.Util;
 using SerialNumber = Util.SerialNumber;
@@ -23,6 +24,7 @@ public class USBFlasherNode : FlasherNodeBase
 
     public override CynotoSimplifier Jab => _jab ?? throw new InvalidOperationException("Jab not set.");
     public SimplifierFlashHashes? FlashHashes { get; set; }
+    public JTSoftwareID? CurrentMbdSW { get; private set; }
 
     /// <summary>
     /// CPU2's boot info decides which firmware applies, and it is only rewritten when its hash
@@ -104,10 +106,38 @@ public class USBFlasherNode : FlasherNodeBase
         }
 
         FlashHashes = await jab.TryGetFlashHashes();
-        await GetBootyInfoCPU1(true);
+        var bootyInfoCPU1 = await GetBootyInfoCPU1(true);
         await GetBootyInfoCPU2(true);
+        CurrentMbdSW = bootyInfoCPU1.SoftwareID;
         RefreshBincoll(_binCollectionManager);
-        Success = true;
+
+        // Then the node's logic, settings and gateways, as the radio download writes them: the
+        // logic to CPU2 first, then CPU1, each leaving the unit in the bootloader.
+        if (Options.Logic is { } logic)
+        {
+            Status = Resources.StatusFlashingLogic;
+            await jab.FlashMbd(logic.CPU2File, false, true, ct);
+            await jab.FlashMbd(logic.CPU1File, false, true, ct);
+        }
+
+        if (Options.Settings != null)
+        {
+            Status = Resources.StatusWritingSettings;
+            await jab.WriteSettings(Options.Settings, ct);
+        }
+
+        var gatewaysDone = await FlashGateways(ct);
+        if (!gatewaysDone)
+        {
+            Status = Resources.StatusFailedToDownloadConfigToGateways;
+        }
+
+        // CPU2 restarts without an answer, then CPU1, so the unit runs normally again.
+        jab.DstCpu = 2;
+        await jab.Reset(CynotoResetType.NormalModeNoAnswer, ct);
+        jab.DstCpu = 1;
+        await jab.Reset(CynotoResetType.NormalMode, ct);
+        Success = gatewaysDone;
 
         foreach (var device in devs.V08.Where(d2 => d2.Value == Jab))
         {
