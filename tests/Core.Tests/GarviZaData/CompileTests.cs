@@ -35,7 +35,7 @@ public class CompileTests : IDisposable
     /// <summary>
     /// A bin collection with the settings blocks the nodes write.
     /// </summary>
-    private string WriteBinCollection(string version, int formatVersion = 1)
+    internal static string WriteBinCollection(string dir, string version, int formatVersion = 1)
     {
         var dsg = new DsgOutput { Hash = ByteString.CopyFrom(new byte[20]) };
         dsg.Compounds.Add(Struct("general_t", DataType.Struct, ("channels", DataType.U8, 8, 4, ""), ("warn_low_voltage", DataType.U8, 8, 0, ""),
@@ -47,7 +47,7 @@ public class CompileTests : IDisposable
         dsg.Compounds.Add(Struct("settings_t", DataType.SettingsCollection, ("general", DataType.Struct, 0, 0, "general_t"),
             ("serial_numbers", DataType.Struct, 0, 0, "serial_t"), ("display_connector", DataType.Struct, 0, 0, "display_t")));
 
-        var path = Path.Combine(_dir, $"SC001-001v{version}.bincoll");
+        var path = Path.Combine(dir, $"SC001-001v{version}.bincoll");
         using var zip = ZipFile.Open(path, ZipArchiveMode.Create);
         using (var manifest = new StreamWriter(zip.CreateEntry("_manifest.yaml").Open()))
             manifest.Write($"""
@@ -83,7 +83,7 @@ public class CompileTests : IDisposable
             graph.Connect(estop.ON, output.ControlInput);
         }
 
-        var context = project.GenerateSl3(BinCollection.LoadIfMatching(WriteBinCollection("9.8.7"), project.Settings.TargetVersionOrGitHash)!);
+        var context = project.GenerateSl3(BinCollection.LoadIfMatching(WriteBinCollection(_dir, "9.8.7"), project.Settings.TargetVersionOrGitHash)!);
 
         Assert.NotNull(context.Doc);
         Assert.Empty(context.ErrorItems);
@@ -102,10 +102,10 @@ public class CompileTests : IDisposable
     [Fact]
     public void BinCollectionWithABadManifestOrAMissingEntryIsRefused()
     {
-        var withoutDefinition = WriteBinCollection("9.8.9");
+        var withoutDefinition = WriteBinCollection(_dir, "9.8.9");
         using (var zip = ZipFile.Open(withoutDefinition, ZipArchiveMode.Update)) zip.GetEntry("main.pb")!.Delete();
 
         Assert.Contains("main.pb", Assert.Throws<FormatException>(() => BinCollection.LoadFromZip(withoutDefinition)).Message);
-        Assert.Throws<FormatException>(() => BinCollection.LoadFromZip(WriteBinCollection("9.9.0", formatVersion: 2)));
+        Assert.Throws<FormatException>(() => BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.9.0", formatVersion: 2)));
     }
 }
