@@ -11,6 +11,7 @@ namespace Serial.Data.Dsg
 public enum BBL_UF_FLAGS : byte
 {
    None = 0x0,
+   BBL_UF_NONE = None,
    MERGE_PRODUCTION_DATA = 0x1, // flash configuration before
    NO_BOOTLOADER = 0x2, // Skip flashing of the bootloader
    // The firmware definitions in the tree lack the next three; the app sends them, so their bits are assumed.
@@ -194,6 +195,8 @@ public enum RESET_MAGIC_TYPE : uint
    // Request restart in warm mode which means: don't touch SRAM, preserve it
    // when restarting.
    RESTART_WARM = 1649979262,
+   // The firmware definitions in the tree lack this one; the app sends it, so its value is assumed.
+   RESET_PLAIN = RESTART_WARM,
 
    RESTART_IN_CONFIG_MODE = 3077814188,
    RESTART_IN_SPECIAL = 2072738357,
@@ -202,6 +205,7 @@ public enum RESET_MAGIC_TYPE : uint
    /// </summary>
    RESTART_IN_SPECIAL_BASE = 2072707072,
    NO_RESET = 0x0, // No restart pending. Note: This only makes sense with RESTART_NEEDS_FF.
+   Nothing = NO_RESET,
    /// <summary>
    /// Equals uint.MaxValue, all bits set.
    /// </summary>

@@ -128,7 +128,7 @@ namespace Serial.Dalsavel
 				{
 					cpu = 2,
 					flags = BBL_UF_FLAGS.BBL_UF_DONT_VERIFY,
-					reset_magic = RESET_MAGIC_TYPE.RESTART_WARM,
+					reset_magic = RESET_MAGIC_TYPE.RESET_PLAIN,
 					flash_addr = cpu2.StartAddress,
 					length = 8192u,
 					pad_val = 0
@@ -159,7 +159,7 @@ namespace Serial.Dalsavel
 				Data =
 				{
 					cpu = 0,
-					flags = BBL_UF_FLAGS.None,
+					flags = BBL_UF_FLAGS.BBL_UF_NONE,
 					reset_magic = resetMagic,
 					flash_addr = cpu1.StartAddress,
 					length = 16384u,

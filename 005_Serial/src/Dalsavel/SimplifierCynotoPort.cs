@@ -28,7 +28,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
     /// <summary>
     /// Dispatches by processor number 1, 2 or 3. Any other value throws before anything is sent.
     /// </summary>
-    public Task FlashFirmware(JtFirmwareFileV07 firmware, int cpu, RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.NO_RESET, CancellationToken ct = default) {
+    public Task FlashFirmware(JtFirmwareFileV07 firmware, int cpu, RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.Nothing, CancellationToken ct = default) {
         if (firmware == null) throw new ArgumentNullException("firmware", "[NullGuard] firmware is null.");
         Task b;
         switch (cpu) {
@@ -92,7 +92,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
                 x.Data.cpu = 0;
                 x.Data.flags = BBL_UF_FLAGS.None;
                 x.Data.pad_val = 0xFF;
-                x.Data.reset_magic = RESET_MAGIC_TYPE.NO_RESET;
+                x.Data.reset_magic = RESET_MAGIC_TYPE.Nothing;
                 x.Data.flash_addr = (uint)(firmware.FileStartAddress + ptr);
             });
 
@@ -160,7 +160,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
         // binary, unlike the chunked CPU1 path.
         var bblUpdatePkt = new CynotoRequestBBLUpdateFirmware {
             Data = {
-                reset_magic = RESET_MAGIC_TYPE.NO_RESET,
+                reset_magic = RESET_MAGIC_TYPE.Nothing,
                 cpu = 2,
                 length = 0,
                 data_crc = CRC.CRC32(bin),
@@ -226,7 +226,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             pkt.Header.ext_address = probeTable.boot_extbuf_ptr;
             pkt.Data.cpu = 2;
             pkt.Data.flags = BBL_UF_FLAGS.CardFlash;
-            pkt.Data.reset_magic = RESET_MAGIC_TYPE.NO_RESET;
+            pkt.Data.reset_magic = RESET_MAGIC_TYPE.Nothing;
             pkt.Data.flash_addr = cfg2.StartAddress;
             pkt.Data.length = 8192;
             pkt.Data.pad_val = 0x00;
