@@ -21,13 +21,7 @@ public enum NoConnectionValidation
     Warning,
 
     /// <summary>
-    /// Allow an unconnected input and do not report it.
+    /// Allow unconnected inputs and outputs with BinaryDataGenerator and do not warn.
     /// </summary>
-    Unspecified,
-
-    /// <summary>
-    /// Not set: the value of Error, so an unconnected input is an error; an unconnected output is
-    /// not reported.
-    /// </summary>
-    None = Error,
+    None,
 }

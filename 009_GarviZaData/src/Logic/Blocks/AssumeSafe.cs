@@ -25,7 +25,7 @@ namespace GarviZa.Data.Logic.Blocks
 		public AssumeSafe() : base()
 		{
 			// An unconnected input is not flagged, whereas an unconnected output gives a warning.
-			_input = AddInput("", 0, NoConnectionValidation.Unspecified, Safeness.Unsafe, Safeness.Unsafe);
+			_input = AddInput("", 0, NoConnectionValidation.None, Safeness.Unsafe, Safeness.Unsafe);
 			_output = AddOutput("", 0, NoConnectionValidation.Warning, Safeness.Safe);
 		}
 

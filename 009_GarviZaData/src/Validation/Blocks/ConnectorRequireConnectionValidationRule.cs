@@ -23,7 +23,7 @@ public class ConnectorRequireConnectionValidationRule:
 			// inputs missing connection:
 			//   error, if NoConnectionValidation is not set for the input
 			//   inputs with connection, or with NoConnectionValidation set, are fine
-			if (connector.Connection == null  &&  connector.NoConnectionValidation == NoConnectionValidation.None)
+			if (connector.Connection == null  &&  connector.NoConnectionValidation == NoConnectionValidation.Error)
 			{
 				// The padding lets the message read naturally whether or not a name is present; an
 				// empty name becomes a single space.
