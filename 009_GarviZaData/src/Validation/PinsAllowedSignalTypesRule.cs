@@ -36,8 +36,9 @@ namespace GarviZa.Data.Validation
                     if (min == IoSignalType.StVoltageWindow && max != IoSignalType.StVoltageWindow)
                         yield return new(this, ValidationErrorSeverity.Error,
                             Resources.Validation_PinsBothMustBeVoltageWindow, item);
-                    // What does a pin have two different signal pairs of the same type?
-                    else if (min == max && min != IoSignalType.StVoltageWindow)
+                    // What does a pin have two different signal pairs of the same type? The voltage
+                    // window pins of the blocks use Analog2 for both.
+                    else if (min == max && min is not (IoSignalType.StVoltageWindow or IoSignalType.Analog2))
                         yield return new(this, ValidationErrorSeverity.Error,
                             Resources.Validation_PinSameOnOffSignalType, item);
 

@@ -66,4 +66,15 @@ public class ValidationTests
         Assert.Contains(_validator.Validate(project).Errors, e => e.Rule is LogicBlockPropertyValidationRule);
         Assert.Contains("(1)", Assert.Single(Util.Inspection.Validation.Validate(project.Nodes[0].Settings)));
     }
+
+    [Fact]
+    public void VoltageWindowPinsPassThePinSignalTypeRule()
+    {
+        var project = Services.NewProject();
+        int pin = 0;
+        foreach (var block in new IHavePins[] { project.Graph().Add<SafetyStrip>(), project.Graph().Add<WinInput>() })
+            foreach (var p in block.Pins) p.PinNumber = ++pin;
+
+        Assert.DoesNotContain(_validator.Validate(project).Errors, e => e.Rule is PinsAllowedSignalTypesRule);
+    }
 }

@@ -4,7 +4,7 @@ using ELROLIA.Common.Firmware.Sl3;
 namespace GarviZa.Data.Logic.Blocks;
 
 /// <summary>
-/// Both signal types are fixed to StVoltageWindow. Firmware config comes from GenerateSl3VoltageWindow,
+/// Both signal types are fixed to Analog2. Firmware config comes from GenerateSl3VoltageWindow,
 /// because the inherited GenerateSl3 does not handle analog types.
 /// </summary>
 public class VoltageWindowInputPin : InputPin
@@ -23,8 +23,8 @@ public class VoltageWindowInputPin : InputPin
 	{
 		if (block == null)
 			throw new ArgumentNullException(nameof(block));
-		AllowedSignalTypesOff = new[] { IoSignalType.StVoltageWindow };
-		AllowedSignalTypesOn = new[] { IoSignalType.StVoltageWindow };
+		AllowedSignalTypesOff = new[] { IoSignalType.Analog2 };
+		AllowedSignalTypesOn = new[] { IoSignalType.Analog2 };
 	}
 
 	/// <summary>
