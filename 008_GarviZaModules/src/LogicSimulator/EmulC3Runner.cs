@@ -4,13 +4,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Caliburn.Micro;
 using Gemini.Framework.Dialogs;
 using GarviZa.Data.Logic;
 using GarviZa.Data.Logic.Blocks;
-using GarviZa.Modules.LogicEditor.EventAggregatorMessages;
 using GarviZa.Modules.ProjectManager;
-using GarviZa.Properties;
 using ELROLIA.Common.IO.Online.Simulation;
 using ELROLIA.Common.Protos.C3;
 
@@ -62,16 +59,6 @@ public class EmulC3Runner : OnlineModeRunner
             dict[VariableDef.Types.STORAGE.InputRead] = dict[VariableDef.Types.STORAGE.Input];
             _nodeStorages[node] = dict;
         }
-    }
-
-    /// <summary>
-    /// The status bar shows the simulation once it runs; stopping ends it as any online mode ends.
-    /// </summary>
-    public override async Task<bool> Start()
-    {
-        if (!await base.Start()) return false;
-        await IoC.Get<IEventAggregator>().PublishOnUIThreadAsync(new EmulModeChangedMessage(Resources.StatusEmulatorRunning, true));
-        return true;
     }
 
     protected override async Task<bool> StartOverride()

@@ -600,7 +600,8 @@ namespace GarviZa.Modules.ProjectManager {
             }
             OverviewDocument.StartOnlineMode(onlineData!);
             _onlineData = onlineData!;
-            _eventAggregator.PublishOnUIThreadAsync(new OnlineStartMessage(onlineData));
+            _eventAggregator.PublishOnUIThreadAsync(onlineData.Mode == OnlineModeType.Emulator
+                ? new EmulModeChangedMessage(Resources.StatusEmulatorRunning, true) : new OnlineStartMessage(onlineData));
         }
         
         /// <summary>

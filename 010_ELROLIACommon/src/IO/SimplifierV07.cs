@@ -51,7 +51,7 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
         ReadTimeout = TimeSpan.FromSeconds(10);
         await CmdAsync<CynotoAnswerBBLUpdateFirmware>(new CynotoRequestBBLUpdateFirmware
         {
-            Data = { header = { ext_address = extBufPtr }, cpu = 2, flags = BBL_UF_FLAGS.None, pad_val = 0xFF, reset_magic = RESET_MAGIC_TYPE.NO_RESET, flash_addr = flashStart, length = 0, data_crc = CRC.CRC32(firmware) },
+            Data = { header = { ext_address = extBufPtr }, cpu = 2, flags = extBufPtr == 0x800_0000 ? BBL_UF_FLAGS.CardFlash : BBL_UF_FLAGS.Finalize, pad_val = 0xFF, reset_magic = RESET_MAGIC_TYPE.NO_RESET, flash_addr = flashStart, length = 0, data_crc = CRC.CRC32(firmware) },
             ExtData = firmware
         }, 0, ct);
         ReadTimeout = oldReadTimeout;
@@ -59,9 +59,9 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
 
     /// <summary>
     /// The image goes in chunks of the bootloader's buffer size (CRC over the chunk padded with 0xFF)
-    /// from CPU1's flash_start on. The first chunk goes last and alone carries a restart, so the unit
-    /// only runs the new image once the rest is written; the restart answer is read after the port
-    /// comes back.
+    /// from CPU1's flash_start on. The first chunk goes last and alone carries Finalize and a restart,
+    /// so the unit only runs the new image once the rest is written; the restart answer is read after
+    /// the port comes back.
     /// </summary>
     public async Task UpgradeFirmwareCPU1(uint extBufPtr, byte[] firmware, CancellationToken ct = default)
     {
@@ -89,7 +89,7 @@ public class SimplifierV07(CynotoSimplifier jab) : CynotoSimplifier(jab.Driver)
             chunk.CopyTo(padded, 0);
             return new CynotoRequestBBLUpdateFirmware
             {
-                Data = { header = { ext_address = extBufPtr }, cpu = 0, flags = BBL_UF_FLAGS.None, pad_val = 0xFF, reset_magic = resetMagic, flash_addr = table.flash_start + (uint)ptr, length = (uint)size, data_crc = CRC.CRC32(padded) },
+                Data = { header = { ext_address = extBufPtr }, cpu = 0, flags = ptr == 0 ? BBL_UF_FLAGS.Finalize : BBL_UF_FLAGS.None, pad_val = 0xFF, reset_magic = resetMagic, flash_addr = table.flash_start + (uint)ptr, length = (uint)size, data_crc = CRC.CRC32(padded) },
                 ExtData = chunk
             };
         }

@@ -86,17 +86,18 @@ public class UsbDeviceJobTests : IDisposable
         context.UpdateSettings();
         var options = context.MakeFlasherOptions();
 
-        var result = await new USBFlasher(new UnitDeviceFactory(_unit, stranger), new OneBinCollection(bincoll), options).Flash();
+        var flasher = new USBFlasher(new UnitDeviceFactory(_unit, stranger), new OneBinCollection(bincoll), options);
+        var result = await flasher.Flash();
 
         Assert.True(result.Success);
+        Assert.Equal("Done", flasher.Nodes.Single().Status);
         Assert.Equal(firmware.BootloaderPart!.Data, _unit.Cpus[2].Bootloader.Data);
         Assert.Equal(firmware.MainFirmwarePart!.Data, _unit.Cpus[2].Firmware.Data);
         var logic = options.Nodes.Single().Logic!.Value;
         Assert.Equal(logic.CPU1File.Mbd.Parts.Single().Data, _unit.Cpus[1].Logic.Data);
         Assert.Equal(logic.CPU2File.Mbd.Parts.Single().Data, _unit.Cpus[2].Logic.Data);
-        // Each block goes with its CRC written over it.
         foreach (var block in options.Nodes.Single().Settings.Blocks)
-            Assert.Equal(block.ToByteArray()[..^4], _unit.Settings[block.Index][..^4]);
+            Assert.Equal(block.ToByteArray(), _unit.Settings[block.Index]);
         Assert.All(_unit.Cpus.Values, cpu => Assert.Equal(PROBE_OP_FLAGS.NORMAL_OP, cpu.Mode));
         Assert.Empty(stranger.Settings);
         Assert.All(stranger.Cpus.Values, cpu => Assert.Equal((PROBE_OP_FLAGS.NORMAL_OP, 0, 0), (cpu.Mode, cpu.Firmware.Data.Length, cpu.Logic.Data.Length)));

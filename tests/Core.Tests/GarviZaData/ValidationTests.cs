@@ -68,13 +68,18 @@ public class ValidationTests
     }
 
     [Fact]
-    public void VoltageWindowPinsPassThePinSignalTypeRule()
+    public void SerialEncoderInputsMayStayOpenAndVoltageWindowPinsPass()
     {
         var project = Services.NewProject();
+        var graph = project.Graph();
+        graph.Add<SerialEncoder>();
+        var strip = graph.Add<SafetyStrip>();
+        var output = graph.Add<OSSDOutput>();
         int pin = 0;
-        foreach (var block in new IHavePins[] { project.Graph().Add<SafetyStrip>(), project.Graph().Add<WinInput>() })
+        foreach (var block in new IHavePins[] { strip, graph.Add<WinInput>(), output })
             foreach (var p in block.Pins) p.PinNumber = ++pin;
+        graph.Connect(strip.ON, output.ControlInput);
 
-        Assert.DoesNotContain(_validator.Validate(project).Errors, e => e.Rule is PinsAllowedSignalTypesRule);
+        Assert.Equal(0, _validator.Validate(project).NumErrors);
     }
 }

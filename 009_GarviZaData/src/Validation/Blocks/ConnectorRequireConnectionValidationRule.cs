@@ -21,8 +21,8 @@ public class ConnectorRequireConnectionValidationRule:
 		foreach (InputConnector connector in block.EnabledInputs)
 		{
 			// inputs missing connection:
-			//   error, if NoConnectionValidation is not set for the input
-			//   inputs with connection, or with NoConnectionValidation set, are fine
+			//   error, if NoConnectionValidation is Error for the input
+			//   inputs with connection, or with another NoConnectionValidation, are fine
 			if (connector.Connection == null  &&  connector.NoConnectionValidation == NoConnectionValidation.Error)
 			{
 				// The padding lets the message read naturally whether or not a name is present; an

@@ -138,6 +138,7 @@ public class USBFlasherNode : FlasherNodeBase
         jab.DstCpu = 1;
         await jab.Reset(CynotoResetType.NormalMode, ct);
         Success = gatewaysDone;
+        if (Success) Status = Resources.StatusDone;
 
         foreach (var device in devs.V08.Where(d2 => d2.Value == Jab))
         {

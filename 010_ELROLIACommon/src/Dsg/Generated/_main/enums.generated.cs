@@ -37,6 +37,9 @@ namespace ELROLIA.Common.Dsg.Generated._main {
         None = 0b0000_0000,
         MERGE_PRODUCTION_DATA=0b0000_0001,
         NO_BOOTLOADER=0b0000_0010,
+        // Not in the definitions: the assumed values of Serial.Data.Dsg.BBL_UF_FLAGS, for SimplifierV07.
+        Finalize=(byte)Serial.Data.Dsg.BBL_UF_FLAGS.Finalize,
+        CardFlash=(byte)Serial.Data.Dsg.BBL_UF_FLAGS.CardFlash,
     }
     [System.FlagsAttribute]
     public enum BL_IFACE_FLAGS : uint {
