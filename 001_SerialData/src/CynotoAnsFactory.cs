@@ -176,7 +176,7 @@ namespace Serial.Data
             }
 
             Log.Trace("Invalid ext-data checksum!");
-            return false;
+            continue;
          }
 
          // if we reach this, we're (probably) out of data, but don't have a complete packet yet.

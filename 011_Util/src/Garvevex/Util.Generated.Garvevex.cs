@@ -181,7 +181,7 @@ public abstract class CynotoAnsFactory
                             return false;
                         reader.Advance(anse.ExtData.Length);
                         // Extended data uses a separate Fletcher-32 from zero seeds. A mismatch
-                        // returns false without updating consumed past this packet.
+                        // drops this candidate, and the scan goes on.
                         var computed = CRC.Fletcher32(anse.ExtData, 0, 0);
                         TryReadUint32(ref reader, out var extCrc);
                         if (extCrc == computed)
@@ -190,7 +190,7 @@ public abstract class CynotoAnsFactory
                             return true;
                         }
                         // CRC invalid
-                        return false;
+                        continue;
                     }
                 }
             }
