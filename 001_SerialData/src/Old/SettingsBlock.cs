@@ -170,14 +170,14 @@ namespace Serial.Data.Old
 
 								case SettingDataType.fp1616:
 										uint raw1616 = data.GetUInt32(offset);
-										// Integer division keeps only the whole part, e.g. raw
-										// 0x00018000 (1.5) yields 1.
-										return raw1616 / 0x10000u;
+										// Scaled as a double so the fraction is kept, e.g. raw
+										// 0x00018000 yields 1.5.
+										return raw1616 / (double)0x10000u;
 
 								case SettingDataType.fp0824:
 										uint raw0824 = data.GetUInt32(offset);
-										// Likewise whole part only, e.g. raw 0x01800000 yields 1.
-										return raw0824 / 0x1000000u;
+										// Likewise scaled as a double, e.g. raw 0x01800000 yields 1.5.
+										return raw0824 / (double)0x1000000u;
 
 								default:
 										throw new ArgumentOutOfRangeException();
