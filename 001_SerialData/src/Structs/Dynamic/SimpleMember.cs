@@ -102,7 +102,7 @@ namespace Serial.Data.Structs.Dynamic
 
             // Padding shrinks as indentation grows so columns line up; beyond 20 indents no
             // padding is added.
-            var namePadded = (enumName??"").PadLeft(20-indents);
+            var namePadded = (enumName??"").PadLeft(Math.Max(0, 20-indents));
             w.WriteLine($"{Ind(indents)}{Type,-5} {namePadded} {Name,-20}: {hexVal,-10}");
         }
     }
