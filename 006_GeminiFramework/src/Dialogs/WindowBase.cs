@@ -37,11 +37,17 @@ public abstract class WindowBase : PropertyChangedBase, IWindow
                 // Close throws InvalidOperationException if it is called while the window is
                 // already closing, for example from inside Closing. That case is logged and still
                 // reported as closed.
+                // Close raises Closing; the flag tells that handler the close is already approved.
+                _closeApproved = true;
                 Window.Close();
             }
             catch (InvalidOperationException e)
             {
                 Log.LogError(e, "");
+            }
+            finally
+            {
+                _closeApproved = false;
             }
 
             return true;
@@ -51,6 +57,7 @@ public abstract class WindowBase : PropertyChangedBase, IWindow
     }
 
     private WindowStartupLocation _startupLocation = WindowStartupLocation.CenterOwner;
+    private bool _closeApproved;
     public event EventHandler Closed;
     /// <summary>
     /// The task is created once and completed once, so the instance supports one show and close
@@ -151,12 +158,36 @@ public abstract class WindowBase : PropertyChangedBase, IWindow
     /// <param name="e"></param>
     protected virtual async void OnWindowAttemptClosing(object sender, CancelEventArgs e)
     {
-        // Cancel is read when this handler first awaits. An asynchronous CanCloseAsync that
-        // returns false later no longer stops the window. Only a result that is already complete
-        // can block the close.
-        if (!await CanCloseAsync())
+        // A close already approved (by TryClose or below) goes ahead without asking again.
+        // Otherwise the close is cancelled while CanCloseAsync runs, and redone if it agrees.
+        if (_closeApproved)
+            return;
+        var canCloseTask = CanCloseAsync();
+        if (canCloseTask.IsCompleted)
         {
-            e.Cancel = true;
+            if (!await canCloseTask)
+            {
+                e.Cancel = true;
+            }
+            return;
+        }
+
+        e.Cancel = true;
+        if (await canCloseTask)
+        {
+            try
+            {
+                _closeApproved = true;
+                Window?.Close();
+            }
+            catch (InvalidOperationException ex)
+            {
+                Log.LogError(ex, "");
+            }
+            finally
+            {
+                _closeApproved = false;
+            }
         }
     }
 }

@@ -65,6 +65,7 @@ namespace Gemini.Framework.Dialogs
 
         private WindowStartupLocation _startupLocation = WindowStartupLocation.CenterOwner;
         private Window _window;
+        private bool _closeApproved;
 
         private static readonly ILogger Log = Logging.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
@@ -90,9 +91,8 @@ namespace Gemini.Framework.Dialogs
                 // a NullReferenceException, which this catch does not handle.
                 try
                 {
-                    // Close raises Closing, which calls CanCloseAsync a second time. Because that
-                    // handler is async void, its cancel only counts if the check finishes
-                    // synchronously.
+                    // Close raises Closing; the flag tells that handler the close is already approved.
+                    _closeApproved = true;
                     Window.Close();
                 }
                 catch (InvalidOperationException e)
@@ -100,6 +100,10 @@ namespace Gemini.Framework.Dialogs
                     // The failure is only logged, and the method still returns true even though
                     // the window may not have closed.
                     Log.Error(e);
+                }
+                finally
+                {
+                    _closeApproved = false;
                 }
 
                 return true;
@@ -192,12 +196,35 @@ namespace Gemini.Framework.Dialogs
         [SuppressMessage("ReSharper", "AsyncVoidMethod")]
         protected virtual async void OnWindowAttemptClosing(object sender, CancelEventArgs e)
         {
-            // Unlike DialogBase, there is no flag guarding this. It runs again on every close,
-            // including closes from TryClose, and e.Cancel only counts if CanCloseAsync completes
-            // without yielding.
-            if (!await CanCloseAsync())
+            // A close already approved (by TryClose or below) goes ahead without asking again.
+            // Otherwise the close is cancelled while CanCloseAsync runs, and redone if it agrees.
+            if (_closeApproved) return;
+            var canCloseTask = CanCloseAsync();
+            if (canCloseTask.IsCompleted)
             {
-                e.Cancel = true;
+                if (!await canCloseTask)
+                {
+                    e.Cancel = true;
+                }
+                return;
+            }
+
+            e.Cancel = true;
+            if (await canCloseTask)
+            {
+                try
+                {
+                    _closeApproved = true;
+                    Window?.Close();
+                }
+                catch (InvalidOperationException ex)
+                {
+                    Log.Error(ex);
+                }
+                finally
+                {
+                    _closeApproved = false;
+                }
             }
         }
     }
