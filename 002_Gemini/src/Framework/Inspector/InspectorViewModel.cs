@@ -123,7 +123,10 @@ namespace Gemini.Framework.Inspector
                 if (inspectable != null)
                     Inspect(inspectable);
                 else
+                {
+                    ClearInspectors();
                     AddInspectors(Inspection.GetPropertyDescriptorsDefaultEditors(obj));
+                }
             }
             UpdateInspectors();
         }
