@@ -14,6 +14,7 @@ namespace Gemini.Framework.Inspector.Inspectors
         public override bool Value
         {
             get { return ValuePrivate; }
+            set { ValuePrivate = value; }
         }
 
         private bool ValuePrivate
