@@ -26,6 +26,13 @@ namespace Gemini.Framework.Inspector.Inspectors
                     return (TValue)Editable.Value;
                 return default(TValue);
             }
+            set
+            {
+                RaiseChanging(Editable);
+                Editable.Value = value;
+                RaiseChanged(Editable);
+                NotifyOfPropertyChange(() => Value);
+            }
         }
 
         public SingleValueEditor([NotNull] IEditable editable)
