@@ -331,11 +331,12 @@ NotifyOfPropertyChange(() => Shell);}
             Log.LogDebug("Handling dropped files:");
             Log.LogDebug(string.Join(",\n", files));
 
-            // Every handler receives the files in sequence, whether or not it reported it can
-            // handle them; a throwing handler stops the rest.
+            // Every handler that reported it can handle the files receives them in sequence; a
+            // throwing handler stops the rest.
             foreach (var handler in IoC.GetAll<IFileDropHandler>())
             {
-                await handler.HandleFileDrop(files);
+                if (handler.CanHandleFiles(files))
+                    await handler.HandleFileDrop(files);
             }
         }
     }

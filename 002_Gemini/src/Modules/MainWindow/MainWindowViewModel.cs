@@ -230,10 +230,11 @@ namespace Gemini.Modules.MainWindow
             Log.Debug(string.Join(",\n", files));
             
             var fileHandlers = IoC.GetAll<IFileDropHandler>();
-            // Every handler gets the full list in turn, whether or not it accepted the files. An
+            // Every handler that accepts the files gets the full list in turn. An
             // exception stops the remaining handlers.
             foreach(var handler in fileHandlers)
-                await handler.HandleFileDrop(files);
+                if(handler.CanHandleFiles(files))
+                    await handler.HandleFileDrop(files);
         }
 
         #endregion
