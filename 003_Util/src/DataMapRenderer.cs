@@ -94,13 +94,13 @@ public class DataMapRenderer
         object rendered = value.Type switch
         {
             DataMapMemberType.u8 => data[address],
-            DataMapMemberType.i8 => data[address],
+            DataMapMemberType.i8 => (sbyte) data[address],
             DataMapMemberType.i16 => ByteArrayExtensions.GetInt16(data, address),
             DataMapMemberType.u16 => ByteArrayExtensions.GetUInt16(data, address),
             DataMapMemberType.u32 => ByteArrayExtensions.GetUInt32(data, address),
             DataMapMemberType.i32 => ByteArrayExtensions.GetInt32(data, address),
-            DataMapMemberType.fp1616 => ByteArrayExtensions.GetUInt32(data, address) / (uint) 0x10000,
-            DataMapMemberType.fp0824 => ByteArrayExtensions.GetUInt32(data, address) / (uint) 0x1000000,
+            DataMapMemberType.fp1616 => ByteArrayExtensions.GetUInt32(data, address) / (double) 0x10000,
+            DataMapMemberType.fp0824 => ByteArrayExtensions.GetUInt32(data, address) / (double) 0x1000000,
             _ => throw new ArgumentOutOfRangeException(nameof(value))
         };
         if (value.IsEnum)
@@ -164,7 +164,7 @@ public class DataMapRenderer
                 CurrentIndentation++;
                 AppendLine($"{member.Name}[{y}][{x}]:");
                 AppendLine("↓");
-                RenderThingOnce(member, extraOffset, y);
+                RenderThingOnce(member, extraOffset + (y * array[1] + x) * (member.TotalSize / (array[0] * array[1])), y);
                 CurrentIndentation--;
             }
 

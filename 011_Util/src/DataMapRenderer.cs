@@ -90,13 +90,13 @@ public class DataMapRenderer(DataMap dataMap, byte[] data)
         var num = value.Type switch
         {
             DataMapMemberType.u8 => (object)data[ptr],
-            DataMapMemberType.i8 => (object)data[ptr],
+            DataMapMemberType.i8 => (object)(sbyte)data[ptr],
             DataMapMemberType.i16 => (object)data.GetInt16(ptr),
             DataMapMemberType.u16 => (object)data.GetUInt16(ptr),
             DataMapMemberType.u32 => (object)data.GetUInt32(ptr),
             DataMapMemberType.i32 => (object)data.GetInt32(ptr),
-            DataMapMemberType.fp1616 => (object)(data.GetUInt32(ptr) / 65536u),
-            DataMapMemberType.fp0824 => (object)(data.GetUInt32(ptr) / 16777216u),
+            DataMapMemberType.fp1616 => (object)(data.GetUInt32(ptr) / 65536d),
+            DataMapMemberType.fp0824 => (object)(data.GetUInt32(ptr) / 16777216d),
             DataMapMemberType.Struct => throw new NotSupportedException(),
             _ => throw new ArgumentOutOfRangeException(nameof(value))
         };
@@ -146,7 +146,7 @@ public class DataMapRenderer(DataMap dataMap, byte[] data)
                 CurrentIndentation += 1;
                 AppendLine($"{member.Name}[{i}][{j}]:");
                 AppendLine("↓");
-                RenderThingOnce(member, extraOffset, i);
+                RenderThingOnce(member, extraOffset + (i * arr[1] + j) * (member.TotalSize / (arr[0] * arr[1])), i);
                 CurrentIndentation -= 1;
             }
 
