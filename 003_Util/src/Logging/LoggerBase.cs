@@ -218,12 +218,12 @@ public class LoggerBase : ILogger
     public void Warn(Exception ex, [CallerMemberName] string callerName = "",
         [CallerLineNumber] int callerLineNumber = -1)
     {
-        // Only the formatted text is handed to NLog here, so the exception object and its stack
-        // are not part of the Warn entry.
+        // The formatted text and the exception object are handed to NLog together, so the
+        // exception and its stack are part of the Warn entry.
         if (ex == null) throw new ArgumentNullException(nameof(ex));
         if (!IsWarnEnabled) return;
         string msg = Formatter.Format(ex, callerName, callerLineNumber);
-        Log.Warn(msg);
+        Log.Warn(ex, msg);
     }
 
     /// <summary>
@@ -236,12 +236,12 @@ public class LoggerBase : ILogger
     public void Warn(string message, Exception ex, [CallerMemberName] string callerName = "",
         [CallerLineNumber] int callerLineNumber = -1)
     {
-        // As with the other Warn overload, only the message text reaches NLog and the exception
-        // object is not written.
+        // As with the other Warn overload, the message text and the exception object reach NLog
+        // together.
         if (ex == null) throw new ArgumentNullException(nameof(ex));
         if (!IsWarnEnabled) return;
         string msg = Formatter.Format(message, callerName, callerLineNumber);
-        Log.Warn(msg);
+        Log.Warn(ex, msg);
     }
 
     #endregion
