@@ -29,11 +29,13 @@ public static class Logging
         // instance.
         if (loggerName == null) throw new ArgumentNullException(nameof(loggerName));
 
-        // The cache is a plain Dictionary with no lock, so first-time calls for a name from
-        // several threads at once are not guarded.
-        return Loggers.ContainsKey(loggerName)
-            ? Loggers[loggerName]
-            : Loggers[loggerName] = new LoggerBase(LogManager.GetLogger(loggerName), Formatter);
+        // The cache is a plain Dictionary, so lookups and inserts are done under a lock.
+        lock (Loggers)
+        {
+            return Loggers.ContainsKey(loggerName)
+                ? Loggers[loggerName]
+                : Loggers[loggerName] = new LoggerBase(LogManager.GetLogger(loggerName), Formatter);
+        }
     }
 
     /// <summary>
