@@ -24,7 +24,7 @@ public readonly struct SerialNumber : IEquatable<SerialNumber>
     /// <summary>
     /// Gets the number and the error digit.
     /// </summary>
-    public long Value => IsZero ? 0 : WithCtrlDigit(Actual);
+    public long Value => IsZero ? 0 : Actual == uint.MaxValue ? uint.MaxValue : WithCtrlDigit(Actual);
     public bool IsZero => Actual == 0;
 
     /// <summary>
@@ -35,7 +35,7 @@ public readonly struct SerialNumber : IEquatable<SerialNumber>
     public SerialNumber(long value)
     {
         ThrowIfInvalid(value);
-        Actual = ToActual(value);
+        Actual = value == uint.MaxValue ? uint.MaxValue : ToActual(value);
     }
 
     public static SerialNumber FromActual(uint actual)
