@@ -216,7 +216,7 @@ namespace Util.Serialization
                 if (RunCustomLoadIfDefined(dest, loadedTypeData))
                     continue;
                 
-                Mapper.Map(loadedTypeData, dest, typeInfo.MessageType, destType);
+                Mapper.Map(loadedTypeData, dest, typeInfo.MessageType, type);
                 
                 RunAfterLoadMethod(dest, protoType, loadedTypeData);
             }

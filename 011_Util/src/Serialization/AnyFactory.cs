@@ -227,8 +227,8 @@ public class AnyFactory : IAnyFactory, ITypeLocator
             // already run.
             if (RunCustomLoadIfDefined(dest, message))
                 continue; // skip running templated after load logic
-            // Maps into destType, the most derived type, using the level's message type as source.
-            Mapper.Map(message, dest, info.MessageType, destType);
+            // Maps as this level's type, using the level's message type as source, as Save does.
+            Mapper.Map(message, dest, info.MessageType, typeInHierarchy);
             RunAfterLoadMethod(dest, messageType, message);
         }
     }
