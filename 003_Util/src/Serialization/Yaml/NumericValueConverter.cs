@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace Util.Serialization.Yaml
@@ -79,7 +80,7 @@ namespace Util.Serialization.Yaml
 			if (!result.Success)
 				throw new ArgumentException("Invalid numeric string: " + s);
 
-			return Convert.ToDouble(s);
+			return Convert.ToDouble(s, CultureInfo.InvariantCulture);
 		}
 
 		private static long ConvertHexValue(string s)
