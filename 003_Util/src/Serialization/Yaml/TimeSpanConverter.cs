@@ -13,7 +13,7 @@ namespace Util.Serialization.Yaml
 	public class TimeSpanConverter : IYamlTypeConverter
 	{
 		private static readonly Regex TimeSpanRegex = new(
-			@"(?<time> ([0-9]+.)? [0-9]+) \s? (?<type>[a-zA-Z]+)",
+			@"(?<time> ([0-9]+[.,])? [0-9]+) \s? (?<type>[a-zA-Z]+)",
 			RegexOptions.IgnorePatternWhitespace);
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Util.Serialization.Yaml
 					$"Time specifier {timeSpanText} did not match regex. See {"https://regex101.com/r/14UCBR/3"}.");
 			}
 
-			var timeText = match.Groups["time"].Value;
+			var timeText = match.Groups["time"].Value.Replace(',', '.');
 			// Invariant culture makes "1.5" mean one and a half in every locale.
 			var time = double.Parse(timeText, CultureInfo.InvariantCulture);
 

@@ -14,7 +14,7 @@ namespace Util.Serialization.Yaml;
 public class TimeSpanConverter : IYamlTypeConverter
 {
     private static readonly Regex TimeSpanRegex =
-        new(@"(?<time> ([0-9]+.)? [0-9]+) \s? (?<type>[a-zA-Z]+)", RegexOptions.IgnorePatternWhitespace);
+        new(@"(?<time> ([0-9]+[.,])? [0-9]+) \s? (?<type>[a-zA-Z]+)", RegexOptions.IgnorePatternWhitespace);
 
     /// <summary>
     /// Returns false for null or unparsable text. Other exceptions, such as overflow from a huge
@@ -56,7 +56,7 @@ public class TimeSpanConverter : IYamlTypeConverter
 
         // Invariant culture makes the decimal separator always a dot, e.g. "1.5 h" gives 90
         // minutes.
-        double num = double.Parse(match.Groups["time"].Value, CultureInfo.InvariantCulture);
+        double num = double.Parse(match.Groups["time"].Value.Replace(',', '.'), CultureInfo.InvariantCulture);
         TimeSpan timeSpan1;
         // Units match case-insensitively. "M" means minutes, and there is no day unit, so days
         // must use the standard form.
