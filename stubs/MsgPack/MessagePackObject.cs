@@ -56,6 +56,8 @@ public readonly struct MessagePackObject : IEquatable<MessagePackObject>
         _ => _value.GetType(),
     };
 
+    public bool? IsTypeOf<T>() => _value is null ? null : UnderlyingType == typeof(T);
+
     public bool AsBoolean() => _value is bool b ? b : throw InvalidType("Boolean");
 
     public int AsInt32() => checked((int)AsInt64());

@@ -267,7 +267,7 @@ namespace Util.c1
             if (list.Count == 4)
             {
                 var safeFlag = list[3];
-                IsSafe = safeFlag.UnderlyingType == typeof(int)
+                IsSafe = safeFlag.IsTypeOf<int>() == true
                             ? safeFlag.AsInt32() > 0
                             : safeFlag.AsBoolean();
             }
