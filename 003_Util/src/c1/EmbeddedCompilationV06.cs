@@ -26,6 +26,7 @@ namespace Util.c1
             // to OutputDir so later runs on this instance reuse it.
             var outputDir = OutputDir ?? Path.GetFullPath(GetTemporaryDirectory());
             OutputDir = outputDir;
+            Directory.CreateDirectory(outputDir);
 
             var inputPath = Path.Combine(outputDir, "logic.ssplog");
 
@@ -51,7 +52,7 @@ namespace Util.c1
                 // first argument.
                 if (Compiler.EndsWith(".py"))
                 {
-                    startInfo = new System.Diagnostics.ProcessStartInfo("python", $"{Compiler} {args}")
+                    startInfo = new System.Diagnostics.ProcessStartInfo("python", $"\"{Compiler}\" {args}")
                     {
                         RedirectStandardOutput = true,
                         RedirectStandardError = true,
@@ -120,11 +121,11 @@ namespace Util.c1
                 process.BeginOutputReadLine();
                 process.BeginErrorReadLine();
 
-                // Exit is polled every 100 ms. Task.Delay throws on cancellation before Kill is
-                // reached, so the compiler is not killed if cancellation happens during the delay.
+                // Exit is polled every 100 ms. Cancellation is checked after each delay, and the
+                // compiler is killed before the cancellation is thrown.
                 while (!process.HasExited)
                 {
-                    await Task.Delay(100, ct);
+                    await Task.Delay(100);
 
                     if (ct.IsCancellationRequested)
                     {
