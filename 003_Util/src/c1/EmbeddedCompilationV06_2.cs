@@ -74,7 +74,7 @@ namespace Util.c1
 
                 if (Compiler.EndsWith(".py"))
                 {
-                    startInfo = new System.Diagnostics.ProcessStartInfo("python", $"{Compiler} {args}")
+                    startInfo = new System.Diagnostics.ProcessStartInfo("python", $"\"{Compiler}\" {args}")
                     {
                         RedirectStandardOutput = true,
                         RedirectStandardError = true,
@@ -142,9 +142,9 @@ namespace Util.c1
                 process.BeginErrorReadLine();
                 while (!process.HasExited)
                 {
-                    // Task.Delay throws on cancellation before Kill is reached, so the compiler
-                    // may keep running after this method is cancelled.
-                    await Task.Delay(100, ct);
+                    // Cancellation is checked after each delay, and the compiler is killed
+                    // before the cancellation is thrown.
+                    await Task.Delay(100);
 
                     if (ct.IsCancellationRequested)
                     {
