@@ -94,7 +94,7 @@ namespace Serial.Dalsavel.Cmd
                 reader.Rewind(2);
                 if (!reader.TryCopyTo(buf))
                 {
-                    continue;
+                    return false;
                 }
                 reader.Advance(buf.Length);
 
@@ -132,7 +132,7 @@ namespace Serial.Dalsavel.Cmd
                 // checked.
                 if (reader.Remaining < extDataLen + 4)
                 {
-                    continue; //Must read more to meaningly determine whether the message was fully read
+                    return false; //Must read more to meaningly determine whether the message was fully read
                 }
 
                 var extData = new byte[extDataLen];
