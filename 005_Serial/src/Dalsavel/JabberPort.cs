@@ -172,8 +172,8 @@ namespace Serial.Dalsavel
         public async Task<CynotoPktBase> ReadAns(CancellationToken ct = default)
         {
             TimerStopwatch timer = TimerStopwatch.StartNew(ReadTimeout);
-            // The rented buffer may be larger than this, and nothing here stops a device that
-            // keeps sending from pushing arrIdx past the buffer's end.
+            // The rented buffer may be larger than this; a read never goes past the buffer's end, so a
+            // device that keeps sending ends in a timeout.
             const int bufSz = 65802;
             byte[] arr = ArrayPool<byte>.Shared.Rent(bufSz);
             int arrIdx = 0;
@@ -186,7 +186,7 @@ namespace Serial.Dalsavel
                     int avail = Port.BytesToRead;
                     if (avail > 0)
                     {
-                        int len = await Port.BaseStream.ReadAsync(arr, arrIdx, avail, ct);
+                        int len = await Port.BaseStream.ReadAsync(arr, arrIdx, Math.Min(avail, arr.Length - arrIdx), ct);
                         arrIdx += len;
                         // No parse is attempted until at least 6 bytes have arrived; each later
                         // read reparses the whole buffer from offset 0.
@@ -340,11 +340,9 @@ namespace Serial.Dalsavel
                 }
             }
             
-            // This probe only updates MainCpuProbeData while DstCpu is still 100, so the value
-            // returned can be data stored by an earlier probe.
-            await Probe();  // another probe to get data
-
-            return MainCpuProbeData!;
+            // This probe only updates MainCpuProbeData while DstCpu is still 100; the value
+            // returned is the data from this probe's own answer.
+            return await Probe();  // another probe to get data
         }
 
         
