@@ -48,6 +48,18 @@ namespace Serial.Dalsavel.Logs
                 // CRC over header and data.
                 var dataLen = sector[i + 2];
                 var cpu = sector[i + 3];
+
+                if (i + 10 + dataLen > sector.Length)
+                {
+                    if (logMessages.Any())
+                    {
+                        break;
+                    }
+
+                    i++;
+                    continue;
+                }
+
                 var cpuTick = sector.GetUInt32(i + 4);
                 var data = sector[(i + 8)..(i + 8 + dataLen)];
                 var logCrc = sector.GetUInt16((i + 8) + dataLen);
