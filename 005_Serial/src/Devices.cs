@@ -56,10 +56,11 @@ public static class Devices
 
         foreach (var possiblePort in possiblePorts)
         {
+            Dongle2? dongle = null;
             try
             {
                 // The constructor opens the port and connects to the device
-                Dongle2 dongle = new(possiblePort);
+                dongle = new(possiblePort);
 
                 // This many seem like a silly/useless check, but if (a) that device
                 // isn't a dongle, or (b) it's in programming mode, then this will
@@ -68,7 +69,10 @@ public static class Devices
 
                 // A device whose reported id is not in SoftwareIDs is skipped.
                 if (!SSPDeviceConnectInfo.DongleConnectInfo.SoftwareIDs.Any((p) => p.Equals(prodInfo.Id)))
+                {
+                    await ReleaseAsync(dongle);
                     continue;
+                }
 
                 // The dongle parameters are refreshed before the instance is handed to the caller.
                 await dongle.UpdateDongleParamsAsync();
@@ -76,10 +80,19 @@ public static class Devices
             }
             catch (Exception)
             {
+                await ReleaseAsync(dongle);
             }
         }
 
         return null;
+    }
+
+    private static async Task ReleaseAsync(object? device)
+    {
+        if (device is IAsyncDisposable asyncDisposable)
+            await asyncDisposable.DisposeAsync();
+        else if (device is IDisposable disposable)
+            disposable.Dispose();
     }
 
     /// <summary>
@@ -103,10 +116,11 @@ public static class Devices
         foreach (var possiblePort in possiblePorts)
         {
             SerialPortWrapperStream? stream = null;
+            SimplifierPort2? simplifier = null;
             try
             {
                 // The constructor opens the port and connects to the device
-                SimplifierPort2 simplifier = new(possiblePort);
+                simplifier = new(possiblePort);
 
                 var prodInfo = await simplifier.GetProdInfo();
 
@@ -125,6 +139,7 @@ public static class Devices
             catch (Exception)
             {
                 stream?.Dispose();
+                simplifier?.Dispose();
             }
         }
 
@@ -144,10 +159,11 @@ public static class Devices
 
         foreach (var possiblePort in possiblePorts)
         {
+            SimplifierPort2? simplifier = null;
             try
             {
                 Log.Debug("Opening port " + possiblePort);
-                SimplifierPort2 simplifier = new(possiblePort);
+                simplifier = new(possiblePort);
 
                 var prodInfo = await simplifier.GetProdInfo();
 
@@ -156,6 +172,7 @@ public static class Devices
                 if (prodInfo.PDRaw.serial_number is 0 or uint.MaxValue)
                 {
                     Log.Debug("Port " + possiblePort + " probably is a dongle or something else weird");
+                    simplifier.Dispose();
                     continue;
                 }
 
@@ -174,6 +191,7 @@ public static class Devices
             catch (System.Exception e)
             {
                 Log.Error(e);
+                simplifier?.Dispose();
             }
         }
 
