@@ -163,19 +163,22 @@ public class SSPDevice : ISSPDevice {
                 Port.Dispose();
                 // Clears the port so the next GetPort starts fresh and IsOpen goes false.
                 Port = null!;
-                invalidProductId = true;
+                if(connectResult == SerialConnectResult.Success) invalidProductId = true;
             }
             catch(IOException ioe) {
                 Log.Error("Got IOException when creating SimpleSerialPort.", ioe);
                 _port?.Dispose();
+                _port = null;
             }
             catch(OpenPortFailedException ope) {
                 Log.Error(ope);
                 _port?.Dispose();
+                _port = null;
             }
             catch(SerialException se) {
                 Log.Error(se);
                 _port?.Dispose();
+                _port = null;
             }
         }
 
@@ -395,7 +398,7 @@ public class SSPDevice : ISSPDevice {
             try {
                 // Read may return fewer bytes than asked, so the count builds up until all four
                 // arrive.
-                cmdlenByteCount += Port.Read(arrlen, 0, 4 - cmdlenByteCount);
+                cmdlenByteCount += Port.Read(arrlen, cmdlenByteCount, 4 - cmdlenByteCount);
             }
             catch(TimeoutException) {
                 Log.Error("Timed out 1", "ReadBytes");
