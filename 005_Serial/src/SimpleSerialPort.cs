@@ -308,7 +308,8 @@ namespace Serial {
             // queued for the next call.
             Thread.SpinWait( 1000 );
             var bytes = new Byte [available];
-            Port.Read( bytes , 0 , available );
+            int read = Port.Read( bytes , 0 , available );
+            Array.Resize( ref bytes , read );
             return bytes ?? throw new InvalidOperationException( "[NullGuard] Return value of method 'System.Byte[] Serial.SimpleSerialPort::Read()' is null." );
           }
           // Polls at full speed for the first 5 ms, then sleeps 1 ms per pass to stop burning a
@@ -316,7 +317,7 @@ namespace Serial {
           if( sw.ElapsedMilliseconds >= 5 )
             Thread.Sleep( 1 );
         }
-        while( sw.ElapsedMilliseconds < ReadTimeout );
+        while( ReadTimeout < 0 || sw.ElapsedMilliseconds < ReadTimeout );
 
         throw new TimeoutException( "Received no data." );
       }
