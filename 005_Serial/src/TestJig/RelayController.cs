@@ -56,6 +56,7 @@ public class RelayController: IDisposable
             // The exception is logged and rethrown unchanged, so callers still see the original
             // failure.
             Console.WriteLine(ex);
+            serialPort?.Dispose();
             throw;
         }
     }
