@@ -478,10 +478,12 @@ namespace Serial.V06
         /// </summary>
         public bool Unpack(ReadOnlySpan<byte> span)
         {
+            if (span.Length < 4)
+                return false;
             ushort cmd = BinaryPrimitives.ReadUInt16LittleEndian(span[..2]);
             ushort len = BinaryPrimitives.ReadUInt16LittleEndian(span[2..4]);
             // Only the declared length is used, so trailing bytes after the frame are ignored.
-            if (span.Length < len)
+            if (span.Length < len || len < 6)
                 return false;
             ushort crcPkt = BinaryPrimitives.ReadUInt16LittleEndian(span[(len - 2)..(len - 2 + 2)]);
             var data = span[4..(len - 2)].ToArray();
