@@ -54,7 +54,7 @@ namespace Serial.V06
 						continue;
 
 					Console.WriteLine(
-						$"LOSTROW: N{packet.NodeIndex + 1:d2} max lost in row: {now[i]}");
+						$"LOSTROW: N{n2 + 1:d2} max lost in row: {now[i]}");
 					LastTimeChangedUtc = DateTime.UtcNow;
 				}
 			}
