@@ -114,9 +114,9 @@ namespace Serial.V06
                 }
             };
             // Log sectors form a ring, so the sequence number adds whole wraps of the ring count
-            // to the sector index. Example: 8 sectors and a latest count of 21 give 16 plus the
+            // to the sector index within the log area. Example: 8 sectors and a latest count of 21 give 16 plus the
             // index; index 7 gives 23, which is above 21, so it drops one wrap to 15.
-            var sequenceNumber = CalculateSequenceNumber(flashSectorIndex, _xFlashType.log_flash_latest_sector_count, _xFlashType.log_flash_num_sectors);
+            var sequenceNumber = CalculateSequenceNumber(flashSectorIndex - (uint)_xFlashType.log_flash_first_rawsector, _xFlashType.log_flash_latest_sector_count, _xFlashType.log_flash_num_sectors);
             var reply = await this.Port.MemcardCmd<CynotoAnswerSSP_XFlashRead>(cmd);
             CynotoAnswerSSP_XFlashRead ret;
             ret = reply;
