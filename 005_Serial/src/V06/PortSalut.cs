@@ -133,6 +133,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
         {
             var sw = TimerStopwatch.StartNew(ReadTimeout);
             int rd = 0;
+            int start = 0;
             // This loop never sleeps: while nothing is waiting it polls BytesToRead again right
             // away until the stopwatch expires.
             while (sw.Running)
@@ -141,22 +142,24 @@ public class PortSalut : IDisposable, IAsyncDisposable
                 int bytesRead;
                 if (bytesToRead != 0)
                 {
-                    bytesRead = await Port.BaseStream.ReadAsync(arr, rd, 64, ct);
+                    bytesRead = await Port.BaseStream.ReadAsync(arr, rd, Math.Min(64, arr.Length - rd), ct);
                     rd += bytesRead;
                     // Fewer than 6 bytes cannot hold command, length and CRC, so parsing waits for
                     // more data.
                     if (rd < 6)
                         continue;
-                    var seq = new ReadOnlySequence<byte>(arr, 0, rd);
-                    // Parsing starts again from byte 0 each time, so a packet that was already
-                    // decoded but had the wrong id is found again on the next pass.
-                    if (!TryReadAnswer(seq, out var ans))
-                        continue;
-                    if (ans.IsNok) throw new SerialGotNOKException(expectedReplyId);
-                    if (ans.IsError) throw new SerialGotERRORException(expectedReplyId);
-                    if (ans.CommandId == expectedReplyId)
-                        return ans;
-                    Log.Debug($"Expected reply id 0x{expectedReplyId:x4} but got 0x{ans.CommandId:x4}, continuing.");
+                    // Parsing starts after the last packet that was decoded with the wrong id, so
+                    // that packet is not found again, and a packet already read behind it is
+                    // decoded without waiting for more bytes.
+                    while (TryReadAnswer(new ReadOnlySequence<byte>(arr, start, rd - start), out var ans))
+                    {
+                        if (ans.IsNok) throw new SerialGotNOKException(expectedReplyId);
+                        if (ans.IsError) throw new SerialGotERRORException(expectedReplyId);
+                        if (ans.CommandId == expectedReplyId)
+                            return ans;
+                        Log.Debug($"Expected reply id 0x{expectedReplyId:x4} but got 0x{ans.CommandId:x4}, continuing.");
+                        start += ansEnd;
+                    }
                 }
             }
             throw new TimeoutException("Read ans timed out.");
@@ -211,6 +214,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
                 if (!reader.TryCopyTo(arr))
                     continue;
                 reader.Advance(arr.Length);
+                ansEnd = (int)reader.Consumed;
                 var an = new SerialPacket();
                 if (an.Unpack(arr))
                 {
@@ -222,6 +226,7 @@ public class PortSalut : IDisposable, IAsyncDisposable
             {
                 var arr = reader.UnreadSpan.Slice(0, len);
                 reader.Advance(arr.Length);
+                ansEnd = (int)reader.Consumed;
                 var an = new SerialPacket();
                 if (an.Unpack(arr))
                 {
@@ -235,6 +240,9 @@ public class PortSalut : IDisposable, IAsyncDisposable
     }
 
     public TimeSpan ReadTimeout { get; set; }
+
+    // Bytes consumed up to the end of the packet last decoded by TryReadAnswer.
+    int ansEnd;
 
     public static bool TryReadUint16(ref SequenceReader<byte> reader, out ushort value)
     {
