@@ -644,6 +644,11 @@ public class RadioFlasher
             else if (!fwColl.Files.ContainsKey(node.Cpu1Version.ID))
             {
                 Log.Error($"MISSING FIRMWARE SRC{node.Cpu1Version.ID}{fwColl.VersionCPU1}");
+                Report($"Node {node.Id} wants CPU1 firmware ID {node.Cpu1Version.ID} " +
+                       $"but it does not exist!", Severity.Fatal);
+
+                node.SetFailed($"Node {node.Id} wants CPU1 firmware ID {node.Cpu1Version.ID} " +
+                               $"but it does not exist!");
             }
             else
             {
