@@ -153,6 +153,7 @@ namespace Serial.V06
 		{
 			return 
 				NumPacketsInCurrent == 0
+				|| CurrentFileBytesWritten >= FileSizeBytes
 				|| pkt.TimestampUtc > _nextSync;
 		}
 
@@ -169,7 +170,7 @@ namespace Serial.V06
 				Channel11Based = CrcCalculator.Channel.Channel11Based
 			};
 			// CrcData goes into the first sync of each file, and GetFirstCrcData relies on that.
-			if (CurrentFileBytesWritten == 0)
+			if (CurrentFileBytesWritten == 0 || CurrentFileBytesWritten >= FileSizeBytes)
 			{
 				// The CRC data is taken once and then reused for every later file.
 				_crcData = _crcData ?? CrcCalculator.GetCrcData() ?? throw new UnexpectedNullException("We shouldn't be here.");
