@@ -482,6 +482,7 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
         }
         finally
         {
+            ReadTimeout = oldReadTimeout;
             TransportStream.AllowReopen = prevAllowReopen;
         }
     }
