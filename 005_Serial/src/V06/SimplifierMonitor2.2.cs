@@ -78,7 +78,8 @@ public partial class SimplifierMonitor2
         var manifest = settingsBlock.GetBytes();
         // The block is staged in the buffer from index 0 before the write command refers to it by
         // size and CRC.
-        await FillBuffer(node, manifest, ct: ct);
+        if (!await FillBuffer(node, manifest, ct: ct))
+            return false;
             
         var reqData = new WriteSettingsData
         {
@@ -111,10 +112,12 @@ public partial class SimplifierMonitor2
         var sdp = new SubProgressDivider(progress);
         // The first image gets two thirds of the progress range; the second image is placed at
         // 16384 (0x4000), matching cpu2_idx in BeginFlashConfiguration.
-        await FillBuffer(node, cpu1, 0, sdp.Slice(2.0/3), ct);
+        if (!await FillBuffer(node, cpu1, 0, sdp.Slice(2.0/3), ct))
+            return false;
         if (!node.Connected)
             return false;
-        await FillBuffer(node, cpu2, 16384, sdp.Slice(sdp.Left), ct);
+        if (!await FillBuffer(node, cpu2, 16384, sdp.Slice(sdp.Left), ct))
+            return false;
         return node.Connected;
     }
     
