@@ -370,9 +370,9 @@ public class SimplifierPort2 : PortSalut
             byte[] buffer = new byte[bytesToRead + 2];
             buffer[0] = (byte) i;
             buffer[1] = (byte) (i >> 8);
-            // Read may return fewer bytes than requested, in which case the remaining bytes of
-            // this chunk are sent as zeros.
-            stream.Read(buffer.AsSpan()[2..]);
+            // Read may return fewer bytes than requested, so reading continues until this chunk
+            // is full.
+            stream.ReadExactly(buffer.AsSpan()[2..]);
             await CmdAsync(new SerialPacket(Cmd.FILL_BUFFER, buffer), ct: ct);
         }
 
@@ -398,9 +398,9 @@ public class SimplifierPort2 : PortSalut
         ushort idx = (ushort) startIndex;
         int done = 0;
 
-        // idx is a ushort compared against an int, so a read that ends exactly at RamBufferSize
-        // would wrap idx to zero and keep the loop running.
-        while (idx < startIndex + length)
+        // idx is a ushort and wraps to zero at RamBufferSize, so the loop is bounded by the
+        // count of bytes done.
+        while (done < length)
         {
             int togo = length - done;
             // Each request asks for at most 0xc8 (200) bytes, so 450 bytes are read as 200, 200
