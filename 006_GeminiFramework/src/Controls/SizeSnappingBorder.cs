@@ -73,6 +73,7 @@ namespace Gemini.Framework.Controls
                 height += HeightSnap - heightRemainder;
             }
 
+            height -= TrimHeight;
             if (height < 0)
             {
                 height = 0;
