@@ -29,6 +29,8 @@ public class WindowManager : IWindowManager
                 e.Cancel = true;
                 if (!await guard.CanCloseAsync(CancellationToken.None))
                     return;
+                // Close may not be called while Closing is being handled, so it runs on a later pass.
+                await Task.Yield();
                 closingChecked = true;
                 window.Close();
             };

@@ -212,16 +212,24 @@ public abstract class DialogBase : ViewAware, IDialog
             return false;
         }
 
+        // Close may not be called while a Closing event is being handled, so it runs on a later
+        // dispatcher pass.
+        await Task.Yield();
+
         // Setting this before Close makes OnWindowAttemptClosing skip its cancel, so the window
-        // really closes. It is never reset, so every later Closing event also passes.
+        // really closes. It is reset only when Close fails, so every later Closing event also passes.
         ClosingFromCode = true;
 
         try
         {
             Window.Close();
         }
-        catch
+        catch (InvalidOperationException ex)
         {
+            _logger.LogDebug(ex, "Window close failed.");
+            ClosingFromCode = false;
+            TryingToClose = false;
+            return false;
         }
 
         TryingToClose = false;

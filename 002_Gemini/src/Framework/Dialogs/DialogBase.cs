@@ -284,6 +284,10 @@ namespace Gemini.Framework.Dialogs
                 return false;
             }
 
+            // Close may not be called while a Closing event is being handled, so it runs on a
+            // later dispatcher pass.
+            await Task.Yield();
+
             // Must be set before Window.Close: Close raises Closing synchronously, and without
             // this flag the handler would cancel the close and call TryCloseAsync again.
             ClosingFromCode = true;
