@@ -57,7 +57,7 @@ namespace Gemini.Modules.Shell.Services
 
 			try
 			{
-				using (var stream = File.OpenWrite(fileName))
+				using (var stream = File.Create(fileName))
 				{
 					serializer.Serialize(stream);
 					return true;
@@ -76,7 +76,7 @@ namespace Gemini.Modules.Shell.Services
 			// to AssemblySource later are not searched.
 			_toolTypes ??= AssemblySource.Instance
 				.SelectMany(asm => asm.ExportedTypes)
-				.Where(t => t.IsSubclassOf(typeof(ITool)))
+				.Where(t => typeof(ITool).IsAssignableFrom(t))
 				.ToList();
 
 			// If several types share a ToolId Guid, the first in assembly order wins.
