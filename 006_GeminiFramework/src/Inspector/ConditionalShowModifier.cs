@@ -39,8 +39,8 @@ namespace Gemini.Framework.Inspector
             // A null current value always hides the editor.
             if (value != null)
             {
-                // An enumerable expected value means a match with any one of its items is enough.
-                if (_value is IEnumerable valueEnumerable)
+                // An enumerable expected value other than a string means a match with any one of its items is enough.
+                if (_value is IEnumerable valueEnumerable && !(_value is string))
                 {
                     foreach (var item in valueEnumerable)
                     {
