@@ -125,6 +125,7 @@ namespace Gemini.Framework.Inspector
                     Inspect(customInspector);
                 else
                 {
+                    ClearInspectors();
                     AddInspectors(Inspection.GetPropertyDescriptorsDefaultEditors(obj));
                 }
             }
