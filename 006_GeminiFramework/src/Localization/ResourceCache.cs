@@ -164,8 +164,10 @@ namespace Gemini.Framework.Localization
             }
 
             // Enum.GetName gives null for a value with no name of its own, such as an unnamed flag
-            // combination, and that case throws.
-            var enumValueName = Enum.GetName(enumType, enumValue) ?? throw new UnexpectedNullException();
+            // combination, and that case falls back to the value's text.
+            var enumValueName = Enum.GetName(enumType, enumValue);
+            if (enumValueName == null)
+                return enumValue.ToString();
 
             // For Color.Red the key is "Enum_Color_Red".
             var resourceKey = "Enum_" + enumType.Name + "_" + enumValueName;

@@ -131,8 +131,10 @@ namespace Gemini.Framework.Localization
                 return enumValue.ToString();
 
             // Enum.GetName yields null for values not defined in the enum, such as combined flags,
-            // which throws here instead of building a bogus key.
-            var persistedName = Enum.GetName(enumType, enumValue) ?? throw new UnexpectedNullException();
+            // which fall back to the value's text instead of building a bogus key.
+            var persistedName = Enum.GetName(enumType, enumValue);
+            if (persistedName == null)
+                return enumValue.ToString();
             var resourceKey = "Enum_" + enumType.Name + "_" + persistedName;
             var localizedName = resourceManager.GetString(resourceKey);
             // Empty or whitespace translations are treated as missing so the UI never shows a
