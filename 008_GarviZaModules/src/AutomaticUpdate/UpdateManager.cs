@@ -320,6 +320,7 @@ namespace GarviZa.Modules.AutomaticUpdate
 
 				_logger.LogInformation("BeginOutputReadLine");
 				updateProcess.BeginOutputReadLine();
+				updateProcess.BeginErrorReadLine();
 
 				// we can't use Task.Wait here, the Update window must continue to redraw
 				// since this is an STA thread.
