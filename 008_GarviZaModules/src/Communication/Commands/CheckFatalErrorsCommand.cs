@@ -58,7 +58,7 @@ namespace GarviZa.Modules.Communication.Commands
                             RadioCrcCalculator crc = null;
                             for (var i = 1; i <= 16; ++i)
                             {
-                                await monitor.SetChannel(RadioChannel.From1Based(5));
+                                await monitor.SetChannel(RadioChannel.From1Based(i));
                                 crc = await monitor.CollectCrcDebugData(TimeSpan.FromSeconds(15), ct: progressDialog.UserCancellationRequestedToken);
 
                                 // The search succeeds only when the first ID reported by the
@@ -78,8 +78,9 @@ namespace GarviZa.Modules.Communication.Commands
                                 }
                             }
 
-                            // A null value here means none of the 16 attempts got a reply.
-                            if (crc == null)
+                            // A null value, or a reply whose first ID differs from the entered
+                            // network ID, means none of the 16 attempts reached the network.
+                            if (crc == null || crc.Ids.ids[0] != id)
                             {
                                 await _dialogManager.ShowErrorMessage($"Failed to connect to network {id}.");
                                 return;
