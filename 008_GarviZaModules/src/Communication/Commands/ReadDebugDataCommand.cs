@@ -117,6 +117,8 @@ namespace GarviZa.Modules.Communication.Commands
                         catch (Exception ex)
                         {
                             Log.Error(ex, "Run", 81);
+                            await _dialogManager.ShowInfoMessage(ex.Message);
+                            break;
                         }
                     }
                 }
