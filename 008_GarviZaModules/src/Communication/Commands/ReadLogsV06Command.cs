@@ -76,9 +76,15 @@ namespace GarviZa.Modules.Communication.Commands
 					progressController.IsIndeterminate = true;
 
 					// Cancelling the progress dialog signals this token to the reader.
-					List<LogMessage>? logs = await memcard.ReadLogs(progressController.UserCancellationRequestedToken);
-
-					await progressController.FinishAsync();
+					List<LogMessage>? logs;
+					try
+					{
+						logs = await memcard.ReadLogs(progressController.UserCancellationRequestedToken);
+					}
+					finally
+					{
+						await progressController.FinishAsync();
+					}
 
 					await _dialogManager.ShowDialogAsync(
 						new LogMessageDialog(logs!));
