@@ -97,11 +97,15 @@ public class FlasherDialog : DialogBase
                 {
                     await _cts.CancelAsync();
                 }
+                else
+                {
+                    return false;
+                }
             }
         }
 
-        // The base handler runs for every button, including a confirmed cancel, so the dialog can
-        // close while RunWrapper is still finishing.
+        // The base handler runs for every button except a declined cancel, including a confirmed
+        // cancel, so the dialog can close while RunWrapper is still finishing.
         return await base.ButtonClickedHandlerAsync(button);
     }
 
