@@ -92,6 +92,7 @@ public class EnterIdNumbersDialog : DialogBase
                 // Text that is not a number still uses up a node number, while a number that fails
                 // the check does not.
                 result.AppendLine($"({Properties.Resources.InvalidID}) N{nodeNumberCounter:d2}");
+                if (nodeNumberCounter >= _project.NumNodes) break;
                 nodeNumberCounter++;
             }
         }
