@@ -62,11 +62,13 @@ public class LogMessageDialog : DialogBase
             // file before it closes.
             await w.FlushAsync();
         }
-        catch (UnauthorizedAccessException)
+        catch (UnauthorizedAccessException ex)
         {
+            await IoC.Get<IDialogManager>().ShowErrorMessage($"Could not export logs: {ex.Message}");
         }
-        catch (IOException)
+        catch (IOException ex)
         {
+            await IoC.Get<IDialogManager>().ShowErrorMessage($"Could not export logs: {ex.Message}");
         }
     }
 }
