@@ -59,6 +59,7 @@ public class StandardNodeDialog : DialogBase
 		_standardNode = stdNode;
 
 		_mapper.Map(stdNode, Params);
+		_params.Name = stdNode.Template.Name;
 		Inspector.Inspect(_params);
 		
 		var frontPanel = new NodeFrontPanelConfiguration();
