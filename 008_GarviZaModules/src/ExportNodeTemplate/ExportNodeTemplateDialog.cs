@@ -90,7 +90,7 @@ public class ExportNodeTemplateDialog : DialogBase
             FrontPanelConfiguration = _mapper.Map<NodeFrontPanelConfiguration, NodeFrontPanelConfiguration_DTO>(FrontPanel.NodeFrontPanel),
             HardwareType = Template.HardwareType,
             LogicTemplate = _mapper.Map<LogicContainer, LogicContainer_DTO>(_node.Node.LogicContainer),
-            Name = _node.Name,
+            Name = Template.Name,
         };
         var fileDialogResult = await _dialogManager.ShowSaveFileDialog(Paths.ExportedNodesFolder, template.Name, "smn", new FileDialogFilter("GarviZa node template", "smn"));
         // Cancelling the file picker returns true without writing anything.
