@@ -50,6 +50,7 @@ namespace GarviZa
       // Rendering uses 96 DPI, so one device-independent unit maps to one pixel. For example, a
       // 200.7 by 50.2 layout gives a 200 by 50 bitmap, because the cast to int truncates.
       bmp.Render(wrapper);
+      wrapper.Children.Remove(element);
       encoder.Frames.Add(BitmapFrame.Create(bmp));
       // The stream is written but not rewound or closed, so callers that read it back must reset
       // its position themselves.
@@ -68,8 +69,9 @@ namespace GarviZa
 
       var image = new BitmapImage();
       image.BeginInit();
-      // The stream position is left at the end after the PNG is written, so whether this loads
-      // depends on how BitmapImage reads from the stream.
+      // The stream position is left at the end after the PNG is written, so it is rewound before
+      // BitmapImage reads from the stream.
+      stream.Position = 0;
       image.StreamSource = stream;
       image.EndInit();
 
