@@ -120,6 +120,11 @@ public class PinsEditorViewModel : EditorBase, IUnlabeledInspectorMember
     {
         base.Dispose();
 
+        _pinCollection.ModeChanged -= PinCollectionOnModeChanged;
+        PinCollectionModeListEditor.Changing -= OnEditorChanging;
+        PinCollectionModeListEditor.Changed -= OnEditorChanged;
+        PinCollectionModeListEditor.Dispose();
+
         foreach (var pin in Pins)
             pin.Dispose();
     }
