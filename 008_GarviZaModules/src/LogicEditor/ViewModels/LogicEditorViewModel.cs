@@ -60,6 +60,7 @@ namespace GarviZa.Modules.LogicEditor.ViewModels {
         private readonly LogicContainer? _logicContainer;
         private LogicPageConductorViewModel? _graphConductor;
         private bool _isOnline;
+        private IOnlineData? _onlineData;
         private string? _onlineVoltageVolts;
         private string? _onlineTemperatureDegreesC;
         private GarviZa.Data.Logic.LogicGroup? _cutBlocks; 
@@ -523,12 +524,16 @@ namespace GarviZa.Modules.LogicEditor.ViewModels {
                 viewModel.Graph.OnOnlineStart(onlineData);
             }
 
+            if (_onlineData != null) _onlineData.Tick -= OnOnlineTick;
+            _onlineData = onlineData;
             onlineData.Tick += OnOnlineTick;
         }
 
         public void StopOnlineMode()
         {
             IsOnline = false;
+            if (_onlineData != null) _onlineData.Tick -= OnOnlineTick;
+            _onlineData = null;
             foreach (LogicPageViewModel viewModel in GraphConductor.Pages) {
                 viewModel.Graph.StopOnlineMode();
             }
