@@ -217,7 +217,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 					high = 23.99;
 					break;
 				case IoSignalType.UnOut12V:
-					high = 23.99;
+					high = 11.99;
 					break;
 				case IoSignalType.UnOut0V:
 					high = 0.01;
