@@ -345,6 +345,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 
         protected override void OnRemovingFromGraphOverride()
         {
+            if (Node == null) return;
             foreach (var viewmodel in Project.BlockViewModels.OfType<MemoryReferenceViewModel>())
             {
                 if (viewmodel.Block.SourceMemoryGuid == Block.MemoryGuid)
