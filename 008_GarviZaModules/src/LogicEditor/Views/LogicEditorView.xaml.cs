@@ -290,7 +290,10 @@ public partial class LogicEditorView : UserControl, ILogicEditorView
             this._currentZoom = state.Zoom;
             // The stored step is looked up in the current zoom table, so the restored scale is
             // relative to the latest fit, not the page's own.
-            this.ZoomAndPanControl.ContentScale = this._zoomValues[state.Zoom];
+            if (this._zoomValues.TryGetValue(state.Zoom, out var scale))
+            {
+                this.ZoomAndPanControl.ContentScale = scale;
+            }
             this.ZoomAndPanControl.ContentOffsetX = state.ContentOffsetX;
             this.ZoomAndPanControl.ContentOffsetY = state.ContentOffsetY;
         }
