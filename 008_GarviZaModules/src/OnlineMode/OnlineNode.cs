@@ -177,10 +177,10 @@ public class OnlineNode : PropertyChangedBase
             // This is a hack, but we only really need the block name
             // split[0]: board.block.flag | split[1]: block.flag
             var blockName = logicStatusFlag.BlockName.Split('.')[1];
-            // Names are matched as substrings in either direction and the first block found wins.
-            // A block whose SignalName is contained in another's can therefore claim a flag meant
-            // for the other.
-            var block = node.BlockViewModels.FirstOrDefault(b =>
+            // A block whose SignalName equals the name is preferred. Otherwise names are matched as
+            // substrings in either direction and the first block found wins.
+            var block = node.BlockViewModels.FirstOrDefault(b => b.UnderlyingLogicBlock.SignalName == blockName)
+            ?? node.BlockViewModels.FirstOrDefault(b =>
             b.UnderlyingLogicBlock.SignalName.Contains(blockName) || blockName.Contains(b.UnderlyingLogicBlock.SignalName));
 
             if (block == null)
