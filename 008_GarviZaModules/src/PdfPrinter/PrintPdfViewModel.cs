@@ -91,32 +91,38 @@ namespace GarviZa.Modules.PdfPrinter
             XpsDocumentWriter writer = PrintQueue.CreateXpsDocumentWriter(printQueue);
             if (writer != null)
             {
-                // Relative name, so the file lands in the current working directory and is
-                // overwritten on each print.
-                string tempXpsFileName = "xpsfile.xps";
+                // Unique name in the user's temporary folder; the file is deleted after printing.
+                string tempXpsFileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xps");
 
                 Log.LogDebug("Creating xps package");
 
-                using (Package xpsPackage = Package.Open(tempXpsFileName, FileMode.Create, FileAccess.ReadWrite))
+                try
                 {
-                    Log.LogDebug("Creating xps document");
-                    // The XPS document and its package must be disposed, flushing them to disk,
-                    // before the queue writer reads the file.
-                    using (XpsDocument xpsDocument = new XpsDocument(xpsPackage))
+                    using (Package xpsPackage = Package.Open(tempXpsFileName, FileMode.Create, FileAccess.ReadWrite))
                     {
-                        XpsDocumentWriter xWriter = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
-                        Log.LogDebug("Writing the FixedDocument to the xps document");
-                        xWriter.Write(TheFixedDocument);
-                        xpsDocument.CoreDocumentProperties.Title = "Test title";
-                        xpsDocument.CoreDocumentProperties.Description = "Description";
-                        xpsDocument.CoreDocumentProperties.Subject = "Subject";
+                        Log.LogDebug("Creating xps document");
+                        // The XPS document and its package must be disposed, flushing them to disk,
+                        // before the queue writer reads the file.
+                        using (XpsDocument xpsDocument = new XpsDocument(xpsPackage))
+                        {
+                            XpsDocumentWriter xWriter = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
+                            Log.LogDebug("Writing the FixedDocument to the xps document");
+                            xWriter.Write(TheFixedDocument);
+                            xpsDocument.CoreDocumentProperties.Title = "Test title";
+                            xpsDocument.CoreDocumentProperties.Description = "Description";
+                            xpsDocument.CoreDocumentProperties.Subject = "Subject";
+                        }
+                        Log.LogDebug("Now printing the xpsDocument.");
+                        Log.LogDebug("Finished");
                     }
-                    Log.LogDebug("Now printing the xpsDocument.");
-                    Log.LogDebug("Finished");
+                    // Short pause between closing the package and handing its file to the print queue.
+                    System.Threading.Thread.Sleep(100);
+                    writer.Write(tempXpsFileName);
                 }
-                // Short pause between closing the package and handing its file to the print queue.
-                System.Threading.Thread.Sleep(100);
-                writer.Write(tempXpsFileName);
+                finally
+                {
+                    File.Delete(tempXpsFileName);
+                }
             }
         }
 
