@@ -42,7 +42,7 @@ namespace GarviZa.Modules.ProjectManager.Commands
                 {
                     progressDlg.Message = "Programming...";
 
-                    // 0 means success or a user cancel from the port dialog; 1 to 3 pick one of
+                    // 0 means success or a user cancel; 1 to 3 pick one of
                     // the messages shown after the try block.
                     int error = 0;
 
@@ -55,8 +55,8 @@ namespace GarviZa.Modules.ProjectManager.Commands
 
                         await using (var port = new SimplifierCynotoPort((TransportStream)new SerialPortWrapperStream(result.Result)))
                         {
-                            // Probing is the only step the user can cancel; other exceptions,
-                            // including cancellation, are not caught here and leave the handler.
+                            // Probing is the only step the user can cancel; a cancel is caught
+                            // below and ends quietly.
                             await port.Probe(ct: progressDlg.UserCancellationRequestedToken);
 
                             // Cancel is switched off once the device answers, so the flash step
@@ -87,6 +87,9 @@ namespace GarviZa.Modules.ProjectManager.Commands
                     catch (IOException)
                     {
                         error = 3;
+                    }
+                    catch (OperationCanceledException)
+                    {
                     }
 
                     // The error dialogs are shown after the try block, so the port has already
