@@ -105,6 +105,8 @@ namespace GarviZa.Modules.ProjectManager.Dialogs
 				var networks = new CANNetworksDefinition();
 
 				foreach (var network in this.Networks) {
+					network.Definition.Gateways.Clear();
+					network.Definition.Gateways.AddRange(network.Gateways);
 					networks.Networks.Add(network.Definition);
 				}
 
@@ -272,17 +274,9 @@ namespace GarviZa.Modules.ProjectManager.Dialogs
 			foreach (var node in this.Project.Nodes)
 				this.Simplifiers.Add(new CanNetworkSimplifierViewModel(this, node));
 
-			// The gateway list is a separate bindable copy; the handler below writes it back into
-			// the definition so the definition matches what the user sees.
+			// The gateway list is a separate bindable copy; it is written back into the definition
+			// when the dialog is accepted.
 			this.gateways = new BindableCollection<SimpleCanGatewayDefinition>(definition.Gateways);
-			// Hooks PropertyChanged, which for a bindable collection fires on changes such as
-			// Count, rather than CollectionChanged; the definition is rebuilt from scratch each
-			// time.
-			this.Gateways.PropertyChanged += (sender, args) =>
-			{
-				definition.Gateways.Clear();
-				definition.Gateways.AddRange(this.Gateways);
-			};
 		}
 
 
