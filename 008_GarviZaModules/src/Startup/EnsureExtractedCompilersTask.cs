@@ -84,6 +84,8 @@ public class EnsureExtractedCompilersTask(
                     var llvm16Task = Process.Start(psiLlvm16);
                     if (llvm16Task is not null)
                     {
+                        llvm16Task.BeginOutputReadLine();
+                        llvm16Task.BeginErrorReadLine();
                         // The 7-Zip exit code is never checked, so a failed extraction does not
                         // raise here.
                         tasks.Add(llvm16Task.WaitForExitAsync());
@@ -121,6 +123,8 @@ public class EnsureExtractedCompilersTask(
                     var llvmMingwTask = Process.Start(psiLlvmMingw);
                     if (llvmMingwTask is not null)
                     {
+                        llvmMingwTask.BeginOutputReadLine();
+                        llvmMingwTask.BeginErrorReadLine();
                         tasks.Add(llvmMingwTask.WaitForExitAsync());
                     }
 
