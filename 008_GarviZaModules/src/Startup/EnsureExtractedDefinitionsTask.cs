@@ -32,7 +32,7 @@ public class EnsureExtractedDefinitionsTask : IStartupTask
                 // only by extension end up as one file, first one wins.
                 var name = Path.GetFileNameWithoutExtension(entry.Name);
                 var output = Path.Combine(definitionsFolder, name);
-                if (File.Exists(output))
+                if (string.IsNullOrEmpty(name) || File.Exists(output))
                     continue;
 
                 await using var inputStream = await entry.OpenAsync();
