@@ -55,8 +55,11 @@ public static class S3Helper
             // Contents is absent when the prefix matches nothing, which yields an empty list
             // rather than null.
             if (json.ListBucketResult.Contents != null)
-                foreach (var item in json.ListBucketResult.Contents)
+            {
+                JToken contents = json.ListBucketResult.Contents;
+                foreach (dynamic item in contents as JArray ?? new JArray(contents))
                     list.Add(string.Format("{0}{1}", bucketUrl, item.Key));
+            }
         }
         catch (HttpRequestException httpEx)
         {
