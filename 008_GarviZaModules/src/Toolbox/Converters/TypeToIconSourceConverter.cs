@@ -15,7 +15,7 @@ public class TypeToIconSourceConverter : IValueConverter
     /// </summary>
     private readonly ITypeIconLocator _locator = IoC.Get<ITypeIconLocator>();
 
-    public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+    public object Convert([AllowNull] object value, Type targetType, [AllowNull] object parameter, CultureInfo culture)
     {
         // Anything that is not a Type converts to null, which shows no icon.
         if (value is Type type)
