@@ -6,8 +6,11 @@ namespace GarviZa.Modules.Toolbox;
 [NullGuard(ValidationFlags.Arguments | ValidationFlags.NonPublic | ValidationFlags.Properties)]
 public class IconInfo
 {
+    [AllowNull]
     public string TextIcon { get; }
+    [AllowNull]
     public Uri ImageSourceDarkTheme { get; }
+    [AllowNull]
     public Uri ImageSourceLightTheme { get; }
     /// <summary>
     /// True only for instances built with the URI pair.
