@@ -55,16 +55,15 @@ namespace GarviZa.Modules.Toolbox
 
             Log.LogTrace("");
 
-            // This position is taken relative to the window, not the ListBox, so the difference
-            // also includes the ListBox offset.
-            Point currentPosition = e.GetPosition(null);
+            // This position is taken relative to the ListBox, the same frame as the start point.
+            Point currentPosition = e.GetPosition( ListBox );
             Vector diff = _mouseStartPosition - currentPosition;
 
-            // A move with the button released ends the drag, and the code still runs through the
-            // checks below.
+            // A move with the button released ends the drag and skips the checks below.
             if ( e.LeftButton != MouseButtonState.Pressed )
             {
                 EndDragDrop();
+                return;
             }
 
             // Start drag and drop if cursor has been dragged the minimum threshold in any direction
