@@ -75,9 +75,9 @@ namespace GarviZa.Data.Logic.Blocks
         public InputConnector Input => input;
 
         /// <summary>
-        /// This editor allows 0 to 64, one more than the input range.
+        /// This editor allows 0 to 63, the same as the input range.
         /// </summary>
-        [InspectorListRangeEditor(0, 64)]
+        [InspectorListRangeEditor(0, 64-1)]
         public int OutputNumber
         {
             get => outputNumber;
