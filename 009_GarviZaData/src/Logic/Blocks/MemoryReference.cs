@@ -142,9 +142,9 @@ public class MemoryReference : LogicBlockWithoutDisplayName
         var isGlobal = mem.Node != Node;
         
         Output.SignalName = isGlobal ? mem.ReferenceGlobalMemorySignalName : mem.Input.SignalName;
-        // A remote value is always marked Safe here; a local one reuses the source's signal when
+        // A remote value takes the source's safeness here; a local one reuses the source's signal when
         // it has one.
-        Output.Signal = isGlobal ? new LogicSignal(this, mem.ReferenceGlobalMemorySignalName,LogicSignalTypes.Bool,Safeness.Safe) : mem.Input.Signal ?? new LogicSignal(this, SignalName,LogicSignalTypes.Bool,Safeness.Safe);
+        Output.Signal = isGlobal ? new LogicSignal(this, mem.ReferenceGlobalMemorySignalName,LogicSignalTypes.Bool,mem.Input.Safeness) : mem.Input.Signal ?? new LogicSignal(this, SignalName,LogicSignalTypes.Bool,mem.Input.Safeness);
     }
 
     public override int GetLevel(Dictionary<LogicBlock, int> result, OutputConnector? fromConnector = null)
