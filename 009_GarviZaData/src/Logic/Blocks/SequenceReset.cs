@@ -127,10 +127,9 @@ public class SequenceReset : LogicBlock
 
 		InitResetConnectors();
 		
-		// Setting the counts runs the enable logic; the fields already hold 1, so these calls take
-		// the early return.
-		NumResetsInside = 1;
-		NumResetsOutside = 1;
+		// The fields already hold 1, so the enable logic is run directly for the default counts.
+		SetNumResetsInside(NumResetsInside);
+		SetNumResetsOutside(NumResetsOutside);
 	}
 
 	private void InitResetConnectors()
