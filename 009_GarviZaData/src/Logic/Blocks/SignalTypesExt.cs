@@ -20,9 +20,9 @@ public static class SignalTypesExt
 		{
 			// An underscore goes before the PULSE suffix, so SupplyPulse becomes SUPPLY_PULSE.
 			res = res.Insert(res.Length - 5, "_");
-			// This lowercases every N, including any inside the word, whereas the output variant
-			// lowercases only a leading N.
-			res = res.Replace('N', 'n');
+			// This lowercases only a leading N, as the output variant does.
+			if (res[0] == 'N')
+				res = "n" + res.Substring(1);
 		}
 		return res;
 	}
