@@ -284,6 +284,7 @@ public class Project : INotifyPropertyChanged
                     RadioPacketType =
                         Settings.RadioMode switch
                         {
+                            Protos.GarviZa.ProjectNetworkRadioMode.V07Small => "normal",
                             Protos.GarviZa.ProjectNetworkRadioMode.V07XSmall => "small",
                             Protos.GarviZa.ProjectNetworkRadioMode.Ank24Normal => "normal",
                             Protos.GarviZa.ProjectNetworkRadioMode.Ank24Small => "normal",
