@@ -80,9 +80,9 @@ public class ProjectFile {
         get => _compileResult;
         set {
             _compileResult = value;
-            // The flag is set when the new result's hash equals the stored disk hash, and it feeds
+            // The flag is set when the new result's hash differs from the stored disk hash, and it feeds
             // IsDirty.
-            _compileResultChanged = DiskCompileResultHash == CompileResultHash;
+            _compileResultChanged = DiskCompileResultHash != CompileResultHash;
         }
     }
 
@@ -168,6 +168,7 @@ public class ProjectFile {
             DiskProject = LoadEntry(EntryNames.Project, Project_DTO.Parser, archive) as Project_DTO;
         } catch (IOException exception) {
             _logger.LogError(exception, "Failed to save project file.");
+            throw;
         }
     }
 
@@ -228,6 +229,7 @@ public class ProjectFile {
                     using var entryStream = compileFormat2Entry.Open();
                     CompileResult = new C3ResultZip(entryStream);
                     DiskCompileResultHash = CompileResult.Sha256.Hexlify();
+                    _compileResultChanged = false;
                 } catch (Exception e) {
                     _logger.LogError(e, "Failed to load compile result from project file.");
                 }
