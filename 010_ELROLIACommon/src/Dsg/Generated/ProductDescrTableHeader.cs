@@ -103,7 +103,7 @@ namespace ELROLIA.Common.Dsg.Generated
                 builder.AppendFormat((prefix + "cpu_type_sub_family:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{cpu_type_sub_family:X4}" : cpu_type_sub_family);
                 builder.AppendFormat((prefix + "production_data_size:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{production_data_size:X4}" : production_data_size);
                 builder.AppendFormat((prefix + "cpu_type_in_family:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu_type_in_family:X2}" : cpu_type_in_family);
-                builder.AppendFormat((prefix + "flash_block_size:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flash_block_size:X2}" : flash_block_size);
+                builder.AppendFormat((prefix + "flash_block_size:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flash_block_size:X2}" : flash_block_size);
                 // Trimming removes the final newline so nested prints can be joined with
                 // AppendLine without blank lines.
                 return builder.ToString().Trim('\n');

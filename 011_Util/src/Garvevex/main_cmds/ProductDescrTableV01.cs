@@ -265,7 +265,7 @@ public class ProductDescrTableV01 : StructWrapper
         // In hex mode X8 prints the flags as their full numeric value; in decimal mode the enum's
         // own string form is printed instead.
         sb.AppendFormat((sIndent + "flags:").PadRight(40) + "{0,-30} # u32\n", 
-            hex ? $"0x{flags:X8}" : flags);
+            hex ? $"0x{(uint)flags:X8}" : flags);
         sb.AppendFormat((sIndent + "tmo_general:").PadRight(40) + "{0,-30} # u8\n", 
             hex ? $"0x{tmo_general:X2}" : tmo_general);
         sb.AppendFormat((sIndent + "tmo_reflash:").PadRight(40) + "{0,-30} # u8\n", 

@@ -197,7 +197,7 @@ namespace Util.Garvevex.main_cmds
             sb.AppendFormat((prefix + "cpu_type_in_family:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu_type_in_family:X2}" : (object)cpu_type_in_family);
             // Without hex, the boxed enum prints its member name, such as FLASH_BLK_4K, rather
             // than the number.
-            sb.AppendFormat((prefix + "flash_block_size:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flash_block_size:X2}" : (object)flash_block_size);
+            sb.AppendFormat((prefix + "flash_block_size:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flash_block_size:X2}" : (object)flash_block_size);
 
             // Only the trailing newline is removed. A parent that embeds this text with AppendLine
             // therefore gets no blank line between nested blocks.
