@@ -72,7 +72,7 @@ namespace ELROLIA.Common.Dsg.Generated
             {
                 string prefix = new string(' ', indent);
                 var builder = new StringBuilder();
-                builder.AppendFormat((prefix + "rf_raw_stat_available:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{rf_raw_stat_available:X2}" : rf_raw_stat_available);
+                builder.AppendFormat((prefix + "rf_raw_stat_available:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)rf_raw_stat_available:X2}" : rf_raw_stat_available);
                 builder.AppendLine($"{prefix}energy_channel_and_rssi: # byte");
                 builder.AppendLine($"{energy_channel_and_rssi.PrettyPrint(indent + 2, hex)}");
                 builder.AppendLine($"{prefix}consecutively_lost: # byte");
