@@ -85,8 +85,8 @@ namespace ELROLIA.Common.Dsg.Generated
                 builder.AppendFormat((prefix + "length:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{length:X2}" : length);
                 // In decimal mode enum fields print by name through their ToString, not as
                 // numbers.
-                builder.AppendFormat((prefix + "main_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{main_type:X2}" : main_type);
-                builder.AppendFormat((prefix + "enter_cfg_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{enter_cfg_flags:X2}" : enter_cfg_flags);
+                builder.AppendFormat((prefix + "main_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)main_type:X2}" : main_type);
+                builder.AppendFormat((prefix + "enter_cfg_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)enter_cfg_flags:X2}" : enter_cfg_flags);
                 builder.AppendFormat((prefix + "new_channel:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{new_channel:X2}" : new_channel);
                 builder.AppendFormat((prefix + "id_or_nwid:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{id_or_nwid:X8}" : id_or_nwid);
                 builder.AppendFormat((prefix + "password:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{password:X8}" : password);

@@ -88,11 +88,11 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             string ind = new string(' ', indent);
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat((ind + "length:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{length:X2}" : (object)length );
-            sb.AppendFormat((ind + "main_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{main_type:X2}" : (object)main_type );
-            sb.AppendFormat((ind + "sub_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{sub_type:X2}" : (object)sub_type );
+            sb.AppendFormat((ind + "main_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)main_type:X2}" : (object)main_type );
+            sb.AppendFormat((ind + "sub_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)sub_type:X2}" : (object)sub_type );
             sb.AppendFormat((ind + "session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{session_id:X2}" : (object)session_id );
             sb.AppendFormat((ind + "jump:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{jump:X2}" : (object)jump );
-            sb.AppendFormat((ind + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags );
+            sb.AppendFormat((ind + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags );
             sb.AppendFormat((ind + "sequence_number:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{sequence_number:X2}" : (object)sequence_number );
             sb.AppendFormat((ind + "reserved:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{reserved:X2}" : (object)reserved );
             return sb.ToString().Trim('\n');

@@ -47,7 +47,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
         {
             string ind = new string(' ', indent);
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat((ind + "led_blink_pattern:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_blink_pattern:X2}" : (object)led_blink_pattern );
+            sb.AppendFormat((ind + "led_blink_pattern:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)led_blink_pattern:X2}" : (object)led_blink_pattern );
             sb.AppendFormat((ind + "_pad:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{_pad:X2}" : (object)_pad );
             // X4 keeps the full 16-bit width, for example 500 prints as 0x01F4.
             sb.AppendFormat((ind + "led_blink_timeout_ms:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{led_blink_timeout_ms:X4}" : (object)led_blink_timeout_ms );

@@ -62,7 +62,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             string ind = new string(' ', indent);
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat((ind + "pkt_length:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pkt_length:X2}" : (object)pkt_length );
-            sb.AppendFormat((ind + "pkt_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pkt_type:X2}" : (object)pkt_type );
+            sb.AppendFormat((ind + "pkt_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)pkt_type:X2}" : (object)pkt_type );
             sb.AppendFormat((ind + "node_idx:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{node_idx:X2}" : (object)node_idx );
             sb.AppendFormat((ind + "radio_frame:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{radio_frame:X2}" : (object)radio_frame );
             return sb.ToString().Trim('\n');
