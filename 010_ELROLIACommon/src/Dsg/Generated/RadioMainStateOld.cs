@@ -62,7 +62,7 @@ namespace ELROLIA.Common.Dsg.Generated
                 var builder = new StringBuilder();
                 // In decimal mode the mode prints by enum name; unknown values print as their
                 // number.
-                builder.AppendFormat((prefix + "opMode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{opMode:X2}" : opMode);
+                builder.AppendFormat((prefix + "opMode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)opMode:X2}" : opMode);
                 builder.AppendFormat((prefix + "handledRadioPacket:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{handledRadioPacket:X2}" : handledRadioPacket);
                 builder.AppendFormat((prefix + "ftckFramePeriod:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{ftckFramePeriod:X8}" : ftckFramePeriod);
                 return builder.ToString().Trim('\n');
