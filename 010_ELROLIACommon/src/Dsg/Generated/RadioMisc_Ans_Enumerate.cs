@@ -63,7 +63,7 @@ namespace ELROLIA.Common.Dsg.Generated
                 var builder = new StringBuilder();
                 builder.AppendFormat((prefix + "fatal_error_code:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{fatal_error_code:X4}" : fatal_error_code);
                 // In decimal mode flag values print through the enum's ToString.
-                builder.AppendFormat((prefix + "op_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{op_flags:X2}" : op_flags);
+                builder.AppendFormat((prefix + "op_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)op_flags:X2}" : op_flags);
                 builder.AppendFormat((prefix + "radio_protocol_version:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{radio_protocol_version:X2}" : radio_protocol_version);
                 return builder.ToString().Trim('\n');
             }
