@@ -37,7 +37,7 @@ public class CmdPrgBufferData : StructWrapper
         string spc = new string(' ', indent);
         System.Text.StringBuilder sb = new ();
         sb.Append(($"{spc}cpu:").PadRight(40) + $"{((hex)?$"0x{cpu:X2}" : $"{cpu}"),-30} # u8\n");
-        sb.Append(($"{spc}prg_type:").PadRight(40) + $"{((hex)?$"0x{prg_type:X2}" : $"{prg_type}"),-30} # u8\n");
+        sb.Append(($"{spc}prg_type:").PadRight(40) + $"{((hex)?$"0x{(byte)prg_type:X2}" : $"{prg_type}"),-30} # u8\n");
         sb.Append(($"{spc}size:").PadRight(40) + $"{((hex)?$"0x{size:X8}" : $"{size}"),-30} # u32\n");
         return sb.ToString().Trim('\n');
     }
