@@ -318,7 +318,7 @@ public class Setting_DisplayConnector : StructWrapper
         var sb  = new System.Text.StringBuilder();
 
         sb.AppendFormat((pad + "modbus_address:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{modbus_address:X2}" : modbus_address );
-        sb.AppendFormat((pad + "baudrate:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{baudrate:X2}" : baudrate );
+        sb.AppendFormat((pad + "baudrate:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{(byte)baudrate:X2}" : baudrate );
         sb.AppendLine($"{pad}pad: # byte");
         sb.AppendLine($"{this.pad.PrettyPrint(indent + 2, hex)}");
         sb.AppendLine($"{pad}blacks: # BlackChannels");

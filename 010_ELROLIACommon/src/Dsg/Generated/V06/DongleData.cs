@@ -80,7 +80,7 @@ public class DongleSettings : StructWrapper
         sb.Append(($"{spc}filter:").PadRight(40) + $"{((hex)?$"0x{filter:X2}" : $"{filter}"),-30} # u8\n");
         sb.Append(($"{spc}max_len:").PadRight(40) + $"{((hex)?$"0x{max_len:X2}" : $"{max_len}"),-30} # u8\n");
         // A flags value with no named member prints as a number when not in hex mode.
-        sb.Append(($"{spc}flags:").PadRight(40) + $"{((hex)?$"0x{flags:X2}" : $"{flags}"),-30} # u8\n");
+        sb.Append(($"{spc}flags:").PadRight(40) + $"{((hex)?$"0x{(byte)flags:X2}" : $"{flags}"),-30} # u8\n");
         return sb.ToString().Trim('\n');
     }
 }

@@ -180,17 +180,17 @@ namespace ELROLIA.Common.Garvevex.Generated._main {
             // used by the other records. Values are left-aligned in 30 characters.
             sb.AppendFormat((i + "tx_power_pa:").PadRight(SizeBytes) + "{0,-30} # i16" + "\n", hex ? $"0x{tx_power_pa:X4}" : tx_power_pa);
             sb.AppendFormat((i + "tx_power_no_pa:").PadRight(SizeBytes) + "{0,-30} # i16" + "\n", hex ? $"0x{tx_power_no_pa:X4}" : tx_power_no_pa);
-            sb.AppendFormat((i + "comm_flags:").PadRight(SizeBytes) + "{0,-30} # u16" + "\n", hex ? $"0x{comm_flags:X4}" : comm_flags);
+            sb.AppendFormat((i + "comm_flags:").PadRight(SizeBytes) + "{0,-30} # u16" + "\n", hex ? $"0x{(ushort)comm_flags:X4}" : comm_flags);
             sb.AppendLine($"{i}channels: # byte");
             sb.AppendLine($"{channels.PrettyPrint(indent+2, hex)}");
-            sb.AppendFormat((i + "antenna_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{antenna_mode:X2}" : antenna_mode);
-            sb.AppendFormat((i + "frq_agility_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{frq_agility_mode:X2}" : frq_agility_mode);
+            sb.AppendFormat((i + "antenna_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)antenna_mode:X2}" : antenna_mode);
+            sb.AppendFormat((i + "frq_agility_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)frq_agility_mode:X2}" : frq_agility_mode);
             sb.AppendFormat((i + "system_sync_index:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{system_sync_index:X2}" : system_sync_index);
             sb.AppendFormat((i + "system_sync_offset_ms:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{system_sync_offset_ms:X2}" : system_sync_offset_ms);
             sb.AppendLine($"{i}radio_extra_reserve: # byte");
             sb.AppendLine($"{radio_extra_reserve.PrettyPrint(indent+2, hex)}");
-            sb.AppendFormat((i + "can0_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{can0_mode:X2}" : can0_mode);
-            sb.AppendFormat((i + "can1_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{can1_mode:X2}" : can1_mode);
+            sb.AppendFormat((i + "can0_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)can0_mode:X2}" : can0_mode);
+            sb.AppendFormat((i + "can1_mode:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)can1_mode:X2}" : can1_mode);
             sb.AppendLine($"{i}can_extra_reserve: # byte");
             sb.AppendLine($"{can_extra_reserve.PrettyPrint(indent+2, hex)}");
             sb.AppendFormat((i + "warn_low_voltage:").PadRight(SizeBytes) + "{0,-30} # u8" + "\n", hex ? $"0x{warn_low_voltage:X2}" : warn_low_voltage);
@@ -258,9 +258,9 @@ namespace ELROLIA.Common.Garvevex.Generated._main {
             var sb = new StringBuilder();
             
             // 64 / 8 * 5 = 40, the same label width as the other records.
-            sb.AppendFormat((i + "mem_card_flags:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{mem_card_flags:X2}" : mem_card_flags);
-            sb.AppendFormat((i + "log_threshold_mem_card:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{log_threshold_mem_card:X2}" : log_threshold_mem_card);
-            sb.AppendFormat((i + "log_threshold_ram:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{log_threshold_ram:X2}" : log_threshold_ram);
+            sb.AppendFormat((i + "mem_card_flags:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)mem_card_flags:X2}" : mem_card_flags);
+            sb.AppendFormat((i + "log_threshold_mem_card:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)log_threshold_mem_card:X2}" : log_threshold_mem_card);
+            sb.AppendFormat((i + "log_threshold_ram:").PadRight(64 / 8 * 5) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)log_threshold_ram:X2}" : log_threshold_ram);
             sb.AppendFormat((i + "crc32:").PadRight(64 / 8 * 5) + "{0,-30} # u32" + "\n", hex ? $"0x{crc32:X8}" : crc32);
             return sb.ToString().Trim('\n');
         }
@@ -378,7 +378,7 @@ namespace ELROLIA.Common.Garvevex.Generated._main {
             var i = new string(' ', indent);
             var sb = new StringBuilder();
             
-            sb.AppendFormat((i + "mode:").PadRight(40) + "{0,-30} # u16" + "\n", hex ? $"0x{mode:X4}" : mode);
+            sb.AppendFormat((i + "mode:").PadRight(40) + "{0,-30} # u16" + "\n", hex ? $"0x{(ushort)mode:X4}" : mode);
             sb.AppendFormat((i + "appendBytes:").PadRight(40) + "{0,-30} # u8" + "\n", hex ? $"0x{appendBytes:X2}" : appendBytes);
             sb.AppendFormat((i + "interval:").PadRight(40) + "{0,-30} # u8" + "\n", hex ? $"0x{interval:X2}" : interval);
             sb.AppendFormat((i + "sessionCookie:").PadRight(40) + "{0,-30} # u16" + "\n", hex ? $"0x{sessionCookie:X4}" : sessionCookie);
@@ -570,7 +570,7 @@ namespace ELROLIA.Common.Garvevex.Generated._main {
             var i = new string(' ', indent);
             var sb = new StringBuilder();
             
-            sb.AppendFormat((i + "cpuReferencesSrc:").PadRight(40) + "{0,-30} # u8" + "\n", hex ? $"0x{cpuReferencesSrc:X2}" : cpuReferencesSrc);
+            sb.AppendFormat((i + "cpuReferencesSrc:").PadRight(40) + "{0,-30} # u8" + "\n", hex ? $"0x{(byte)cpuReferencesSrc:X2}" : cpuReferencesSrc);
             // The printout shows the raw integer, not the scaled 8.24 value.
             sb.AppendFormat((i + "cpu1FixVol:").PadRight(40) + "{0,-30} # fp0824" + "\n", hex ? $"0x{cpu1FixVol:X8}" : cpu1FixVol);
             sb.AppendFormat((i + "sioPowerComFactor:").PadRight(40) + "{0,-30} # fp0824" + "\n", hex ? $"0x{sioPowerComFactor:X8}" : sioPowerComFactor);
