@@ -72,7 +72,7 @@ public class BootloaderInterface : StructWrapper
     {
         var i = new string(' ', indent);
         var sb = new StringBuilder();
-        sb.AppendFormat((i + "bl_flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{bl_flags:X8}" : (object)bl_flags);
+        sb.AppendFormat((i + "bl_flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)bl_flags:X8}" : (object)bl_flags);
         sb.AppendFormat((i + "cmd:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{cmd:X8}" : (object)cmd);
         sb.AppendFormat((i + "reserved0:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{reserved0:X8}" : (object)reserved0);
         sb.AppendLine($"{i}args_from_fw: # uint");

@@ -88,7 +88,7 @@ public class BootloaderInterface : StructWrapper
         var sb = new System.Text.StringBuilder();
         // In decimal mode the enum prints by its member names; in hex mode it prints as eight
         // digits.
-        sb.AppendFormat((pad + "bl_flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.bl_flags:X8}" : this.bl_flags);
+        sb.AppendFormat((pad + "bl_flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)this.bl_flags:X8}" : this.bl_flags);
         sb.AppendFormat((pad + "cmd:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.cmd:X8}" : this.cmd);
         sb.AppendFormat((pad + "reserved0:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.reserved0:X8}" : this.reserved0);
         // Array fields print a header line followed by their elements, indented two further
