@@ -384,7 +384,7 @@ public class C2C_CPU1GeneralBlackChannelPkt : StructWrapper
         var sb  = new System.Text.StringBuilder();
 
         sb.AppendFormat((pad + "bl_ch_idx:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{bl_ch_idx:X2}" : bl_ch_idx );
-        sb.AppendFormat((pad + "valid_typ:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{valid_typ:X2}" : valid_typ );
+        sb.AppendFormat((pad + "valid_typ:").PadRight(40) + "{0,-30} # u8\n" , hex ? $"0x{(byte)valid_typ:X2}" : valid_typ );
         sb.AppendFormat((pad + "_pad:").PadRight(40) + "{0,-30} # u16\n" , hex ? $"0x{_pad:X4}" : _pad );
         sb.AppendLine($"{pad}payload: # C2C_GBC_Packets");
         sb.AppendLine($"{payload.PrettyPrint(indent + 2, hex)}");

@@ -71,14 +71,14 @@ public class C2C_CPU1DirectPayload : StructWrapper
     {
         var pad = new string(' ', indent);
         var sb = new System.Text.StringBuilder();
-        sb.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.flags:X8}" : this.flags);
+        sb.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)this.flags:X8}" : this.flags);
         sb.AppendFormat((pad + "failedIO:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{this.failedIO:X4}" : this.failedIO);
         sb.AppendFormat((pad + "ioVoltageType:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.ioVoltageType:X2}" : this.ioVoltageType);
         sb.AppendFormat((pad + "packCnt:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.packCnt:X2}" : this.packCnt);
         sb.AppendFormat((pad + "input_voltage:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{this.input_voltage:X4}" : this.input_voltage);
         // Two-digit hex matches the single-byte width.
         sb.AppendFormat((pad + "adjust_clock:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{this.adjust_clock:X2}" : this.adjust_clock);
-        sb.AppendFormat((pad + "logic_init_state:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{this.logic_init_state:X2}" : this.logic_init_state);
+        sb.AppendFormat((pad + "logic_init_state:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{(sbyte)this.logic_init_state:X2}" : this.logic_init_state);
         return sb.ToString().Trim('\n');
     }
 }

@@ -48,8 +48,8 @@ public class MEMMAP_CPU_Common : StructWrapper
     {
         string spaces = new string(' ', indent);
         StringBuilder sb = new StringBuilder();
-        // In hex mode the enum prints through its X2 format, not through its name.
-        sb.AppendFormat((spaces + "c2c_logic_init_state:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{c2c_logic_init_state:X2}" : (object)c2c_logic_init_state);
+        // In hex mode the enum's sbyte value prints with X2, not through its name.
+        sb.AppendFormat((spaces + "c2c_logic_init_state:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{(sbyte)c2c_logic_init_state:X2}" : (object)c2c_logic_init_state);
         sb.AppendLine($"{spaces}{nameof(pad)}: # byte");
         sb.AppendLine($"{pad.PrettyPrint(indent + 2, hex)}");
         return sb.ToString().Trim('\n');
