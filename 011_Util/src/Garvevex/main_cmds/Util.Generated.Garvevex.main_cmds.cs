@@ -131,7 +131,7 @@ public class CAN_Cfg_AssignAddressReq : StructWrapper
         var sb = new StringBuilder();
         sb.AppendFormat((i + "node_real_id:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{node_real_id:X8}" : (object)node_real_id);
         sb.AppendFormat((i + "new_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{new_session_id:X2}" : (object)new_session_id);
-        sb.AppendFormat((i + "dst_device_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_device_type:X2}" : (object)dst_device_type);
+        sb.AppendFormat((i + "dst_device_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)dst_device_type:X2}" : (object)dst_device_type);
         sb.AppendLine($"{i}reserved: # byte");
         sb.AppendLine($"{reserved.PrettyPrint(indent + 2, hex)}");
         return sb.ToString().Trim('\n');
@@ -214,7 +214,7 @@ public class CAN_Cfg_Header : StructWrapper
         var i = new string(' ', indent);
         var sb = new StringBuilder();
         sb.AppendFormat((i + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : (object)dst_node_session_id);
-        sb.AppendFormat((i + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : (object)cmd_id);
+        sb.AppendFormat((i + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : (object)cmd_id);
         return sb.ToString().Trim('\n');
     }
 }
@@ -266,7 +266,7 @@ public class CAN_Cfg_InXferState : StructWrapper
         sb.AppendFormat((i + "txed:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{txed:X8}" : (object)txed);
         sb.AppendFormat((i + "crc32:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{crc32:X8}" : (object)crc32);
         sb.AppendFormat((i + "current_xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{current_xfer_type:X2}" : (object)current_xfer_type);
-        sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags);
+        sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags);
         return sb.ToString().Trim('\n');
     }
 }
@@ -359,9 +359,9 @@ public class CAN_Cfg_OutXferReq : StructWrapper
         var i = new string(' ', indent);
         var sb = new StringBuilder();
         sb.AppendFormat((i + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : (object)dst_node_session_id);
-        sb.AppendFormat((i + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : (object)cmd_id);
-        sb.AppendFormat((i + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{xfer_type:X2}" : (object)xfer_type);
-        sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags);
+        sb.AppendFormat((i + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : (object)cmd_id);
+        sb.AppendFormat((i + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)xfer_type:X2}" : (object)xfer_type);
+        sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags);
         sb.AppendFormat((i + "arg:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{arg:X8}" : (object)arg);
         return sb.ToString().Trim('\n');
     }

@@ -58,9 +58,9 @@ namespace Util.Garvevex.main_cmds
             sb.AppendFormat("{0,-40}{1,-30} # u32\n", (indentStr + "rxed:"), (hex ? $"0x{rxed:X8}" : (object)rxed));
             sb.AppendFormat("{0,-40}{1,-30} # u32\n", (indentStr + "crc32:"), (hex ? $"0x{crc32:X8}" : (object)crc32));
             sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "current_xfer_type:"), (hex ? $"0x{current_xfer_type:X2}" : (object)current_xfer_type));
-            // For an enum, X2 prints its underlying value as two hex digits, not its name. Decimal
+            // In hex mode the enum's byte value prints as two hex digits, not its name. Decimal
             // mode prints the enum's name, or the number if no name matches.
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "flags:"), (hex ? $"0x{flags:X2}" : (object)flags));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "flags:"), (hex ? $"0x{(byte)flags:X2}" : (object)flags));
             // Every line ends in '\n'. Trimming removes the final one so nested dumps can be
             // joined without blank lines.
             return sb.ToString().Trim('\n');
@@ -116,7 +116,7 @@ namespace Util.Garvevex.main_cmds
             string indentStr = new string(' ', indent);
             var sb = new StringBuilder();
             sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "dst_node_session_id:"), (hex ? $"0x{dst_node_session_id:X2}" : (object)dst_node_session_id));
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{cmd_id:X2}" : (object)cmd_id));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{(byte)cmd_id:X2}" : (object)cmd_id));
             // Arrays print as a header line followed by their own dump indented two more spaces.
             // Line endings from AppendLine follow Environment.NewLine, and only '\n' characters
             // are trimmed at the end.
@@ -143,7 +143,7 @@ namespace Util.Garvevex.main_cmds
         {
             string indentStr = new string(' ', indent);
             var sb = new StringBuilder();
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{cmd_id:X2}" : (object)cmd_id));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{(byte)cmd_id:X2}" : (object)cmd_id));
             return sb.ToString().Trim('\n');
         }
     }
@@ -190,8 +190,8 @@ namespace Util.Garvevex.main_cmds
             string indentStr = new string(' ', indent);
             var sb = new StringBuilder();
             sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "dst_node_session_id:"), (hex ? $"0x{dst_node_session_id:X2}" : (object)dst_node_session_id));
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{cmd_id:X2}" : (object)cmd_id));
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "xfer_type:"), (hex ? $"0x{xfer_type:X2}" : (object)xfer_type));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "cmd_id:"), (hex ? $"0x{(byte)cmd_id:X2}" : (object)cmd_id));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "xfer_type:"), (hex ? $"0x{(byte)xfer_type:X2}" : (object)xfer_type));
             sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "flags:"), (hex ? $"0x{flags:X2}" : (object)flags));
             sb.AppendFormat("{0,-40}{1,-30} # u32\n", (indentStr + "max_length:"), (hex ? $"0x{max_length:X8}" : (object)max_length));
             return sb.ToString().Trim('\n');

@@ -861,7 +861,7 @@ namespace Util.Garvevex.main_cmds
             sb.AppendLine($"{prefix}payload: # CAN_Payload");
             sb.AppendLine($"{payload.PrettyPrint(indent + 2, hex)}");
             sb.AppendFormat((prefix + "can_id:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{can_id:X8}" : (object)can_id);
-            sb.AppendFormat((prefix + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags);
+            sb.AppendFormat((prefix + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags);
             sb.AppendFormat((prefix + "is_valid:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{is_valid:X2}" : (object)is_valid);
             sb.AppendFormat((prefix + "length:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{length:X2}" : (object)length);
             sb.AppendLine($"{prefix}pad: # byte");

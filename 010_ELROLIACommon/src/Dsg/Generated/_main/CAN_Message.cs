@@ -67,7 +67,7 @@ public class CAN_Message : StructWrapper
         sb.AppendFormat((indentStr + "can_id:").PadRight(40) + "{0,-30} # u32\n",
             hex ? $"0x{can_id:X8}" : can_id);
         sb.AppendFormat((indentStr + "flags:").PadRight(40) + "{0,-30} # u8\n",
-            hex ? $"0x{flags:X2}" : flags);
+            hex ? $"0x{(byte)flags:X2}" : flags);
         sb.AppendFormat((indentStr + "is_valid:").PadRight(40) + "{0,-30} # u8\n",
             hex ? $"0x{is_valid:X2}" : is_valid);
         sb.AppendFormat((indentStr + "length:").PadRight(40) + "{0,-30} # u8\n",
