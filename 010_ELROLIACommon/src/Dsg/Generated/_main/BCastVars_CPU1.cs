@@ -129,7 +129,7 @@ public class BCastVars_CPU1 : StructWrapper
         var indentStr = new string(' ', indent);
         var sb = new StringBuilder();
         sb.AppendFormat((indentStr + "main_state:").PadRight(40) + "{0,-30} # u8\n",
-            hex ? $"0x{main_state:X2}" : main_state);
+            hex ? $"0x{(byte)main_state:X2}" : main_state);
         sb.AppendFormat((indentStr + "num_rx_sync_pkts:").PadRight(40) + "{0,-30} # u8\n",
             hex ? $"0x{num_rx_sync_pkts:X2}" : num_rx_sync_pkts);
         sb.AppendFormat((indentStr + "tx_timestamp_upper_16_bit:").PadRight(40) + "{0,-30} # u16\n",

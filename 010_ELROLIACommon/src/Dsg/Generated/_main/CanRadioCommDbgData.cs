@@ -170,9 +170,9 @@ public class CanRadioCommDbgData : StructWrapper
         sb.AppendFormat(($"{indentString}time_since_boot_seconds:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{time_since_boot_seconds:X8}" : time_since_boot_seconds);
         sb.AppendFormat(($"{indentString}rtc_seconds:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{rtc_seconds:X8}" : rtc_seconds);
         sb.AppendFormat(($"{indentString}radiocan_link_status:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{radiocan_link_status:X4}" : radiocan_link_status);
-        // In hex mode flags is formatted through the enum's X2 format, which shows the underlying
+        // In hex mode flags is cast to its underlying byte and formatted as X2, which shows the
         // byte value.
-        sb.AppendFormat(($"{indentString}flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+        sb.AppendFormat(($"{indentString}flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
         sb.AppendFormat(($"{indentString}_reserved0:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{_reserved0:X2}" : _reserved0);
         sb.AppendFormat(($"{indentString}cnt_tmos_radio:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cnt_tmos_radio:X2}" : cnt_tmos_radio);
         sb.AppendFormat(($"{indentString}cnt_tmos_simplecan:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cnt_tmos_simplecan:X2}" : cnt_tmos_simplecan);

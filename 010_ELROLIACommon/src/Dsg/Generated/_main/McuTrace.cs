@@ -50,7 +50,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             sb.AppendFormat((i + "dbgWord:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{dbgWord:X8}" : dbgWord);
             // In decimal mode an unknown code falls back to the numeric value, because enum
             // ToString does that when no name matches.
-            sb.AppendFormat((i + "errorDetectorCode:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{errorDetectorCode:X8}" : errorDetectorCode);
+            sb.AppendFormat((i + "errorDetectorCode:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)errorDetectorCode:X8}" : errorDetectorCode);
             sb.AppendLine($"{i}scbRegs: # ScbRegisters");
             sb.AppendLine($"{scbRegs.PrettyPrint(indent + 2, hex)}");
             sb.AppendLine($"{i}stackFrame: # CortexM3ExceptionStackFrame");

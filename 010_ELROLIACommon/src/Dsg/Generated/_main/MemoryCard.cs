@@ -45,7 +45,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             sb.AppendFormat((padStr + "id_code:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.id_code:X8}" : this.id_code);
             // In decimal mode state prints as its enum name, or as the number when no member
             // matches.
-            sb.AppendFormat((padStr + "state:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.state:X2}" : this.state);
+            sb.AppendFormat((padStr + "state:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.state:X2}" : this.state);
             return sb.ToString().Trim('\n');
         }
     }
