@@ -48,7 +48,7 @@ namespace Util.Garvevex.main_cmds
             StringBuilder sb = new StringBuilder();
             sb.AppendLine($"{indentStr}header: # CynotoHeaderAnsExtended");
             sb.AppendLine($"{header.PrettyPrint(indent+2, hex)}");
-            sb.AppendFormat((indentStr + "which_info:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{which_info:X2}" : which_info);
+            sb.AppendFormat((indentStr + "which_info:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)which_info:X2}" : which_info);
             // Trims only the outer newlines, so the nested header lines keep their own layout.
             return sb.ToString().Trim('\n');
         }

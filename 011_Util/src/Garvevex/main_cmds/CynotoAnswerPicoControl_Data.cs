@@ -90,7 +90,7 @@ namespace Util.Garvevex.main_cmds
             builder.AppendLine($"{padding}header: # CynotoHeader");
             builder.AppendLine($"{this.header.PrettyPrint(indent + 2, hex)}");
             builder.AppendFormat((padding + "relays:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{relays:X4}" : relays);
-            builder.AppendFormat((padding + "led_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_mode:X2}" : led_mode);
+            builder.AppendFormat((padding + "led_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)led_mode:X2}" : led_mode);
             builder.AppendFormat((padding + "pad0:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pad0:X2}" : pad0);
             builder.AppendFormat((padding + "led_r:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_r:X2}" : led_r);
             builder.AppendFormat((padding + "led_g:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_g:X2}" : led_g);

@@ -86,9 +86,9 @@ namespace Util.Garvevex.main_cmds
             sb.AppendLine($"{indentStr}header: # CynotoHeader");
             sb.AppendLine($"{header.PrettyPrint(indent+2, hex)}");
             sb.AppendFormat((indentStr + "relays:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{relays:X4}" : relays);
-            // With hex set, the enum is formatted with X2, which prints its underlying value in
+            // With hex set, the enum's byte value is formatted with X2, which prints it in
             // hex.
-            sb.AppendFormat((indentStr + "led_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_mode:X2}" : led_mode);
+            sb.AppendFormat((indentStr + "led_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)led_mode:X2}" : led_mode);
             sb.AppendFormat((indentStr + "dry:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dry:X2}" : dry);
             sb.AppendFormat((indentStr + "led_r:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_r:X2}" : led_r);
             sb.AppendFormat((indentStr + "led_g:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_g:X2}" : led_g);

@@ -67,7 +67,7 @@ namespace Util.Garvevex.main_cmds
             builder.AppendLine($"{this.header.PrettyPrint(indent + 2, hex)}");
             // Without hex mode the enum prints by name, or as a number when the byte is not a
             // defined member.
-            builder.AppendFormat((padding + "which_area:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{which_area:X2}" : which_area);
+            builder.AppendFormat((padding + "which_area:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)which_area:X2}" : which_area);
             builder.AppendFormat((padding + "offset:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{offset:X4}" : offset);
             builder.AppendFormat((padding + "length:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{length:X4}" : length);
 

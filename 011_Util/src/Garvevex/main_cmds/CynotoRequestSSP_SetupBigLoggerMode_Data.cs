@@ -74,7 +74,7 @@ namespace Util.Garvevex.main_cmds {
       os.AppendFormat((prefix + "can2_baudrate_kb:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{can2_baudrate_kb:X4}" : can2_baudrate_kb);
       os.AppendFormat((prefix + "radio_channel:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{radio_channel:X2}" : radio_channel);
       // In decimal mode the enum prints by its name rather than its number.
-      os.AppendFormat((prefix + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+      os.AppendFormat((prefix + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
       return os.ToString().Trim('\n') ?? throw new System.InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoRequestSSP_SetupBigLoggerMode_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
     }
   }

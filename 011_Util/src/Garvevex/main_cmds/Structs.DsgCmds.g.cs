@@ -391,7 +391,7 @@ public override string PrettyPrint(int indent = 0, bool hex = false)
 	var sb = new StringBuilder();
 	sb.AppendLine($"{ind}header: # CynotoHeader");
 	sb.AppendLine($"{header.PrettyPrint(indent+2, hex)}");
-	sb.AppendFormat($"{ind + "which_info:"}".PadRight(SizeBits) + "{0,-30} # u8\n", hex ? $"0x{which_info:X2}" : (object)which_info);
+	sb.AppendFormat($"{ind + "which_info:"}".PadRight(SizeBits) + "{0,-30} # u8\n", hex ? $"0x{(byte)which_info:X2}" : (object)which_info);
 	return sb.ToString().Trim('\n') ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Dsg.main_cmds.CynotoRequestGetUnitInfo_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
 }
 }

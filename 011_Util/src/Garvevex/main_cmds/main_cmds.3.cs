@@ -209,7 +209,7 @@ namespace Util.Garvevex.main_cmds
             );
             sb.AppendFormat(
                 (indentString + "flags:").PadRight(40) + "{0,-30} # u8\n", 
-                hex ? $"0x{flags:X2}" : (object)flags
+                hex ? $"0x{(byte)flags:X2}" : (object)flags
             );
             sb.AppendFormat(
                 (indentString + "block_index:").PadRight(40) + "{0,-30} # u8\n", 

@@ -42,7 +42,7 @@ public class CynotoAnswerProbe_Data : StructWrapper
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
         sb.Append(($"{spc}main_cpu_nr:").PadRight(40) + $"{((hex)?$"0x{main_cpu_nr:X2}" : $"{main_cpu_nr}"),-30} # u8\n");
         // In non-hex mode the enum prints by name, and in hex mode as four hex digits.
-        sb.Append(($"{spc}op_flags:").PadRight(40) + $"{((hex)?$"0x{op_flags:X4}" : $"{op_flags}"),-30} # u16\n");
+        sb.Append(($"{spc}op_flags:").PadRight(40) + $"{((hex)?$"0x{(ushort)op_flags:X4}" : $"{op_flags}"),-30} # u16\n");
         sb.AppendLine($"{spc}cdata: # ProbeConstantData");
         sb.AppendLine($"{cdata.PrettyPrint(indent + 2, hex)}");
         return sb.ToString().Trim('\n');

@@ -61,7 +61,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             StringBuilder sb = new();
             sb.AppendLine($"{spaces}header: # CynotoHeader");
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-            sb.AppendFormat((spaces+"which_area:").PadRight(40) + "{0,-30}" + " # u8\n", hex ? $"0x{which_area:X2}" : which_area);
+            sb.AppendFormat((spaces+"which_area:").PadRight(40) + "{0,-30}" + " # u8\n", hex ? $"0x{(byte)which_area:X2}" : which_area);
             sb.AppendFormat((spaces+"offset:").PadRight(40) + "{0,-30}" + " # u16\n", hex ? $"0x{offset:X4}" : offset);
             sb.AppendFormat((spaces+"length:").PadRight(40) + "{0,-30}" + " # u16\n", hex ? $"0x{length:X4}" : length);
             return sb.ToString().Trim('\n');
