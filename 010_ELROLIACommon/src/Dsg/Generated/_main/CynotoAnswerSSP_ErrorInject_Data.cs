@@ -52,7 +52,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
             // In hex mode the enum is printed by its number in two hex digits, and otherwise by
             // its name.
-            sb.AppendFormat((indentStr + "inject_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{inject_type:X2}" : inject_type);
+            sb.AppendFormat((indentStr + "inject_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)inject_type:X2}" : inject_type);
             sb.AppendFormat((indentStr + "index:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{index:X2}" : index);
             sb.AppendFormat((indentStr + "fatal_error_code:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{fatal_error_code:X4}" : fatal_error_code);
             return sb.ToString().Trim('\n');

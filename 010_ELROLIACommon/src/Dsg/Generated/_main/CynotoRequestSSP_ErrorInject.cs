@@ -96,7 +96,7 @@ public class CynotoRequestSSP_ErrorInject_Data : StructWrapper
         var sb = new StringBuilder();
         sb.AppendLine($"{prefix}header: # CynotoHeader");
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-        sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "inject_type:", hex ? $"0x{inject_type:X2}" : $"{inject_type}");
+        sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "inject_type:", hex ? $"0x{(byte)inject_type:X2}" : $"{inject_type}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "index:", hex ? $"0x{index:X2}" : $"{index}");
         sb.AppendFormat("{0,-40}{1,-30} # u16\n", prefix + "fatal_error_code:", hex ? $"0x{fatal_error_code:X4}" : $"{fatal_error_code}");
 
