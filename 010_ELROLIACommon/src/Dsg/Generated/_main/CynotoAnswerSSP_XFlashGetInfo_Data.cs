@@ -59,8 +59,8 @@ public class CynotoAnswerSSP_XFlashGetInfo_Data(Memory<byte> underlying, int bit
         sb.AppendLine($"{indentStr}header: # CynotoHeader");
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
         // Without hex, an enum prints its name, or its number when the value has no name.
-        sb.AppendFormat((indentStr + "xflash_features:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{xflash_features:X4}" : xflash_features);
-        sb.AppendFormat((indentStr + "xflash_type:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{xflash_type:X4}" : xflash_type);
+        sb.AppendFormat((indentStr + "xflash_features:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(UInt16)xflash_features:X4}" : xflash_features);
+        sb.AppendFormat((indentStr + "xflash_type:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(UInt16)xflash_type:X4}" : xflash_type);
         sb.AppendFormat((indentStr + "current_log_sector:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{current_log_sector:X4}" : current_log_sector);
         sb.AppendFormat((indentStr + "next_erase_log_sector:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{next_erase_log_sector:X4}" : next_erase_log_sector);
 
