@@ -50,10 +50,10 @@ public class CynotoAnswerSSP_XFlashGetStatus_Data(Memory<byte> underlying, int b
 
         sb.AppendLine($"{indentStr}header: # CynotoHeader");
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-        sb.AppendFormat((indentStr + "xflash_features:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{xflash_features:X4}" : xflash_features);
-        sb.AppendFormat((indentStr + "xflash_type:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{xflash_type:X4}" : xflash_type);
+        sb.AppendFormat((indentStr + "xflash_features:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(UInt16)xflash_features:X4}" : xflash_features);
+        sb.AppendFormat((indentStr + "xflash_type:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(UInt16)xflash_type:X4}" : xflash_type);
         // Printed with two hex digits, matching its 1-byte width.
-        sb.AppendFormat((indentStr + "flash_status:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flash_status:X2}" : flash_status);
+        sb.AppendFormat((indentStr + "flash_status:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flash_status:X2}" : flash_status);
 
         return sb.ToString().Trim('\n');
     }
