@@ -96,9 +96,9 @@ namespace Util.Garvevex.main_cmds
             builder.AppendLine($"{header.PrettyPrint(indent+2, hex)}");
             builder.AppendFormat((pad + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu:X2}" : cpu);
             // In decimal mode the enum prints by its name(s), not its number.
-            builder.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+            builder.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
             builder.AppendFormat((pad + "pad_val:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pad_val:X2}" : pad_val);
-            builder.AppendFormat((pad + "reset_magic:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{reset_magic:X8}" : reset_magic);
+            builder.AppendFormat((pad + "reset_magic:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)reset_magic:X8}" : reset_magic);
             builder.AppendFormat((pad + "flash_addr:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{flash_addr:X8}" : flash_addr);
             builder.AppendFormat((pad + "length:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{length:X8}" : length);
             builder.AppendFormat((pad + "data_crc:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{data_crc:X8}" : data_crc);

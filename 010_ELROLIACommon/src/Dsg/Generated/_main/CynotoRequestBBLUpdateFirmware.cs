@@ -122,9 +122,9 @@ public class CynotoRequestBBLUpdateFirmware_Data: StructWrapper
         // Each label is padded to 40 columns and each value left-aligned in 30, so the type
         // comments line up. In hex mode, u8 fields print 2 digits and u32 fields print 8.
         sb.AppendFormat((prefix + "cpu:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.cpu:X2}" : this.cpu);
-        sb.AppendFormat((prefix + "flags:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.flags:X2}" : this.flags);
+        sb.AppendFormat((prefix + "flags:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{(Byte)this.flags:X2}" : this.flags);
         sb.AppendFormat((prefix + "pad_val:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.pad_val:X2}" : this.pad_val);
-        sb.AppendFormat((prefix + "reset_magic:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{this.reset_magic:X8}" : this.reset_magic);
+        sb.AppendFormat((prefix + "reset_magic:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{(UInt32)this.reset_magic:X8}" : this.reset_magic);
         sb.AppendFormat((prefix + "flash_addr:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{this.flash_addr:X8}" : this.flash_addr);
         sb.AppendFormat((prefix + "length:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{this.length:X8}" : this.length);
         sb.AppendFormat((prefix + "data_crc:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{this.data_crc:X8}" : this.data_crc);
