@@ -127,7 +127,7 @@ public class  CynotoRequestBigBootloaderBootyPrg_Data : StructWrapper
 		sb.AppendLine($"{prefix}header: # CynotoHeaderReqExtended");
 		sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
 		sb.AppendFormat((prefix + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu:X2}" : cpu);
-		sb.AppendFormat((prefix + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{mode:X2}" : mode);
+		sb.AppendFormat((prefix + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)mode:X2}" : mode);
 		// Trim removes the trailing newline so nested dumps do not leave blank lines.
 		return sb.ToString().Trim('\n')!;
 	}

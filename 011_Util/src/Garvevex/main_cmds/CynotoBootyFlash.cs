@@ -121,7 +121,7 @@ public class  CynotoRequestBootyFlash_Data : StructWrapper
 		var sb = new System.Text.StringBuilder();
 		sb.AppendLine($"{prefix}header: # CynotoHeaderReqExtended");
 		sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-		sb.AppendFormat((prefix + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{mode:X2}" : mode);
+		sb.AppendFormat((prefix + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)mode:X2}" : mode);
 		sb.AppendFormat((prefix + "which_key:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{which_key:X2}" : which_key);
 		sb.AppendFormat((prefix + "counter:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{counter:X8}" : counter);
 		sb.AppendLine($"{prefix}nounce: # uint");
@@ -160,7 +160,7 @@ public class  CynotoAnswerBootyFlash_Data : StructWrapper
 		var sb = new System.Text.StringBuilder();
 		sb.AppendLine($"{prefix}header: # CynotoHeader");
 		sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-		sb.AppendFormat((prefix + "ret:").PadRight(SizeBits) + "{0,-30} # i8\n", hex ? $"0x{ret:X2}" : ret);
+		sb.AppendFormat((prefix + "ret:").PadRight(SizeBits) + "{0,-30} # i8\n", hex ? $"0x{(sbyte)ret:X2}" : ret);
 		return sb.ToString().Trim('\n')!;
 	}
 }

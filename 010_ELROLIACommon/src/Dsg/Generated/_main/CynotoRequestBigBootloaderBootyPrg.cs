@@ -88,9 +88,9 @@ public class CynotoRequestBigBootloaderBootyPrg_Data: StructWrapper
         sb.AppendLine($"{prefix}header: # CynotoHeaderReqExtended");
         sb.AppendLine($"{this.header.PrettyPrint(indent + 2, hex)}");
         sb.AppendFormat((prefix + "cpu:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.cpu:X2}" : this.cpu);
-        // For an enum, X2 formats its numeric value in hex, while decimal mode prints the member
+        // For an enum, its byte value is formatted with X2 in hex, while decimal mode prints the member
         // name.
-        sb.AppendFormat((prefix + "mode:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.mode:X2}" : this.mode);
+        sb.AppendFormat((prefix + "mode:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{(Byte)this.mode:X2}" : this.mode);
         return sb.ToString().Trim(['\n']);
     }
 }

@@ -88,7 +88,7 @@ public class CynotoRequestBootyFlash_Data: StructWrapper
         var sb = new StringBuilder();
         sb.AppendLine($"{prefix}header: # CynotoHeaderReqExtended");
         sb.AppendLine($"{this.header.PrettyPrint(indent + 2, hex)}");
-        sb.AppendFormat((prefix + "mode:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.mode:X2}" : this.mode);
+        sb.AppendFormat((prefix + "mode:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{(byte)this.mode:X2}" : this.mode);
         sb.AppendFormat((prefix + "which_key:").PadRight(0x28) + "{0,-30} # u8\n", hex? $"0x{this.which_key:X2}" : this.which_key);
         sb.AppendFormat((prefix + "counter:").PadRight(0x28) + "{0,-30} # u32\n", hex? $"0x{this.counter:X8}" : this.counter);
         sb.AppendLine($"{prefix}nounce: # uint");
@@ -127,7 +127,7 @@ public class CynotoAnswerBootyFlash_Data: StructWrapper
         sb.AppendLine($"{prefix}header: # CynotoHeader");
         sb.AppendLine($"{this.header.PrettyPrint(indent + 2, hex)}");
         // In hex mode a negative result prints as its two's-complement byte, so -1 shows as 0xFF.
-        sb.AppendFormat((prefix + "ret:").PadRight(0x28) + "{0,-30} # i8\n", hex? $"0x{this.ret:X2}" : this.ret);
+        sb.AppendFormat((prefix + "ret:").PadRight(0x28) + "{0,-30} # i8\n", hex? $"0x{(sbyte)this.ret:X2}" : this.ret);
         return sb.ToString().Trim(['\n']);
     }
 }
