@@ -52,7 +52,7 @@ namespace Util.Garvevex.main_cmds
             sb.AppendLine($"{indentStr}header: # CynotoHeaderReqExtended");
             sb.AppendLine($"{header.PrettyPrint(indent+2, hex)}");
             sb.AppendFormat((indentStr + "addr:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{addr:X8}" : addr);
-            sb.AppendFormat((indentStr + "reset_magic:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{reset_magic:X8}" : reset_magic);
+            sb.AppendFormat((indentStr + "reset_magic:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)reset_magic:X8}" : reset_magic);
             return sb.ToString().Trim('\n');
         }
     }

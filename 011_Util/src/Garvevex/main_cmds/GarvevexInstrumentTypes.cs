@@ -337,9 +337,9 @@ namespace Util.Garvevex.main_cmds
             sb.AppendLine($"{prefix}header:{" "}# {nameof(CynotoHeader)}");
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
             sb.AppendFormat((prefix + "magic:").PadRight(0x28) + "{0,-30}" + " # u32\n", hex ? $"0x{this.magic:X8}" : this.magic);
-            // With X8 an enum prints its numeric value in hex. Without hex it prints the member
+            // In hex mode the enum's uint value prints with X8. Without hex it prints the member
             // name, or the number when no member matches.
-            sb.AppendFormat((prefix + "reset_magic:").PadRight(0x28) + "{0,-30}" + " # u32\n", hex ? $"0x{this.reset_magic:X8}" : this.reset_magic);
+            sb.AppendFormat((prefix + "reset_magic:").PadRight(0x28) + "{0,-30}" + " # u32\n", hex ? $"0x{(uint)this.reset_magic:X8}" : this.reset_magic);
             return sb.ToString().Trim('\n') ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoRequestReset_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
         }
     }
@@ -370,7 +370,7 @@ namespace Util.Garvevex.main_cmds
             var sb = new StringBuilder();
             sb.AppendLine($"{prefix}header:{" "}# {nameof(CynotoHeader)}");
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-            sb.AppendFormat((prefix + "reset_reasonmagic:").PadRight(0x28) + "{0,-30}" + " # u32\n", hex ? $"0x{this.reset_reasonmagic:X8}" : this.reset_reasonmagic);
+            sb.AppendFormat((prefix + "reset_reasonmagic:").PadRight(0x28) + "{0,-30}" + " # u32\n", hex ? $"0x{(uint)this.reset_reasonmagic:X8}" : this.reset_reasonmagic);
             return sb.ToString().Trim('\n') ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoAnswerReset_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
         }
     }

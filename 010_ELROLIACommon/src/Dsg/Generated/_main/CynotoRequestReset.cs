@@ -79,9 +79,9 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             sb.AppendLine($"{spaces}header: # CynotoHeader");
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
             sb.AppendFormat((spaces+"magic:").PadRight(40) + "{0,-30}" + " # u32\n", hex ? $"0x{magic:X8}" : magic);
-            // The X8 format is applied to the enum value, so hex mode prints its numeric value and
+            // The X8 format is applied to the enum's u32 value, so hex mode prints its numeric value and
             // not a member name.
-            sb.AppendFormat((spaces+"reset_magic:").PadRight(40) + "{0,-30}" + " # u32\n", hex ? $"0x{reset_magic:X8}" : reset_magic);
+            sb.AppendFormat((spaces+"reset_magic:").PadRight(40) + "{0,-30}" + " # u32\n", hex ? $"0x{(uint)reset_magic:X8}" : reset_magic);
             return sb.ToString().Trim('\n');
         }
     }
@@ -118,7 +118,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             StringBuilder sb = new();
             sb.AppendLine($"{spaces}header: # CynotoHeader");
             sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-            sb.AppendFormat((spaces+"reset_reasonmagic:").PadRight(40) + "{0,-30}" + " # u32\n", hex ? $"0x{reset_reasonmagic:X8}" : reset_reasonmagic);
+            sb.AppendFormat((spaces+"reset_reasonmagic:").PadRight(40) + "{0,-30}" + " # u32\n", hex ? $"0x{(uint)reset_reasonmagic:X8}" : reset_reasonmagic);
             return sb.ToString().Trim('\n');
         }
     }
