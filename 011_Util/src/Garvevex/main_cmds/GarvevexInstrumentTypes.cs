@@ -474,7 +474,7 @@ namespace Util.Garvevex.main_cmds
             sb.AppendFormat((prefix + "num_rx_pkts:").PadRight(0x28) + "{0,-30}" + " # u16\n", hex ? $"0x{this.num_rx_pkts:X4}" : this.num_rx_pkts);
             sb.AppendFormat((prefix + "timeout_ms:").PadRight(0x28) + "{0,-30}" + " # u16\n", hex ? $"0x{this.timeout_ms:X4}" : this.timeout_ms);
             sb.AppendFormat((prefix + "can_interface_id:").PadRight(0x28) + "{0,-30}" + " # u8\n", hex ? $"0x{this.can_interface_id:X2}" : this.can_interface_id);
-            sb.AppendFormat((prefix + "flags:").PadRight(0x28) + "{0,-30}" + " # u8\n", hex ? $"0x{this.flags:X2}" : this.flags);
+            sb.AppendFormat((prefix + "flags:").PadRight(0x28) + "{0,-30}" + " # u8\n", hex ? $"0x{(byte)this.flags:X2}" : this.flags);
             // The pad array is printed as its own nested block, indented like the header, instead
             // of as a single value line.
             sb.AppendLine($"{prefix}pad:{" "}# byte");

@@ -98,7 +98,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             sb.AppendFormat((spaces+"num_rx_pkts:").PadRight(40) + "{0,-30}" + " # u16\n", hex ? $"0x{num_rx_pkts:X4}" : num_rx_pkts);
             sb.AppendFormat((spaces+"timeout_ms:").PadRight(40) + "{0,-30}" + " # u16\n", hex ? $"0x{timeout_ms:X4}" : timeout_ms);
             sb.AppendFormat((spaces+"can_interface_id:").PadRight(40) + "{0,-30}" + " # u8\n", hex ? $"0x{can_interface_id:X2}" : can_interface_id);
-            sb.AppendFormat((spaces+"flags:").PadRight(40) + "{0,-30}" + " # u8\n", hex ? $"0x{flags:X2}" : flags);
+            sb.AppendFormat((spaces+"flags:").PadRight(40) + "{0,-30}" + " # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
             sb.AppendLine($"{spaces}pad: # byte");
             sb.AppendLine($"{pad.PrettyPrint(indent + 2, hex)}");
             return sb.ToString().Trim('\n');
