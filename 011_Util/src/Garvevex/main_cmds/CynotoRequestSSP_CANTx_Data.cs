@@ -47,7 +47,7 @@ public class CynotoRequestSSP_CANTx_Data(Memory<byte> underlying, int bitIdx) : 
         sb.AppendFormat((p + "num_tx_pkts:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{num_tx_pkts:X4}" : (object)num_tx_pkts);
         // In hex mode the flags are printed as their numeric value with two digits; otherwise the
         // enum name is printed.
-        sb.AppendFormat((p + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags);
+        sb.AppendFormat((p + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags);
         sb.AppendFormat((p + "can_interface_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{can_interface_id:X2}" : (object)can_interface_id);
         sb.AppendFormat((p + "timeout_ms:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{timeout_ms:X4}" : (object)timeout_ms);
         return sb.ToString().Trim('\n')??throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoRequestSSP_CANTx_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");
