@@ -47,7 +47,7 @@ public class CynotoRequestSSP_CANTxRx_Data(Memory<byte> underlying, int bitIdx) 
 
         sb.AppendFormat((p + "num_tx_pkts:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{num_tx_pkts:X4}" : (object)num_tx_pkts);
         sb.AppendFormat((p + "num_rx_pkts:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{num_rx_pkts:X2}" : (object)num_rx_pkts);
-        sb.AppendFormat((p + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags);
+        sb.AppendFormat((p + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags);
         sb.AppendFormat((p + "can_interface_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{can_interface_id:X2}" : (object)can_interface_id);
         sb.AppendFormat((p + "rx_timeout_ms:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{rx_timeout_ms:X2}" : (object)rx_timeout_ms);
         return sb.ToString().Trim('\n')??throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.Garvevex.main_cmds.CynotoRequestSSP_CANTxRx_Data::PrettyPrint(System.Int32,System.Boolean)' is null.");

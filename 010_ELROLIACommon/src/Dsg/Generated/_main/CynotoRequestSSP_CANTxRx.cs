@@ -108,7 +108,7 @@ public class CynotoRequestSSP_CANTxRx_Data : StructWrapper
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
         sb.AppendFormat("{0,-40}{1,-30} # u16\n", prefix + "num_tx_pkts:", hex ? $"0x{num_tx_pkts:X4}" : $"{num_tx_pkts}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "num_rx_pkts:", hex ? $"0x{num_rx_pkts:X2}" : $"{num_rx_pkts}");
-        sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "flags:", hex ? $"0x{flags:X2}" : $"{flags}");
+        sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "flags:", hex ? $"0x{(byte)flags:X2}" : $"{flags}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "can_interface_id:", hex ? $"0x{can_interface_id:X2}" : $"{can_interface_id}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "rx_timeout_ms:", hex ? $"0x{rx_timeout_ms:X2}" : $"{rx_timeout_ms}");
 
