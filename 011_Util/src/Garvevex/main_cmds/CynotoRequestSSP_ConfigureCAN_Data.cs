@@ -61,7 +61,7 @@ namespace Util.Garvevex.main_cmds {
             pp.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
             // In hex mode the flags print as four hex digits; otherwise the enum prints through
             // its own ToString.
-            pp.AppendFormat($"{(indentStr+"flags:").PadRight(40)}{{0,-30}} # u16\n", hex ? $"0x{flags:X4}" : flags);
+            pp.AppendFormat($"{(indentStr+"flags:").PadRight(40)}{{0,-30}} # u16\n", hex ? $"0x{(ushort)flags:X4}" : flags);
             pp.AppendFormat($"{(indentStr+"baud_kbits:").PadRight(40)}{{0,-30}} # u16\n", hex ? $"0x{baud_kbits:X4}" : baud_kbits);
             pp.AppendFormat($"{(indentStr+"can_interface_id:").PadRight(40)}{{0,-30}} # u8\n", hex ? $"0x{can_interface_id:X2}" : can_interface_id);
             pp.AppendFormat($"{(indentStr+"reserved:").PadRight(40)}{{0,-30}} # u8\n", hex ? $"0x{reserved:X2}" : reserved);

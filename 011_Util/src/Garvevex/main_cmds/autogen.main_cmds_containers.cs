@@ -269,8 +269,8 @@ namespace Util.Garvevex.main_cmds
             sb.AppendFormat("{0,-40}{1,-30} # u32\n", (indentStr + "scanning_timeout_current_baud:"), (hex ? $"0x{scanning_timeout_current_baud:X8}" : (object)scanning_timeout_current_baud));
             sb.AppendFormat("{0,-40}{1,-30} # u16\n", (indentStr + "baud_kbits:"), (hex ? $"0x{baud_kbits:X4}" : (object)baud_kbits));
             sb.AppendFormat("{0,-40}{1,-30} # u16\n", (indentStr + "scanning_mode_backup_baud:"), (hex ? $"0x{scanning_mode_backup_baud:X4}" : (object)scanning_mode_backup_baud));
-            sb.AppendFormat("{0,-40}{1,-30} # u16\n", (indentStr + "option_flags:"), (hex ? $"0x{option_flags:X4}" : (object)option_flags));
-            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "mode:"), (hex ? $"0x{mode:X2}" : (object)mode));
+            sb.AppendFormat("{0,-40}{1,-30} # u16\n", (indentStr + "option_flags:"), (hex ? $"0x{(ushort)option_flags:X4}" : (object)option_flags));
+            sb.AppendFormat("{0,-40}{1,-30} # u8\n", (indentStr + "mode:"), (hex ? $"0x{(byte)mode:X2}" : (object)mode));
             return sb.ToString().Trim('\n');
         }
     }

@@ -96,7 +96,7 @@ public class CynotoRequestSSP_ConfigureCAN_Data : StructWrapper
         var sb = new StringBuilder();
         sb.AppendLine($"{prefix}header: # CynotoHeader");
         sb.AppendLine($"{header.PrettyPrint(indent + 2, hex)}");
-        sb.AppendFormat("{0,-40}{1,-30} # u16\n", prefix + "flags:", hex ? $"0x{flags:X4}" : $"{flags}");
+        sb.AppendFormat("{0,-40}{1,-30} # u16\n", prefix + "flags:", hex ? $"0x{(ushort)flags:X4}" : $"{flags}");
         sb.AppendFormat("{0,-40}{1,-30} # u16\n", prefix + "baud_kbits:", hex ? $"0x{baud_kbits:X4}" : $"{baud_kbits}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "can_interface_id:", hex ? $"0x{can_interface_id:X2}" : $"{can_interface_id}");
         sb.AppendFormat("{0,-40}{1,-30} # u8\n", prefix + "reserved:", hex ? $"0x{reserved:X2}" : $"{reserved}");
