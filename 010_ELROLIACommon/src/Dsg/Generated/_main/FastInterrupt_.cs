@@ -178,7 +178,7 @@ public class FastInterrupt_ : StructWrapper
 
         sb.AppendFormat((indentStr + "count:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{count:X8}" : count);
         // Hex output formats the enum's underlying u32 value, not its member name.
-        sb.AppendFormat((indentStr + "radio_state:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{radio_state:X8}" : radio_state);
+        sb.AppendFormat((indentStr + "radio_state:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)radio_state:X8}" : radio_state);
         // Signed fields in hex show their two's-complement bits, so -1 prints as 0xFFFFFFFF.
         sb.AppendFormat((indentStr + "interrupt_timing_total_adjusted:").PadRight(40) + "{0,-30} # i32\n", hex ? $"0x{interrupt_timing_total_adjusted:X8}" : interrupt_timing_total_adjusted);
         sb.AppendFormat((indentStr + "radio_timestamp_rise:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{radio_timestamp_rise:X8}" : radio_timestamp_rise);
