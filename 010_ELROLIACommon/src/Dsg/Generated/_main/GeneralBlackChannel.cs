@@ -59,9 +59,9 @@ public class GeneralBlackChannel : StructWrapper
         string ind = new string(' ', indent);
         var sb = new System.Text.StringBuilder();
         // With hex off, the enum fields print their enum names; with hex on they use the X2 format
-        // on the enum value.
-        sb.AppendFormat((ind + "state_setup:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{state_setup:X2}" : state_setup);
-        sb.AppendFormat((ind + "chn_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{chn_type:X2}" : chn_type);
+        // on the stored byte value.
+        sb.AppendFormat((ind + "state_setup:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)state_setup:X2}" : state_setup);
+        sb.AppendFormat((ind + "chn_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)chn_type:X2}" : chn_type);
         sb.AppendFormat((ind + "black_channel_idx:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{black_channel_idx:X2}" : black_channel_idx);
         sb.AppendFormat((ind + "dtz_communicator_16ms:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dtz_communicator_16ms:X2}" : dtz_communicator_16ms);
         sb.AppendFormat((ind + "communicator_status:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{communicator_status:X8}" : communicator_status);
