@@ -48,7 +48,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             var sb = new System.Text.StringBuilder();
             // Without hex, the enum is formatted by ToString, which gives a name where one
             // matches. With hex, X8 prints the raw 32-bit value.
-            sb.AppendFormat((i + "dbg_params:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{dbg_params:X8}" : dbg_params);
+            sb.AppendFormat((i + "dbg_params:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)dbg_params:X8}" : dbg_params);
             sb.AppendFormat((i + "status_flags_start:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{status_flags_start:X4}" : status_flags_start);
             sb.AppendFormat((i + "status_flags_size:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{status_flags_size:X4}" : status_flags_size);
             sb.AppendLine($"{i}ms_tmo_unsafe: # MemTMOs");
