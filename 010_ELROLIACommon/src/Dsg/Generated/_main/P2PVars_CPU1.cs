@@ -76,7 +76,7 @@ public class P2PVars_CPU1 : StructWrapper
         System.Text.StringBuilder sb = new();
         // The alignment width here is SizeBytes, which is 40, so the columns match views that
         // write 40 literally only while the size stays 40.
-        sb.AppendFormat($"{indch + nameof(main_state) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{main_state:X2}" : main_state);
+        sb.AppendFormat($"{indch + nameof(main_state) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{(byte)main_state:X2}" : main_state);
         sb.AppendFormat($"{indch + nameof(received_ts) + ':',-SizeBytes}{{0,-30}} # u32\n", hex ? $"0x{received_ts:X8}" : received_ts);
         sb.AppendFormat($"{indch + nameof(when_received_ts) + ':',-SizeBytes}{{0,-30}} # u32\n", hex ? $"0x{when_received_ts:X8}" : when_received_ts);
         sb.AppendFormat($"{indch + nameof(ms_turn_around_time) + ':',-SizeBytes}{{0,-30}} # u16\n", hex ? $"0x{ms_turn_around_time:X4}" : ms_turn_around_time);
@@ -86,7 +86,7 @@ public class P2PVars_CPU1 : StructWrapper
         sb.AppendFormat($"{indch + nameof(sent_ts_idx) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{sent_ts_idx:X2}" : sent_ts_idx);
         sb.AppendFormat($"{indch + nameof(num_rx_sync_pkts) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{num_rx_sync_pkts:X2}" : num_rx_sync_pkts);
         sb.AppendFormat($"{indch + nameof(num_tx_pkts_since_rx) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{num_tx_pkts_since_rx:X2}" : num_tx_pkts_since_rx);
-        sb.AppendFormat($"{indch + nameof(misc_state) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{misc_state:X2}" : misc_state);
+        sb.AppendFormat($"{indch + nameof(misc_state) + ':',-SizeBytes}{{0,-30}} # u8\n", hex ? $"0x{(byte)misc_state:X2}" : misc_state);
         return sb.ToString().Trim('\n');
     }
 }
