@@ -47,7 +47,7 @@ public class P2PVars_CPU2 : StructWrapper
     {
         string indch = new(' ', indent);
         System.Text.StringBuilder sb = new();
-        sb.AppendFormat($"{indch + nameof(main_state) + ':',-40}{{0,-30}} # u8\n", hex ? $"0x{main_state:X2}" : main_state);
+        sb.AppendFormat($"{indch + nameof(main_state) + ':',-40}{{0,-30}} # u8\n", hex ? $"0x{(byte)main_state:X2}" : main_state);
         sb.AppendFormat($"{indch + nameof(received_ts) + ':',-40}{{0,-30}} # u16\n", hex ? $"0x{received_ts:X4}" : received_ts);
         sb.AppendFormat($"{indch + nameof(ms_offset) + ':',-40}{{0,-30}} # u16\n", hex ? $"0x{ms_offset:X4}" : ms_offset);
         sb.AppendFormat($"{indch + nameof(ms_turn_around_time) + ':',-40}{{0,-30}} # u16\n", hex ? $"0x{ms_turn_around_time:X4}" : ms_turn_around_time);
