@@ -107,8 +107,8 @@ namespace ELROLIA.Common.Dsg.Generated._main
             sb.AppendFormat((i + "max_std_pkt_len:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{max_std_pkt_len:X2}" : max_std_pkt_len);
             sb.AppendLine($"{i}sw_signature: # byte");
             sb.AppendLine($"{sw_signature.PrettyPrint(indent + 2, hex)}");
-            // The format string is applied to the enum itself, so X8 prints the underlying uint.
-            sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{flags:X8}" : flags);
+            // The enum is cast to its underlying uint first, so X8 prints all 32 bits.
+            sb.AppendFormat((i + "flags:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)flags:X8}" : flags);
             sb.AppendFormat((i + "tmo_general:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{tmo_general:X2}" : tmo_general);
             sb.AppendFormat((i + "tmo_reflash:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{tmo_reflash:X2}" : tmo_reflash);
             sb.AppendFormat((i + "tmo_restart:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{tmo_restart:X2}" : tmo_restart);
