@@ -67,7 +67,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             string ind = new string(' ', indent);
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat((ind + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu:X2}" : (object)cpu );
-            sb.AppendFormat((ind + "status:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{status:X2}" : (object)status );
+            sb.AppendFormat((ind + "status:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)status:X2}" : (object)status );
             sb.AppendFormat((ind + "progress:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{progress:X2}" : (object)progress );
             sb.AppendFormat((ind + "reserved:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{reserved:X2}" : (object)reserved );
             sb.AppendFormat((ind + "status_code:").PadRight(40) + "{0,-30} # i32\n", hex ? $"0x{status_code:X8}" : (object)status_code );
