@@ -65,7 +65,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             sb.AppendFormat((ind + "src_data_offset_in_buffer:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{src_data_offset_in_buffer:X8}" : (object)src_data_offset_in_buffer );
             sb.AppendFormat((ind + "src_data_length:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{src_data_length:X8}" : (object)src_data_length );
             sb.AppendFormat((ind + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu:X2}" : (object)cpu );
-            sb.AppendFormat((ind + "bblbp_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{bblbp_mode:X2}" : (object)bblbp_mode );
+            sb.AppendFormat((ind + "bblbp_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)bblbp_mode:X2}" : (object)bblbp_mode );
             // Array fields print a header line, then their elements indented two more spaces.
             sb.AppendLine($"{ind}fw_hash: # uint");
             sb.AppendLine($"{fw_hash.PrettyPrint(indent: indent + 2, hex: hex)}");
