@@ -105,7 +105,7 @@ namespace ELROLIA.Common.Dsg.Generated._main {
             sb.AppendFormat((ind + "data_crc:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{data_crc:X8}" : (object)data_crc );
             sb.AppendFormat((ind + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cpu:X2}" : (object)cpu );
             sb.AppendFormat((ind + "pad_val:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pad_val:X2}" : (object)pad_val );
-            sb.AppendFormat((ind + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : (object)flags );
+            sb.AppendFormat((ind + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : (object)flags );
             sb.AppendFormat((ind + "reply_for_ms:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{reply_for_ms:X2}" : (object)reply_for_ms );
             return sb.ToString().Trim('\n');
         }
