@@ -69,9 +69,9 @@ namespace ELROLIA.Common.Dsg.Generated._main
             var sIndt = new string(' ', indent);
             var sb = new StringBuilder();
             sb.AppendFormat((sIndt + "flasher_magic_val:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.flasher_magic_val:X8}" : this.flasher_magic_val);
-            // In hex mode the enum is formatted with its own X2 format, so undefined values still
+            // In hex mode the enum is cast to its byte value and formatted with X2, so undefined values still
             // print as numbers.
-            sb.AppendFormat((sIndt + "bblbp_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.bblbp_mode:X2}" : this.bblbp_mode);
+            sb.AppendFormat((sIndt + "bblbp_mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.bblbp_mode:X2}" : this.bblbp_mode);
             sb.AppendFormat((sIndt + "cpu:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.cpu:X2}" : this.cpu);
             sb.AppendFormat((sIndt + "reset_into_fw_after:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.reset_into_fw_after:X2}" : this.reset_into_fw_after);
             // The field is a signed int, and X8 prints the raw 32-bit pattern, so a negative value
