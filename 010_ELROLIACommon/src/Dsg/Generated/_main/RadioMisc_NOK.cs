@@ -47,7 +47,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
         {
             var sIndt = new string(' ', indent);
             var sb = new StringBuilder();
-            sb.AppendFormat((sIndt + "type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.type:X2}" : this.type);
+            sb.AppendFormat((sIndt + "type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.type:X2}" : this.type);
             sb.AppendFormat((sIndt + "where:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.where:X2}" : this.where);
             sb.AppendLine($"{sIndt}header_of_bad_cmd: # RadioMisc_Header");
             sb.AppendLine($"{this.header_of_bad_cmd.PrettyPrint(indent + 2, hex)}");
