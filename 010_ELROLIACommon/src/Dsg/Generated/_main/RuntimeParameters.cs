@@ -65,7 +65,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             sb.AppendLine($"{this.pad.PrettyPrint(indent + 2, hex)}");
             // In hex mode the enum value is formatted with X8, which prints its underlying number
             // rather than a member name.
-            sb.AppendFormat((sIndt + "noisy_qlogs:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{this.noisy_qlogs:X8}" : this.noisy_qlogs);
+            sb.AppendFormat((sIndt + "noisy_qlogs:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{(uint)this.noisy_qlogs:X8}" : this.noisy_qlogs);
             sb.AppendLine($"{sIndt}radio_drop_probabilities: # RadioDropProbability");
             sb.AppendLine($"{this.radio_drop_probabilities.PrettyPrint(indent + 2, hex)}");
             return sb.ToString().Trim('\n');
