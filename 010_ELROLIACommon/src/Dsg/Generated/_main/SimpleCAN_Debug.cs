@@ -131,7 +131,7 @@ public class SimpleCAN_Debug: StructWrapper
         s.AppendFormat((indentStr + "sync_rx_count:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.sync_rx_count:X2}" : this.sync_rx_count);
         s.AppendFormat((indentStr + "sync_tx_count:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.sync_tx_count:X2}" : this.sync_tx_count);
         // In hex mode the enum formats as its underlying number; otherwise its name is printed.
-        s.AppendFormat((indentStr + "cpu2_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.cpu2_flags:X2}" : this.cpu2_flags);
+        s.AppendFormat((indentStr + "cpu2_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.cpu2_flags:X2}" : this.cpu2_flags);
         s.AppendLine($"{indentStr}rx_valid_cnt: # byte");
         s.AppendLine($"{rx_valid_cnt.PrettyPrint(indent + 2, hex)}");
         s.AppendLine($"{indentStr}rx_invalid_cnt: # byte");
