@@ -70,7 +70,7 @@ public class SimpleCAN_NodeConfig: StructWrapper
         string indentStr = new string(' ', indent);
         StringBuilder s = new StringBuilder();
         // Hex output of mode shows the raw byte, not the enum name.
-        s.AppendFormat((indentStr + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.mode:X2}" : this.mode);
+        s.AppendFormat((indentStr + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.mode:X2}" : this.mode);
         s.AppendFormat((indentStr + "id_range_start_offset:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.id_range_start_offset:X2}" : this.id_range_start_offset);
         s.AppendFormat((indentStr + "tx_ids_bitmask:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{this.tx_ids_bitmask:X4}" : this.tx_ids_bitmask);
         s.AppendFormat((indentStr + "tx_slot_index:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.tx_slot_index:X2}" : this.tx_slot_index);
