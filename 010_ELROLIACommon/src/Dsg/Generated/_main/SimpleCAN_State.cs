@@ -245,13 +245,13 @@ namespace ELROLIA.Common.Dsg.Generated._main {
 			sb.AppendFormat((ind + "sync_is_txing:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + sync_is_txing.ToString("X2") : sync_is_txing);
 			// The enum is formatted with "X2", which prints its numeric value as hex rather than
 			// its name.
-			sb.AppendFormat((ind + "state:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + state.ToString("X2") : state);
+			sb.AppendFormat((ind + "state:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + ((byte)state).ToString("X2") : state);
 			sb.AppendFormat((ind + "interface_id:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + interface_id.ToString("X2") : interface_id);
 			sb.AppendFormat((ind + "request_mainloop_reset_can:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + request_mainloop_reset_can.ToString("X2") : request_mainloop_reset_can);
 			sb.AppendFormat((ind + "artificial_drift:").PadRight(40) + "{0,-30} # i32\n", hex ? "0x" + artificial_drift.ToString("X8") : artificial_drift);
-			sb.AppendFormat((ind + "my_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + my_flags.ToString("X2") : my_flags);
-			sb.AppendFormat((ind + "my_flags_prev:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + my_flags_prev.ToString("X2") : my_flags_prev);
-			sb.AppendFormat((ind + "my_flags_synced:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + my_flags_synced.ToString("X2") : my_flags_synced);
+			sb.AppendFormat((ind + "my_flags:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + ((byte)my_flags).ToString("X2") : my_flags);
+			sb.AppendFormat((ind + "my_flags_prev:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + ((byte)my_flags_prev).ToString("X2") : my_flags_prev);
+			sb.AppendFormat((ind + "my_flags_synced:").PadRight(40) + "{0,-30} # u8\n", hex ? "0x" + ((byte)my_flags_synced).ToString("X2") : my_flags_synced);
 			sb.AppendLine($"{ind}delay_buffer: # SimpleCAN_DelayBuffer");
 			sb.AppendLine($"{delay_buffer.PrettyPrint(indent+2, hex)}");
 			// Each nested listing is added with AppendLine, so trimming trailing newlines keeps a
