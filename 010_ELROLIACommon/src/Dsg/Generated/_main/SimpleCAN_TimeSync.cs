@@ -69,7 +69,7 @@ public class SimpleCAN_TimeSync: StructWrapper
         string indentStr = new string(' ', indent);
         StringBuilder s = new StringBuilder();
         // Each field prints separately; the two timestamp halves are not joined here.
-        s.AppendFormat((indentStr + "ctrl_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.ctrl_type:X2}" : this.ctrl_type);
+        s.AppendFormat((indentStr + "ctrl_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.ctrl_type:X2}" : this.ctrl_type);
         s.AppendFormat((indentStr + "sender_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.sender_id:X2}" : this.sender_id);
         s.AppendFormat((indentStr + "sync_slot_idx:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.sync_slot_idx:X2}" : this.sync_slot_idx);
         s.AppendFormat((indentStr + "timestamp_upper8:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.timestamp_upper8:X2}" : this.timestamp_upper8);
