@@ -85,7 +85,7 @@ public class SimpleCanConfig: StructWrapper
         string indentStr = new string(' ', indent);
         StringBuilder s = new StringBuilder();
         s.AppendFormat((indentStr + "baud_rate_kbits:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{this.baud_rate_kbits:X4}" : this.baud_rate_kbits);
-        s.AppendFormat((indentStr + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.mode:X2}" : this.mode);
+        s.AppendFormat((indentStr + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)this.mode:X2}" : this.mode);
         s.AppendFormat((indentStr + "cycle_time_ms:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.cycle_time_ms:X2}" : this.cycle_time_ms);
         s.AppendFormat((indentStr + "tx_slot_index:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{this.tx_slot_index:X2}" : this.tx_slot_index);
         // Printed as stored; nothing here checks these counts against the 64 list entries.
