@@ -59,7 +59,7 @@ public class SrStable : StructWrapper
 		var sb = new StringBuilder();
 
 		// With X2, a hex dump shows the numeric value of the enum instead of its name.
-		var hexStr = hex ? $"0x{srState:X2}" : srState.ToString();
+		var hexStr = hex ? $"0x{(byte)srState:X2}" : srState.ToString();
 		sb.AppendFormat((ind+"srState:").PadRight(40) + "{0,-30} # u8\n", hexStr );
 
 		sb.AppendLine($"{ind}test: # byte");
