@@ -53,7 +53,7 @@ public class StateMachines : StructWrapper
 		var sb = new StringBuilder();
 
 		// The enum is formatted as its name in decimal mode and as its byte value in hex mode.
-		var hexStr = hex ? $"0x{radio_sync:X2}" : radio_sync.ToString();
+		var hexStr = hex ? $"0x{(byte)radio_sync:X2}" : radio_sync.ToString();
 		sb.AppendFormat((ind+"radio_sync:").PadRight(40) + "{0,-30} # u8\n", hexStr );
 
 		hexStr = hex ? $"0x{radio_sync_dtz_keep_sync_ms:X8}" : radio_sync_dtz_keep_sync_ms.ToString();
