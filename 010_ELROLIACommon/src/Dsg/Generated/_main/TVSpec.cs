@@ -40,7 +40,7 @@ public class TVSpec : StructWrapper
 		var sb = new StringBuilder();
 
 		// In hex mode the enum is shown as two digits.
-		var hexStr = hex ? $"0x{src_memtype:X2}" : src_memtype.ToString();
+		var hexStr = hex ? $"0x{(byte)src_memtype:X2}" : src_memtype.ToString();
 		sb.AppendFormat((ind+"src_memtype:").PadRight(40) + "{0,-30} # u8\n", hexStr );
 
 		hexStr = hex ? $"0x{dst_index:X2}" : dst_index.ToString();
