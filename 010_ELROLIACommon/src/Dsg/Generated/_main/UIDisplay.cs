@@ -45,7 +45,7 @@ public class UIDisplay : StructWrapper
 		var ind = new string(' ', indent);
 		var sb = new StringBuilder();
 
-		var hexStr = hex ? $"0x{selected_menu:X2}" : selected_menu.ToString();
+		var hexStr = hex ? $"0x{(byte)selected_menu:X2}" : selected_menu.ToString();
 		sb.AppendFormat((ind+"selected_menu:").PadRight(40) + "{0,-30} # u8\n", hexStr );
 
 		sb.AppendLine($"{ind}leds: # LED_STATE");
