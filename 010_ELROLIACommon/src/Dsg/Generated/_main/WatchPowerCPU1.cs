@@ -53,10 +53,10 @@ public class WatchPowerCPU1 : StructWrapper
         var sb = new StringBuilder();
         sb.AppendFormat((prefix + "totalCnt:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{totalCnt:X4}" : totalCnt);
         sb.AppendFormat((prefix + "sameCnt:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{sameCnt:X4}" : sameCnt);
-        sb.AppendFormat((prefix + "filterState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{filterState:X2}" : filterState);
-        sb.AppendFormat((prefix + "rawState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{rawState:X2}" : rawState);
-        sb.AppendFormat((prefix + "preRawState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{preRawState:X2}" : preRawState);
-        sb.AppendFormat((prefix + "otherCPUFilterState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{otherCPUFilterState:X2}" : otherCPUFilterState);
+        sb.AppendFormat((prefix + "filterState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)filterState:X2}" : filterState);
+        sb.AppendFormat((prefix + "rawState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)rawState:X2}" : rawState);
+        sb.AppendFormat((prefix + "preRawState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)preRawState:X2}" : preRawState);
+        sb.AppendFormat((prefix + "otherCPUFilterState:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)otherCPUFilterState:X2}" : otherCPUFilterState);
         return sb.ToString().Trim('\n');
     }
 }
