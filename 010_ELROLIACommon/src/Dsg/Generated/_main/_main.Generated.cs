@@ -86,9 +86,9 @@ public class FollowControl: StructWrapper
 		sb.AppendLine($"{ind}fastIrq: # byte");
 		sb.AppendLine($"{fastIrq.PrettyPrint(indent + 2, hex)}");
 		sb.AppendFormat((ind + "fastIrq_usartDmaSendPacket:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{fastIrq_usartDmaSendPacket:X2}" : fastIrq_usartDmaSendPacket);
-		// In hex mode the enum goes through its own X2 format, which prints the underlying number,
-		// not the name.
-		sb.AppendFormat((ind + "fastIrqCrcIndex:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{fastIrqCrcIndex:X2}" : fastIrqCrcIndex);
+		// In hex mode the enum is cast to its stored byte and printed with X2, which shows the
+		// number, not the name.
+		sb.AppendFormat((ind + "fastIrqCrcIndex:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)fastIrqCrcIndex:X2}" : fastIrqCrcIndex);
 		sb.AppendFormat((ind + "f1KIrqIndex:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{f1KIrqIndex:X8}" : f1KIrqIndex);
 		sb.AppendLine($"{ind}f1KIrq: # byte");
 		sb.AppendLine($"{f1KIrq.PrettyPrint(indent + 2, hex)}");
@@ -215,14 +215,14 @@ public class GlobalMainState: StructWrapper
 		var ind = new string(' ', indent);
 		var sb = new System.Text.StringBuilder();
 
-		sb.AppendFormat((ind + "main_task_state:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{main_task_state:X4}" : main_task_state);
-		sb.AppendFormat((ind + "prev_special_state:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{prev_special_state:X4}" : prev_special_state);
+		sb.AppendFormat((ind + "main_task_state:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(ushort)main_task_state:X4}" : main_task_state);
+		sb.AppendFormat((ind + "prev_special_state:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(ushort)prev_special_state:X4}" : prev_special_state);
 		sb.AppendFormat((ind + "radio_inited:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{radio_inited:X2}" : radio_inited);
 		sb.AppendFormat((ind + "can1_inited:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{can1_inited:X2}" : can1_inited);
 		sb.AppendFormat((ind + "can2_inited:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{can2_inited:X2}" : can2_inited);
 		sb.AppendFormat((ind + "usb_inited:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{usb_inited:X2}" : usb_inited);
 		sb.AppendFormat((ind + "displ_uart_inited:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{displ_uart_inited:X2}" : displ_uart_inited);
-		sb.AppendFormat((ind + "main_task_trigger:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{main_task_trigger:X2}" : main_task_trigger);
+		sb.AppendFormat((ind + "main_task_trigger:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)main_task_trigger:X2}" : main_task_trigger);
 		return sb.ToString().Trim('\n');
 	}
 }
@@ -332,7 +332,7 @@ public class InfoFromFTickToNrmlTick: StructWrapper
 		var sb = new System.Text.StringBuilder();
 
 		sb.AppendFormat((ind + "got_packet_on_channel_idx:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{got_packet_on_channel_idx:X2}" : got_packet_on_channel_idx);
-		sb.AppendFormat((ind + "selected_antenna:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{selected_antenna:X2}" : selected_antenna);
+		sb.AppendFormat((ind + "selected_antenna:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)selected_antenna:X2}" : selected_antenna);
 		// In hex mode a negative rssi is shown in two's complement; -10 prints as 0xF6.
 		sb.AppendFormat((ind + "rssi:").PadRight(40) + "{0,-30} # i8\n", hex ? $"0x{rssi:X2}" : rssi);
 		return sb.ToString().Trim('\n');
