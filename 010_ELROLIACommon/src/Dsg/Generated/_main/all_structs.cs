@@ -81,7 +81,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             text.AppendFormat((pad + "rxed:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{rxed:X8}" : rxed);
             text.AppendFormat((pad + "crc32:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{crc32:X8}" : crc32);
             text.AppendFormat((pad + "current_xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{current_xfer_type:X2}" : current_xfer_type);
-            text.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+            text.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
             // Dropping the final newline lets a parent record add this text with AppendLine and
             // get no blank line in between.
             return text.ToString().Trim('\n');
@@ -124,7 +124,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
             string pad = new string(' ', indent);
             var text = new StringBuilder();
             text.AppendFormat((pad + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : dst_node_session_id);
-            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : cmd_id);
+            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : cmd_id);
             // An array prints its own rows, indented two spaces under this header line.
             text.AppendLine($"{pad}reserved: # byte");
             text.AppendLine($"{reserved.PrettyPrint(indent + 2, hex)}");
@@ -156,7 +156,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
         {
             string pad = new string(' ', indent);
             var text = new StringBuilder();
-            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : cmd_id);
+            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : cmd_id);
             return text.ToString().Trim('\n');
         }
     }
@@ -211,8 +211,8 @@ namespace ELROLIA.Common.Dsg.Generated._main
             string pad = new string(' ', indent);
             var text = new StringBuilder();
             text.AppendFormat((pad + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : dst_node_session_id);
-            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : cmd_id);
-            text.AppendFormat((pad + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{xfer_type:X2}" : xfer_type);
+            text.AppendFormat((pad + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : cmd_id);
+            text.AppendFormat((pad + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)xfer_type:X2}" : xfer_type);
             text.AppendFormat((pad + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
             text.AppendFormat((pad + "max_length:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{max_length:X8}" : max_length);
             return text.ToString().Trim('\n');
@@ -296,8 +296,8 @@ namespace ELROLIA.Common.Dsg.Generated._main
             text.AppendFormat((pad + "scanning_timeout_current_baud:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{scanning_timeout_current_baud:X8}" : scanning_timeout_current_baud);
             text.AppendFormat((pad + "baud_kbits:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{baud_kbits:X4}" : baud_kbits);
             text.AppendFormat((pad + "scanning_mode_backup_baud:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{scanning_mode_backup_baud:X4}" : scanning_mode_backup_baud);
-            text.AppendFormat((pad + "option_flags:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{option_flags:X4}" : option_flags);
-            text.AppendFormat((pad + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{mode:X2}" : mode);
+            text.AppendFormat((pad + "option_flags:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{(ushort)option_flags:X4}" : option_flags);
+            text.AppendFormat((pad + "mode:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)mode:X2}" : mode);
             return text.ToString().Trim('\n');
         }
     }
