@@ -352,7 +352,7 @@ public class CAN_Cfg_OutXferReq : StructWrapper
     {
     }
     /// <summary>
-    /// With hex set, enum fields are formatted with X2, which prints their numeric value.
+    /// With hex set, enum fields are cast to their byte, so X2 prints their numeric value.
     /// </summary>
     public override string PrettyPrint(int indent = 0, bool hex = false)
     {

@@ -258,7 +258,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
     {
       var indentStr = new string(' ', indent);
       var sb = new System.Text.StringBuilder();
-      sb.AppendFormat((indentStr + "pkt_typ:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{pkt_typ:X2}" : pkt_typ);
+      sb.AppendFormat((indentStr + "pkt_typ:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)pkt_typ:X2}" : pkt_typ);
       sb.AppendFormat((indentStr + "expected_node_idx:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{expected_node_idx:X2}" : expected_node_idx);
       return sb.ToString().Trim('\n');
     }
@@ -339,7 +339,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
       var sb = new System.Text.StringBuilder();
       sb.AppendFormat((indentStr + "node_real_id:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{node_real_id:X8}" : node_real_id);
       sb.AppendFormat((indentStr + "new_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{new_session_id:X2}" : new_session_id);
-      sb.AppendFormat((indentStr + "dst_device_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_device_type:X2}" : dst_device_type);
+      sb.AppendFormat((indentStr + "dst_device_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)dst_device_type:X2}" : dst_device_type);
       sb.AppendLine($"{indentStr}reserved: # byte");
       sb.AppendLine($"{reserved.PrettyPrint(indent + 2, hex)}");
       return sb.ToString().Trim('\n');
@@ -414,7 +414,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
       var indentStr = new string(' ', indent);
       var sb = new System.Text.StringBuilder();
       sb.AppendFormat((indentStr + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : dst_node_session_id);
-      sb.AppendFormat((indentStr + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : cmd_id);
+      sb.AppendFormat((indentStr + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : cmd_id);
       return sb.ToString().Trim('\n');
     }
   }
@@ -467,7 +467,7 @@ namespace ELROLIA.Common.Dsg.Generated._main
       sb.AppendFormat((indentStr + "txed:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{txed:X8}" : txed);
       sb.AppendFormat((indentStr + "crc32:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{crc32:X8}" : crc32);
       sb.AppendFormat((indentStr + "current_xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{current_xfer_type:X2}" : current_xfer_type);
-      sb.AppendFormat((indentStr + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+      sb.AppendFormat((indentStr + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
       return sb.ToString().Trim('\n');
     }
   }
@@ -554,9 +554,9 @@ namespace ELROLIA.Common.Dsg.Generated._main
       var indentStr = new string(' ', indent);
       var sb = new System.Text.StringBuilder();
       sb.AppendFormat((indentStr + "dst_node_session_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{dst_node_session_id:X2}" : dst_node_session_id);
-      sb.AppendFormat((indentStr + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{cmd_id:X2}" : cmd_id);
-      sb.AppendFormat((indentStr + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{xfer_type:X2}" : xfer_type);
-      sb.AppendFormat((indentStr + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{flags:X2}" : flags);
+      sb.AppendFormat((indentStr + "cmd_id:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)cmd_id:X2}" : cmd_id);
+      sb.AppendFormat((indentStr + "xfer_type:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)xfer_type:X2}" : xfer_type);
+      sb.AppendFormat((indentStr + "flags:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{(byte)flags:X2}" : flags);
       sb.AppendFormat((indentStr + "arg:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{arg:X8}" : arg);
       return sb.ToString().Trim('\n');
     }
