@@ -207,14 +207,14 @@ public class ArrayWrapper<T> : ArrayWrapperPreGeneric, IEnumerable<T>
                 );
             }
 
-            // The loop builds a row-major index from the last dimension towards the first but
-            // stops before dimension 0, so indexes[0] never enters finalIndex; a single index is
+            // The loop builds a row-major index from the last dimension towards the first,
+            // including dimension 0; a single index is
             // also accepted by the length check above.
             int multi = 1;
             int finalIndex = 0;
 
-            // Skip innermost array item index!
-            for (int i = Dimensions.Length - 1; i > 0; i--)
+            // Walk from the innermost dimension out to the first.
+            for (int i = Dimensions.Length - 1; i >= 0; i--)
             {
                 if (indexes[i] >= Dimensions[i])
                 {
@@ -239,8 +239,8 @@ public class ArrayWrapper<T> : ArrayWrapperPreGeneric, IEnumerable<T>
             int multi = 1;
             int finalIndex = 0;
 
-            // Skip innermost array item index!
-            for (int i = Dimensions.Length - 1; i > 0; i--)
+            // Walk from the innermost dimension out to the first.
+            for (int i = Dimensions.Length - 1; i >= 0; i--)
             {
                 if (indexes[i] >= Dimensions[i])
                 {
@@ -455,8 +455,8 @@ public class CompoundArrayWrapper<T> : StructWrapper, IEnumerable<T>
             int multi = 1;
             int finalIndex = 0;
 
-            // Skip innermost array item index!
-            for (int i = Dimensions.Length - 1; i > 0; i--)
+            // Walk from the innermost dimension out to the first.
+            for (int i = Dimensions.Length - 1; i >= 0; i--)
             {
                 if (indexes[i] >= Dimensions[i])
                 {
