@@ -38,8 +38,9 @@ namespace ELROLIA.Common.Firmware.Sl3
             {
                 this.WriteToStream(ms);
                 ms.Seek(0, SeekOrigin.Begin);
-                Sha1.CalculateSha1(ms);
-                return Sha1.Empty;
+                Sha1 hash = Sha1.CalculateSha1(ms);
+                this.Parameters.HashFromProject = hash.ToString();
+                return hash;
             }
         }
 
