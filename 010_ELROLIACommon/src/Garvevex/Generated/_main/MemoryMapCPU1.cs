@@ -273,7 +273,7 @@ namespace ELROLIA.Common.Garvevex.Generated._main
             sb.AppendLine($"{common.PrettyPrint(indent + 2, hex)}");
             // In hex mode the width is fixed by the field size, 4 digits for u16. Otherwise the
             // boxed value prints, and enums print by name.
-            sb.AppendFormat((pad + "fatal_error_code:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{fatal_error_code:X4}" : (object)fatal_error_code);
+            sb.AppendFormat((pad + "fatal_error_code:").PadRight(40) + "{0,-30} # u16\n", hex ? $"0x{((UInt16)fatal_error_code):X4}" : (object)fatal_error_code);
             sb.AppendLine($"{pad}fatal: # FatalErrorInfoNew");
             sb.AppendLine($"{fatal.PrettyPrint(indent + 2, hex)}");
             sb.AppendLine($"{pad}info_from_ftick_to_nrmltick: # InfoFromFTickToNrmlTick");
@@ -293,7 +293,7 @@ namespace ELROLIA.Common.Garvevex.Generated._main
             sb.AppendFormat((pad + "_old_pd_ok:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{_old_pd_ok:X2}" : (object)_old_pd_ok);
             sb.AppendFormat((pad + "logic_header_ok:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{logic_header_ok:X2}" : (object)logic_header_ok);
             sb.AppendFormat((pad + "_old_prg_flash_ok:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{_old_prg_flash_ok:X2}" : (object)_old_prg_flash_ok);
-            sb.AppendFormat((pad + "led_override:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{led_override:X2}" : (object)led_override);
+            sb.AppendFormat((pad + "led_override:").PadRight(40) + "{0,-30} # u8\n", hex ? $"0x{((byte)led_override):X2}" : (object)led_override);
             sb.AppendFormat((pad + "led_override_timeout:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{led_override_timeout:X8}" : (object)led_override_timeout);
             sb.AppendFormat((pad + "radio_synchronzied_ms:").PadRight(40) + "{0,-30} # u32\n", hex ? $"0x{radio_synchronzied_ms:X8}" : (object)radio_synchronzied_ms);
             sb.AppendLine($"{pad}runtime_params: # RuntimeParameters");
