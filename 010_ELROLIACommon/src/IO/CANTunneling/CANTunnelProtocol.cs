@@ -264,9 +264,9 @@ public class CANTunnelProtocol
     {
         int sent = 0;
         var retryTimer = TimerStopwatch.StartNew(TimeSpan.FromMilliseconds(50));
-        // The 50 ms timer restarts only after an ack. If no ack arrives for 50 ms, the loop stops
-        // and the length check below throws. The check for no free space does not restart the
-        // timer, so a 100 ms wait always ends the loop.
+        // The 50 ms timer restarts after an ack. If no ack arrives for 50 ms, the loop stops
+        // and the length check below throws. The wait for free space also restarts the timer,
+        // so the loop retries after a 100 ms wait.
         while (retryTimer.Running && sent < raw.Length)
         {
             int freeSpace = await StartOutXfer(node,
@@ -277,6 +277,7 @@ public class CANTunnelProtocol
             {
                 _logger.LogInformation("No space free in dst buffer, waiting...");
                 await Task.Delay(100, ct);
+                retryTimer.Restart();
                 continue;
             }
 
