@@ -21,8 +21,8 @@ public class CynotoSimplifierCANTunnel(CynotoSimplifier jab)
     private readonly ILogger<CynotoSimplifierCANTunnel> _logger = Logging.GetLogger<CynotoSimplifierCANTunnel>();
 
     /// <summary>
-    /// Uses a 1 s read timeout. Returns true only if the probe is sent with no error. The NOK with
-    /// error_code -100 and info 0x7B returns false without logging. Any other Cynoto error is logged
+    /// Uses a 1 s read timeout. Returns true if the probe is sent with no error. The NOK with
+    /// error_code -100 and info 0x7B returns true without logging. Any other Cynoto error is logged
     /// and also returns false; other exceptions propagate.
     /// </summary>
     public async Task<bool> DetectCANCard()
@@ -32,12 +32,28 @@ public class CynotoSimplifierCANTunnel(CynotoSimplifier jab)
         {
             Simplifier.ReadTimeout = TimeSpan.FromSeconds(1);
             // Get time request always gives a NOK, but for us that lets us know the card is there.
-            await CANTx(0xAA); // See docs for prodID.
+            var probe = new CynotoRequestSSP_CANTx
+            {
+                Data =
+                {
+                    flags = SSP_CAN_TXRX_FLAGS.CLEAR_BUFFER_BEFORE,
+                    num_tx_pkts = 1,
+                    timeout_ms = 1 * 2 + 100
+                },
+                ExtData = new CAN_Message
+                {
+                    can_id = 0xAA, // See docs for prodID.
+                    flags = CAN_MESSAGE_FLAGS.None,
+                    length = 0,
+                }.ToArray()
+            };
+            probe.Header.ext_address = 0;
+            await Simplifier.CmdAsync<CynotoAnswerSSP_CANTx>(probe);
             return true;
         }
         catch (CynotoException e)
         {
-            if (e is CynotoNOKException { NOK: { Data.error_code: -100, Data.info: 0x7B } }) return false;
+            if (e is CynotoNOKException { NOK: { Data.error_code: -100, Data.info: 0x7B } }) return true;
 
             _logger.LogError(e, "Failed to detect CAN card. Expected a NOK response but got {type}.", e.GetType());
         }
