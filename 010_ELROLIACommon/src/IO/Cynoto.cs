@@ -77,7 +77,7 @@ public class Cynoto : IDisposable
             {
                 // With retries = 1 the request is sent at most twice; retries = 0 rethrows on the
                 // first timeout.
-                if (retries == 0) throw;
+                if (retries <= 0) throw;
                 _logger.LogDebug("TMO");
             }
 
@@ -146,7 +146,7 @@ public class Cynoto : IDisposable
                 bufPtr += read;
                 var data = new ReadOnlySequence<byte>(rxMem[handled..bufPtr]);
 
-                if (AnsFactory.TryReadAnswer(data, out var ans, out var position))
+                while (AnsFactory.TryReadAnswer(data, out var ans, out var position))
                 {
                     int o = (int)data.GetOffset(position);
 
@@ -158,11 +158,10 @@ public class Cynoto : IDisposable
 
                     _logger.LogDebug("Got waitinfo {waitinfoMs}: \n{data}", ((CynotoAnswerNOK)ans).WaitInfoMs, ans.DataFromDerived.ToString());
 
-                    // A waitinfo reply is consumed by moving both pointers past it; the next Rx
-                    // then overwrites from there, so any bytes already received after the waitinfo
-                    // are dropped and must be received again.
-                    handled = o;
-                    bufPtr = o;
+                    // A waitinfo reply is consumed by moving the handled pointer past it; any bytes
+                    // already received after the waitinfo are parsed before the next Rx.
+                    handled += o;
+                    data = new ReadOnlySequence<byte>(rxMem[handled..bufPtr]);
                     // The deadline becomes the device's requested wait time, replacing the
                     // caller's timeout, and it restarts each time more bytes arrive.
                     sw = TimerStopwatch.StartNewFromMilliseconds(((CynotoAnswerNOK)ans).WaitInfoMs);
