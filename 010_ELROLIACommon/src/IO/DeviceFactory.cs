@@ -147,7 +147,15 @@ public class DeviceFactory : IDeviceFactory
         var result = new Dictionary<SerialNumber, CynotoSimplifier>();
         foreach (var cynotoSimplifierDevice in (await ScanDevices()).Simplifiers)
         {
-            var simplifier = await CynotoSimplifier(cynotoSimplifierDevice.OptimalDeviceName);
+            CynotoSimplifier simplifier;
+            try
+            {
+                simplifier = await CynotoSimplifier(cynotoSimplifierDevice.OptimalDeviceName);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+            {
+                continue;
+            }
             try
             {
                 var probeResult = await simplifier.Probe();
