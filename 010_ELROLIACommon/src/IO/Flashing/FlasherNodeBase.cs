@@ -262,6 +262,8 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
 
         // Enumeration puts the bus into its safe state; it has to be put back into normal mode at
         // the end.
+        try
+        {
         var results = await canTunnel.EnumerateBus(ct);
 
         _logger.LogDebug("CAN bus now in safe state. Found {Count} simplifiers.", results.Simplifiers.Count);
@@ -488,12 +490,15 @@ public abstract class FlasherNodeBase(FlasherNodeOptions options) : BasicReactiv
             }
             gatewayNode.Progress = 0.9;
         }
-
+        }
+        finally
+        {
         _logger.LogDebug("Restarting bus...");
         Progress = 0.9;
         // Runs after every gateway, including failed ones, so the bus leaves the safe state it
         // entered during enumeration.
         await canTunnel.ResetBusNormalMode();
+        }
 
         Progress = 1;
         foreach (var gwf in Gateways)
