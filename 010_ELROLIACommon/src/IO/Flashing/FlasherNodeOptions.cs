@@ -60,11 +60,12 @@ public class FlasherNodeOptions
 
         try
         {
-            if (type.IsEnum)
+            var elementType = index is not null && type.IsGenericType ? type.GetGenericArguments().Single() : type;
+            if (elementType.IsEnum)
             {
                 // Enum settings may arrive as a name string or as a number; a string must match a
                 // member name, or parsing throws.
-                var v = value is string s ? Enum.Parse(type, s) : Enum.ToObject(type, value);
+                var v = value is string s ? Enum.Parse(elementType, s) : Enum.ToObject(elementType, value);
                 if (index is not null)
                 {
                     if (structure is not ArrayWrapperPreGeneric arr)
@@ -72,7 +73,7 @@ public class FlasherNodeOptions
 
                     // Inside an array the element type is the single generic argument, so the
                     // conversion and the error message use that instead of the property type.
-                    type = type.GetGenericArguments().Single();
+                    type = elementType;
                     arr.SetValue(v, index.Value);
                 }
                 else
