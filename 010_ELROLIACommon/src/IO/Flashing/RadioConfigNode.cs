@@ -372,18 +372,19 @@ namespace ELROLIA.Common.IO.Flashing {
             // the dongle's channel.
             var workingChannel = _protocol.Dongle.Channel;
             while (sw.Running) {
-                // The enumerate goes out on whatever channel the dongle was left on by the sweep
-                // below.
+                // The enumerate goes out on the working channel, which the dongle is returned to
+                // after the sweep below.
                 if (await Enumerate(TimeSpan.FromSeconds(0.5), ct) != null) {
                     return;
                 }
                 // If there is no answer, the dongle steps through every channel and asks a device
-                // on each to move to the working channel. The next enumerate then runs on the last
-                // channel swept. This repeats for up to 10 seconds.
+                // on each to move to the working channel. The dongle then returns to the working
+                // channel for the next enumerate. This repeats for up to 10 seconds.
                 foreach (var channel in RadioChannel.All) {
                     await _protocol.Dongle.SetChannel(channel);
                     await _protocol.SendRequestChangeChannel(workingChannel, 3, ct);
                 }
+                await _protocol.Dongle.SetChannel(workingChannel);
             }
             // The session is marked disconnected before the exception reaches the caller.
             SetConnected(false);
