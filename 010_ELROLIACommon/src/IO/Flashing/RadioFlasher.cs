@@ -382,6 +382,17 @@ public class RadioFlasher : FlasherBase
         }
     }
 
+    private static void RemoveFailedNodes(List<RadioConfigNode> nodes, IEnumerable<RadioConfigNode> flashed, List<RadioConfigNode> finished)
+    {
+        foreach (var node in flashed.Where(n => !finished.Contains(n)).ToList())
+        {
+            if (nodes.Remove(node))
+            {
+                node.ErrorCounter++;
+            }
+        }
+    }
+
     private void RestartNodeProgress(List<RadioConfigNode> nodes)
     {
         foreach (var node in nodes)
@@ -478,6 +489,7 @@ public class RadioFlasher : FlasherBase
                 node.ErrorCounter++;
                 node.Status = string.Format(Resources.StatusFailedToPrepareFlashCPU2, node.ID);
                 logicNodes.Remove(node);
+                nodes.Remove(node);
             }
             else
             {
@@ -511,6 +523,7 @@ public class RadioFlasher : FlasherBase
                     node.ErrorCounter++;
                     node.Status = string.Format(Resources.StatusFlasherStatusErrorCPU2, status.status_code);
                     logicNodes.Remove(node);
+                    nodes.Remove(node);
                     break;
                 }
                 if (!flasherNodeTimeout.Running)
@@ -519,6 +532,7 @@ public class RadioFlasher : FlasherBase
                     node.ErrorCounter++;
                     node.Status = string.Format(Resources.StatusFlasherNodeTimedOut, node.ID.Value);
                     logicNodes.Remove(node);
+                    nodes.Remove(node);
                     break;
                 }
             }
@@ -535,6 +549,7 @@ public class RadioFlasher : FlasherBase
                     node.ErrorCounter++;
                     node.Status = string.Format(Resources.StatusFailedToPrepareFlashCPU1, node.ID);
                     logicNodes.Remove(node);
+                    nodes.Remove(node);
                 }
                 else
                 {
@@ -543,18 +558,20 @@ public class RadioFlasher : FlasherBase
             }
         }
 
-        await StartFlashingAndReportProgress(logicNodes, ct);
+        var logicFlashing = logicNodes.ToList();
+        await StartFlashingAndReportProgress(logicFlashing, ct);
+        RemoveFailedNodes(nodes, logicNodes, logicFlashing);
     }
 
     /// <summary>
     /// A lost radio link stops the remaining blocks for that node, and its status stays "writing
-    /// settings". The node is not removed, so it still counts as done.
+    /// settings". The node is removed from the batch and its ErrorCounter is raised.
     /// </summary>
     private async Task WriteSettings(List<RadioConfigNode> nodes, CancellationToken ct = default)
     {
         _logger.LogInformation("Writing settings...");
 
-        foreach (var node in nodes)
+        foreach (var node in nodes.ToList())
         {
             var nodeOptions = GetFlasherOptionsForNode(node);
             if (nodeOptions.Settings != null)
@@ -570,6 +587,8 @@ public class RadioFlasher : FlasherBase
                 catch (RadioNoReplyException e)
                 {
                     _logger.LogError(e, "Lost connection when writing settings.");
+                    nodes.Remove(node);
+                    node.ErrorCounter++;
                     continue;
                 }
                 node.Status = Resources.StatusWaiting;
@@ -632,19 +651,23 @@ public class RadioFlasher : FlasherBase
             foreach(var node in nodes1)
             {
                 var ok = await node.PrepareFlash(2, BBLBP_MODE.NORMAL, 0, firmware.Length, ct);
-                // The reset flag is set even when the prepare step fails. A failed prepare is only
-                // logged and does not remove the node.
+                // The reset flag is set even when the prepare step fails. A failed prepare is
+                // logged and removes the node from the batch.
                 node.WantResetCPU2AfterComplete = true;
                 if (!ok)
                 {
                     _logger.LogError("Prepare for node {node} failed.", node.ID.Value);
+                    nodes.Remove(node);
+                    node.ErrorCounter++;
                     continue;
                 }
             }
             await _protocol.BroadcastStartFlashing(5);
         }
 
-        await StartFlashingAndReportProgress(cpu2NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList(), ct);
+        var cpu2Flashing = cpu2NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList();
+        await StartFlashingAndReportProgress(cpu2Flashing, ct);
+        RemoveFailedNodes(nodes, cpu2Nodes, cpu2Flashing);
 
         // Then send down reflashing routine
         foreach (var g in cpu2NodesGrouped)
@@ -659,13 +682,17 @@ public class RadioFlasher : FlasherBase
                 if (!ok)
                 {
                     _logger.LogError("Prepare for node {node} failed.", node.ID.Value);
+                    nodes.Remove(node);
+                    node.ErrorCounter++;
                     continue;
                 }
             }
             await _protocol.BroadcastStartFlashing(5);
         }
 
-        await StartFlashingAndReportProgress(cpu2NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList(), ct);
+        cpu2Flashing = cpu2NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList();
+        await StartFlashingAndReportProgress(cpu2Flashing, ct);
+        RemoveFailedNodes(nodes, cpu2Nodes, cpu2Flashing);
         // The Cynoto stack is reset on every node in the batch, not only on the nodes whose CPU2
         // was flashed.
         foreach (var node in nodes)
@@ -707,6 +734,8 @@ public class RadioFlasher : FlasherBase
                 if (!ok)
                 {
                     _logger.LogError("Prepare for node {node} failed.", node.ID.Value);
+                    nodes.Remove(node);
+                    node.ErrorCounter++;
                     continue;
                 }
             }
@@ -715,7 +744,9 @@ public class RadioFlasher : FlasherBase
 
         // Start flashing from location of upper application
         SetStatus(Resources.StatusFlashingCPU1_1Of2);
-        await StartFlashingAndReportProgress(cpu1NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList(), ct);
+        var cpu1Flashing = cpu1NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList();
+        await StartFlashingAndReportProgress(cpu1Flashing, ct);
+        RemoveFailedNodes(nodes, cpu1NodesGrouped.SelectMany(g => g), cpu1Flashing);
 
         // Transition to big bootloader
         SetStatus(Resources.StatusDownloadingCPU1Firmware2Of2);
@@ -731,6 +762,8 @@ public class RadioFlasher : FlasherBase
                 if (!ok)
                 {
                     _logger.LogError("Prepare for node {node} failed.", node.ID.Value);
+                    nodes.Remove(node);
+                    node.ErrorCounter++;
                     continue;
                 }
             }
@@ -738,16 +771,30 @@ public class RadioFlasher : FlasherBase
         }
 
         SetStatus(Resources.StatusFlashingCPU1_2Of2);
-        await StartFlashingAndReportProgress(cpu1NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList(), ct);
+        cpu1Flashing = cpu1NodesGrouped.Select(g => g.ToList()).SelectMany(g => g).ToList();
+        await StartFlashingAndReportProgress(cpu1Flashing, ct);
+        RemoveFailedNodes(nodes, cpu1NodesGrouped.SelectMany(g => g), cpu1Flashing);
 
         // Wait until every node answers again
         if (stayInBoot)
         {
-            // This waits with no timeout until every node in the batch answers an enumerate
-            // request. A node that never answers keeps the loop running.
+            // This waits until every node in the batch answers an enumerate request, or until the
+            // 10-second timer runs out. A node that has not answered by then is removed.
             var inBootloader = nodes.ToList();
+            var enumerateTimeout = TimerStopwatch.StartNew(TimeSpan.FromSeconds(10));
             while (inBootloader.Count != 0)
             {
+                if (!enumerateTimeout.Running)
+                {
+                    foreach (var node in inBootloader)
+                    {
+                        _logger.LogError("Node {node} did not answer after CPU1 flashing.", node.ID.Value);
+                        node.ErrorCounter++;
+                        node.Status = string.Format(Resources.StatusFlasherNodeTimedOut, node.ID.Value);
+                        nodes.Remove(node);
+                    }
+                    break;
+                }
                 foreach (var node in inBootloader.ToList())
                 {
                     if ((await node.EnumerateQuick(ct)) == null)
@@ -758,6 +805,7 @@ public class RadioFlasher : FlasherBase
                     inBootloader.Remove(node);
                     node.CPU1Version = node.FirmwareCPU1?.SoftwareVersion.ToString() ?? node.CPU1Version;
                 }
+                await Task.Delay(100, ct);
             }
         }
 
@@ -766,8 +814,9 @@ public class RadioFlasher : FlasherBase
 
     /// <summary>
     /// Every node in the list is removed from the working list before the next poll round, whatever
-    /// status it reported, unless it reported FLASHING or gave no answer. A node that errors or
-    /// reports an unknown status is also removed from the caller's list, so later stages skip it.
+    /// status it reported, unless it reported FLASHING or gave no answer for under 10 seconds. A node
+    /// that errors, reports an unknown status or stays silent for 10 seconds is also removed from the
+    /// caller's list, so later stages skip it.
     /// </summary>
     private async Task StartFlashingAndReportProgress(List<RadioConfigNode> nodes, CancellationToken ct = default)
     {
@@ -775,6 +824,7 @@ public class RadioFlasher : FlasherBase
         await _protocol.BroadcastStartFlashing(5);
         await Task.Delay(200, ct);
         var notDoneNodes = nodes.ToList();
+        var answerTimers = notDoneNodes.Distinct().ToDictionary(n => n, _ => TimerStopwatch.StartNew(TimeSpan.FromSeconds(10)));
         while (notDoneNodes.Count != 0)
         {
             // The progress of the slowest node answering in this round is logged. If no node
@@ -786,8 +836,16 @@ public class RadioFlasher : FlasherBase
                 var status = await node.TryGetFlasherStatusQuick(ct);
                 if (status == null)
                 {
+                    if (!answerTimers[node].Running)
+                    {
+                        _logger.LogError("Flasher node {node} timed out while waiting for status.", node.ID.Value);
+                        node.Status = string.Format(Resources.StatusFlasherNodeTimedOut, node.ID.Value);
+                        notDoneNodes.Remove(node);
+                        nodes.Remove(node);
+                    }
                     continue;
                 }
+                answerTimers[node] = TimerStopwatch.StartNew(TimeSpan.FromSeconds(10));
 
                 minProgress = Math.Min(status.progress, minProgress);
                 switch (status.status)
