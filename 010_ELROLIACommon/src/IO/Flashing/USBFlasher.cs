@@ -71,6 +71,7 @@ public class USBFlasher : FlasherBase
             {
                 SetStatus("Found units with old firmware. Please upgrade using Tools -> Upgrade (USB).");
                 await Task.Delay(10000, ct);
+                continue;
             }
             
             foreach (var connectedId in devs.V08.Keys.ToList())
