@@ -180,7 +180,7 @@ public class USBUpgrader
         SimplifierV07? device = null;
 
         // This wait never times out; it only ends through cancellation or once the ID reappears as
-        // a V07 device. The device collections fetched here are never disposed.
+        // a V07 device. Collections that do not hold the device are disposed before retrying.
         while (true)
         {
             ct.ThrowIfCancellationRequested();
@@ -195,6 +195,7 @@ public class USBUpgrader
             }
             
             _logger.LogInformation("V07 unit with id {id} not found, retrying...", id);
+            comPorts.Dispose();
         }
         
         _logger.LogInformation("Found node again as v07!");
