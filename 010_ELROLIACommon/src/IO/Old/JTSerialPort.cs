@@ -29,6 +29,9 @@ public class JTSerialPort : IDisposable
 
     public TimeSpan ReadTimeout { get; set; } = TimeSpan.FromSeconds(0.1);
 
+    // Bytes consumed from the parsed sequence up to the end of the frame last returned by TryReadAnswer.
+    private long _answerEnd;
+
     /// <summary>
     /// Read messages from JT.
     /// </summary>
@@ -164,13 +167,14 @@ public class JTSerialPort : IDisposable
     public async Task<SerialPacket> ReadAnswerAsync(ushort expectedReplyId, CancellationToken ct = default)
     {
         // Bytes pile up from offset 0 for the whole call, and each pass reparses everything
-        // received so far. A frame split across reads is therefore still found.
+        // received after the last frame handled. A frame split across reads is therefore still found.
         var recBuf = ArrayPool<byte>.Shared.Rent(8096);
         try
         {
             // The timeout runs from the start of the call, not from the last byte received.
             var sw = TimerStopwatch.StartNew(ReadTimeout);
             var readPtr = 0;
+            var parseStart = 0;
             while (sw.Running)
             {
                 // In busy-wait mode this spins on BytesToRead instead of blocking in ReadAsync.
@@ -180,7 +184,7 @@ public class JTSerialPort : IDisposable
                     continue;
                 }
 
-                var bytesRead = await Port.BaseStream.ReadAsync(recBuf, readPtr, 64, ct);
+                var bytesRead = await Port.BaseStream.ReadAsync(recBuf, readPtr, Math.Min(64, recBuf.Length - readPtr), ct);
                 readPtr += bytesRead;
                 // 6 bytes is the smallest amount worth parsing: a preamble plus the two 16-bit
                 // header fields, with room to spare.
@@ -189,8 +193,8 @@ public class JTSerialPort : IDisposable
                     continue;
                 }
 
-                var sequence = new ReadOnlySequence<byte>(recBuf, 0, readPtr);
-                if (TryReadAnswer(sequence, out var ans))
+                var sequence = new ReadOnlySequence<byte>(recBuf, parseStart, readPtr - parseStart);
+                while (TryReadAnswer(sequence, out var ans))
                 {
                     if (ans.IsNok)
                     {
@@ -207,6 +211,8 @@ public class JTSerialPort : IDisposable
                     {
                         return ans;
                     }
+                    parseStart += (int)_answerEnd;
+                    sequence = new ReadOnlySequence<byte>(recBuf, parseStart, readPtr - parseStart);
                 }
                 // got incomplete message, keep reading
             }
@@ -262,6 +268,7 @@ public class JTSerialPort : IDisposable
                 var packet = new SerialPacket();
                 if (packet.Unpack(span))
                 {
+                    _answerEnd = reader.Consumed;
                     ans = packet;
                     return true;
                 }
@@ -275,6 +282,7 @@ public class JTSerialPort : IDisposable
                     var packet = new SerialPacket();
                     if (packet.Unpack(span))
                     {
+                        _answerEnd = reader.Consumed;
                         ans = packet;
                         return true;
                     }
