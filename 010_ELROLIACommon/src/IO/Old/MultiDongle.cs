@@ -52,7 +52,7 @@ public sealed class MultiDongle : IDisposable
                 return true;
             }
 
-            if (_allocatedChannels[index] != null)
+            if (_allocatedChannels[index] is { IsRunning: true })
             {
                 return false;
             }
