@@ -593,6 +593,7 @@ public sealed class RadioDongle : BasicReactiveObject, IDisposable
             {
                 _logger.LogError(e, $"Reconnect attempt {{i}} after flash failed", i);
                 SerialPort.Dispose();
+                if (i == 3) throw new IOException("Could not reconnect to the dongle after flashing.", e);
                 continue;
             }
             break;
