@@ -273,9 +273,9 @@ public class DsgMemoryMap : BasicReactiveObject
                     // Each leaf's DefaultValue is overwritten here, so later WriteDefault calls on
                     // that leaf reuse this split value rather than the array-wide string.
                     leaf.DefaultValue = str;
-                    // Leaf offsets are relative to their own parent, not to this node, so this
-                    // slice is only correct when the leaves are direct children of this node.
-                    leaf.WriteDefault(dst.Slice(leaf.RelativeOffset, leaf.Size));
+                    // Leaf offsets are relative to their own parent, so the slice starts at the
+                    // leaf's absolute offset minus this node's absolute offset.
+                    leaf.WriteDefault(dst.Slice(leaf.AbsoluteOffset - AbsoluteOffset, leaf.Size));
                 }
             }
             else
@@ -597,7 +597,7 @@ public class DsgMemoryMap : BasicReactiveObject
             // Names are padded to 60 columns and each value to 20, so text longer than that pushes
             // later columns out of line.
             var name = $"{new string(' ', depth * padding)}{MemberName}:".PadRight(60);
-            sb.AppendLine(name + DisplayValueFormatted.PadRight(20) + DisplayValueDec.PadRight(20) + DisplayValueHex.PadRight(20));
+            sb.AppendLine(name + (DisplayValueFormatted ?? "").PadRight(20) + (DisplayValueDec ?? "").PadRight(20) + (DisplayValueHex ?? "").PadRight(20));
         }
     }
     #endregion
