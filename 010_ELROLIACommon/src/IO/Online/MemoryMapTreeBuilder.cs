@@ -225,7 +225,11 @@ public class MemoryMapTreeBuilder
     public static string PyToCsFormatSpecifier(string pyFormatSpecifier)
     {
         // remove all the .0 stuff that PG gives
-        pyFormatSpecifier = pyFormatSpecifier.TrimStart(['.', '0']);
+        var trimmed = pyFormatSpecifier.TrimStart(['.', '0']);
+        pyFormatSpecifier = trimmed.Length > 0 && !char.IsDigit(trimmed[0]) &&
+                            trimmed.Length < pyFormatSpecifier.TrimStart('.').Length
+            ? "0" + trimmed
+            : trimmed;
 
         // swap out last character, will only have one (not counting the f)
         var lastChar = pyFormatSpecifier[pyFormatSpecifier.Length - 1];

@@ -83,12 +83,14 @@ public class QLogCache
 
     /// <summary>
     /// Turns a Python-style spec into .NET form by trimming leading '.' and '0' and moving the type
-    /// letter first: ".06f" becomes "6f" and then "f6". An input made only of dots and zeros, or an
-    /// empty one, ends up empty and the index ^1 throws.
+    /// letter first: ".06f" becomes "6f" and then "f6"; a zero precision keeps its 0, so ".0f"
+    /// becomes "f0". An input made only of dots and zeros, or an empty one, ends up empty and the
+    /// index ^1 throws.
     /// </summary>
     public static string PyToCsFormatSpecifier(string pyFormatSpecifier)
     {
-        pyFormatSpecifier = pyFormatSpecifier.TrimStart('.', '0');   // eg. .06f, s
+        var trimmed = pyFormatSpecifier.TrimStart('.', '0');   // eg. .06f, s
+        pyFormatSpecifier = trimmed.Length > 0 && !char.IsDigit(trimmed[0]) && trimmed.Length < pyFormatSpecifier.TrimStart('.').Length ? "0" + trimmed : trimmed;
         pyFormatSpecifier = pyFormatSpecifier[^1] + pyFormatSpecifier[..^1];  // Swap order
         return pyFormatSpecifier;
     }
