@@ -15,8 +15,8 @@ public class QLogStreamParser(DsgOutput dsg)
     private readonly DsgOutput _dsg = dsg;
 
     /// <summary>
-    /// Reads the buffer as fixed 16-byte records. A trailing partial record makes the range slice
-    /// throw, and records with no known definition are skipped.
+    /// Reads the buffer as fixed 16-byte records. A trailing partial record and records with no
+    /// known definition are skipped.
     /// </summary>
     public List<QLog> ParseQLogs(byte[] qLogsBytes)
     {
@@ -24,7 +24,7 @@ public class QLogStreamParser(DsgOutput dsg)
         var idx = 0;
         while (idx < qLogsBytes.Length)
         {
-            byte[] logFullData = qLogsBytes[idx..(idx + 16)];
+            byte[] logFullData = qLogsBytes[idx..Math.Min(idx + 16, qLogsBytes.Length)];
             idx += 16;
             var log = ParseQLog(logFullData);
             if (log != null)
