@@ -37,7 +37,7 @@ public static class ProtoExtensions
             }
             bitIdx++;
             // Bits are listed from lowest to highest.
-            value >>= 1;
+            value >>>= 1;
         }
 
         return string.Join(" | ", bitStrings);
@@ -88,9 +88,10 @@ public static class ProtoExtensions
         PgDsg.MemberDef? member = null;
         PgDsg.Compound compound = c;
         int octetOffset = 0;
+        int segmentIdx = 0;
         foreach (string memberName in memberNames)
         {
-            bool isLast = memberNames.Last() == memberName;
+            bool isLast = ++segmentIdx == memberNames.Length;
 
             // Search for the member
             member = compound.Members.FirstOrDefault(m => m.VarName == memberName);
