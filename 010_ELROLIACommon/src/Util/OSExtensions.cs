@@ -17,11 +17,13 @@ namespace ELROLIA.Common.Util
         public static bool IsLinuxAmd64 => IsLinux && RuntimeInformation.ProcessArchitecture == Architecture.X64;
         public static string RunCommand(string program, string arguments)
         {
-            // Only stdout is drained, and fully before waiting, so the child cannot block on a
-            // full stdout pipe; stderr is redirected too but never read.
+            // Stdout is drained fully before waiting and stderr is drained in the background and
+            // discarded, so the child cannot block on a full pipe.
             using var process = StartProcess(program, arguments);
+            var errorTask = process.StandardError.ReadToEndAsync();
             var output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
+            errorTask.GetAwaiter().GetResult();
             return output;
         }
         public static async Task<RunCommandResult> RunCommandAsync(
