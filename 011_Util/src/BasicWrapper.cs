@@ -37,7 +37,7 @@ public class BasicWrapper<T>(Memory<byte> underlying, int bitIdx) : BasicWrapper
 
     public override string PrettyPrint(int indent = 0, bool hex=false)
     {
-        return $"{indent}" + (hex ?  $"{ValueLong:X}" :  Value.ToString() ) ;
+        return new string(' ', indent) + (hex ?  $"{ValueLong:X}" :  Value.ToString() ) ;
     }
 
     /// <summary>
