@@ -17,9 +17,9 @@ public class CompoundArrayWrapper<T> : StructWrapper, IEnumerable<T> where T : S
     private readonly T[] _cache;
 
     /// <summary>
-    /// Element size is rounded down to whole bytes; a 12-bit element counts as 1 byte.
+    /// All elements' bits together, rounded up to whole bytes.
     /// </summary>
-    protected override int SizeBytesLocal => (_sizeTBits / 8) * _arraySize;
+    protected override int SizeBytesLocal => (_sizeTBits * _arraySize + 7) / 8;
 
     public int SizeBytes => SizeBytesLocal;
 

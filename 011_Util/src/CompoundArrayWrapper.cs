@@ -30,7 +30,7 @@ public class CompoundArrayWrapper<T> : StructWrapper, IEnumerable<T> where T : S
     /// <summary>
     /// Returns the size of this object in bytes
     /// </summary>
-    protected override int SizeBytesLocal => (_sizeTBits / 8) * _arraySize;
+    protected override int SizeBytesLocal => (_sizeTBits * _arraySize + 7) / 8;
 
     /// <summary>
     /// Pre-instantiated elements
