@@ -12,6 +12,12 @@ public class ValueTypeTests
         Assert.Equal(13, TypedTimeSpan.FromMilliseconds(12.6).RoundedToMillis().RoundedMillis);
     }
 
+    [Fact]
+    public void TimeSpanTextWithDecimalCommaKeepsItsFraction()
+    {
+        Assert.Equal(TimeSpan.FromSeconds(1.5), Util.Serialization.Yaml.TimeSpanConverter.Convert("1,5 s"));
+    }
+
     [Theory]
     [InlineData(18, true)]
     [InlineData(17, false)]
