@@ -42,4 +42,43 @@ public class SerialPacketTests
         Assert.Equal(0xC8F0, Util.CRC.Fletcher16("abcde"u8));
         Assert.Equal(0xF04FC729u, Util.CRC.Fletcher32("abcde"u8));
     }
+
+    [Fact]
+    public void ReplyArrivingInPiecesIsReadWhole()
+    {
+        var port = new TricklingPort(new SerialPacket(0x0102, [7, 8, 9]).Raw);
+        using var device = new SSPDevice(port);
+
+        var reply = device.Read();
+
+        Assert.Equal(0x0102, reply.Command);
+        Assert.Equal(new byte[] { 7, 8, 9 }, reply.Data);
+    }
+
+    /// <summary>
+    /// A port that hands out its bytes one at a time, as a serial line may.
+    /// </summary>
+    private sealed class TricklingPort(byte[] incoming) : ISerialPort
+    {
+        private readonly Queue<byte> _incoming = new(incoming);
+        public string PortName => "test";
+        public int WriteTimeout { get; set; } = 100;
+        public int ReadTimeout { get; set; } = 1000;
+        public bool IsOpen => true;
+        public int BytesToRead => _incoming.Count;
+        public Stream BaseStream => Stream.Null;
+        public void Open() { }
+        public void Close() { }
+        public void Flush() { }
+        public void Write(byte[] bytes) { }
+        public byte[] Read() => [(byte)ReadByte()];
+        public int Read(byte[] buffer, int offset, int count)
+        {
+            if (count == 0 || _incoming.Count == 0) return 0;
+            buffer[offset] = _incoming.Dequeue();
+            return 1;
+        }
+        public int ReadByte() => _incoming.Count == 0 ? throw new TimeoutException() : _incoming.Dequeue();
+        public void Dispose() { }
+    }
 }
