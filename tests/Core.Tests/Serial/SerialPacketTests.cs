@@ -31,6 +31,15 @@ public class SerialPacketTests
     }
 
     [Fact]
+    public void V06FrameWithTooShortLengthIsRefused()
+    {
+        // command 0x0101, then a length of 2, which cannot hold the header and CRC
+        byte[] raw = [0x01, 0x01, 0x02, 0x00, 0x00, 0x00];
+
+        Assert.False(new Serial.V06.SerialPacket().Unpack(raw));
+    }
+
+    [Fact]
     public void ChecksumsGiveTheirStandardCheckValues()
     {
         ReadOnlySpan<byte> check = "123456789"u8;
