@@ -1,8 +1,11 @@
 using System.IO.Compression;
+using ELROLIA.Common.Firmware;
+using ELROLIA.Common.Protos.C3;
 using GarviZa.Data;
 using GarviZa.Data.Exceptions;
 using GarviZa.Data.Logic.Blocks;
 using GarviZa.Data.Serialization;
+using Google.Protobuf;
 using Util;
 
 namespace Core.Tests.GarviZaData;
@@ -58,6 +61,24 @@ public class ProjectFileTests : IDisposable
         Assert.True(opened.PasswordContainer.EditProjectPassword.Check("secret"));
         Assert.False(opened.PasswordContainer.EditProjectPassword.Check("Secret"));
         Assert.Equal(file.ProjectDto, _converter.Convert(opened));
+    }
+
+    [Fact]
+    public void ProjectSavedWithItsCompileResultIsNotDirty()
+    {
+        var zip = new MemoryStream();
+        using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+        using (var entry = archive.CreateEntry("result.pb").Open())
+            new C3TopLevelOutput { LogicSha = ByteString.CopyFrom(new byte[32]) }.WriteTo(entry);
+        zip.Position = 0;
+        var file = new ProjectFile(Path.Combine(_dir, "p.simple")) { ProjectDto = _converter.Convert(Services.NewProject()), CompileResult = new C3ResultZip(zip) };
+        file.Save();
+
+        var opened = new ProjectFile(file.Path);
+        opened.Load();
+        Assert.False(opened.IsDirty);
+        opened.CompileResult = opened.CompileResult;
+        Assert.False(opened.IsDirty);
     }
 
     [Fact]
