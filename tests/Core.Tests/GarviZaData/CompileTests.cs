@@ -101,6 +101,21 @@ public class CompileTests : IDisposable
     }
 
     [Fact]
+    public void SettingsStartFromTheDefaultsOfEachArrayElement()
+    {
+        var dsg = new DsgOutput();
+        dsg.Compounds.Add(Struct("point_t", DataType.Struct, ("x", DataType.U8, 8, 0, ""), ("y", DataType.U8, 8, 0, "")));
+        var block = Struct("route_t", DataType.Struct, ("points", DataType.Struct, 16, 2, "point_t"));
+        block.Members.Single().DefaultValue = "[1, 2, 3, 4]";
+        dsg.Compounds.Add(block);
+        dsg.Compounds.Add(Struct("settings_t", DataType.SettingsCollection, ("route", DataType.Struct, 0, 0, "route_t")));
+
+        var settings = ELROLIA.Common.IO.Online.DsgSettings.BuildSettingsFromDsg(dsg);
+
+        Assert.Equal([1, 2, 3, 4], settings.GetSettingsBlock("route").Span.ToArray());
+    }
+
+    [Fact]
     public void BinCollectionWithABadManifestOrAMissingEntryIsRefused()
     {
         var withoutDefinition = WriteBinCollection(_dir, "9.8.9");
