@@ -82,4 +82,15 @@ public class ValidationTests
 
         Assert.Equal(0, _validator.Validate(project).NumErrors);
     }
+
+    [Fact]
+    public void NewSequenceResetNeedsOnlyOneResetInsideAndOneOutside()
+    {
+        var (project, estop, _) = EStopToOutput();
+        var reset = project.Graph().Add<SequenceReset>();
+        foreach (var id in new[] { SequenceResetInputs.Input, SequenceResetInputs.ResetInside, SequenceResetInputs.ResetOutside })
+            project.Graph().Connect(estop.ON, reset.GetInput((int)id));
+
+        Assert.Equal(0, _validator.Validate(project).NumErrors);
+    }
 }
