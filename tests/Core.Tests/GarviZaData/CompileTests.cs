@@ -101,6 +101,18 @@ public class CompileTests : IDisposable
     }
 
     [Fact]
+    public void ProjectInTheV07SmallRadioModeCompiles()
+    {
+        var project = Services.NewProject();
+        project.Settings.TargetVersionOrGitHash = "9.8.7";
+        project.Settings.RadioMode = ProjectNetworkRadioMode.V07Small;
+
+        var context = project.GenerateSl3(BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7")));
+
+        Assert.NotNull(context.Doc);
+    }
+
+    [Fact]
     public void SettingsStartFromTheDefaultsOfEachArrayElement()
     {
         var dsg = new DsgOutput();
