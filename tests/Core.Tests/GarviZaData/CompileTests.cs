@@ -113,6 +113,25 @@ public class CompileTests : IDisposable
     }
 
     [Fact]
+    public void CompiledDocumentCarriesTheHashOfItsLogic()
+    {
+        var bincoll = BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7"));
+        var project = Services.NewProject();
+        project.Settings.TargetVersionOrGitHash = "9.8.7";
+        var doc = project.GenerateSl3(bincoll).Doc!;
+        Assert.Equal(doc.UpdateSha1().ToString(), doc.Parameters.HashFromProject);
+
+        var graph = project.Graph();
+        var estop = graph.Add<EStop>();
+        var output = graph.Add<OSSDOutput>();
+        int pin = 0;
+        foreach (var p in estop.PinCollection.Concat<IPin>(output.PinCollection)) p.PinNumber = ++pin;
+        graph.Connect(estop.ON, output.ControlInput);
+
+        Assert.NotEqual(doc.Parameters.HashFromProject, project.GenerateSl3(bincoll).Doc!.Parameters.HashFromProject);
+    }
+
+    [Fact]
     public void SettingsStartFromTheDefaultsOfEachArrayElement()
     {
         var dsg = new DsgOutput();
