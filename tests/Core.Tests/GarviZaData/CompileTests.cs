@@ -121,14 +121,10 @@ public class CompileTests : IDisposable
         var doc = project.GenerateSl3(bincoll).Doc!;
         Assert.Equal(doc.UpdateSha1().ToString(), doc.Parameters.HashFromProject);
 
-        var graph = project.Graph();
-        var estop = graph.Add<EStop>();
-        var output = graph.Add<OSSDOutput>();
-        int pin = 0;
-        foreach (var p in estop.PinCollection.Concat<IPin>(output.PinCollection)) p.PinNumber = ++pin;
-        graph.Connect(estop.ON, output.ControlInput);
+        var (withLogic, _, _) = ValidationTests.EStopToOutput();
+        withLogic.Settings.TargetVersionOrGitHash = "9.8.7";
 
-        Assert.NotEqual(doc.Parameters.HashFromProject, project.GenerateSl3(bincoll).Doc!.Parameters.HashFromProject);
+        Assert.NotEqual(doc.Parameters.HashFromProject, withLogic.GenerateSl3(bincoll).Doc!.Parameters.HashFromProject);
     }
 
     [Fact]

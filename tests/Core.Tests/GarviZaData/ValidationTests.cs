@@ -11,7 +11,7 @@ public class ValidationTests
 {
     private readonly IProjectValidator _validator = Services.Get<IProjectValidator>();
 
-    private static (Project, EStop, OSSDOutput) EStopToOutput()
+    internal static (Project, EStop, OSSDOutput) EStopToOutput()
     {
         var project = Services.NewProject();
         var graph = project.Graph();
