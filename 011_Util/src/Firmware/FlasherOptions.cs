@@ -107,6 +107,7 @@ public class FlasherNodeOptions
             NodeIndex = NodeIndex,
             Ids = Ids?.ToList(),
             BinCollVersionOrGitHash = BinCollVersionOrGitHash,
+            FirmwaresOverride = FirmwaresOverride?.ToList(),
             GatewayConfigurationsToBeFlashed = GatewayConfigurationsToBeFlashed
                 ?.Select(gw => new GatewayConfig(gw.ToArray(), 0))
                 .ToList(),
@@ -187,9 +188,9 @@ public class FlasherNodeOptions
             }
         }
 
-        // Returns true only when the bytes come out identical. Any real change, or an error caught
+        // Returns true only when the bytes come out changed. No change, or an error caught
         // by the caller, reads as false.
-        return checksumBefore == CRC.CRC32(settingsBlock.Underlying.Span);
+        return checksumBefore != CRC.CRC32(settingsBlock.Underlying.Span);
     }
 
     /// <summary>
