@@ -171,8 +171,9 @@ namespace Util
             }
             else
             {
-                // Removes the hash entry from the dictionary taken from the input object, so the
-                // verified result never contains it.
+                // Removes the hash entry from a copy of the dictionary taken from the input object,
+                // so the verified result never contains it.
+                dict = new MessagePackObjectDictionary(dict);
                 dict.Remove(HASH_KEY);
                 calculatedHash = new MessagePackObject(dict).CalculateSHA1()!;
                 obj1 = new MessagePackObject(dict);
