@@ -30,7 +30,9 @@ public static class Validation {
                 // The property is skipped only when the controlling value is non-null and differs.
                 // If the controlling property is missing or null, the property is still validated.
                 object? controllingValue = properties.Find(inspShowIfAttribute.PropertyName, false)?.GetValue(obj);
-                if (controllingValue is not null && !controllingValue.Equals(inspShowIfAttribute.IfValue)) continue;
+                if (controllingValue is not null && (inspShowIfAttribute.IfValue is Array allowedValues
+                        ? !allowedValues.Cast<object?>().Contains(controllingValue)
+                        : !controllingValue.Equals(inspShowIfAttribute.IfValue))) continue;
             }
             if (propertyDescriptor.Attributes.OfType<InspectorIgnoreAttribute>().FirstOrDefault() is not null)
                 continue;
