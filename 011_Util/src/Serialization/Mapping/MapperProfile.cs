@@ -81,7 +81,7 @@ public class MapperProfile : Profile {
             foreach (System.Reflection.PropertyInfo propertyInfo in GetPropertiesThatShouldBeIgnored(cls)) {
                 string sourceName = propertyInfo.GetCustomAttribute<SourceMemberAttribute>()?.Name ?? propertyInfo.Name;
                 dMap.ForMember(propertyInfo.Name, opts => opts.Ignore());
-                modMap.ForSourceMember(sourceName, opts => opts.DoNotValidate());
+                modMap.ForSourceMember(propertyInfo.Name, opts => opts.DoNotValidate());
             }
 
             // Message fields that no settable property of the class takes (fields of older schema
