@@ -13,14 +13,14 @@ namespace Util.Serialization
 		/// </summary>
 		public static bool TryParse(string valueString, out int result)
 		{
-			// Only FormatException gives false. Overflow and other errors still throw.
+			// Text that is no number, or one outside the int range, gives false.
 			if (valueString == null) throw new ArgumentNullException(nameof(valueString), $"[NullGuard] {nameof (valueString)} is null.");
 			try
 			{
 				result = Parse(valueString);
 				return true;
 			}
-			catch (FormatException)
+			catch (Exception e) when (e is FormatException or OverflowException)
 			{
 				result = 0;
 				return false;

@@ -17,7 +17,7 @@ public static class NumConvert
             result = Parse(valueString);
             return true;
         }
-        catch (FormatException)
+        catch (Exception e) when (e is FormatException or OverflowException)
         {
             result = 0;
             return false;
