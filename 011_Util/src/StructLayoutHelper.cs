@@ -95,7 +95,7 @@ namespace Util
             try
             {
                 buffer = Marshal.AllocHGlobal( size );
-                Marshal.StructureToPtr( instance, buffer, true );
+                Marshal.StructureToPtr( instance, buffer, false );
                 // Copy into managed memory before finally frees the unmanaged buffer.
                 Marshal.Copy( buffer, output, 0, size );
 
