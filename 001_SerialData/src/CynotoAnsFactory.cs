@@ -37,6 +37,7 @@ namespace Serial.Data
 
             // Passes every 0xFF in a row, so a run of start bytes counts as one.
             reader.AdvancePast((byte)0xFF);
+            var afterPreamble = reader.Position;
             if (reader.Remaining < 6)
             {
                // need preamble (1), SRC/DST (2), LEN (1), CMD (2), CS (2)
@@ -97,8 +98,13 @@ namespace Serial.Data
             // reader 2 bytes for our checksum. if these arent present, cynoto doesnt have a complete packet yet.
             if (!TryReadUint16(ref reader, out ushort csExpect)) continue;
 
-            // calculated checksum doesnt match whats in the packet, this is an invalid packet
-            if (csExpect != cs) continue;
+            // calculated checksum doesnt match whats in the packet, this is an invalid packet; the
+            // search goes on after its preamble, where a real packet may start
+            if (csExpect != cs)
+            {
+               reader = new SequenceReader<byte>(sequence.Slice(afterPreamble));
+               continue;
+            }
 
             // our checksum was correct. rewind 2 + packet len bytes so we can read payload
             reader.Rewind(2 + len);
@@ -176,6 +182,7 @@ namespace Serial.Data
             }
 
             Log.Trace("Invalid ext-data checksum!");
+            reader = new SequenceReader<byte>(sequence.Slice(afterPreamble));
             continue;
          }
 

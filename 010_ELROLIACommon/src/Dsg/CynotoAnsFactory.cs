@@ -44,6 +44,7 @@ public abstract class CynotoAnsFactory
 
             // Skips every 0xFF in a row, so repeated start bytes are allowed before the header.
             reader.AdvancePast(0xFF); // Could be a second one.
+            SequencePosition afterStart = reader.Position;
 
             if (reader.Remaining < 6)
             {
@@ -120,8 +121,9 @@ public abstract class CynotoAnsFactory
 
             if (fcs != fletCheck)
             {
-                // If checksum error, just skip and check again.
+                // If checksum error, just skip and check again after this start byte.
                 _logger.LogError("Got bad fcs checksum: {rec} != {calc}", fcs, fletCheck);
+                reader = new SequenceReader<byte>(sequence.Slice(afterStart));
                 continue;
             }
 

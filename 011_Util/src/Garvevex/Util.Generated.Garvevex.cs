@@ -105,7 +105,8 @@ public abstract class CynotoAnsFactory
                     }
 
                     // The checksum is stored little-endian after the payload and must equal the
-                    // running register. A mismatch drops this candidate, and the scan goes on.
+                    // running register. A mismatch drops this candidate, and the scan goes on after
+                    // its delimiter.
                     if (TryReadUint16(ref reader, out var chksumByte) && chksumByte == reg)
                     {
                         // back up
@@ -181,7 +182,7 @@ public abstract class CynotoAnsFactory
                             return false;
                         reader.Advance(anse.ExtData.Length);
                         // Extended data uses a separate Fletcher-32 from zero seeds. A mismatch
-                        // drops this candidate, and the scan goes on.
+                        // drops this candidate, and the scan goes on after its delimiter.
                         var computed = CRC.Fletcher32(anse.ExtData, 0, 0);
                         TryReadUint32(ref reader, out var extCrc);
                         if (extCrc == computed)
@@ -190,8 +191,10 @@ public abstract class CynotoAnsFactory
                             return true;
                         }
                         // CRC invalid
+                        reader = new SequenceReader<byte>(sequence.Slice(plausibleIndexAfterDelim));
                         continue;
                     }
+                    reader = new SequenceReader<byte>(sequence.Slice(plausibleIndexAfterDelim));
                 }
             }
         }
