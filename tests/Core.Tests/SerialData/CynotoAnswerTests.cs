@@ -26,4 +26,16 @@ public class CynotoAnswerTests
         Assert.True(new SSPCynotoAnsFactory().TryReadAnswer(new ReadOnlySequence<byte>([.. bad, .. EchoExtFrame([5, 6])]), out var ans, out _));
         Assert.Equal(new byte[] { 5, 6 }, ans.ExtData);
     }
+
+    [Fact]
+    public void AnswerAfterAStrayStartByteIsRead()
+    {
+        // A 0xFF in the noise, whose length reaches into the answer, so its checksum fails.
+        var bytes = new ReadOnlySequence<byte>([0xFF, 0, 6, 0, 0, .. EchoExtFrame([5, 6])]);
+
+        Assert.True(new SSPCynotoAnsFactory().TryReadAnswer(bytes, out var ans, out _));
+        Assert.Equal(new byte[] { 5, 6 }, ans.ExtData);
+        Assert.True(new ELROLIA.Common.Dsg.Generated._main.SSPCynotoAnsFactory().TryReadAnswer(bytes, out var answer, out _));
+        Assert.Equal(new byte[] { 5, 6 }, ((ELROLIA.Common.Dsg.CynotoAnsBaseExt)answer).ExtData);
+    }
 }
