@@ -49,11 +49,8 @@ namespace Serial.Data.Structs.Dynamic
                     return MySegment.Get<Int32>();
                 // All four time types are read as unsigned 32-bit values.
                 case DataType.LongTime:
-                    return MySegment.Get<UInt32>();
                 case DataType.LongSpan:
-                    return MySegment.Get<UInt32>();
                 case DataType.ShortTime:
-                    return MySegment.Get<UInt32>();
                 case DataType.ShortSpan:
                     return MySegment.Get<UInt32>();
                 default:
