@@ -12,7 +12,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8212;
 
         public override string Name => NAME;
-        public override ushort Id => 8212;
+        public override ushort Id => ID;
         /// <summary>
         /// Header reads straight from the Data buffer, so header edits and field writes share the
         /// same bytes.
@@ -34,7 +34,7 @@ namespace Serial.Data.Dsg
             this.Data.header.length = (byte)this.Data.Size;
             // The command written into the header matches ID, so the packet identifies itself on
             // the wire without the caller setting it.
-            this.Data.header.cmd = (ushort)8212;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -45,7 +45,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8212;
 
         public override string Name => NAME;
-        public override ushort Id => 8212;
+        public override ushort Id => ID;
         public CynotoAnswerSSP_GetOnlineModeInfo_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo_Data Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo_Data Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CynotoAnswerSSP_GetOnlineModeInfo_Data _data = new  CynotoAnswerSSP_GetOnlineModeInfo_Data();
@@ -55,7 +55,7 @@ namespace Serial.Data.Dsg
         public CynotoAnswerSSP_GetOnlineModeInfo()
         {
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8212;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -199,7 +199,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8208;
 
         public override string Name => NAME;
-        public override ushort Id => 8208;
+        public override ushort Id => ID;
         public override CynotoHeader Header => this.Data.header ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoHeader Serial.Data.Dsg.CynotoRequestSSP_ReadLogFromRAM::Header()' is null.");
         public CynotoRequestSSP_ReadLogFromRAM_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoRequestSSP_ReadLogFromRAM_Data Serial.Data.Dsg.CynotoRequestSSP_ReadLogFromRAM::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoRequestSSP_ReadLogFromRAM_Data Serial.Data.Dsg.CynotoRequestSSP_ReadLogFromRAM::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -209,7 +209,7 @@ namespace Serial.Data.Dsg
         public CynotoRequestSSP_ReadLogFromRAM()
         {
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8208;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -224,7 +224,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8209;
 
         public override string Name => NAME;
-        public override ushort Id => 8209;
+        public override ushort Id => ID;
         public CynotoAnswerSSP_ReadLogFromRAM_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoAnswerSSP_ReadLogFromRAM_Data Serial.Data.Dsg.CynotoAnswerSSP_ReadLogFromRAM::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoAnswerSSP_ReadLogFromRAM_Data Serial.Data.Dsg.CynotoAnswerSSP_ReadLogFromRAM::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CynotoAnswerSSP_ReadLogFromRAM_Data _data = new  CynotoAnswerSSP_ReadLogFromRAM_Data();
@@ -240,7 +240,7 @@ namespace Serial.Data.Dsg
             // The length comes from Data.Size, so for this answer it describes the 8-byte
             // extended-header layout.
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8209;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -324,7 +324,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8210;
 
         public override string Name => NAME;
-        public override ushort Id => 8210;
+        public override ushort Id => ID;
         public override CynotoHeader Header => this.Data.header ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoHeader Serial.Data.Dsg.CynotoRequestSSP_SetupBigLoggerMode::Header()' is null.");
         public CynotoRequestSSP_SetupBigLoggerMode_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoRequestSSP_SetupBigLoggerMode_Data Serial.Data.Dsg.CynotoRequestSSP_SetupBigLoggerMode::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoRequestSSP_SetupBigLoggerMode_Data Serial.Data.Dsg.CynotoRequestSSP_SetupBigLoggerMode::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -336,7 +336,7 @@ namespace Serial.Data.Dsg
             // The length is taken from Data.Size, which covers the full 10-byte layout including
             // the flags.
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8210;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -347,7 +347,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8210;
 
         public override string Name => NAME;
-        public override ushort Id => 8210;
+        public override ushort Id => ID;
         public CynotoAnswerSSP_SetupBigLoggerMode_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoAnswerSSP_SetupBigLoggerMode_Data Serial.Data.Dsg.CynotoAnswerSSP_SetupBigLoggerMode::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoAnswerSSP_SetupBigLoggerMode_Data Serial.Data.Dsg.CynotoAnswerSSP_SetupBigLoggerMode::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CynotoAnswerSSP_SetupBigLoggerMode_Data _data = new  CynotoAnswerSSP_SetupBigLoggerMode_Data();
@@ -357,7 +357,7 @@ namespace Serial.Data.Dsg
         public CynotoAnswerSSP_SetupBigLoggerMode()
         {
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8210;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -453,7 +453,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8218;
 
         public override string Name => NAME;
-        public override ushort Id => 8218;
+        public override ushort Id => ID;
         public override CynotoHeader Header => this.Data.header ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoHeader Serial.Data.Dsg.CynotoRequestSSP_UsbTestDelayLoop::Header()' is null.");
         public CynotoRequestSSP_UsbTestDelayLoop_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoRequestSSP_UsbTestDelayLoop_Data Serial.Data.Dsg.CynotoRequestSSP_UsbTestDelayLoop::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoRequestSSP_UsbTestDelayLoop_Data Serial.Data.Dsg.CynotoRequestSSP_UsbTestDelayLoop::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -465,7 +465,7 @@ namespace Serial.Data.Dsg
             // This request is built the same way as the others: its length comes from its own Data
             // size and its command matches ID.
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8218;
+            this.Data.header.cmd = ID;
             
         }
     }
@@ -476,7 +476,7 @@ namespace Serial.Data.Dsg
         public new const ushort ID = 8218;
 
         public override string Name => NAME;
-        public override ushort Id => 8218;
+        public override ushort Id => ID;
         public CynotoAnswerSSP_UsbTestDelayLoop_Data Data { get => _data ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.CynotoAnswerSSP_UsbTestDelayLoop_Data Serial.Data.Dsg.CynotoAnswerSSP_UsbTestDelayLoop::Data()' is null."); set => _data = value ?? throw new System.ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'Serial.Data.Dsg.CynotoAnswerSSP_UsbTestDelayLoop_Data Serial.Data.Dsg.CynotoAnswerSSP_UsbTestDelayLoop::Data()' to null."); }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private CynotoAnswerSSP_UsbTestDelayLoop_Data _data = new  CynotoAnswerSSP_UsbTestDelayLoop_Data();
@@ -488,7 +488,7 @@ namespace Serial.Data.Dsg
             // The answer header is filled in with its own size and the same command value as the
             // request.
             this.Data.header.length = (byte)this.Data.Size;
-            this.Data.header.cmd = (ushort)8218;
+            this.Data.header.cmd = ID;
             
         }
     }
