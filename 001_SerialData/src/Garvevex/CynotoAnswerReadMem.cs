@@ -22,6 +22,6 @@ public class CynotoAnswerReadMem : CynotoAnsBaseExt
         // Length is stored in one byte, so it is taken from Data.Size after Data exists; the
         // header is part of that 8-byte buffer, so the count includes it.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

@@ -21,6 +21,6 @@ public class CynotoAnswerReadSettings : CynotoAnsBaseExt
     {
         // Records the 9-byte answer size, which covers the extended header and block_index.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

@@ -22,6 +22,6 @@ public class CynotoAnswerReadSettingsBasicInfo : CynotoAnsBase
     {
         // Answer uses the plain 4-byte header, and the same ID 48 as its request.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

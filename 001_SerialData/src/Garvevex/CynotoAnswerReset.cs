@@ -21,6 +21,6 @@ public class CynotoAnswerReset : CynotoAnsBase
     {
         // The reset answer is 8 bytes: header plus one 32-bit reason.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

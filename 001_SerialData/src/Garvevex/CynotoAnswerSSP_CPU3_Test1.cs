@@ -21,6 +21,6 @@ public class CynotoAnswerSSP_CPU3_Test1 : CynotoAnsBase
     {
         // Length is 4 from four 1-byte units, with no fields beyond the header.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

@@ -20,6 +20,6 @@ public class CynotoRequestReadSettings : CynotoReqBase
     {
         // Cast to byte; 6 for this request, taken from Data.Size so it follows the layout.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

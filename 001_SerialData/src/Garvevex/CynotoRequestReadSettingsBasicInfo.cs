@@ -22,6 +22,6 @@ public class CynotoRequestReadSettingsBasicInfo : CynotoReqBase
     {
         // Sets the length to 5 bytes: 4-byte header plus settings_collection_idx.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

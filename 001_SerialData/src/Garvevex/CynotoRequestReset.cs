@@ -21,6 +21,6 @@ public class CynotoRequestReset : CynotoReqBase
     {
         // Reset request length is 12 bytes: header, magic and reset_magic.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }

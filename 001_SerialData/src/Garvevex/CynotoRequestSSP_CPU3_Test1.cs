@@ -21,6 +21,6 @@ public class CynotoRequestSSP_CPU3_Test1 : CynotoReqBase
     {
         // Length is 4, the header alone.
         Data.header.length = (byte)this.Data.Size;
-        Data.header.cmd = (ushort)ID;
+        Data.header.cmd = ID;
     }
 }
