@@ -75,7 +75,7 @@ namespace Serial.Data
             
             //Found, load table
             var table = new ProductDescrTableV01(
-                binary[new Range(descrOffset, descrOffset + 112)]);
+                binary[new Range(descrOffset, descrOffset + ProductDescrTableV01.SizeBytes)]);
             
             //Return table and index in binary
             return (table, descrOffset);
@@ -105,7 +105,7 @@ namespace Serial.Data
                     DescrTable.header.sw_version[1]));
 
             //Check binary totals
-            var totalFirmwareStart = 112 + DescrTable.header.production_data_size;
+            var totalFirmwareStart = ProductDescrTableV01.SizeBytes + DescrTable.header.production_data_size;
             // The CRC covers everything after the 112-byte table plus its production data,
             // starting at the table's offset; e.g. table at 8 with 16 bytes of production data
             // checks from byte 136 to the end.
