@@ -72,8 +72,7 @@ public class MemmapDefinition : DefinitionFile {
 		var map = ParseMemmap(json);
 		var sha1 = new Sha1((string)json["SHA1"]!);
 
-		var def = new MemmapDefinition(sha1, map);
-		return def;
+		return new MemmapDefinition(sha1, map);
 	}
 
 	public static DataMap ParseMemmap(JToken token) {
