@@ -95,9 +95,7 @@ namespace Serial.Data.Old
             var valueString = groups["value"].Value;
             // The indexed constructor is used even when no [x] was given, so Indexed is always
             // true after parsing.
-            var writeSetting = new WriteSetting(blockName, memberName, index, valueString);
-            
-            return writeSetting;
+            return new WriteSetting(blockName, memberName, index, valueString);
         }
 
         public override string ToString()
