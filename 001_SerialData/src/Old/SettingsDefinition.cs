@@ -120,13 +120,13 @@ namespace Serial.Data.Old
             // restrictions] and names a key in "blocks". An unknown name gives a null definition
             // block.
             JObject blocks = (JObject)definition["blocks"];
-            JArray that_array = (JArray)definition["collection"];
+            JArray collection = (JArray)definition["collection"];
 
             var blockParams = new Dictionary<int, SettingsBlockDefinition>();
         
             // The index is the position in "collection", which GetBlockByIndex looks up.
             int i = 0;
-            foreach (var param_array in that_array.Cast<JArray>()) {
+            foreach (var param_array in collection.Cast<JArray>()) {
                 var blockName = (string) param_array[0];
                 var valueType = (string)param_array[1];
                 var restrictions = (string)param_array[2];
