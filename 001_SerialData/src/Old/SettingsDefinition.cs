@@ -53,8 +53,8 @@ namespace Serial.Data.Old
             }
             catch( Exception )
             {
-                var dd = MessagePackExt.ParseMessagePackBytes(fileContents);
-                var json = JToken.Parse( dd.ToString() );
+                var msgPack = MessagePackExt.ParseMessagePackBytes(fileContents);
+                var json = JToken.Parse( msgPack.ToString() );
                 var token = json["SHA1"] ?? json["Sha1"];
                 if (token == null) throw new Exception("No sha1?");
                 Sha1 = new Sha1((string) token);
@@ -96,14 +96,14 @@ namespace Serial.Data.Old
                 {
                     Log.Debug(e);
                     Log.Debug($"Failed to parse {fileName} as json, trying as msgpack.");
-                    MsgPack.MessagePackObject dd = MessagePackExt.ParseMessagePackBytes(File.ReadAllBytes(fileName));
-                    return new SettingsDefinition(dd);
+                    MsgPack.MessagePackObject msgPack = MessagePackExt.ParseMessagePackBytes(File.ReadAllBytes(fileName));
+                    return new SettingsDefinition(msgPack);
                 }
             } else {
                 try
                 {
-                    MsgPack.MessagePackObject dd = MessagePackExt.ParseMessagePackBytes(File.ReadAllBytes(fileName));
-                    return new SettingsDefinition(dd);
+                    MsgPack.MessagePackObject msgPack = MessagePackExt.ParseMessagePackBytes(File.ReadAllBytes(fileName));
+                    return new SettingsDefinition(msgPack);
                 }
                 catch (Exception e)
                 {
