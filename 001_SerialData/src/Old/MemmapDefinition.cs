@@ -126,8 +126,8 @@ public class MemmapDefinition : DefinitionFile {
 			var structDef = new DataMapStruct(parent, name, address, totalSize, array);
 
 			var children = new List<DataMapMember>();
-			foreach (var jToken1 in jObject["members"]!["items"]!) {
-				children.Add(ParseMemmap(jToken1!, structDef, units, enums, bitDefs));
+			foreach (var childToken in jObject["members"]!["items"]!) {
+				children.Add(ParseMemmap(childToken!, structDef, units, enums, bitDefs));
 			}
 
 			structDef.AddChildren(children);
