@@ -66,7 +66,7 @@ public partial class CompoundBuilder {
 			DataType.INT64 or DataType.UINT64 
 				or DataType.STRING or DataType.DESIGNATORWSTRING
 				or DataType.VECTOR => 
-                BuildSimpleAmFunkingMember(output, memberDef, underlying, addrOffset),
+                BuildMemberByShape(output, memberDef, underlying, addrOffset),
 
 			_ => throw new ArgumentOutOfRangeException()
 		};
@@ -76,7 +76,7 @@ public partial class CompoundBuilder {
 	/// For these types the shape is taken from the def itself: an array first, then a named
 	/// compound, else a plain value.
 	/// </summary>
-	private IMember? BuildSimpleAmFunkingMember(DsgOutput output, MemberDef memberDef, Memory<byte> underlying, int addrOffset) {
+	private IMember? BuildMemberByShape(DsgOutput output, MemberDef memberDef, Memory<byte> underlying, int addrOffset) {
 		if (memberDef.Array.Any()) {
 			return BuildArrayMember(output, memberDef, underlying, addrOffset);
 		} else if (memberDef.Compound.Length > 0) {
