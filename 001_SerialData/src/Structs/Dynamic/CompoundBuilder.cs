@@ -146,7 +146,7 @@ public partial class CompoundBuilder {
 		IEnumerable<IMember> BuildDimensions(IEnumerable<int> arrays, MemberDef mainDef, int dimAddrOffset) {
 			var size = arrays.First();
 			var nextArrays = arrays.Skip(1).ToList();
-			var oneElementSize = nextArrays.Aggregate(1, (i, acc) => i * acc);
+			var oneElementSize = nextArrays.Aggregate(1, (acc, dim) => acc * dim);
 
 			var bytesPerMember = mainDef.BitUnitSize / 8;
 			var offset = dimAddrOffset;
