@@ -47,7 +47,7 @@ namespace Serial.Data.Old
                 throw new SettingsParseException("Could not parse type.");
             }
 
-            var sectionString = (string)definition[2];
+            var nameString = (string)definition[2];
             var arrayString = (string)definition[3];
 
             var baseIndex = (int)definition[4][0];
@@ -61,7 +61,7 @@ namespace Serial.Data.Old
             
             SettingDataType = dataType;
             Index = baseIndex;
-            Name = sectionString;
+            Name = nameString;
             Array = count;
             TotalSize = totalSize;
         }
