@@ -99,9 +99,9 @@ namespace Serial.Data.Old
 				{
 						if (memberName == null) throw new ArgumentNullException(nameof(memberName));
 						object val = GetValue(memberName, _data, 0);
-						if (val is T variable)
+						if (val is T typedValue)
 						{
-								return variable;
+								return typedValue;
 						}
 						else
 						{
