@@ -35,7 +35,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 4-byte buffer of its own, starting at bit 0.
         /// </summary>
-        public CynotoHeader() : this(new System.Memory<byte>(new byte[4]), 0)
+        public CynotoHeader() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

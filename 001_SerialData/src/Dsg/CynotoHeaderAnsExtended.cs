@@ -41,7 +41,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 8-byte buffer of its own.
         /// </summary>
-        public CynotoHeaderAnsExtended() : this(new System.Memory<byte>(new byte[8]), 0)
+        public CynotoHeaderAnsExtended() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -50,7 +50,7 @@ using Util;
         /// <summary>
         /// Gives a zeroed 12-byte buffer of its own.
         /// </summary>
-        public CynotoHeaderReqExtended() : this(new System.Memory<byte>(new byte[12]), 0)
+        public CynotoHeaderReqExtended() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

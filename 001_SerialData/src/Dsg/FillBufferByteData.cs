@@ -39,7 +39,7 @@ namespace Serial.Data.Dsg
         {
         }
 
-        public FillBufferByteData() : this(new byte[5], 0)
+        public FillBufferByteData() : this(new byte[SizeBytes], 0)
         {
         }
     }

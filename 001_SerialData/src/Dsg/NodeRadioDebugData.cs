@@ -189,7 +189,7 @@ public class NodeRadioDebugData : StructWrapper
     /// Allocates a private zero-filled buffer of exactly SizeBytes, starting at bit 0.
     /// </summary>
     public NodeRadioDebugData() : 
-            this(new Memory<byte>(new byte[128]), 0)
+            this(new Memory<byte>(new byte[SizeBytes]), 0)
     {
     }
 }

@@ -203,7 +203,7 @@ public class NodeRadioDebugData_BB : StructWrapper
     /// view's default buffer.
     /// </summary>
     public NodeRadioDebugData_BB() : 
-            this(new Memory<byte>(new byte[4096]), 0)
+            this(new Memory<byte>(new byte[SizeBytes]), 0)
     {
     }
 }

@@ -28,7 +28,7 @@ namespace Serial.Data.Dsg
             // RadioDebugDataUnion.SizeBits.
             this.px = new ArrayWrapper<ushort>(8192 + bitIdx, underlying, new int[]{16});
         }
-        public NodeRadioInfo () : this(new System.Memory<byte>(new byte[1056]), 0)
+        public NodeRadioInfo () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

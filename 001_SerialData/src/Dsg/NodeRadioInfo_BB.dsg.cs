@@ -32,6 +32,6 @@ public class NodeRadioInfo_BB : Util.StructWrapper
    /// Owns a zeroed 33792-byte buffer, which is SizeBits / 8, so the layout fits with no outer
    /// buffer.
    /// </summary>
-   public NodeRadioInfo_BB() : this(new System.Memory<byte>(new byte[33792]), 0) {}
+   public NodeRadioInfo_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0) {}
 }
 }

@@ -47,7 +47,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 9-byte buffer of its own.
         /// </summary>
-        public ProbeConstantData() : this(new System.Memory<byte>(new byte[9]), 0)
+        public ProbeConstantData() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -70,7 +70,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 16-byte buffer of its own.
         /// </summary>
-        public ProductDescrTableHeader() : this(new System.Memory<byte>(new byte[16]), 0)
+        public ProductDescrTableHeader() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -47,7 +47,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 12-byte buffer of its own.
         /// </summary>
-        public ProductionDataHeader() : this(new System.Memory<byte>(new byte[12]), 0)
+        public ProductionDataHeader() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

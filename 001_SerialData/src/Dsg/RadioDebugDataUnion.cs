@@ -29,7 +29,7 @@ namespace Serial.Data.Dsg
             // raw is 256 uints, which is 1024 bytes and covers the whole union.
             this.pt = new ArrayWrapper<uint>(0 + bitIdx, underlying, new int[]{256});
         }
-        public RadioDebugDataUnion () : this(new System.Memory<byte>(new byte[1024]), 0)
+        public RadioDebugDataUnion () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -27,7 +27,7 @@ namespace Serial.Data.Dsg
             this.pu = new NodeRadioDebugData_BB(underlying, 0 + bitIdx);
             this.pv = new ArrayWrapper<uint>(0 + bitIdx, underlying, new int[]{256, 32});
         }
-        public RadioDebugDataUnion_BB () : this(new System.Memory<byte>(new byte[32768]), 0)
+        public RadioDebugDataUnion_BB () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -52,7 +52,7 @@ namespace Serial.Data.Dsg
             // serialNrs starts at byte 48 and may run to byte 112, which leaves it 64 bytes.
             this.op = new IdCollection(underlying, 384 + bitIdx);
         }
-        public RadioExtraCRC () : this(new System.Memory<byte>(new byte[112]), 0)
+        public RadioExtraCRC () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

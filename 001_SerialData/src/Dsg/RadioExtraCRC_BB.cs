@@ -63,7 +63,7 @@ namespace Serial.Data.Dsg
             this.ox = new ArrayWrapper<uint>(bitIdx + 11264, underlying, new int[]{32});
             this.oy = new IdCollection_BB(underlying, 12288 + bitIdx);
         }
-        public RadioExtraCRC_BB () : this(new System.Memory<byte>(new byte[3584]), 0)
+        public RadioExtraCRC_BB () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

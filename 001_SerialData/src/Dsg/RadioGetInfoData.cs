@@ -59,7 +59,7 @@ namespace Serial.Data.Dsg
             this.pb = new fw_version(underlying, 384 + bitIdx);
             this.pc = new fw_version(underlying, 416 + bitIdx);
         }
-        public RadioGetInfoData () : this(new System.Memory<byte>(new byte[60]), 0)
+        public RadioGetInfoData () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

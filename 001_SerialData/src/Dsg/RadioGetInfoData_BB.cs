@@ -79,7 +79,7 @@ namespace Serial.Data.Dsg
             this.pm = new ArrayWrapper<uint>(bitIdx + 14336, underlying, new int[]{16});
             this.pn = new ArrayWrapper<uint>(bitIdx + 14848, underlying, new int[]{16});
         }
-        public RadioGetInfoData_BB () : this(new System.Memory<byte>(new byte[1920]), 0)
+        public RadioGetInfoData_BB () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -22,6 +22,6 @@ public class RadioInfoNodes : Util.StructWrapper
    /// <summary>
    /// Owns a zeroed buffer of SizeBytes, so all sixteen nodes are addressable from bit 0.
    /// </summary>
-   public RadioInfoNodes() : this(new System.Memory<byte>(new byte[16896]), 0) {}
+   public RadioInfoNodes() : this(new System.Memory<byte>(new byte[SizeBytes]), 0) {}
 }
 }

@@ -22,6 +22,6 @@ public class RadioInfoNodes_BB : Util.StructWrapper
    /// <summary>
    /// Owns a zeroed 540672-byte buffer, which is 16 * 33792 bytes.
    /// </summary>
-   public RadioInfoNodes_BB() : this(new System.Memory<byte>(new byte[540672]), 0) {}
+   public RadioInfoNodes_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0) {}
 }
 }

@@ -28,7 +28,7 @@ namespace Serial.Data.Dsg
             // radio starts right after extra, at bit 896, which is RadioExtraCRC.SizeBits.
             this.pp = new StdRadioPacket(underlying, 896 + bitIdx);
         }
-        public STDCRCCalcPacket () : this(new System.Memory<byte>(new byte[160]), 0)
+        public STDCRCCalcPacket () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

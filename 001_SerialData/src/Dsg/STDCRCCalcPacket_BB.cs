@@ -27,7 +27,7 @@ namespace Serial.Data.Dsg
             // 28672 is RadioExtraCRC_BB.SizeBits, so radio follows extra with no gap.
             this.pr = new StdRadioPacket_BB(underlying, 28672 + bitIdx);
         }
-        public STDCRCCalcPacket_BB () : this(new System.Memory<byte>(new byte[5120]), 0)
+        public STDCRCCalcPacket_BB () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

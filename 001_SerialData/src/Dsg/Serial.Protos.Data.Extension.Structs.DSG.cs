@@ -40,7 +40,7 @@ namespace Serial.Data.Dsg
         /// Gives a fresh zeroed buffer of exactly SizeBytes at bit 0, for building a message from
         /// scratch.
         /// </summary>
-        public SimplifierConfigInfo() : this(new System.Memory<byte>(new byte[42]), 0)
+        public SimplifierConfigInfo() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -77,7 +77,7 @@ namespace Serial.Data.Dsg
             _something_2 = new Util.ArrayWrapper<uint>(9728 + bitIdx, underlying, new int[] { 4, 8 });
         }
 
-        public SimplifierConfigInfo_BB() : this(new System.Memory<byte>(new byte[1344]), 0)
+        public SimplifierConfigInfo_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -115,7 +115,7 @@ namespace Serial.Data.Dsg
             _settings_sha1 = new Util.ArrayWrapper<byte>(16 + bitIdx, underlying, new int[] { 20 });
         }
 
-        public SimplifierSettingsInfo() : this(new System.Memory<byte>(new byte[22]), 0)
+        public SimplifierSettingsInfo() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -149,7 +149,7 @@ namespace Serial.Data.Dsg
             _settings_sha1 = new Util.ArrayWrapper<uint>(512 + bitIdx, underlying, new int[] { 20, 8 });
         }
 
-        public SimplifierSettingsInfo_BB() : this(new System.Memory<byte>(new byte[704]), 0)
+        public SimplifierSettingsInfo_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -208,7 +208,7 @@ namespace Serial.Data.Dsg
             _rptDelay = new Util.ArrayWrapper<byte>(320 + bitIdx, underlying, new int[] { 8 });
         }
 
-        public StdRadioPacket() : this(new System.Memory<byte>(new byte[48]), 0)
+        public StdRadioPacket() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -260,7 +260,7 @@ namespace Serial.Data.Dsg
             _rptDelay = new Util.ArrayWrapper<uint>(10240 + bitIdx, underlying, new int[] { 8, 8 });
         }
 
-        public StdRadioPacket_BB() : this(new System.Memory<byte>(new byte[1536]), 0)
+        public StdRadioPacket_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -300,7 +300,7 @@ namespace Serial.Data.Dsg
         {
         }
 
-        public WriteSettingsData() : this(new System.Memory<byte>(new byte[8]), 0)
+        public WriteSettingsData() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -334,7 +334,7 @@ namespace Serial.Data.Dsg
             _crc = new Util.ArrayWrapper<uint>(1024 + bitIdx, underlying, new int[] { 32 });
         }
 
-        public WriteSettingsData_BB() : this(new System.Memory<byte>(new byte[256]), 0)
+        public WriteSettingsData_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -373,7 +373,7 @@ namespace Serial.Data.Dsg
             _sw_version = new Util.ArrayWrapper<byte>(16 + bitIdx, underlying, new int[] { 2 });
         }
 
-        public fw_version() : this(new System.Memory<byte>(new byte[4]), 0)
+        public fw_version() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }
@@ -406,7 +406,7 @@ namespace Serial.Data.Dsg
             _sw_version = new Util.ArrayWrapper<uint>(512 + bitIdx, underlying, new int[] { 2, 8 });
         }
 
-        public fw_version_BB() : this(new System.Memory<byte>(new byte[128]), 0)
+        public fw_version_BB() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -47,7 +47,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// Gives a zeroed 24-byte buffer of its own.
         /// </summary>
-        public SmallFlasherArgs1() : this(new System.Memory<byte>(new byte[24]), 0)
+        public SmallFlasherArgs1() : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
         }
     }

@@ -88,7 +88,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// The default buffer is exactly SizeBytes long and zero-filled, so unset fields read as 0.
         /// </summary>
-        public CynotoRequestSSP_GetOnlineModeInfo_Data() : this(new Memory<byte>(new byte[4]), 0)
+        public CynotoRequestSSP_GetOnlineModeInfo_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
@@ -187,7 +187,7 @@ namespace Serial.Data.Dsg
         /// The buffer size must equal SizeBytes. A shorter buffer would leave pad running past the
         /// end.
         /// </summary>
-        public CynotoAnswerSSP_GetOnlineModeInfo_Data() : this(new Memory<byte>(new byte[88]), 0)
+        public CynotoAnswerSSP_GetOnlineModeInfo_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
@@ -283,7 +283,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// The 7-byte default buffer matches SizeBytes, so writing from_where stays in range.
         /// </summary>
-        public CynotoRequestSSP_ReadLogFromRAM_Data() : this(new Memory<byte>(new byte[7]), 0)
+        public CynotoRequestSSP_ReadLogFromRAM_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
@@ -313,7 +313,7 @@ namespace Serial.Data.Dsg
         /// The buffer is 8 bytes here rather than 4 because the extended answer header is twice the
         /// size of CynotoHeader.
         /// </summary>
-        public CynotoAnswerSSP_ReadLogFromRAM_Data() : this(new Memory<byte>(new byte[8]), 0)
+        public CynotoAnswerSSP_ReadLogFromRAM_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
@@ -414,7 +414,7 @@ namespace Serial.Data.Dsg
         /// <summary>
         /// The 10-byte default buffer ends exactly after the flags byte.
         /// </summary>
-        public CynotoRequestSSP_SetupBigLoggerMode_Data() : this(new Memory<byte>(new byte[10]), 0)
+        public CynotoRequestSSP_SetupBigLoggerMode_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
@@ -441,7 +441,7 @@ namespace Serial.Data.Dsg
             this._header = new CynotoHeader(underlying, bitIdx);
         }
 
-        public CynotoAnswerSSP_SetupBigLoggerMode_Data() : this(new Memory<byte>(new byte[4]), 0)
+        public CynotoAnswerSSP_SetupBigLoggerMode_Data() : this(new Memory<byte>(new byte[SizeBytes]), 0)
         {
 
         }
