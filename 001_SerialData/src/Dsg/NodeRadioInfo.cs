@@ -16,17 +16,17 @@ namespace Serial.Data.Dsg
         public const int SizeBytes = 1056;
         protected override int SizeBytesLocal => SizeBytes;
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly RadioDebugDataUnion pw;
-        [NotNull] public RadioDebugDataUnion debug_data => pw ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.RadioDebugDataUnion Serial.Data.Dsg.NodeRadioInfo::debug_data()' is null.");
+        private readonly RadioDebugDataUnion _debugData;
+        [NotNull] public RadioDebugDataUnion debug_data => _debugData ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.RadioDebugDataUnion Serial.Data.Dsg.NodeRadioInfo::debug_data()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<ushort> px;
-        [NotNull] public ArrayWrapper<ushort> all_memories => px ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt16> Serial.Data.Dsg.NodeRadioInfo::all_memories()' is null.");
+        private readonly ArrayWrapper<ushort> _allMemories;
+        [NotNull] public ArrayWrapper<ushort> all_memories => _allMemories ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt16> Serial.Data.Dsg.NodeRadioInfo::all_memories()' is null.");
         public NodeRadioInfo( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
-            this.pw = new RadioDebugDataUnion(underlying, 0 + bitIdx);
+            this._debugData = new RadioDebugDataUnion(underlying, 0 + bitIdx);
             // all_memories starts at bit 8192, right after the union, which is
             // RadioDebugDataUnion.SizeBits.
-            this.px = new ArrayWrapper<ushort>(8192 + bitIdx, underlying, new int[]{16});
+            this._allMemories = new ArrayWrapper<ushort>(8192 + bitIdx, underlying, new int[]{16});
         }
         public NodeRadioInfo () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
