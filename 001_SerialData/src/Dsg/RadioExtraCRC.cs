@@ -31,15 +31,15 @@ namespace Serial.Data.Dsg
         public byte _pad1 { get => Underlying.Span[BytePtr + 2]; set => Underlying.Span[BytePtr + 2] = value; }
         public byte frameNr { get => Underlying.Span[BytePtr + 3]; set => Underlying.Span[BytePtr + 3] = value; }
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<ushort> om;
-        [NotNull] public ArrayWrapper<ushort> invMemory => om ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt16> Serial.Data.Dsg.RadioExtraCRC::invMemory()' is null.");
+        private readonly ArrayWrapper<ushort> _invMemory;
+        [NotNull] public ArrayWrapper<ushort> invMemory => _invMemory ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt16> Serial.Data.Dsg.RadioExtraCRC::invMemory()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<byte> oo;
-        [NotNull] public ArrayWrapper<byte> invRptDelay => oo ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioExtraCRC::invRptDelay()' is null.");
+        private readonly ArrayWrapper<byte> _invRptDelay;
+        [NotNull] public ArrayWrapper<byte> invRptDelay => _invRptDelay ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioExtraCRC::invRptDelay()' is null.");
         public uint cfgID { get => Underlying.Get<uint>(BytePtr + 44); set => Underlying.Set<uint>(BytePtr + 44, value); }
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly IdCollection op;
-        [NotNull] public IdCollection serialNrs => op ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.IdCollection Serial.Data.Dsg.RadioExtraCRC::serialNrs()' is null.");
+        private readonly IdCollection _serialNrs;
+        [NotNull] public IdCollection serialNrs => _serialNrs ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.IdCollection Serial.Data.Dsg.RadioExtraCRC::serialNrs()' is null.");
         /// <summary>
         /// bitIdx is a bit offset into underlying, so the child wrappers are placed at bit
         /// positions: byte offset 4 becomes bit 32, 36 becomes 288, 48 becomes 384.
@@ -47,10 +47,10 @@ namespace Serial.Data.Dsg
         public RadioExtraCRC( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             // invMemory holds 16 ushorts from byte 4 to byte 36, where invRptDelay begins.
-            this.om = new ArrayWrapper<ushort>(32 + bitIdx, underlying, new int[]{16});
-            this.oo = new ArrayWrapper<byte>(288 + bitIdx, underlying, new int[]{8});
+            this._invMemory = new ArrayWrapper<ushort>(32 + bitIdx, underlying, new int[]{16});
+            this._invRptDelay = new ArrayWrapper<byte>(288 + bitIdx, underlying, new int[]{8});
             // serialNrs starts at byte 48 and may run to byte 112, which leaves it 64 bytes.
-            this.op = new IdCollection(underlying, 384 + bitIdx);
+            this._serialNrs = new IdCollection(underlying, 384 + bitIdx);
         }
         public RadioExtraCRC () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
