@@ -23,45 +23,45 @@ namespace Serial.Data.Dsg
         public const int SizeBytes = 3584;
         protected override int SizeBytesLocal => SizeBytes;
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> oq;
-        [NotNull] public ArrayWrapper<uint> frqChannel => oq ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::frqChannel()' is null.");
+        private readonly ArrayWrapper<uint> _frqChannel;
+        [NotNull] public ArrayWrapper<uint> frqChannel => _frqChannel ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::frqChannel()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> os;
-        [NotNull] public ArrayWrapper<uint> nodeId => os ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::nodeId()' is null.");
+        private readonly ArrayWrapper<uint> _nodeId;
+        [NotNull] public ArrayWrapper<uint> nodeId => _nodeId ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::nodeId()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> ot;
-        [NotNull] public ArrayWrapper<uint> _pad1 => ot ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::_pad1()' is null.");
+        private readonly ArrayWrapper<uint> __pad1;
+        [NotNull] public ArrayWrapper<uint> _pad1 => __pad1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::_pad1()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> ou;
-        [NotNull] public ArrayWrapper<uint> frameNr => ou ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::frameNr()' is null.");
+        private readonly ArrayWrapper<uint> _frameNr;
+        [NotNull] public ArrayWrapper<uint> frameNr => _frameNr ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::frameNr()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> ov;
-        [NotNull] public ArrayWrapper<uint> invMemory => ov ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::invMemory()' is null.");
+        private readonly ArrayWrapper<uint> _invMemory;
+        [NotNull] public ArrayWrapper<uint> invMemory => _invMemory ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::invMemory()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> ow;
-        [NotNull] public ArrayWrapper<uint> invRptDelay => ow ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::invRptDelay()' is null.");
+        private readonly ArrayWrapper<uint> _invRptDelay;
+        [NotNull] public ArrayWrapper<uint> invRptDelay => _invRptDelay ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::invRptDelay()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<uint> ox;
-        [NotNull] public ArrayWrapper<uint> cfgID => ox ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::cfgID()' is null.");
+        private readonly ArrayWrapper<uint> _cfgID;
+        [NotNull] public ArrayWrapper<uint> cfgID => _cfgID ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Data.Dsg.RadioExtraCRC_BB::cfgID()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly IdCollection_BB oy;
-        [NotNull] public IdCollection_BB serialNrs => oy ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.IdCollection_BB Serial.Data.Dsg.RadioExtraCRC_BB::serialNrs()' is null.");
+        private readonly IdCollection_BB _serialNrs;
+        [NotNull] public IdCollection_BB serialNrs => _serialNrs ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.IdCollection_BB Serial.Data.Dsg.RadioExtraCRC_BB::serialNrs()' is null.");
         public RadioExtraCRC_BB( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             // Each offset here is 32 times the plain bit offset; frqChannel, an 8-bit byte, takes
             // 8 uints, which is 256 bits.
-            this.oq = new ArrayWrapper<uint>(bitIdx + 0, underlying, new int[]{8});
-            this.os = new ArrayWrapper<uint>(bitIdx + 256, underlying, new int[]{8});
-            this.ot = new ArrayWrapper<uint>(bitIdx + 512, underlying, new int[]{8});
-            this.ou = new ArrayWrapper<uint>(bitIdx + 768, underlying, new int[]{8});
+            this._frqChannel = new ArrayWrapper<uint>(bitIdx + 0, underlying, new int[]{8});
+            this._nodeId = new ArrayWrapper<uint>(bitIdx + 256, underlying, new int[]{8});
+            this.__pad1 = new ArrayWrapper<uint>(bitIdx + 512, underlying, new int[]{8});
+            this._frameNr = new ArrayWrapper<uint>(bitIdx + 768, underlying, new int[]{8});
             // invMemory is 16 ushorts of 16 bits each, so it takes 16 by 16 uints; 1024 plus
             // 16*16*32 gives 9216, where invRptDelay starts.
-            this.ov = new ArrayWrapper<uint>(bitIdx + 1024, underlying, new int[]{16, 16});
-            this.ow = new ArrayWrapper<uint>(bitIdx + 9216, underlying, new int[]{8, 8});
+            this._invMemory = new ArrayWrapper<uint>(bitIdx + 1024, underlying, new int[]{16, 16});
+            this._invRptDelay = new ArrayWrapper<uint>(bitIdx + 9216, underlying, new int[]{8, 8});
             // cfgID is a 32-bit uint, so it takes 32 slices, running from 11264 to 12288, where
             // serialNrs starts.
-            this.ox = new ArrayWrapper<uint>(bitIdx + 11264, underlying, new int[]{32});
-            this.oy = new IdCollection_BB(underlying, 12288 + bitIdx);
+            this._cfgID = new ArrayWrapper<uint>(bitIdx + 11264, underlying, new int[]{32});
+            this._serialNrs = new IdCollection_BB(underlying, 12288 + bitIdx);
         }
         public RadioExtraCRC_BB () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
