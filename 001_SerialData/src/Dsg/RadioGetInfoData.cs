@@ -35,29 +35,29 @@ namespace Serial.Data.Dsg
         public byte prod_id1 { get => Underlying.Span[BytePtr + 6]; set => Underlying.Span[BytePtr + 6] = value; }
         public byte prod_id2 { get => Underlying.Span[BytePtr + 7]; set => Underlying.Span[BytePtr + 7] = value; }
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<byte> oz;
-        [NotNull] public ArrayWrapper<byte> cfg_sha1 => oz ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioGetInfoData::cfg_sha1()' is null.");
+        private readonly ArrayWrapper<byte> _cfgSha1;
+        [NotNull] public ArrayWrapper<byte> cfg_sha1 => _cfgSha1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioGetInfoData::cfg_sha1()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly ArrayWrapper<byte> pa;
-        [NotNull] public ArrayWrapper<byte> settings_sha1 => pa ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioGetInfoData::settings_sha1()' is null.");
+        private readonly ArrayWrapper<byte> _settingsSha1;
+        [NotNull] public ArrayWrapper<byte> settings_sha1 => _settingsSha1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Data.Dsg.RadioGetInfoData::settings_sha1()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly fw_version pb;
-        [NotNull] public fw_version fw_cpu1 => pb ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.fw_version Serial.Data.Dsg.RadioGetInfoData::fw_cpu1()' is null.");
+        private readonly fw_version _fwCpu1;
+        [NotNull] public fw_version fw_cpu1 => _fwCpu1 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.fw_version Serial.Data.Dsg.RadioGetInfoData::fw_cpu1()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly fw_version pc;
-        [NotNull] public fw_version fw_cpu2 => pc ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.fw_version Serial.Data.Dsg.RadioGetInfoData::fw_cpu2()' is null.");
+        private readonly fw_version _fwCpu2;
+        [NotNull] public fw_version fw_cpu2 => _fwCpu2 ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.fw_version Serial.Data.Dsg.RadioGetInfoData::fw_cpu2()' is null.");
         public ushort fatal_error { get => Underlying.Get<ushort>(BytePtr + 56); set => Underlying.Set<ushort>(BytePtr + 56, value); }
         public ushort etc_flags { get => Underlying.Get<ushort>(BytePtr + 58); set => Underlying.Set<ushort>(BytePtr + 58, value); }
         public RadioGetInfoData( Memory<byte> underlying, int bitIdx = 0) : base(underlying, bitIdx)
         {
             // Bit offsets are byte offsets times 8: cfg_sha1 at byte 8 is bit 64, and
             // settings_sha1 at byte 28 is bit 224.
-            this.oz = new ArrayWrapper<byte>(64 + bitIdx, underlying, new int[]{20});
-            this.pa = new ArrayWrapper<byte>(224 + bitIdx, underlying, new int[]{20});
+            this._cfgSha1 = new ArrayWrapper<byte>(64 + bitIdx, underlying, new int[]{20});
+            this._settingsSha1 = new ArrayWrapper<byte>(224 + bitIdx, underlying, new int[]{20});
             // Each fw_version takes 4 bytes, bits 384 to 416 and 416 to 448; fatal_error follows
             // at byte 56.
-            this.pb = new fw_version(underlying, 384 + bitIdx);
-            this.pc = new fw_version(underlying, 416 + bitIdx);
+            this._fwCpu1 = new fw_version(underlying, 384 + bitIdx);
+            this._fwCpu2 = new fw_version(underlying, 416 + bitIdx);
         }
         public RadioGetInfoData () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
