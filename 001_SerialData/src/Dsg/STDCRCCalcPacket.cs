@@ -17,16 +17,16 @@ namespace Serial.Data.Dsg
         public const int SizeBytes = 160;
         protected override int SizeBytesLocal => SizeBytes;
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly RadioExtraCRC po;
-        [NotNull] public RadioExtraCRC extra => po ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.RadioExtraCRC Serial.Data.Dsg.STDCRCCalcPacket::extra()' is null.");
+        private readonly RadioExtraCRC _extra;
+        [NotNull] public RadioExtraCRC extra => _extra ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.RadioExtraCRC Serial.Data.Dsg.STDCRCCalcPacket::extra()' is null.");
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private readonly StdRadioPacket pp;
-        [NotNull] public StdRadioPacket radio => pp ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.StdRadioPacket Serial.Data.Dsg.STDCRCCalcPacket::radio()' is null.");
+        private readonly StdRadioPacket _radio;
+        [NotNull] public StdRadioPacket radio => _radio ?? throw new System.InvalidOperationException("[NullGuard] Return value of property 'Serial.Data.Dsg.StdRadioPacket Serial.Data.Dsg.STDCRCCalcPacket::radio()' is null.");
         public STDCRCCalcPacket( Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
-            this.po = new RadioExtraCRC(underlying, 0 + bitIdx);
+            this._extra = new RadioExtraCRC(underlying, 0 + bitIdx);
             // radio starts right after extra, at bit 896, which is RadioExtraCRC.SizeBits.
-            this.pp = new StdRadioPacket(underlying, 896 + bitIdx);
+            this._radio = new StdRadioPacket(underlying, 896 + bitIdx);
         }
         public STDCRCCalcPacket () : this(new System.Memory<byte>(new byte[SizeBytes]), 0)
         {
