@@ -135,17 +135,17 @@ public sealed class OutputC2 : IMessage<OutputC2>, IBufferMessage
     [GeneratedCode("protoc", null)]
     public override int GetHashCode()
     {
-        int t = 1;
-        t ^= output_.GetHashCode();
-        t ^= variables_.GetHashCode();
-        t ^= nodes_.GetHashCode();
-        if (ConfigSha1.Length != 0) t ^= ConfigSha1.GetHashCode();
-        if (UserSecretMagic20Bytes.Length != 0) t ^= UserSecretMagic20Bytes.GetHashCode();
+        int hash = 1;
+        hash ^= output_.GetHashCode();
+        hash ^= variables_.GetHashCode();
+        hash ^= nodes_.GetHashCode();
+        if (ConfigSha1.Length != 0) hash ^= ConfigSha1.GetHashCode();
+        if (UserSecretMagic20Bytes.Length != 0) hash ^= UserSecretMagic20Bytes.GetHashCode();
         if (_unknownFields != null)
         {
-            t ^= _unknownFields.GetHashCode();
+            hash ^= _unknownFields.GetHashCode();
         }
-        return t;
+        return hash;
     }
 
     [DebuggerNonUserCode]
@@ -189,23 +189,23 @@ public sealed class OutputC2 : IMessage<OutputC2>, IBufferMessage
     [GeneratedCode("protoc", null)]
     public int CalculateSize()
     {
-        int t = 0;
-        t += output_.CalculateSize(_repeated_output_codec);
-        t += variables_.CalculateSize(_repeated_variables_codec);
-        t += nodes_.CalculateSize(_repeated_nodes_codec);
+        int size = 0;
+        size += output_.CalculateSize(_repeated_output_codec);
+        size += variables_.CalculateSize(_repeated_variables_codec);
+        size += nodes_.CalculateSize(_repeated_nodes_codec);
         if (ConfigSha1.Length != 0)
         {
-            t += 1 + CodedOutputStream.ComputeBytesSize(ConfigSha1);
+            size += 1 + CodedOutputStream.ComputeBytesSize(ConfigSha1);
         }
         if (UserSecretMagic20Bytes.Length != 0)
         {
-            t += 1 + CodedOutputStream.ComputeBytesSize(UserSecretMagic20Bytes);
+            size += 1 + CodedOutputStream.ComputeBytesSize(UserSecretMagic20Bytes);
         }
         if (_unknownFields != null)
         {
-            t += _unknownFields.CalculateSize();
+            size += _unknownFields.CalculateSize();
         }
-        return t;
+        return size;
     }
 
     [DebuggerNonUserCode]
@@ -241,10 +241,10 @@ public sealed class OutputC2 : IMessage<OutputC2>, IBufferMessage
     [GeneratedCode("protoc", null)]
     void IBufferMessage.InternalMergeFrom(ref ParseContext input)
     {
-        uint t;
-        while ((t = input.ReadTag()) != 0)
+        uint tag;
+        while ((tag = input.ReadTag()) != 0)
         {
-            switch (t)
+            switch (tag)
             {
                 default:
                     _unknownFields = UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
