@@ -191,19 +191,19 @@ public sealed class VariableDef : IMessage<VariableDef>, IBufferMessage
     [GeneratedCode("protoc", null)]
     public override int GetHashCode()
     {
-        int t = 1;
-        if (Name.Length != 0) t ^= Name.GetHashCode();
-        if (DataTyp != Types.DataType.NoType) t ^= DataTyp.GetHashCode();
-        if (BitSize != 0) t ^= BitSize.GetHashCode();
-        if (Cpu != Types.CPU.None) t ^= Cpu.GetHashCode();
-        if (NodeIdx != 0) t ^= NodeIdx.GetHashCode();
-        if (Storage != Types.STORAGE.None) t ^= Storage.GetHashCode();
-        if (BitIdx != 0) t ^= BitIdx.GetHashCode();
+        int hash = 1;
+        if (Name.Length != 0) hash ^= Name.GetHashCode();
+        if (DataTyp != Types.DataType.NoType) hash ^= DataTyp.GetHashCode();
+        if (BitSize != 0) hash ^= BitSize.GetHashCode();
+        if (Cpu != Types.CPU.None) hash ^= Cpu.GetHashCode();
+        if (NodeIdx != 0) hash ^= NodeIdx.GetHashCode();
+        if (Storage != Types.STORAGE.None) hash ^= Storage.GetHashCode();
+        if (BitIdx != 0) hash ^= BitIdx.GetHashCode();
         if (_unknownFields != null)
         {
-            t ^= _unknownFields.GetHashCode();
+            hash ^= _unknownFields.GetHashCode();
         }
-        return t;
+        return hash;
     }
 
     [DebuggerNonUserCode]
@@ -268,40 +268,40 @@ public sealed class VariableDef : IMessage<VariableDef>, IBufferMessage
     [GeneratedCode("protoc", null)]
     public int CalculateSize()
     {
-        int t = 0;
+        int size = 0;
         if (Name.Length != 0)
         {
-            t += 1 + CodedOutputStream.ComputeStringSize(Name);
+            size += 1 + CodedOutputStream.ComputeStringSize(Name);
         }
         if (DataTyp != Types.DataType.NoType)
         {
-            t += 1 + CodedOutputStream.ComputeEnumSize((int)DataTyp);
+            size += 1 + CodedOutputStream.ComputeEnumSize((int)DataTyp);
         }
         if (BitSize != 0)
         {
-            t += 1 + CodedOutputStream.ComputeInt32Size(BitSize);
+            size += 1 + CodedOutputStream.ComputeInt32Size(BitSize);
         }
         if (Cpu != Types.CPU.None)
         {
-            t += 1 + CodedOutputStream.ComputeEnumSize((int)Cpu);
+            size += 1 + CodedOutputStream.ComputeEnumSize((int)Cpu);
         }
         if (NodeIdx != 0)
         {
-            t += 1 + CodedOutputStream.ComputeInt32Size(NodeIdx);
+            size += 1 + CodedOutputStream.ComputeInt32Size(NodeIdx);
         }
         if (Storage != Types.STORAGE.None)
         {
-            t += 1 + CodedOutputStream.ComputeEnumSize((int)Storage);
+            size += 1 + CodedOutputStream.ComputeEnumSize((int)Storage);
         }
         if (BitIdx != 0)
         {
-            t += 1 + CodedOutputStream.ComputeInt32Size(BitIdx);
+            size += 1 + CodedOutputStream.ComputeInt32Size(BitIdx);
         }
         if (_unknownFields != null)
         {
-            t += _unknownFields.CalculateSize();
+            size += _unknownFields.CalculateSize();
         }
-        return t;
+        return size;
     }
 
     [DebuggerNonUserCode]
@@ -352,10 +352,10 @@ public sealed class VariableDef : IMessage<VariableDef>, IBufferMessage
     [GeneratedCode("protoc", null)]
     void IBufferMessage.InternalMergeFrom(ref ParseContext input)
     {
-        uint t;
-        while ((t = input.ReadTag()) != 0)
+        uint tag;
+        while ((tag = input.ReadTag()) != 0)
         {
-            switch (t)
+            switch (tag)
             {
                 default:
                     _unknownFields = UnknownFieldSet.MergeFieldFrom(_unknownFields, ref input);
