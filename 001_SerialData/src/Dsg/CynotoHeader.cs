@@ -28,7 +28,7 @@ namespace Serial.Data.Dsg
         public ushort cmd {
             /** command */
             get => Underlying.Get<ushort>(BytePtr + 2);
-            set => Underlying.Set(BytePtr + 2, (ushort)value);
+            set => Underlying.Set(BytePtr + 2, value);
         }
 
         public CynotoHeader(System.Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
