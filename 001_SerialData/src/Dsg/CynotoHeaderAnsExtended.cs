@@ -25,7 +25,7 @@ namespace Serial.Data.Dsg
         public ushort cmd {
             /** command */
             get => Underlying.Get<ushort>(BytePtr + 2);
-            set => Underlying.Set(BytePtr + 2, (ushort)value);
+            set => Underlying.Set(BytePtr + 2, value);
         }
         /// <summary>
         /// Bytes 4-7. It must agree with 'length' as the field text describes; nothing here keeps
@@ -34,7 +34,7 @@ namespace Serial.Data.Dsg
         public uint ext_length {
             /** length of provided data (same as 'length' truncated to 24 bit unsigned) */
             get => Underlying.Get<uint>(BytePtr + 4);
-            set => Underlying.Set(BytePtr + 4, (uint)value);
+            set => Underlying.Set(BytePtr + 4, value);
         }
 
         public CynotoHeaderAnsExtended(System.Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
