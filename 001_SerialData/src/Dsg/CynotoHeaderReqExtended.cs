@@ -27,7 +27,7 @@ using Util;
         public ushort cmd {
             /** command */
             get => Underlying.Get<ushort>(BytePtr + 2);
-            set => Underlying.Set(BytePtr + 2, (ushort)value);
+            set => Underlying.Set(BytePtr + 2, value);
         }
         /// <summary>
         /// Bytes 4-7, which is the same place the answer header uses.
@@ -35,7 +35,7 @@ using Util;
         public uint ext_length {
             /** length of provided data (same as 'length' truncated to 24 bit unsigned) */
             get => Underlying.Get<uint>(BytePtr + 4);
-            set => Underlying.Set(BytePtr + 4, (uint)value);
+            set => Underlying.Set(BytePtr + 4, value);
         }
         /// <summary>
         /// Bytes 8-11.
@@ -43,7 +43,7 @@ using Util;
         public uint ext_address {
             /** start address to read or write */
             get => Underlying.Get<uint>(BytePtr + 8);
-            set => Underlying.Set(BytePtr + 8, (uint)value);
+            set => Underlying.Set(BytePtr + 8, value);
         }
 
         public CynotoHeaderReqExtended(System.Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
