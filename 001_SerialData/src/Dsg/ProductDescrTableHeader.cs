@@ -45,12 +45,12 @@ namespace Serial.Data.Dsg
         public ushort production_data_size {
             /** Size of production data in ROM - including the header. */
             get => Underlying.Get<ushort>(BytePtr + 12);
-            set => Underlying.Set(BytePtr + 12, (ushort)value);
+            set => Underlying.Set(BytePtr + 12, value);
         }
         public byte cpu_type_in_family {
             /** CPU type code */
             get => Underlying.Span[BytePtr + 14];
-            set => Underlying.Span[BytePtr + 14] = (byte)value;
+            set => Underlying.Span[BytePtr + 14] = value;
         }
         /// <summary>
         /// The raw byte is cast without a check, so values not in the enum come back unchanged.
