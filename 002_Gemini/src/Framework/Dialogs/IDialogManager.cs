@@ -1,65 +1,30 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Gemini.Modules.MainWindow;
+using Util.Logging;
 
 namespace Gemini.Framework.Dialogs
 {
-    public record DialogResult(DialogButtonBase Button)
-    {
-        /// <summary>
-        /// Buttons that are not DefaultButton, such as enum buttons, report None.
-        /// </summary>
-        public DefaultButtonType DefaultButtonResult => this.Button is DefaultButton defaultButton ? defaultButton.DefaultButtonType : DefaultButtonType.None;
-    }
-
     /// <summary>
-    /// Only the constructor sets the path; when YesWasClicked is false, every path accessor throws
-    /// InvalidOperationException, so callers must check it first.
+    /// Also a shutdown guard, so dialog state can take part in shutdown decisions. CurrentDialog is
+    /// a single dialog, while CurrentDialogs may hold several.
     /// </summary>
-    public record FileDialogResult
+    public interface IDialogManager : IGuardShutdown
     {
-        private readonly string? _fullPath;
-        public bool YesWasClicked { get; }
+        event EventHandler IsDialogOpenChanged;
+        event EventHandler DialogsChanged;
+        bool IsDialogOpen { get; }
+        IDialog CurrentDialog { get; }
+        IEnumerable<IDialog> CurrentDialogs { get; }
 
-        public string Directory
-        {
-            get
-            {
-                if (!this.YesWasClicked) throw new InvalidOperationException();
-                // GetDirectoryName returns null for a root path such as "C:\", which ends here as
-                // UnexpectedNullException.
-                var _ = System.IO.Path.GetDirectoryName(this.FullPath) ??
-                        throw new Util.Exceptions.UnexpectedNullException();
-                return _ ?? throw new InvalidOperationException();
-            }
-        }
-
-        public string FileNameWithoutExtension => !this.YesWasClicked
-            ? throw new InvalidOperationException()
-            : System.IO.Path.GetFileNameWithoutExtension(this.FullPath) ?? throw new InvalidOperationException();
-
-        public string FileName =>
-            !this.YesWasClicked ? throw new InvalidOperationException() : System.IO.Path.GetFileName(this.FullPath) ??
-                                                                          throw new InvalidOperationException();
-
-        public string FullPath =>
-            !this.YesWasClicked ? throw new InvalidOperationException() : this._fullPath ??
-                                                                          throw new InvalidOperationException();
-
-        public FileDialogResult(bool yesWasClicked, string fullPath)
-        {
-            YesWasClicked = yesWasClicked;
-            // A cancelled dialog still passes its FileName, usually empty, so null is refused even
-            // when nothing was chosen.
-            _fullPath = fullPath ?? throw new ArgumentNullException(nameof(fullPath));
-        }
-    }
-
-    public record FileDialogFilter(string Description, string ExtensionWithoutDot)
-    {
-        public override string ToString()
-        {
-            // Description "Text" with extension "txt" gives "Text|*.txt"; an extension of "*"
-            // gives "*.*".
-            return $"{Description}|*.{ExtensionWithoutDot}";
-        }
+        Task ShowDialogAsync(IDialog dialog);
+        Task ShowDialogAsync<TDialog>() 
+            where TDialog : IDialog;
+        Task<TResult> ShowResultDialogAsync<TResult>(IResultDialog<TResult> dialog);
+        /// <summary>
+        /// Shows a non-modal window and returns without awaiting it.
+        /// </summary>
+        void ShowWindow(IWindow window);
     }
 }
