@@ -194,7 +194,7 @@ namespace Gemini
 			foreach (var asm in Assemblies)
 			{
 				// ReSharper disable once UnusedVariable
-				var asmName = Assembly.Load(asm.GetName());
+				var loadedAssembly = Assembly.Load(asm.GetName());
 			}
 
 			sw.Stop();
