@@ -25,9 +25,9 @@ namespace Gemini.Framework.Converters
         {
             // Example: with A=2 and B=1, an input of 3 gives 2*3+1 = 7.
             var param = GetDoubleValue(parameter, defaultValue: A);
-            var double1 = GetDoubleValue(value);
+            var x = GetDoubleValue(value);
 
-            return param * double1 + B;
+            return param * x + B;
         }
 
         public object ConvertBack(
