@@ -22,7 +22,7 @@ namespace Gemini.Framework.Converters
             if (value == null)
                 return Visibility.Collapsed;
 
-            if (value is string string1 && string.IsNullOrEmpty(string1))
+            if (value is string text && string.IsNullOrEmpty(text))
                 return Visibility.Collapsed;
 
             return Visibility.Visible;
