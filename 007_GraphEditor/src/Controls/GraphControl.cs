@@ -570,8 +570,8 @@ public class GraphControl : Control
     }
 
     /// <summary>
-    /// Despite their names, w and h hold the right and bottom edges, not sizes; Rect(tl, br) turns
-    /// them back into a size. Points are normalised so dragging up or left works, rounded to whole
+    /// right and bottom hold edges, not sizes; Rect(tl, br) turns them back into a size. Points
+    /// are normalised so dragging up or left works, rounded to whole
     /// pixels, and clamped to the control. Example: origin (120,80) dragged to (-10,300) in a
     /// 500x250 control gives x 0, y 80, right 120, bottom 250, so a 120x170 rect.
     /// </summary>
@@ -579,8 +579,8 @@ public class GraphControl : Control
     {
         double x = Math.Round(Math.Min(p1.X, p2.X));
         double y = Math.Round(Math.Min(p1.Y, p2.Y));
-        double w = Math.Round(Math.Max(p1.X, p2.X));
-        double h = Math.Round(Math.Max(p1.Y, p2.Y));
+        double right = Math.Round(Math.Max(p1.X, p2.X));
+        double bottom = Math.Round(Math.Max(p1.Y, p2.Y));
 
         if (y < 0)
         {
@@ -592,18 +592,18 @@ public class GraphControl : Control
             x = 0;
         }
 
-        if (h > ActualHeight)
+        if (bottom > ActualHeight)
         {
-            h = ActualHeight;
+            bottom = ActualHeight;
         }
 
-        if (w > ActualWidth)
+        if (right > ActualWidth)
         {
-            w = ActualWidth;
+            right = ActualWidth;
         }
 
         var tl = new Point(x, y);
-        var br = new Point(w, h);
+        var br = new Point(right, bottom);
 
         return new Rect(tl, br);
     }
