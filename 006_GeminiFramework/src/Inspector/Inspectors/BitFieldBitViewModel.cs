@@ -86,7 +86,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				else if (value is byte)
 				{
 					byte byteBits = (byte)value;
-					result = ((int)(byteBits & (byte)(1 << this.BitIndex)) != 0);
+					result = ((byteBits & (byte)(1 << this.BitIndex)) != 0);
 				}
 				else
 				{
@@ -95,7 +95,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 						throw new ArgumentException("Invalid type");
 					}
 					ushort shortBits = (ushort)value;
-					result = ((int)(shortBits & (ushort)(1 << this.BitIndex)) != 0);
+					result = ((shortBits & (ushort)(1 << this.BitIndex)) != 0);
 				}
 				return result;
 			}
