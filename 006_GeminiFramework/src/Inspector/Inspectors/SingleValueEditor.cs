@@ -49,7 +49,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				{
 					return default(TValue);
 				}
-				return (TValue)((object)value);
+				return (TValue)value;
 			}
 			set
 			{
