@@ -44,7 +44,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				this._items = (from e in inspectorIncludeAttribute.IncludeItems
 				select new EnumValueViewModel<TEnum>
 				{
-					Value = (TEnum)((object)e),
+					Value = (TEnum)e,
 					Text = (ResourceCache.Global.GetEnumName(e, enumType) ?? Enum.GetName(enumType, e))
 				}).ToList<EnumValueViewModel<TEnum>>();
 			}
@@ -53,7 +53,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				this._items = (from e in Enum.GetValues(enumType).Cast<object>()
 				select new EnumValueViewModel<TEnum>
 				{
-					Value = (TEnum)((object)e),
+					Value = (TEnum)e,
 					Text = (ResourceCache.Global.GetEnumName(e, enumType) ?? Enum.GetName(enumType, e))
 				}).ToList<EnumValueViewModel<TEnum>>();
 			}
