@@ -64,10 +64,9 @@ namespace Gemini.Framework.Inspector.Inspectors
 
 		public override void Dispose()
 		{
-			// This editor owns the editable: it unsubscribes, then disposes it; the cast throws if
-			// the editable is not IDisposable.
+			// This editor owns the editable: it unsubscribes, then disposes it.
 			this.Editable.ValueChanged -= this.OnEditableValueValueChanged;
-			((IDisposable)this.Editable).Dispose();
+			this.Editable.Dispose();
 		}
 
 		private void OnEditableValueValueChanged(object sender, EventArgs e)
