@@ -93,12 +93,10 @@ namespace Gemini.Modules.DialogManager
 			dialog.Closed += (sender, args) =>
 			{
 				Log.LogDebug($"Closing dialog: {dialog.GetType()}");
-				// The explicit cast throws InvalidCastException if the result dialog does not also
-				// implement IDialog.
-				_openDialogs.Remove((IDialog)dialog);
+				_openDialogs.Remove(dialog);
 				RaiseIsDialogOpenChanged();
 			};
-			_openDialogs.Add((IDialog)dialog);
+			_openDialogs.Add(dialog);
 			RaiseIsDialogOpenChanged();
 
 			dialog.DialogManager = this;
