@@ -71,8 +71,7 @@ namespace Gemini.Framework.Dialogs
 			Log.LogInformation($"FolderDialog result: {result}");
 			// The selected path is returned even when the user cancels. Check YesWasClicked before
 			// using Path.
-			var dialogResult = new FolderDialogResult(result == System.Windows.Forms.DialogResult.OK, folderBrowserDialog.SelectedPath);
-			return dialogResult;
+			return new FolderDialogResult(result == System.Windows.Forms.DialogResult.OK, folderBrowserDialog.SelectedPath);
 		}
 	}
 }
