@@ -108,10 +108,7 @@ namespace Gemini.Framework.Localization
             var customResKeyAttr = property.Attributes.OfType<ResourceKeyAttribute>().FirstOrDefault();
             var resourceKey = customResKeyAttr?.DisplayNameResourceKey ?? "Prop_" + property.Name;
 
-            var propDisplayName =
-                resourceManager.GetString(resourceKey);
-
-            return propDisplayName;
+            return resourceManager.GetString(resourceKey);
         }
 
         public string? GetPropertyToolTip(
@@ -132,10 +129,7 @@ namespace Gemini.Framework.Localization
             // The default key is "Prop_Width_ToolTip" for a property named Width.
             var resourceKey = customResKeyAttr?.ToolTipResourceKey ?? "Prop_" + property.Name + "_ToolTip";
 
-            var propToolTip =
-                resourceManager.GetString(resourceKey);
-
-            return propToolTip;
+            return resourceManager.GetString(resourceKey);
         }
 
         public string? GetEnumName<TEnum>(TEnum enumValue)
