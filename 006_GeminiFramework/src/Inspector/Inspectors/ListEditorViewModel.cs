@@ -86,8 +86,7 @@ namespace Gemini.Framework.Inspector.Inspectors
 				// raises the change notification.
 				if (value?.Value != null)
 				{
-					var newValue = (T)value.Value;
-					Value = newValue;
+					Value = (T)value.Value;
 				}
 
 				OnPropertyChanged(() => SelectedItem);
