@@ -188,11 +188,11 @@ namespace Gemini.Framework.Dialogs
             // The first button is a separate required parameter so every message dialog has at
             // least one button. For example, button1 = Yes with buttons = { No, Cancel } gives {
             // Yes, No, Cancel }.
-            DefaultButtonType[] bts = new DefaultButtonType[buttons.Length + 1];
-            bts[0] = button1;
-            buttons.CopyTo(bts, 1);
+            DefaultButtonType[] allButtons = new DefaultButtonType[buttons.Length + 1];
+            allButtons[0] = button1;
+            buttons.CopyTo(allButtons, 1);
 
-            var dialog = new MessageDialog<DefaultButtonType>(bts)
+            var dialog = new MessageDialog<DefaultButtonType>(allButtons)
             {
                 DisplayName = title,
                 Message = message,
