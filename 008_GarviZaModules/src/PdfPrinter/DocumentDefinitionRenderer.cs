@@ -224,14 +224,12 @@ namespace GarviZa.Modules.PdfPrinter
         {
             // When the header or footer is missing, an empty Border stands in, so it measures 0
             // height and the docking layout still works.
-            var header = Definition.Header?.GenerateElement() ?? new Border(); 
-            return header;
+            return Definition.Header?.GenerateElement() ?? new Border();
         }
 
         private UIElement GetFooter(int pageIndex)
         {
-            var footer = Definition.Footer?.GenerateElement(Definition.Settings, pageIndex) ?? new Border();
-            return footer;
+            return Definition.Footer?.GenerateElement(Definition.Settings, pageIndex) ?? new Border();
         }
 
         private double MeasureHeight(UIElement element)
