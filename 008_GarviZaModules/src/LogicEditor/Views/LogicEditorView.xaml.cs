@@ -182,8 +182,8 @@ public partial class LogicEditorView : UserControl, ILogicEditorView
         }
         
         // centerPoint needs to be in terms of the zoomandpan control (Earlier it was relative to this.GraphContainerBorder)
-        var offsetWhyAreWeDoingThisIDontKnow = (Vector)this.InnerContent.TranslatePoint(new Point(), this.GraphContainerBorder);
-        var actualCenterPoint = centerPoint + offsetWhyAreWeDoingThisIDontKnow;
+        var innerContentOffset = (Vector)this.InnerContent.TranslatePoint(new Point(), this.GraphContainerBorder);
+        var actualCenterPoint = centerPoint + innerContentOffset;
         
         this.ZoomAndPanControl.AnimatedZoomTo(scale, actualCenterPoint);
     }
