@@ -224,20 +224,20 @@ public partial class LogicEditorView : UserControl, ILogicEditorView
         var contentViewMaxZoomWidth = this.ZoomAndPanControl.ContentViewportWidth / innerContentBounds.Width;
         var contentViewMaxZoomHeight = this.ZoomAndPanControl.ContentViewportHeight / innerContentBounds.Height;
         var contentScale = this.ContentScale * Math.Min(contentViewMaxZoomWidth, contentViewMaxZoomHeight);
-        var contentScale1 = contentScale;
+        var stepScale = contentScale;
         this._zoomValues[0] = contentScale;
         // Each step is 10% larger or smaller than its neighbour. With a fit scale of 1.0, step 1
         // is 1.1, step 2 is 1.21, and step -1 is 0.9.
         for (var index = 1; index <= 15; index++)
         {
-            this._zoomValues[index] = contentScale1 * 1.1;
-            contentScale1 = this._zoomValues[index];
+            this._zoomValues[index] = stepScale * 1.1;
+            stepScale = this._zoomValues[index];
         }
-        contentScale1 = contentScale;
+        stepScale = contentScale;
         for (var index = -1; index >= -15; index--)
         {
-            this._zoomValues[index] = contentScale1 * 0.9;
-            contentScale1 = this._zoomValues[index];
+            this._zoomValues[index] = stepScale * 0.9;
+            stepScale = this._zoomValues[index];
         }
     }
 
