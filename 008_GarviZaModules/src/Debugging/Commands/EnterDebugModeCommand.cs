@@ -77,7 +77,7 @@ namespace GarviZa.Modules.Debugging.Commands
             /// </summary>
             private class Debug : IMenuDefinition
             {
-                private static bool thisIsRetarded = true;
+                private static bool isFirstEnumeration = true;
                 
                 public string Name => "Debug";
 
@@ -90,9 +90,9 @@ namespace GarviZa.Modules.Debugging.Commands
                         // The first enumeration of Items returns nothing and every later one
                         // returns the group, so the outcome depends on how often the menu builder
                         // enumerates it.
-                        if (thisIsRetarded)
+                        if (isFirstEnumeration)
                         {
-                            thisIsRetarded = false;
+                            isFirstEnumeration = false;
                             yield break;
                         }
                         
