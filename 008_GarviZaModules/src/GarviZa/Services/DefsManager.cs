@@ -273,13 +273,13 @@ public class DefsManager : IDefsManager, IStartupTask
         {
             Log.Debug($"File {sha1} was not on disk, syncing from S3.", nameof(EnsureFileExists));
             var defFiles              = await S3Helper.GetFiles("public/defs", ct);
-            var theDefinitionFileFile = defFiles.FirstOrDefault(s => s.Contains(sha1String));
+            var definitionFile = defFiles.FirstOrDefault(s => s.Contains(sha1String));
 
-            if (theDefinitionFileFile != null)
+            if (definitionFile != null)
             {
                 Log.Debug($"Found {sha1} on S3, downloading.", nameof(EnsureFileExists));
                 var filePath = Path.Combine(DefsFileDir, sha1String);
-                if (await S3Helper.SaveToFile(theDefinitionFileFile, filePath, ct))
+                if (await S3Helper.SaveToFile(definitionFile, filePath, ct))
                 {
                     Log.Debug($"{sha1} Downloaded.", nameof(EnsureFileExists));
                     return true;
