@@ -177,8 +177,8 @@ namespace GarviZa.Modules.LogicEditor
             var target = $"{assemblyName}.Views";
             var type = blockType.FullName ?? throw new Exception("Not expected");
             var lengthOfParentNamespace = assemblyName.Length + 1;
-            var wtf = type.Substring(lengthOfParentNamespace, type.Length - lengthOfParentNamespace);
-            return $"{target}.{wtf}";
+            var relativeTypeName = type.Substring(lengthOfParentNamespace, type.Length - lengthOfParentNamespace);
+            return $"{target}.{relativeTypeName}";
         }
     }
 }
