@@ -174,7 +174,7 @@ public class OutputBlockViewModel<TOutput> : LogicBlockViewModel<TOutput>, IOutp
             }
             else
             {
-                OnlineSignalStateV2 onlineModeState2 = node.GetOnlineModeState(pinViewModel.Pin.ControlSignalName);
+                OnlineSignalStateV2 controlSignalState = node.GetOnlineModeState(pinViewModel.Pin.ControlSignalName);
                 // The error signal takes priority: when set, the pin shows Error regardless of its
                 // control signal.
                 if (node.GetOnlineModeState(pinViewModel.Pin.SignalNameError).AsBool)
@@ -183,7 +183,7 @@ public class OutputBlockViewModel<TOutput> : LogicBlockViewModel<TOutput>, IOutp
                 }
                 else
                 {
-                    pinViewModel.State = onlineModeState2.AsBool ? OnlinePinState.On : OnlinePinState.Off;
+                    pinViewModel.State = controlSignalState.AsBool ? OnlinePinState.On : OnlinePinState.Off;
                 }
             }
         }
