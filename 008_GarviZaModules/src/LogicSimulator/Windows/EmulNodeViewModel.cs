@@ -10,8 +10,8 @@ namespace GarviZa.Modules.LogicSimulator.Windows
     public class EmulNodeViewModel : PropertyChangedBase
     {
         [NotNull] private readonly EmulMemoryMap _memmap;
-        private EmulInfoNode _myStuff;
-        private MemMapCPU1And2 _myMemmap;
+        private EmulInfoNode _infoNode;
+        private MemMapCPU1And2 _nodeMemmap;
         private MemoryStatistics _radioStats;
 
         public int NodeIndex { get; }
@@ -25,9 +25,9 @@ namespace GarviZa.Modules.LogicSimulator.Windows
             if (memmap == null) throw new ArgumentNullException(nameof(memmap));
             _memmap = memmap;
             NodeIndex = nodeIndex;
-            _myStuff = memmap.nodes[nodeIndex - 1];
-            _myMemmap = memmap.mm[nodeIndex - 1];
-            _radioStats = _myMemmap.cpu1.memory_stats;
+            _infoNode = memmap.nodes[nodeIndex - 1];
+            _nodeMemmap = memmap.mm[nodeIndex - 1];
+            _radioStats = _nodeMemmap.cpu1.memory_stats;
         }
 
         public bool IsEnabled
