@@ -41,10 +41,10 @@ namespace GarviZa.Modules.ProjectManager.Commands
 
                         // The file is loaded, its password list emptied and written back to the
                         // same path, so the change is saved at once.
-                        var stupidReader = new GarviZa.Data.Serialization.ProjectFile(fileDialogResult.FullPath);
-                        stupidReader.Load();
-                        stupidReader.ProjectDto.PasswordContainer.Passwords.Clear();
-                        stupidReader.Save();
+                        var projectFile = new GarviZa.Data.Serialization.ProjectFile(fileDialogResult.FullPath);
+                        projectFile.Load();
+                        projectFile.ProjectDto.PasswordContainer.Passwords.Clear();
+                        projectFile.Save();
                     }
                     else
                     {
