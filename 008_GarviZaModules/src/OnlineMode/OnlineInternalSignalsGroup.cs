@@ -46,9 +46,9 @@ namespace GarviZa.Modules.OnlineMode
         public OnlineModeSignalState GetSignal(int bit)
         {
             // Bit 9 reads byte 1, mask 1 << 1; the byte order is whatever GetBytes returns.
-            var dw = Signals[bit / 8];
+            var signalByte = Signals[bit / 8];
             var mask = 1 << (bit % 8);
-            var level = (dw & mask) > 0;
+            var level = (signalByte & mask) > 0;
             // A value counts as valid only if refreshed within the last 5 seconds.
             return new OnlineModeSignalState((DateTime.UtcNow - LastUpdate).TotalSeconds < 5d, level, 0);
         }
