@@ -40,10 +40,9 @@ public class SafetyStripViewModel : InputBlockViewModel<SafetyStrip>
         {
             num |= 2;
         }
-        int num2 = num;
         // 0 (neither set) is Error, 1 (only Src0) is On, 3 (both) is Off; 2 (only Src1) is
         // Unknown.
-        Pins.Single().State = (num2 switch
+        Pins.Single().State = (num switch
         {
             0 => OnlinePinState.Error, 
             1 => OnlinePinState.On, 
