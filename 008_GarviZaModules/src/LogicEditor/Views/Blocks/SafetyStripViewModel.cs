@@ -29,14 +29,14 @@ public class SafetyStripViewModel : InputBlockViewModel<SafetyStrip>
         base.OnOnlineUpdate(node);
         // Two source signals form a two-bit code: bit 0 from Src0, bit 1 from Src1.
         VoltageWindowInputPin pin = (VoltageWindowInputPin)Pins.Single().Pin;
-        bool asBool = node.GetOnlineModeState(pin.SignalNameSrc0).AsBool;
-        bool asBool2 = node.GetOnlineModeState(pin.SignalNameSrc1).AsBool;
+        bool src0On = node.GetOnlineModeState(pin.SignalNameSrc0).AsBool;
+        bool src1On = node.GetOnlineModeState(pin.SignalNameSrc1).AsBool;
         int num = 0;
-        if (asBool)
+        if (src0On)
         {
             num |= 1;
         }
-        if (asBool2)
+        if (src1On)
         {
             num |= 2;
         }
