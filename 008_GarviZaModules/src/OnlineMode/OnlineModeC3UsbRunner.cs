@@ -103,13 +103,12 @@ public class OnlineModeC3UsbRunner : OnlineModeRunner
             return false;
         }
         var bootyInfo = await Jab.GetBootyInfo();
-        var bi = bootyInfo;
         // The attached device must match a node in the project by serial number; otherwise start
         // is refused.
-        var matchingNode = Nodes.Values.FirstOrDefault(n => n.Node.IDNumber == bi.SerialNumber);
+        var matchingNode = Nodes.Values.FirstOrDefault(n => n.Node.IDNumber == bootyInfo.SerialNumber);
         if (matchingNode == null)
         {
-            await _dialogManager.ShowErrorMessage(string.Format(Resources.ErrorConnectedNodeNotPartOfNetwork, bi.SerialNumber));
+            await _dialogManager.ShowErrorMessage(string.Format(Resources.ErrorConnectedNodeNotPartOfNetwork, bootyInfo.SerialNumber));
             return false;
         }
         await IoC.Get<IShell>().OpenDocumentAsync(matchingNode.Node.LogicEditor);
