@@ -71,7 +71,7 @@ public class OutputPinViewModel : PinViewModel, IDisposable
     {
         // 0 means unassigned and is shown as "--"; for example 5 shows "5".
         [return: NotNull] get => Pin.PinNumber == 0
-            ? (string)$"--"
+            ? $"--"
             : (Pin.PinNumber.ToString() ?? throw new InvalidOperationException("[NullGuard] Return value of property 'System.String GarviZa.Modules.LogicEditor.Views.Blocks.OutputPinViewModel::PinNumberText()' is null."));
     }
 

@@ -28,7 +28,7 @@ public class PushButtonViewModel : InputBlockViewModel<PushButton>
     public string PinNumber
     {
         [return: NotNull] get => Block.PinNumber == 0
-            ? (string)$"--"
+            ? $"--"
             : (Block.PinNumber.ToString() ?? throw new InvalidOperationException("[NullGuard] Return value of property 'System.String GarviZa.Modules.LogicEditor.Views.Blocks.PushButtonViewModel::PinNumber()' is null."));
     }
 
