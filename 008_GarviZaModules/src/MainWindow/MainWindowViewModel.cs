@@ -32,7 +32,7 @@ namespace GarviZa.Modules.MainWindow
         public IShell Shell
         {
             // The shell is the active item, so setting it activates it through the conductor.
-            get => (IShell) base.ActiveItem;
+            get => base.ActiveItem;
             set
             {
                 if (Equals(Shell, value))
