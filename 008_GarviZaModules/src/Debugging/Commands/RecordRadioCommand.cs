@@ -97,10 +97,10 @@ namespace GarviZa.Modules.Debugging.Commands
                             if (pkt is null) continue;
                             count++;
                             recorder.Process(pkt! );
-                            var crcFailed = crcCalc.Update(pkt!);
+                            var crcValid = crcCalc.Update(pkt!);
                             // Only packets for which Update returns true go to the analyzer,
                             // paired with the calculator's current frame number.
-                            if (crcFailed)
+                            if (crcValid)
                                 analyzer.Analyze(new NormalOpPacket2(pkt!, (int)crcCalc.CurrentFrameNumber!));
                             // The message is refreshed every 100 packets rather than per packet.
                             if (count % 100 == 0)
