@@ -21,7 +21,7 @@ public abstract class BooleanFunctionBase : LogicBlockWithoutDisplayName
   private readonly OutputConnector _output;
   private BooleanFunctionType _booleanFunctionType;
 
-  [InspectorListRangeEditor(2, 32)]
+  [InspectorListRangeEditor(MinInputs, MaxInputs)]
   public int NumInputs
   {
     get => _numInputs;
