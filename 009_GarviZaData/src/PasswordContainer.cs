@@ -43,11 +43,9 @@ public class PasswordContainer : INotifyPropertyChanged
         foreach (KeyValuePair<string, Sha1> item in passwords)
         {
             item.Deconstruct(out var key, out var value);
-            var text = key;
-            var value2 = value;
-            if (!Passwords.TryAdd(text, value2))
+            if (!Passwords.TryAdd(key, value))
             {
-                throw new ArgumentException($"Password {text} already set.");
+                throw new ArgumentException($"Password {key} already set.");
             }
         }
     }
