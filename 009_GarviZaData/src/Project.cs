@@ -30,7 +30,6 @@ public class Project : INotifyPropertyChanged
         get => _settings ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.ProjectSettings GarviZa.Data.Project::Settings()' is null.");
         set
         {
-            var project = this;
             if ((object)value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.ProjectSettings GarviZa.Data.Project::Settings()' to null.");
@@ -40,9 +39,9 @@ public class Project : INotifyPropertyChanged
                 return;
             }
             _settings = value;
-            project.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Name)));
-            project.OnSettingsChanged();
-            project.OnPropertyChanged(new PropertyChangedEventArgs(nameof(Settings)));
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Name)));
+            OnSettingsChanged();
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Settings)));
         }
     }
 
@@ -52,7 +51,6 @@ public class Project : INotifyPropertyChanged
         get => _passwordContainer ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.PasswordContainer GarviZa.Data.Project::PasswordContainer()' is null.");
         set
         {
-            var project = this;
             if ((object)value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.PasswordContainer GarviZa.Data.Project::PasswordContainer()' to null.");
@@ -62,7 +60,7 @@ public class Project : INotifyPropertyChanged
                 return;
             }
             _passwordContainer = value;
-            project.OnPropertyChanged(new PropertyChangedEventArgs(nameof(PasswordContainer)));
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(PasswordContainer)));
         }
     }
 
@@ -73,7 +71,6 @@ public class Project : INotifyPropertyChanged
         get => _canNetworks ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.CANNetworksDefinition GarviZa.Data.Project::CANNetworks()' is null.");
         set
         {
-            var project = this;
             if ((object)value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.CANNetworksDefinition GarviZa.Data.Project::CANNetworks()' to null.");
@@ -83,8 +80,8 @@ public class Project : INotifyPropertyChanged
                 return;
             }
             _canNetworks = value;
-            project.OnCANNetworksChanged();
-            project.OnPropertyChanged(new PropertyChangedEventArgs(nameof(CANNetworks)));
+            OnCANNetworksChanged();
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(CANNetworks)));
         }
     }
 
@@ -113,13 +110,12 @@ public class Project : INotifyPropertyChanged
         get => _notifyLogicChange;
         set
         {
-            var project = this;
             if (_notifyLogicChange == value)
             {
                 return;
             }
             _notifyLogicChange = value;
-            project.OnPropertyChanged(new PropertyChangedEventArgs(nameof(NotifyLogicChange)));
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(NotifyLogicChange)));
         }
     }
 
