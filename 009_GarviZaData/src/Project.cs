@@ -191,9 +191,9 @@ public class Project : INotifyPropertyChanged
         done.Add(block);
 
         // we want to make sure all the dependent blocks are done before the current block.
-        foreach (var il in block.EnabledInputs)
+        foreach (var input in block.EnabledInputs)
         {
-            var dependency = il.Connection?.From.Block;
+            var dependency = input.Connection?.From.Block;
             if (dependency != null)
             {
                 RecursiveRefreshSignalNames(dependency, ref idCounter, done);
