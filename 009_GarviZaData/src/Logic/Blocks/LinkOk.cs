@@ -83,10 +83,9 @@ public class LinkOk : LogicBlock, ILogicInput
         default:
             throw new SsplogException(this, "LinkOK specified unknown interface.");
         }
-        string text = str;
         // Writes two lines: the first reads the link status into a _stack variable, the second
         // reads it as a bool into this block's signal.
-        node.Logic.Add($"var.{SignalName}_stack = read_linkok() | interface={text}, group={MemoryGroupIndex}");
+        node.Logic.Add($"var.{SignalName}_stack = read_linkok() | interface={str}, group={MemoryGroupIndex}");
         node.Logic.Add($"var.{SignalName} = read_glb(i=var.{SignalName}_stack) | type=bool");
     }
 }
