@@ -111,8 +111,7 @@ public class Compare2 : LogicBlock
             throw new ArgumentNullException("doc", "[NullGuard] doc is null.");
         if (node == null)
             throw new ArgumentNullException("node", "[NullGuard] node is null.");
-        List<string> last = node.Logic;
-        last.Add(
+        node.Logic.Add(
             $"var.{SignalName} = compare2(i0={Input0.SignalName}, i1={Input1.SignalName}) " + 
             $"| inp00={Inp00.ToString().ToLower()}, " +
             $"inp01={Inp01.ToString().ToLower()}, " +
