@@ -104,16 +104,16 @@ public class Demux2N : LogicBlock
             throw new ArgumentNullException("doc", "[NullGuard] doc is null.");
         if (node == null)
             throw new ArgumentNullException("node", "[NullGuard] node is null.");
-        List<InputConnector> list = (from i in EnabledInputs
-                                     where i.Name.StartsWith("a_")
-                                     select i).ToList();
-        List<InputConnector> list2 = (from i in EnabledInputs
-                                      where i.Name.StartsWith("b_")
-                                      select i).ToList();
+        List<InputConnector> aInputs = (from i in EnabledInputs
+                                        where i.Name.StartsWith("a_")
+                                        select i).ToList();
+        List<InputConnector> bInputs = (from i in EnabledInputs
+                                        where i.Name.StartsWith("b_")
+                                        select i).ToList();
         // Zip pairs the a and b inputs in order and stops at the shorter list.
-        IEnumerable<(InputConnector, InputConnector)> second = Enumerable.Zip(list, list2);
+        IEnumerable<(InputConnector, InputConnector)> pairs = Enumerable.Zip(aInputs, bInputs);
         List<string> last = node.Logic;
         last.Add(
-            $"var.{SignalName} = demux_2_n(sel={Sel.SignalName}, {string.Join(", ", from z in second select "a=" + z.Item1.SignalName + ", b=" + z.Item2.SignalName)})");
+            $"var.{SignalName} = demux_2_n(sel={Sel.SignalName}, {string.Join(", ", from z in pairs select "a=" + z.Item1.SignalName + ", b=" + z.Item2.SignalName)})");
     }
 }
