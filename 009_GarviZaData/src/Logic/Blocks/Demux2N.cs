@@ -112,8 +112,7 @@ public class Demux2N : LogicBlock
                                         select i).ToList();
         // Zip pairs the a and b inputs in order and stops at the shorter list.
         IEnumerable<(InputConnector, InputConnector)> pairs = Enumerable.Zip(aInputs, bInputs);
-        List<string> last = node.Logic;
-        last.Add(
+        node.Logic.Add(
             $"var.{SignalName} = demux_2_n(sel={Sel.SignalName}, {string.Join(", ", from z in pairs select "a=" + z.Item1.SignalName + ", b=" + z.Item2.SignalName)})");
     }
 }
