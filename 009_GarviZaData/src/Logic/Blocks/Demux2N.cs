@@ -50,8 +50,7 @@ public class Demux2N : LogicBlock
     {
         NumSignals = Math.Clamp(NumSignals, MinInputs, MaxInputs);
 
-        int numInputs = NumSignals;
-        SetInputsEnabled(numInputs);
+        SetInputsEnabled(NumSignals);
     }
 
     public Demux2N()

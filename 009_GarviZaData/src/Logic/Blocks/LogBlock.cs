@@ -77,8 +77,7 @@ public class LogBlock : UnsafeLogicBlock
     {
         NumInputs = Math.Clamp(NumInputs, MinInputs, MaxInputs);
 
-        int numInputs = NumInputs;
-        SetInputsEnabled(numInputs);
+        SetInputsEnabled(NumInputs);
     }
 
     private void SetInputsEnabled(in int numInputs)
