@@ -216,11 +216,11 @@ public class MemoryReference : LogicBlockWithoutDisplayName
         if (Graph == null)
             return Array.Empty<InputConnector>();
 
-        var v = FindSource();
+        var source = FindSource();
         
         // The source's input counts as connected to this output, which links a reference to its
         // source across the graph.
-        return v != null ? [v.Input] : [];
+        return source != null ? [source.Input] : [];
     }
 
     
