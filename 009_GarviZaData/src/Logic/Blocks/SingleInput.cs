@@ -29,10 +29,10 @@ namespace GarviZa.Data.Logic.Blocks
             base.UpdateOutputSignalNames();
             // Single throws unless exactly one pin is current. Only the Io mode with one pin is
             // defined.
-            var pinCollection = PinCollection.Single<InputPin>()!;
+            var pin = PinCollection.Single<InputPin>()!;
             // The block output takes the pin's ON signal name, so no separate block variable is
             // needed.
-            ON.SignalName = pinCollection.SignalNameON;
+            ON.SignalName = pin.SignalNameON;
         }
 
         public override void GenerateSl3(Sl3Doc doc, Sl3Node node)
