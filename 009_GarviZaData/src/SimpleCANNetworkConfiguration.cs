@@ -160,7 +160,7 @@ namespace GarviZa.Data
             var maxEndIndex = CycleTimeMs - reservedSlots - numTxIds;
             for (int endIndex = 0; endIndex <= maxEndIndex; endIndex++)
             {
-                bool query = true;
+                bool fits = true;
                 for (int q = endIndex; q < endIndex + numTxIds; q++)
                 {
                     // The 0.9999 limit allows for floating-point rounding, so two loads of 0.49
@@ -171,12 +171,12 @@ namespace GarviZa.Data
                         // start just past it, so no start that includes a known full slot is tried
                         // again.
                         endIndex = q;
-                        query = false;
+                        fits = false;
                         break;
                     }
                 }
 
-                if (!query)
+                if (!fits)
                 {
                     continue;
                 }
