@@ -153,15 +153,15 @@ namespace GarviZa.Data
             }
 
             // The last two slots of the cycle are never assigned. With CycleTimeMs 20 and numTxIds
-            // 3, maxEndIndex is 15, so a run covers at most slots 15 to 17.
+            // 3, maxStartIndex is 15, so a run covers at most slots 15 to 17.
             const int reservedSlots = 2;
 
             int resultIndex = -1;
-            var maxEndIndex = CycleTimeMs - reservedSlots - numTxIds;
-            for (int endIndex = 0; endIndex <= maxEndIndex; endIndex++)
+            var maxStartIndex = CycleTimeMs - reservedSlots - numTxIds;
+            for (int startIndex = 0; startIndex <= maxStartIndex; startIndex++)
             {
                 bool fits = true;
-                for (int q = endIndex; q < endIndex + numTxIds; q++)
+                for (int q = startIndex; q < startIndex + numTxIds; q++)
                 {
                     // The 0.9999 limit allows for floating-point rounding, so two loads of 0.49
                     // (0.98) still fit under 1.0.
@@ -170,7 +170,7 @@ namespace GarviZa.Data
                         // The scan jumps to the full slot, and the loop's increment then moves the
                         // start just past it, so no start that includes a known full slot is tried
                         // again.
-                        endIndex = q;
+                        startIndex = q;
                         fits = false;
                         break;
                     }
@@ -181,8 +181,8 @@ namespace GarviZa.Data
                     continue;
                 }
 
-                resultIndex = endIndex;
-                for (int q = endIndex; q < endIndex + numTxIds; q++)
+                resultIndex = startIndex;
+                for (int q = startIndex; q < startIndex + numTxIds; q++)
                 {
                     slots[q] += increment;
                 }
