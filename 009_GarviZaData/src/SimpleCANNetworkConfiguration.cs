@@ -222,7 +222,7 @@ namespace GarviZa.Data
             cfg.tx_ids_bitmask[1] = (uint)(gw.TxIDsBitmask >> 32);
             cfg.network_name.LoadStringAsUTF8(NetworkName);
             cfg.network_descr.LoadStringAsUTF8(NetworkDescription);
-            foreach (var tx in context.Project.Blocks.OfType<Data.Logic.Blocks.SimpleCANTx>().Where(Test).Where(b => b.SimpleCanId is >= 1 and <= 64))
+            foreach (var tx in context.Project.Blocks.OfType<Data.Logic.Blocks.SimpleCANTx>().Where(IsOnCan0OfThisNetwork).Where(b => b.SimpleCanId is >= 1 and <= 64))
             {
                 cfg.node_hashes[tx.SimpleCanId - 1] = tx.SimpleCanNodeHash;
                 cfg.network_all_ids_bitmask[(tx.SimpleCanId - 1) / 32] |= 1u << ((tx.SimpleCanId - 1) % 32);
@@ -230,7 +230,7 @@ namespace GarviZa.Data
             return cfg;
         }
 
-        private bool Test(Data.Logic.Blocks.SimpleCANTx b)
+        private bool IsOnCan0OfThisNetwork(Data.Logic.Blocks.SimpleCANTx b)
         {
             return b.Node.CommunicationSettings.Can0NetworkID == NetworkGuid;
         }
