@@ -57,7 +57,7 @@ namespace GarviZa.Data.Serialization.Logic
 
             List<LogicBlock> blocks = new();
             List<LogicConnection> connections = new();
-            Dictionary<int, LogicBlock> blockId = new(); // Maps template IDs to the created blocks
+            Dictionary<int, LogicBlock> blockById = new(); // Maps template IDs to the created blocks
 
             List<FailedConnection> failedConnections = new();
 
@@ -68,7 +68,7 @@ namespace GarviZa.Data.Serialization.Logic
                 LogicBlock block = CreateBlockInstance(blockTemplate);
                 // A duplicate template ID overwrites the earlier map entry, although both blocks
                 // are still added. Connections that use that ID then attach to the later block.
-                blockId[blockTemplate.ID] = block;
+                blockById[blockTemplate.ID] = block;
                 blocks.Add(block);
             }
             foreach (ConnectionTemplate connectionTemplate in template.ConnectionTemplates)
@@ -76,8 +76,8 @@ namespace GarviZa.Data.Serialization.Logic
                 // Connection templates must only refer to block IDs that appear in BlockTemplates.
                 // An unknown ID throws KeyNotFoundException, unlike a missing connector, which is
                 // only reported.
-                var fromBlock = blockId[connectionTemplate.SrcBlock];
-                var toBlock = blockId[connectionTemplate.DstBlock];
+                var fromBlock = blockById[connectionTemplate.SrcBlock];
+                var toBlock = blockById[connectionTemplate.DstBlock];
                 int fromID = connectionTemplate.SrcConnector;
                 int toID = connectionTemplate.DstConnector;
                 // A connector ID from the template may not exist on the block that was built. This
