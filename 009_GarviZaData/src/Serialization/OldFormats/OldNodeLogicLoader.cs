@@ -146,7 +146,7 @@ namespace GarviZa.Data.Serialization.OldFormats
             {
                 var dict = blockDef.AsDictionary();
 
-                System.Guid tmpBlockTypeGuid;
+                System.Guid blockTypeGuid;
                 // The type is resolved in this order: "block_guid", then "block_name", then
                 // "type". A block that has none of these throws and stops the import.
                 if ( !dict.ContainsKey("block_guid"))
@@ -155,23 +155,21 @@ namespace GarviZa.Data.Serialization.OldFormats
                     {
                         if(!dict.ContainsKey("type"))
                             throw new System.Exception("Failed to find block type in\n" + dict);
-                        tmpBlockTypeGuid = GetGuidFromOldBlockType(dict["type"].AsString());
+                        blockTypeGuid = GetGuidFromOldBlockType(dict["type"].AsString());
 
                     }
                     else
                     {
-                        tmpBlockTypeGuid = GetGuidFromOldBlockType(dict["block_name"].AsString());
+                        blockTypeGuid = GetGuidFromOldBlockType(dict["block_name"].AsString());
                     }
                 }
                 else
                 {
                     // The raw 16 bytes are passed straight to the Guid constructor, so the byte
                     // order must match that constructor's layout.
-                    tmpBlockTypeGuid = new System.Guid(dict["block_guid"].AsBinary()); //ist eigentlich GUID
+                    blockTypeGuid = new System.Guid(dict["block_guid"].AsBinary()); //ist eigentlich GUID
                 }
 
-                System.Guid blockTypeGuid = tmpBlockTypeGuid;
-                    
                 // Blocks with a skipped type produce no template at all, so connections that still
                 // reference their ids are kept unchanged.
                 if (Skip.Contains(blockTypeGuid))
