@@ -109,8 +109,7 @@ public class DataMapRenderer(DataMap dataMap, byte[] data)
         {
             // The binary text is padded to at least 8 digits and wider values keep all their
             // digits. For example, 5 gives "0b00000101".
-            var v = $"0b{Convert.ToString(Convert.ToInt64(num), 2).PadLeft(8, '0')}: {string.Join(" | ", value.BitDef.GetValues(Convert.ToInt64(num)))}";
-            return v;
+            return $"0b{Convert.ToString(Convert.ToInt64(num), 2).PadLeft(8, '0')}: {string.Join(" | ", value.BitDef.GetValues(Convert.ToInt64(num)))}";
         }
 
         if (value.IsUnit)
