@@ -82,7 +82,7 @@ public readonly struct TypedTimeSpan
 
     public override string ToString()
     {
-        string display = DisplayUnit switch
+        return DisplayUnit switch
         {
             TimeDisplayUnit.Milliseconds => $"{(int) TotalMilliseconds} ms",
             TimeDisplayUnit.Seconds => $"{TotalSeconds} seconds",
@@ -90,7 +90,5 @@ public readonly struct TypedTimeSpan
             TimeDisplayUnit.Hours => $"{TotalHours} hours",
             _ => TimeSpan.ToString()
         };
-
-        return display;
     }
 }
