@@ -68,8 +68,7 @@ namespace Util
                 newText.Append(text[i]);
             }
 
-            var ret = newText.ToString();
-            return ret;
+            return newText.ToString();
         }
 
         public static byte[] BytesFromString(string hexString)
