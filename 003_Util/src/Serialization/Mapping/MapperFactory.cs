@@ -34,8 +34,7 @@ namespace Util.Serialization.Mapping {
         {
             // Converters and resolvers are created through serviceLocator. Both overloads share
             // the one Config.
-            IMapper map = new Mapper(Config, serviceLocator);
-            return map;
+            return new Mapper(Config, serviceLocator);
         }
         [return: NotNull]
         public IMapper GetMapper() => new Mapper(Config);
