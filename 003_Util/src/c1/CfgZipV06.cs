@@ -133,13 +133,11 @@ namespace Util.c1
 
             // The alternative's own hash is used, not the archive-level one, so configurations
             // from different alternatives stay distinct.
-            SimplifierConfiguration retval = new SimplifierConfiguration(
+            return new SimplifierConfiguration(
                 alt.Sha1,
                 ai, ni,
                 _archive.ReadEntryBytes(entryName + "-c1.bin"),
                 _archive.ReadEntryBytes(entryName + "-c2.bin"));
-
-            return retval;
         }
     }
 
