@@ -172,9 +172,7 @@ namespace Util.c1
                 try
                 {
                     // Unlike the other compilation class, relay pins are not flagged here.
-                    var output = new CfgZipV06(File.OpenRead(zipPath));
-
-                    return output;
+                    return new CfgZipV06(File.OpenRead(zipPath));
                 }
                 catch (Exception e)
                 {
