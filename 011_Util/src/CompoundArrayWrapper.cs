@@ -52,7 +52,7 @@ public class CompoundArrayWrapper<T> : StructWrapper, IEnumerable<T> where T : S
     public T this[int index] =>
         index >= _arraySize ? throw new ArgumentOutOfRangeException(nameof(index)) : _cache[index] ??=
             Activator.CreateInstance(typeof(T),
-                (Memory<byte>) Underlying,
+                Underlying,
                 index * _sizeTBits + BitPtr) is not T result
                 ? throw new UnexpectedNullException()
                 : result;
