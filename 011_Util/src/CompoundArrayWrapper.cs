@@ -170,9 +170,9 @@ public class CompoundArrayWrapper<T> : StructWrapper, IEnumerable<T> where T : S
         var sb = new StringBuilder();
         sb.AppendLine();
         var count = 0;
-        foreach (var z in Enumerate())
+        foreach (var element in Enumerate())
         {
-            sb.AppendLine((spc + "- ").PadRight(40) + (hex ? $"{z:X}" : $"{z}"));
+            sb.AppendLine((spc + "- ").PadRight(40) + (hex ? $"{element:X}" : $"{element}"));
             count++;
         }
 
