@@ -152,8 +152,8 @@ public class ArrayWrapper<T>(int bitIndex, Memory<byte> underlying, params int[]
 	public string ReadStringAsUTF8()
 	{
 		// Reads up to the first zero byte, or the whole segment when it has none.
-		var str = Segment.ToArray().TakeWhile(b => b != 0).ToArray();
-		return Encoding.UTF8.GetString(str) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.ArrayWrapper`1::ReadStringAsUTF8()' is null.");
+		var strBytes = Segment.ToArray().TakeWhile(b => b != 0).ToArray();
+		return Encoding.UTF8.GetString(strBytes) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.String Util.ArrayWrapper`1::ReadStringAsUTF8()' is null.");
 	}
 
 	public override string PrettyPrint(int indent = 0, bool hex = false)
