@@ -115,9 +115,7 @@ public class Srecord
 
         entry[1..(addressSize + 1)].Reverse().ToArray().CopyTo(addressBytes, 0);
 
-        uint address = ByteArrayExtensions.GetUInt32(addressBytes, 0);
-
-        Address = address;
+        Address = ByteArrayExtensions.GetUInt32(addressBytes, 0);
 
         if (((byte)type) <= 3)
         {
