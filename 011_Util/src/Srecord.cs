@@ -119,9 +119,9 @@ public class Srecord
 
         if (((byte)type) <= 3)
         {
-            int bytesIndex1 = 1 + addressSize;
+            int dataStart = 1 + addressSize;
 
-            _bytes = entry[bytesIndex1..^1];
+            _bytes = entry[dataStart..^1];
         }
         else
         {
