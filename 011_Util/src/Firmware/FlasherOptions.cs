@@ -172,7 +172,7 @@ public class FlasherNodeOptions
                 var i = 0;
                 foreach (var camp in list)
                 {
-                    SetValueInternalOogaBooga(targetProp, camp, arr, i++);
+                    SetValueInternal(targetProp, camp, arr, i++);
                 }
             }
             else
@@ -184,7 +184,7 @@ public class FlasherNodeOptions
                         $"The setting {prop} has an invalid type. Expected a numeric value.");
                 }
 
-                SetValueInternalOogaBooga(targetProp, value, settingsBlock);
+                SetValueInternal(targetProp, value, settingsBlock);
             }
         }
 
@@ -197,7 +197,7 @@ public class FlasherNodeOptions
     /// Converts one YAML value to the property type and writes it either to the property or to an
     /// array slot.
     /// </summary>
-    private void SetValueInternalOogaBooga(
+    private void SetValueInternal(
         System.Reflection.PropertyInfo prop,
         object value,
         StructWrapper structure,
