@@ -170,9 +170,9 @@ public class FlasherNodeOptions
                 }
 
                 var i = 0;
-                foreach (var camp in list)
+                foreach (var element in list)
                 {
-                    SetValueInternal(targetProp, camp, arr, i++);
+                    SetValueInternal(targetProp, element, arr, i++);
                 }
             }
             else
