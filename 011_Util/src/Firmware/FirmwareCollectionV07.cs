@@ -81,8 +81,8 @@ public class FirmwareCollectionV07
 			throw new ArgumentNullException("fileName", "[NullGuard] fileName is null.");
 		}
 		// The file is parsed at once; a parse error leaves the collection as it was.
-		JtFirmwareFileV07 jtFirmwareFileV = new JtFirmwareFileV07(SrecFile.FromFile(fileName));
-		Firmwares[jtFirmwareFileV.SoftwareId] = jtFirmwareFileV;
+		JtFirmwareFileV07 firmware = new JtFirmwareFileV07(SrecFile.FromFile(fileName));
+		Firmwares[firmware.SoftwareId] = firmware;
 	}
 
 	public void AddFromStream(Stream s)
@@ -91,8 +91,8 @@ public class FirmwareCollectionV07
 		{
 			throw new ArgumentNullException("s", "[NullGuard] s is null.");
 		}
-		JtFirmwareFileV07 jtFirmwareFileV = new JtFirmwareFileV07(SrecFile.FromStream(s));
-		Firmwares[jtFirmwareFileV.SoftwareId] = jtFirmwareFileV;
+		JtFirmwareFileV07 firmware = new JtFirmwareFileV07(SrecFile.FromStream(s));
+		Firmwares[firmware.SoftwareId] = firmware;
 	}
 
 	public void Add(JtFirmwareFileV07 firmware)
