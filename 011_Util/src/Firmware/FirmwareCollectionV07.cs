@@ -117,11 +117,11 @@ public class FirmwareCollectionV07
 	/// </summary>
 	public FirmwareCollectionV07 Clone()
 	{
-		FirmwareCollectionV07 firmwareCollectionV = new FirmwareCollectionV07();
+		FirmwareCollectionV07 clone = new FirmwareCollectionV07();
 		foreach (var (key, value) in Firmwares)
 		{
-			firmwareCollectionV.Firmwares[key] = value;
+			clone.Firmwares[key] = value;
 		}
-		return firmwareCollectionV ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Util.Firmware.FirmwareCollectionV07 Util.Firmware.FirmwareCollectionV07::Clone()' is null.");
+		return clone ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Util.Firmware.FirmwareCollectionV07 Util.Firmware.FirmwareCollectionV07::Clone()' is null.");
 	}
 }
