@@ -160,14 +160,14 @@ namespace Util
                 throw new ExtractHashException(Resources.HashInvalidLength);
             }
             var originalHash = new Sha1(bytes);
-            MessagePackObject obj1;
+            MessagePackObject extracted;
             Sha1 calculatedHash;
             // Only a dictionary with exactly object and hash is unwrapped; any other shape is
             // hashed as a whole after removing the hash key.
             if (dict.ContainsKey(OBJECT_KEY) && dict.Count == 2)
             {
-                obj1 = dict[OBJECT_KEY];
-                calculatedHash = obj1.CalculateSHA1()!;
+                extracted = dict[OBJECT_KEY];
+                calculatedHash = extracted.CalculateSHA1()!;
             }
             else
             {
@@ -176,13 +176,13 @@ namespace Util
                 dict = new MessagePackObjectDictionary(dict);
                 dict.Remove(HASH_KEY);
                 calculatedHash = new MessagePackObject(dict).CalculateSHA1()!;
-                obj1 = new MessagePackObject(dict);
+                extracted = new MessagePackObject(dict);
             }
             if (!originalHash.Equals(calculatedHash))
             {
                 throw new ExtractHashException("Hashes did not match.");
             }
-            return obj1;
+            return extracted;
         }
     }
 }
