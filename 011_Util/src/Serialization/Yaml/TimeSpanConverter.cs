@@ -57,61 +57,61 @@ public class TimeSpanConverter : IYamlTypeConverter
         // Invariant culture makes the decimal separator always a dot, e.g. "1.5 h" gives 90
         // minutes.
         double num = double.Parse(match.Groups["time"].Value.Replace(',', '.'), CultureInfo.InvariantCulture);
-        TimeSpan timeSpan1;
+        TimeSpan result;
         // Units match case-insensitively. "M" means minutes, and there is no day unit, so days
         // must use the standard form.
         switch (match.Groups["type"].Value.ToUpper())
         {
             case "MS":
-                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                result = TimeSpan.FromMilliseconds(num);
                 break;
             case "MILLIS":
-                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                result = TimeSpan.FromMilliseconds(num);
                 break;
             case "MILLISECOND":
-                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                result = TimeSpan.FromMilliseconds(num);
                 break;
             case "MILLISECONDS":
-                timeSpan1 = TimeSpan.FromMilliseconds(num);
+                result = TimeSpan.FromMilliseconds(num);
                 break;
             case "S":
-                timeSpan1 = TimeSpan.FromSeconds(num);
+                result = TimeSpan.FromSeconds(num);
                 break;
             case "SEC":
-                timeSpan1 = TimeSpan.FromSeconds(num);
+                result = TimeSpan.FromSeconds(num);
                 break;
             case "SECOND":
-                timeSpan1 = TimeSpan.FromSeconds(num);
+                result = TimeSpan.FromSeconds(num);
                 break;
             case "SECONDS":
-                timeSpan1 = TimeSpan.FromSeconds(num);
+                result = TimeSpan.FromSeconds(num);
                 break;
             case "M":
-                timeSpan1 = TimeSpan.FromMinutes(num);
+                result = TimeSpan.FromMinutes(num);
                 break;
             case "MIN":
-                timeSpan1 = TimeSpan.FromMinutes(num);
+                result = TimeSpan.FromMinutes(num);
                 break;
             case "MINUTE":
-                timeSpan1 = TimeSpan.FromMinutes(num);
+                result = TimeSpan.FromMinutes(num);
                 break;
             case "MINUTES":
-                timeSpan1 = TimeSpan.FromMinutes(num);
+                result = TimeSpan.FromMinutes(num);
                 break;
             case "H":
-                timeSpan1 = TimeSpan.FromHours(num);
+                result = TimeSpan.FromHours(num);
                 break;
             case "HOUR":
-                timeSpan1 = TimeSpan.FromHours(num);
+                result = TimeSpan.FromHours(num);
                 break;
             case "HOURS":
-                timeSpan1 = TimeSpan.FromHours(num);
+                result = TimeSpan.FromHours(num);
                 break;
             default:
                 throw new FormatException($"Time specifier {timeSpanText} did not match regex.");
         }
 
-        return timeSpan1;
+        return result;
     }
 
     public bool Accepts(Type type) =>
