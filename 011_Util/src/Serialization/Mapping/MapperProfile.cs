@@ -132,7 +132,7 @@ public class MapperProfile : Profile {
         List<PropertyInfo> list = t.GetProperties().Where(p => !ignoredProps.Contains(p))
             .Where(p => p.DeclaringType == t && p.GetMethod?.GetBaseDefinition().DeclaringType == t)
             .ToList();
-        propertyInfoList.AddRange(list.Where(p => p != (PropertyInfo) null && p.CanRead && p.CanWrite && p.SetMethod!.IsPublic));
+        propertyInfoList.AddRange(list.Where(p => p != null && p.CanRead && p.CanWrite && p.SetMethod!.IsPublic));
         return propertyInfoList ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Collections.Generic.List`1<System.Reflection.PropertyInfo> Util.Serialization.Mapping.MapperProfile::GetPropertiesThatShouldBeSaved(System.Type)' is null.");
     }
 
