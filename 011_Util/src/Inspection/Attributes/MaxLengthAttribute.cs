@@ -14,8 +14,7 @@ public class MaxLengthAttribute : ValueValidatorAttribute, IValueValidator<strin
 		// A null string has no length and so passes; only a present string longer than the limit
 		// fails.
 		int? num = value?.Length;
-		int maxLen = _maxLen;
-		if (num.GetValueOrDefault() > maxLen && num.HasValue)
+		if (num.GetValueOrDefault() > _maxLen && num.HasValue)
 		{
 			return string.Format(Resources.Validation_StringMaxLen, value, _maxLen);
 		}
