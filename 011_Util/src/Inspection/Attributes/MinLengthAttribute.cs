@@ -15,8 +15,7 @@ public class MinLengthAttribute : ValueValidatorAttribute, IValueValidator<strin
 	{
 		// A null string skips the length check and is then judged by the whitespace rule only.
 		int? num = value?.Length;
-		int minLen = _minLen;
-		if (num.GetValueOrDefault() < minLen && num.HasValue)
+		if (num.GetValueOrDefault() < _minLen && num.HasValue)
 		{
 			return string.Format(Resources.Validation_StringMinLen, value, _minLen);
 		}
