@@ -20,8 +20,7 @@ public class InspectorTimeSpanUnitsAttribute : Attribute
 		}
 		// An empty argument list gives an empty set, so no unit is allowed.
 		_allowedUnits = new HashSet<TimeDisplayUnit>();
-		TimeDisplayUnit[] array = allowedUnits;
-		foreach (TimeDisplayUnit item in array)
+		foreach (TimeDisplayUnit item in allowedUnits)
 		{
 			_allowedUnits.Add(item);
 		}
