@@ -348,7 +348,7 @@ namespace Util.c1
 
             // A 20-character value is handed to Sha1 as a string, while a 40-character value is
             // decoded from hex into bytes. Any other length leaves ssplogSha1 null.
-            if (userMsgpackDataString.Length == 20) // $SIL S3 bug($s3-356): The SSPLOG_SHA1 length has been truncated to 20 chars instead of 40.
+            if (userMsgpackDataString.Length == 20) // The SSPLOG_SHA1 length has been truncated to 20 chars instead of 40.
             {
                 ssplogSha1 = new Sha1(userMsgpackDataString);
             }
@@ -399,13 +399,12 @@ namespace Util.c1
                     // every node's memories are merged below.
                     string qualifiedMemoryName = memName.AsString();
 
-                    // #JT-1144
                     // The "cpuaccessor.{cpu}.{name}" bit is a syntax invented for visual highlighting purposes of the csv.
                     // Since adding that syntax, it is easier for us to treat them as what it is: overall_parameters for us. .
 
                     string overallMemoryName = $"node[{node.NodeNumber}].{qualifiedMemoryName}";
 
-                    // $SIL S3 ($s3-279) - makes `SimplifierConfiguration` less useful; as the EPROMs will be
+                    // makes `SimplifierConfiguration` less useful; as the EPROMs will be
                     // completely unique - when we replace signal names with our generated `overall_parameters` above.
                     // (As a result, it would always be a cache miss!)
 
