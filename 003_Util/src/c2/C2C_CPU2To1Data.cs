@@ -53,7 +53,7 @@ namespace Util.c2
         /// <summary>
         /// The parameterless form allocates its own zeroed buffer of SizeBytes and starts at bit 0.
         /// </summary>
-        public C2C_CPU2To1Data() : this(new byte[72], 0) { }
+        public C2C_CPU2To1Data() : this(new byte[SizeBytes], 0) { }
 
     }
 }
