@@ -59,7 +59,7 @@ namespace Util.c2
             // and that byte must move together.
             _maxDirectRadioLostInARow = new ArrayWrapper<byte>(9096 + bitIdx, underlying, new[] { 16 });
         }
-        public CanRadioDbgDataEmbInstance() : this(new byte[1156], 0) { }
+        public CanRadioDbgDataEmbInstance() : this(new byte[SizeBytes], 0) { }
 
     }
 }
