@@ -55,7 +55,7 @@ namespace Util.c2
             // Sixteen LED bytes from bit 6272 end at 6400, exactly SizeBits.
             _ledIndications = new ArrayWrapper<byte>(6272 + bitIdx, underlying, new[] { 16 });
         }
-        public ConfigMemMapCPU1() : this(new byte[800], 0) { }
+        public ConfigMemMapCPU1() : this(new byte[SizeBytes], 0) { }
 
     }
 }
