@@ -43,7 +43,7 @@ namespace Util.c2
             // 1056 + 2784 = 3840; c3 then fills the last 128 bits up to 3968.
             _c3 = new MemMapCPUCommon3(underlying, 3840 + bitIdx);
         }
-        public ConfigMemMapCPU2() : this(new byte[496], 0) { }
+        public ConfigMemMapCPU2() : this(new byte[SizeBytes], 0) { }
 
     }
 }
