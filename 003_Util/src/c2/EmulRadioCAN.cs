@@ -68,7 +68,7 @@ namespace Util.c2
             // bytes.
             _nodeRadio = new CompoundArrayWrapper<EmulRadioCANPerNode>(4208 + bitIdx, 288, underlying, new[] { 64 });
         }
-        public EmulRadioCAN() : this(new byte[2832], 0) { }
+        public EmulRadioCAN() : this(new byte[SizeBytes], 0) { }
 
     }
 }
