@@ -98,7 +98,7 @@ namespace Util.c2
             // room at the end.
             _simplecanTmo = new ArrayWrapper<ushort>(2528 + bitIdx, underlying, new[] { 16 });
         }
-        public MemMapCPUCommon2() : this(new byte[348], 0) { }
+        public MemMapCPUCommon2() : this(new byte[SizeBytes], 0) { }
 
     }
 }
