@@ -56,7 +56,7 @@ namespace Util.c2
         /// <summary>
         /// Standalone packets get their own zeroed 128-byte buffer starting at bit 0.
         /// </summary>
-        public RadioPacket() : this(new byte[128], 0) { }
+        public RadioPacket() : this(new byte[SizeBytes], 0) { }
 
     }
 }
