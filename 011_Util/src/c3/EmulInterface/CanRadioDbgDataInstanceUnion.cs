@@ -22,5 +22,5 @@ public class CanRadioDbgDataInstanceUnion : StructWrapper
         this._idxes = new ArrayWrapper<uint>(bitIdx, underlying, new int[] {50});
     }
 
-    public CanRadioDbgDataInstanceUnion() : this(new byte[1172], 0) { }
+    public CanRadioDbgDataInstanceUnion() : this(new byte[SizeBytes], 0) { }
 }
