@@ -74,7 +74,7 @@ public class ConfigMemMapCPU1 : StructWrapper
     /// <summary>
     /// Standalone instance backed by its own zeroed buffer of exactly SizeBytes.
     /// </summary>
-    public ConfigMemMapCPU1() : this(new byte[1080], 0) { }
+    public ConfigMemMapCPU1() : this(new byte[SizeBytes], 0) { }
 }
 
 /// <summary>
@@ -110,5 +110,5 @@ public class ConfigMemMapCPU2 : StructWrapper
         this._common3 = new MemMapCPUCommon3(underlying, 3456 + bitIdx);
     }
 
-    public ConfigMemMapCPU2() : this(new byte[448], 0) { }
+    public ConfigMemMapCPU2() : this(new byte[SizeBytes], 0) { }
 }
