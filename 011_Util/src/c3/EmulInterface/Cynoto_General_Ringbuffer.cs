@@ -23,7 +23,7 @@ namespace Util.c3.EmulInterface {
         }
         public Cynoto_General_Ringbuffer(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public Cynoto_General_Ringbuffer() : this(new byte[1], 0) {
+        public Cynoto_General_Ringbuffer() : this(new byte[SizeBytes], 0) {
         }
     }
 }
