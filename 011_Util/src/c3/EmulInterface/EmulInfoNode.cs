@@ -93,5 +93,5 @@ public class EmulInfoNode : StructWrapper
         this._commonCpu2 = new MEMMAP_CPU_Common(underlying, 7392 + bitIdx);
     }
 
-    public EmulInfoNode() : this(new byte[940], 0) { }
+    public EmulInfoNode() : this(new byte[SizeBytes], 0) { }
 }
