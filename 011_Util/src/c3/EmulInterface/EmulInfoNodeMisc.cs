@@ -26,7 +26,7 @@ public class RadioMisc_Packet : StructWrapper
     /// 123 bytes is not a multiple of four, so packets laid out back to back will not keep 4-byte
     /// alignment.
     /// </summary>
-    public RadioMisc_Packet() : this(new byte[123], 0) { }
+    public RadioMisc_Packet() : this(new byte[SizeBytes], 0) { }
 }
 
 /// <summary>
@@ -52,5 +52,5 @@ public class SimpleCAN_DelayPacket : StructWrapper
         this._pkt = new SimpleCAN_Packet(underlying, bitIdx);
     }
 
-    public SimpleCAN_DelayPacket() : this(new byte[16], 0) { }
+    public SimpleCAN_DelayPacket() : this(new byte[SizeBytes], 0) { }
 }
