@@ -268,7 +268,7 @@ namespace Util.c3.EmulInterface
         /// <summary>
         /// Allocates a new buffer of exactly SizeBytes and places the map at bit 0.
         /// </summary>
-        public MemoryMapCPU1() : this(new byte[5472], 0) { }
+        public MemoryMapCPU1() : this(new byte[SizeBytes], 0) { }
     }
         
     /// <summary>
@@ -304,7 +304,7 @@ namespace Util.c3.EmulInterface
         /// <summary>
         /// Allocates a new 184-byte buffer with the union at bit 0.
         /// </summary>
-        public RadioRxTotalBufferUnion() : this(new byte[184], 0) { }
+        public RadioRxTotalBufferUnion() : this(new byte[SizeBytes], 0) { }
     }
         
     /// <summary>
@@ -331,6 +331,6 @@ namespace Util.c3.EmulInterface
             this.u8Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
             this.u32Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
         }
-        public RadioTxTotalBufferUnion() : this(new byte[184], 0) { }
+        public RadioTxTotalBufferUnion() : this(new byte[SizeBytes], 0) { }
     }
 }   // End of namespace Util.c3.EmulInterface
