@@ -85,7 +85,7 @@ namespace Util.c3.EmulInterface {
         /// <summary>
         /// Creates a zeroed private 20-byte buffer, matching SizeBytes.
         /// </summary>
-        public IrqTimingNew() : this(new byte[20], 0) {
+        public IrqTimingNew() : this(new byte[SizeBytes], 0) {
         }
     }
 }
