@@ -22,7 +22,7 @@ namespace Util.c3.EmulInterface {
         }
         public LogBkp(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public LogBkp() : this(new byte[1], 0) {
+        public LogBkp() : this(new byte[SizeBytes], 0) {
         }
     }
 }
