@@ -22,7 +22,7 @@ namespace Util.c3.EmulInterface {
         }
         public LogFifo(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public LogFifo() : this(new byte[1], 0) {
+        public LogFifo() : this(new byte[SizeBytes], 0) {
         }
     }
 }
