@@ -32,7 +32,7 @@ public class LogicHeaderCPU1 : StructWrapper
         this._cfgParams = new LogicConfigParameters(underlying, 1024 + bitIdx);
     }
 
-    public LogicHeaderCPU1() : this(new byte[632], 0) { }
+    public LogicHeaderCPU1() : this(new byte[SizeBytes], 0) { }
 }
 
 /// <summary>
@@ -57,5 +57,5 @@ public class LogicHeaderCPU2 : StructWrapper
         this._cfgParams = new LogicConfigParameters(underlying, 1024 + bitIdx);
     }
 
-    public LogicHeaderCPU2() : this(new byte[632], 0) { }
+    public LogicHeaderCPU2() : this(new byte[SizeBytes], 0) { }
 }
