@@ -34,7 +34,7 @@ namespace Util.c3.EmulInterface {
             // Bit 8 is byte 1, directly after the state byte; 1 + 7 bytes gives the full 8.
             pad_Validate = new ArrayWrapper<byte>(8 + bitIdx, underlying, 7);
         }
-        public MEMMAP_CPU_Common() : this(new byte[8], 0) {
+        public MEMMAP_CPU_Common() : this(new byte[SizeBytes], 0) {
         }
     }
 }
