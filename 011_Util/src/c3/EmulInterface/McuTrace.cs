@@ -22,7 +22,7 @@ namespace Util.c3.EmulInterface {
         }
         public McuTrace(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public McuTrace() : this(new byte[1], 0) {
+        public McuTrace() : this(new byte[SizeBytes], 0) {
         }
     }
 }
