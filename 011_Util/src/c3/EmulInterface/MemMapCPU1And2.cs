@@ -28,5 +28,5 @@ public class MemMapCPU1And2 : StructWrapper
         this._cpu2 = new ConfigMemMapCPU2(underlying, 8640 + bitIdx);
     }
 
-    public MemMapCPU1And2() : this(new byte[1536], 0) { }
+    public MemMapCPU1And2() : this(new byte[SizeBytes], 0) { }
 }
