@@ -49,7 +49,7 @@ namespace Util.c3.EmulInterface {
         /// </summary>
         public MemMapCPUCommon1(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public MemMapCPUCommon1() : this(new byte[4], 0) {
+        public MemMapCPUCommon1() : this(new byte[SizeBytes], 0) {
         }
     }
 }
