@@ -22,7 +22,7 @@ namespace Util.c3.EmulInterface {
         }
         public MemTest(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
         }
-        public MemTest() : this(new byte[1], 0) {
+        public MemTest() : this(new byte[SizeBytes], 0) {
         }
     }
 }
