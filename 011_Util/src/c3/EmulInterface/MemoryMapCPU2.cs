@@ -288,6 +288,6 @@ namespace Util.c3.EmulInterface {
         /// Standalone map backed by a fresh zero-filled buffer of exactly SizeBytes, placed at bit
         /// 0.
         /// </summary>
-        public MemoryMapCPU2() : this(new byte[1608], 0) { }
+        public MemoryMapCPU2() : this(new byte[SizeBytes], 0) { }
     }
 }
