@@ -267,6 +267,6 @@ namespace Util.c3.EmulInterface {
         /// Standalone record backed by a fresh zero-filled buffer of exactly SizeBytes, placed at
         /// bit 0.
         /// </summary>
-        public OldDebug() : this(new byte[1048], 0) { }
+        public OldDebug() : this(new byte[SizeBytes], 0) { }
     }
 }
