@@ -18,6 +18,6 @@ namespace Util.c3.EmulInterface {
         }
 
         public CAN_States(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
-        public CAN_States() : this(new Memory<byte>(new byte[4]), 0) { }
+        public CAN_States() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
