@@ -41,6 +41,6 @@ namespace Util.c3.EmulInterface {
         }
 
         public CPU1ErrorInfo(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
-        public CPU1ErrorInfo() : this(new Memory<byte>(new byte[8]), 0) { }
+        public CPU1ErrorInfo() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
