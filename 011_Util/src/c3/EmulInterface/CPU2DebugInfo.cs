@@ -17,6 +17,6 @@ namespace Util.c3.EmulInterface {
         }
 
         public CPU2DebugInfo(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
-        public CPU2DebugInfo() : this(new Memory<byte>(new byte[4]), 0) { }
+        public CPU2DebugInfo() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
