@@ -20,6 +20,6 @@ namespace Util.c3.EmulInterface {
             // this struct starts.
             variables = new ArrayWrapper<UInt32>(bitIdx, underlying, new int[] { 32 });
         }
-        public CPU2LogicMemmap() : this(new Memory<byte>(new byte[128]), 0) { }
+        public CPU2LogicMemmap() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
