@@ -487,7 +487,7 @@ namespace Util.c3.EmulInterface {
         /// Makes a zero-filled standalone buffer of exactly SizeBytes with this struct at bit 0.
         /// </summary>
         public CPU2MemMapToBeTransferred() : 
-                this(new global::System.Memory<byte>(new byte[432]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
