@@ -22,6 +22,6 @@ namespace Util.c3.EmulInterface {
         }
 
         public CPU2SIOAnalogue(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
-        public CPU2SIOAnalogue() : this(new Memory<byte>(new byte[4]), 0) { }
+        public CPU2SIOAnalogue() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
