@@ -32,7 +32,7 @@ namespace Util.c3.EmulInterface {
         }
         
         public CPUVersions() : 
-                this(new global::System.Memory<byte>(new byte[24]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
