@@ -52,6 +52,6 @@ namespace Util.c3.EmulInterface {
             // id_range_offset at byte 7.
             tx_ids = new ArrayWrapper<Byte>(bitIdx + 64, underlying, new int[] { 16 });
         }
-        public CanConfig() : this(new Memory<byte>(new byte[24]), 0) { }
+        public CanConfig() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
