@@ -17,6 +17,6 @@ namespace Util.c3.EmulInterface {
         }
 
         public CanInfo(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) { }
-        public CanInfo() : this(new Memory<byte>(new byte[1]), 0) { }
+        public CanInfo() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
