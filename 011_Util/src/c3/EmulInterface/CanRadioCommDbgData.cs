@@ -50,6 +50,6 @@ namespace Util.c3.EmulInterface {
             // SizeBytes.
             distances_to_master_4bit = new ArrayWrapper<Byte>(bitIdx + 640, underlying, new int[] { 16 });
         }
-        public CanRadioCommDbgData() : this(new Memory<byte>(new byte[96]), 0) { }
+        public CanRadioCommDbgData() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
