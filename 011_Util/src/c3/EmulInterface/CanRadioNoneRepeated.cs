@@ -43,7 +43,7 @@ namespace Util.c3.EmulInterface {
         }
         
         public CanRadioNoneRepeated() : 
-                this(new global::System.Memory<byte>(new byte[128]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
