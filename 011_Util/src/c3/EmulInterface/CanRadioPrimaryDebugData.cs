@@ -61,6 +61,6 @@ namespace Util.c3.EmulInterface {
             // Eight bytes at 16..23 end exactly where active_channels begins at byte 24.
             led_indication = new ArrayWrapper<Byte>(bitIdx + 128, underlying, new int[] { 8 });
         }
-        public CanRadioPrimaryDebugData() : this(new Memory<byte>(new byte[32]), 0) { }
+        public CanRadioPrimaryDebugData() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
