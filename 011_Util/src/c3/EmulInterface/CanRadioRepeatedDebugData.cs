@@ -72,6 +72,6 @@ namespace Util.c3.EmulInterface {
             // struct at byte 32.
             dummy = new ArrayWrapper<UInt16>(bitIdx + 240, underlying, new int[] { 1 });
         }
-        public CanRadioRepeatedDebugData() : this(new Memory<byte>(new byte[32]), 0) { }
+        public CanRadioRepeatedDebugData() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
