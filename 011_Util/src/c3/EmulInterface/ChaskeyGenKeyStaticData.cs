@@ -36,6 +36,6 @@ namespace Util.c3.EmulInterface {
             // 72, where node0_restart_session_counter begins.
             firmware_infos = new ArrayWrapper<Byte>(bitIdx + 544, underlying, new int[] { 4 });
         }
-        public ChaskeyGenKeyStaticData() : this(new Memory<byte>(new byte[76]), 0) { }
+        public ChaskeyGenKeyStaticData() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
