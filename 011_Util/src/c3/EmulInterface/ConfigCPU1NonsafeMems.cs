@@ -56,7 +56,7 @@ namespace Util.c3.EmulInterface {
         }
         
         public ConfigCPU1NonsafeMems() : 
-                this(new global::System.Memory<byte>(new byte[230]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
