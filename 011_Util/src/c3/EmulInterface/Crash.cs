@@ -86,6 +86,6 @@ namespace Util.c3.EmulInterface {
             // 52..67 and end at SizeBytes.
             test = new ArrayWrapper<UInt32>(bitIdx + 416, underlying, new int[] { 4 });
         }
-        public Crash() : this(new Memory<byte>(new byte[68]), 0) { }
+        public Crash() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
