@@ -60,7 +60,7 @@ namespace Util.c3.EmulInterface {
         }
         
         public DbgMemoryAgeInfo() : 
-                this(new global::System.Memory<byte>(new byte[288]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
