@@ -30,6 +30,6 @@ namespace Util.c3.EmulInterface {
             age_simplecan_mem = new ArrayWrapper<UInt16>(bitIdx + 256, underlying, new int[] { 16 });
             age_blackchannel_mem = new ArrayWrapper<UInt16>(bitIdx + 512, underlying, new int[] { 4 });
         }
-        public DbgMemoryAgeInfoOneType() : this(new Memory<byte>(new byte[72]), 0) { }
+        public DbgMemoryAgeInfoOneType() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
