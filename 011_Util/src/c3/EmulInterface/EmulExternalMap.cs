@@ -33,7 +33,7 @@ namespace Util.c3.EmulInterface {
         }
         
         public EmulExternalMap() : 
-                this(new global::System.Memory<byte>(new byte[1024]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
