@@ -45,7 +45,7 @@ namespace Util.c3.EmulInterface {
         /// This allocates a fresh zero-filled 16-byte buffer, so every field reads as zero until it
         /// is set. The same holds for each parameterless constructor below, with its own size.
         /// </summary>
-        public RadioMisc_NOK(): this(new Memory<byte>(new byte[16]), 0) {}
+        public RadioMisc_NOK(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -117,7 +117,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 24, High end: BitPtr + 448
         }
         
-        public RadioNormalPacket(): this(new Memory<byte>(new byte[56]), 0) {}
+        public RadioNormalPacket(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -153,7 +153,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 512, High end: BitPtr + 544
         }
         
-        public RuntimeParameters(): this(new Memory<byte>(new byte[68]), 0) {}
+        public RuntimeParameters(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -292,7 +292,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 480, High end: BitPtr + 2592
         }
         
-        public SIOStatusCPU1(): this(new Memory<byte>(new byte[344]), 0) {}
+        public SIOStatusCPU1(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
     /// <summary>
@@ -363,7 +363,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 64 , High end: BitPtr + 448
         }
         
-        public SIOStatusCPU2(): this(new Memory<byte>(new byte[56]), 0) {}
+        public SIOStatusCPU2(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -400,7 +400,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 64 , High end: BitPtr + 640
         }
         
-        public SimpleCAN_Config(): this(new Memory<byte>(new byte[80]), 0) {}
+        public SimpleCAN_Config(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -454,7 +454,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 64 , High end: BitPtr + 192
         }
         
-        public SimpleCAN_State_CPU2(): this(new Memory<byte>(new byte[48]), 0) {}
+        public SimpleCAN_State_CPU2(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -492,7 +492,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 32 , High end: BitPtr + 64
         }
         
-        public SrStatus(): this(new Memory<byte>(new byte[8]), 0) {}
+        public SrStatus(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -529,7 +529,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 96 , High end: BitPtr + 192
         }
         
-        public StateOfButtons(): this(new Memory<byte>(new byte[24]), 0) {}
+        public StateOfButtons(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -577,7 +577,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 512, High end: BitPtr + 1408
         }
         
-        public old_CanRadioDebugDataTotal(): this(new Memory<byte>(new byte[176]), 0) {}
+        public old_CanRadioDebugDataTotal(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 
@@ -640,7 +640,7 @@ namespace Util.c3.EmulInterface {
             ); // Length: 40 , High end: BitPtr + 40
         }
         
-        public RadioSmallPacketPayload(): this(new Memory<byte>(new byte[5]), 0) {}
+        public RadioSmallPacketPayload(): this(new Memory<byte>(new byte[SizeBytes]), 0) {}
     }
     
 }
