@@ -31,6 +31,6 @@ namespace Util.c3.EmulInterface {
             // 28.
             adc_pin = new ArrayWrapper<UInt16>(bitIdx, underlying, new int[] { 14 });
         }
-        public EmulMemoryMapInputsCPU1() : this(new Memory<byte>(new byte[32]), 0) { }
+        public EmulMemoryMapInputsCPU1() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
