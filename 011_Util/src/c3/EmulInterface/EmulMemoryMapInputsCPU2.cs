@@ -19,6 +19,6 @@ namespace Util.c3.EmulInterface {
         public EmulMemoryMapInputsCPU2(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
             adc_pin = new ArrayWrapper<UInt16>(bitIdx, underlying, new int[] { 14 });
         }
-        public EmulMemoryMapInputsCPU2() : this(new Memory<byte>(new byte[28]), 0) { }
+        public EmulMemoryMapInputsCPU2() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
     }
 }
