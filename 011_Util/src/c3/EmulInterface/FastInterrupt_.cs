@@ -246,7 +246,7 @@ namespace Util.c3.EmulInterface {
         /// Zero-filled standalone 92-byte buffer with the record at bit 0.
         /// </summary>
         public FastInterrupt_() : 
-                this(new global::System.Memory<byte>(new byte[92]), 0) {
+                this(new global::System.Memory<byte>(new byte[SizeBytes]), 0) {
         }
     }
 }
