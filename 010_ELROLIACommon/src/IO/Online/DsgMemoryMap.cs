@@ -148,18 +148,18 @@ public class DsgMemoryMap : BasicReactiveObject
         }
 
         var memberPath = new List<string>();
-        var foo = memberFullName.Split('.');
-        foreach (var foobar in foo)
+        var nameParts = memberFullName.Split('.');
+        foreach (var namePart in nameParts)
         {
             //If we have a sub-array, split it here.
-            if (foobar.Contains('['))
+            if (namePart.Contains('['))
             {
-                memberPath.Add(foobar.Substring(0, foobar.IndexOf('[')));
-                memberPath.Add(foobar);
+                memberPath.Add(namePart.Substring(0, namePart.IndexOf('[')));
+                memberPath.Add(namePart);
             }
             else
             {
-                memberPath.Add(foobar);
+                memberPath.Add(namePart);
             }
         }
         
@@ -210,18 +210,18 @@ public class DsgMemoryMap : BasicReactiveObject
     public bool TryGetMember(string memberFullName, [NotNullWhen(true)] out DsgMemoryMap? result)
     {
         var memberPath = new List<string>();
-        var foo = memberFullName.Split('.');
-        foreach (var foobar in foo)
+        var nameParts = memberFullName.Split('.');
+        foreach (var namePart in nameParts)
         {
             //If we have a sub-array, split it here.
-            if (foobar.Contains('['))
+            if (namePart.Contains('['))
             {
-                memberPath.Add(foobar.Substring(0, foobar.IndexOf('[')));
-                memberPath.Add(foobar);
+                memberPath.Add(namePart.Substring(0, namePart.IndexOf('[')));
+                memberPath.Add(namePart);
             }
             else
             {
-                memberPath.Add(foobar);
+                memberPath.Add(namePart);
             }
         }
         
@@ -326,18 +326,18 @@ public class DsgMemoryMap : BasicReactiveObject
         }
 
         var memberPath = new List<string>();
-        var foo = memberFullName.Split('.');
-        foreach (var foobar in foo)
+        var nameParts = memberFullName.Split('.');
+        foreach (var namePart in nameParts)
         {
             //If we have a sub-array, split it here.
-            if (foobar.Contains('['))
+            if (namePart.Contains('['))
             {
-                memberPath.Add(foobar.Substring(0, foobar.IndexOf('[')));
-                memberPath.Add(foobar);
+                memberPath.Add(namePart.Substring(0, namePart.IndexOf('[')));
+                memberPath.Add(namePart);
             }
             else
             {
-                memberPath.Add(foobar);
+                memberPath.Add(namePart);
             }
         }
         
