@@ -27,13 +27,13 @@ public class USBFlasher : FlasherBase
         
         foreach (var nodeOptions in Options.Nodes)
         {
-            var jn = new USBFlasherNode(nodeOptions, binCollectionManager);
-            Nodes.Add(jn);
+            var node = new USBFlasherNode(nodeOptions, binCollectionManager);
+            Nodes.Add(node);
             foreach (var gwOptions in nodeOptions.Gateways)
             {
-                var ggo = new GatewayFlasherStatus(gwOptions);
-                jn.Gateways.Add(ggo);
-                Gateways.Add(ggo);
+                var gateway = new GatewayFlasherStatus(gwOptions);
+                node.Gateways.Add(gateway);
+                Gateways.Add(gateway);
             }
         }
     }
