@@ -453,8 +453,8 @@ public sealed class RadioDongle : BasicReactiveObject, IDisposable
         // The CRC is read from the last two bytes and compared with one computed over the bytes
         // between the length byte and the CRC.
         ushort xcrc = b.GetUInt16(b.Length - 2);
-        ushort oktics = CRC.CRC16CCITT(b.AsSpan()[1..^2], 0);
-        return xcrc == oktics;
+        ushort computedCRC = CRC.CRC16CCITT(b.AsSpan()[1..^2], 0);
+        return xcrc == computedCRC;
     }
 
     /// <summary>
