@@ -87,8 +87,7 @@ namespace ELROLIA.Common.Util
                 CreateNoWindow = true,
             };
 
-            var process = Process.Start(processStartInfo) ?? throw new UnexpectedNullException("Process was not created");
-            return process;
+            return Process.Start(processStartInfo) ?? throw new UnexpectedNullException("Process was not created");
         }
     }
 
