@@ -47,8 +47,7 @@ namespace ELROLIA.Common.Firmware
                 throw new Exception("Embedded resource not found.");
             }
 
-            MbdFile mbd = new MbdFile(resourceStream);
-            return mbd;
+            return new MbdFile(resourceStream);
         }
 
         /// <summary>
