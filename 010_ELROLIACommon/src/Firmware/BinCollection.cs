@@ -255,8 +255,7 @@ public class BinCollection
         if (string.IsNullOrWhiteSpace(version)) throw new FormatException("Compiler had no git hash and no semantic version.");
 
         var path = ResolvePathInsideFolder(dir, version, "Compiler version is not a valid folder name: " + version);
-        var execPath = Path.GetFullPath(Util.OS.IsWindows ? Path.Combine(path, "c3.exe") : Path.Combine(path, "c3"));
-        return execPath;
+        return Path.GetFullPath(Util.OS.IsWindows ? Path.Combine(path, "c3.exe") : Path.Combine(path, "c3"));
     }
 
     /// <summary>
