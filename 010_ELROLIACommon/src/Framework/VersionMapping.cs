@@ -98,8 +98,7 @@ public class VersionMapping
         /// </summary>
         public bool VersionIsInside(SemanticVersion version)
         {
-            bool isInside = version.CompareTo(RangeStart) >= 0 && version.CompareTo(RangeEnd) <= 0;
-            return isInside;
+            return version.CompareTo(RangeStart) >= 0 && version.CompareTo(RangeEnd) <= 0;
         }
     }
 }
