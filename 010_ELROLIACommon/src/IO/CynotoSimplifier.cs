@@ -785,8 +785,7 @@ public class CynotoSimplifier : BootyDevice
         echoCmd.Data.data[2] = uH[2];
         echoCmd.Data.data[3] = uH[3];
         var echo = await CmdAsync<CynotoAnswerEcho>(echoCmd, ct: ct);
-        var uBack = echo.Data.data.ToArray().GetUInt32(0);
-        return uBack;
+        return echo.Data.data.ToArray().GetUInt32(0);
     }
 
     public async Task<XFlashInfo?> GetXFlashInfo()
@@ -909,8 +908,7 @@ public class CynotoSimplifier : BootyDevice
         {
             DstCpu = 3;
             await Probe();
-            var info = await GetBootyInfo();
-            return info;
+            return await GetBootyInfo();
         }
         catch (TimeoutException)
         {
