@@ -16,8 +16,7 @@ public class RadioDiagnosticTable
     {
         // Gives one row per source node ordered by session ID, and within each row the cells are
         // ordered by destination session ID.
-        var res = Cells.GroupBy(c => c.From).OrderBy(g => g.Key.SessionID).Select(g => g.OrderBy(ll => ll.To.SessionID).ToList()).ToList();
-        return res;
+        return Cells.GroupBy(c => c.From).OrderBy(g => g.Key.SessionID).Select(g => g.OrderBy(ll => ll.To.SessionID).ToList()).ToList();
     }
 
     public void AddCell(RadioConfigNode srcNode, RadioConfigNode dstNode, RadioMisc_RadioDiagnostic diag, double percentage)
