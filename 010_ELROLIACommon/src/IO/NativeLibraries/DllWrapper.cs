@@ -101,8 +101,7 @@ public class DllWrapper
 
         // Copies the exported object's current bytes into a managed value; later changes in native
         // memory are not seen by the result.
-        T procObj = Marshal.PtrToStructure<T>(procAddr);
-        return procObj;
+        return Marshal.PtrToStructure<T>(procAddr);
     }
 
     ///<summary>
