@@ -52,7 +52,7 @@ namespace ELROLIA.Common.Firmware
             var pd = new ProductionDataType0xF437C2E6();
             pd.header.magic = 0xF437C2E6;
             pd.header.pd_size = 24;
-            pd.id_code = (uint)idActual;
+            pd.id_code = idActual;
             pd.product_main_nr = 2;
             pd.product_sub_nr = variant;
             pd.header.hw_version = hwVersion;
