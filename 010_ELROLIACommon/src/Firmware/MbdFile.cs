@@ -263,7 +263,7 @@ namespace ELROLIA.Common.Firmware
                 ctrStart = BootloaderPart.CtrCounterStart;
                 // Because of the check above, this difference equals the bootloader length in 16
                 // byte blocks.
-                numBootloaderParts = (int)(MainFirmwarePart.CtrCounterStart - BootloaderPart.CtrCounterStart);
+                numBootloaderParts = MainFirmwarePart.CtrCounterStart - BootloaderPart.CtrCounterStart;
                 // Merge the data parts of the two data areas (good for CRC failures during flashing)
                 data = [.. BootloaderPart.Data, .. data];
             }
