@@ -361,11 +361,11 @@ public class BinCollection
 
                 // Compiler is inside a zip file, extract to tempfile, then extract that zip to the final dir.
                 ExtractEntryToFile(entryName, tmpExtractPath);
-                var tmpExtractPath2 = tmpExtractPath + "_extracted";
+                var tmpExtractedDir = tmpExtractPath + "_extracted";
                 try {
-                    ZipFile.ExtractToDirectory(tmpExtractPath, tmpExtractPath2);
+                    ZipFile.ExtractToDirectory(tmpExtractPath, tmpExtractedDir);
                     if (Directory.Exists(dstDir)) Directory.Delete(dstDir, true);
-                    Directory.Move(Path.Combine(tmpExtractPath2, "c3"), dstDir);
+                    Directory.Move(Path.Combine(tmpExtractedDir, "c3"), dstDir);
                 }
                 catch (IOException ioe) {
                     _logger.LogWarning(ioe, "Failed to move compiler to {dstDir}.", dstDir);
