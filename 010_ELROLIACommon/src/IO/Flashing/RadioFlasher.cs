@@ -644,11 +644,11 @@ public class RadioFlasher : FlasherBase
         // First send all down as main firmware at same address where main application is located
         foreach (var g in cpu2NodesGrouped)
         {
-            var nodes1 = g.ToList();
+            var groupNodes = g.ToList();
             var firmware = g.Key!.GetMainFirmwareWithoutBootloader();
-            SetNodesStatus(Resources.StatusDownloadingFirmware1, nodes1);
-            await _protocol.BroadcastDownload(nodes1, firmware, 255, ProgressReporter(nodes1), ct);
-            foreach(var node in nodes1)
+            SetNodesStatus(Resources.StatusDownloadingFirmware1, groupNodes);
+            await _protocol.BroadcastDownload(groupNodes, firmware, 255, ProgressReporter(groupNodes), ct);
+            foreach(var node in groupNodes)
             {
                 var ok = await node.PrepareFlash(2, BBLBP_MODE.NORMAL, 0, firmware.Length, ct);
                 // The reset flag is set even when the prepare step fails. A failed prepare is
@@ -672,10 +672,10 @@ public class RadioFlasher : FlasherBase
         // Then send down reflashing routine
         foreach (var g in cpu2NodesGrouped)
         {
-            var nodes1 = g.ToList();
+            var groupNodes = g.ToList();
             var firmware = g.Key!.GetBootloaderData();
-            await _protocol.BroadcastDownload(nodes1, firmware, 255, null, ct);
-            foreach (var node in nodes1)
+            await _protocol.BroadcastDownload(groupNodes, firmware, 255, null, ct);
+            foreach (var node in groupNodes)
             {
                 var ok = await node.PrepareFlash(2, BBLBP_MODE.NORMAL, 0, firmware.Length, ct);
                 node.WantResetCPU2AfterComplete = true;
@@ -724,11 +724,11 @@ public class RadioFlasher : FlasherBase
         // First write the upper firmware part
         foreach (var g in cpu1NodesGrouped)
         {
-            var nodes1 = g.ToList();
-            SetNodesStatus(Resources.StatusDownloadingFirmware2, nodes1);
+            var groupNodes = g.ToList();
+            SetNodesStatus(Resources.StatusDownloadingFirmware2, groupNodes);
             var firmware = g.Key!.GetUpperFirmwarePart();
-            await _protocol.BroadcastDownload(nodes1, firmware, 255, ProgressReporter(nodes1), ct);
-            foreach (var node in nodes1)
+            await _protocol.BroadcastDownload(groupNodes, firmware, 255, ProgressReporter(groupNodes), ct);
+            foreach (var node in groupNodes)
             {
                 var ok = await node.PrepareFlash(1, BBLBP_MODE.NORMAL, 0, firmware.Length, ct);
                 if (!ok)
@@ -752,11 +752,11 @@ public class RadioFlasher : FlasherBase
         SetStatus(Resources.StatusDownloadingCPU1Firmware2Of2);
         foreach (var g in cpu1NodesGrouped)
         {
-            var nodes1 = g.ToList();
-            SetNodesStatus(Resources.StatusDownloadingFirmware3, nodes1);
+            var groupNodes = g.ToList();
+            SetNodesStatus(Resources.StatusDownloadingFirmware3, groupNodes);
             var firmware = g.Key!.GetFirmwareMergedWithBootloader(null);
-            await _protocol.BroadcastDownload(nodes1, firmware, 255, ProgressReporter(nodes1), ct);
-            foreach (var node in nodes1)
+            await _protocol.BroadcastDownload(groupNodes, firmware, 255, ProgressReporter(groupNodes), ct);
+            foreach (var node in groupNodes)
             {
                 var ok = await node.PrepareFlash(1, stayInBoot ? BBLBP_MODE.VIA_SMALL_INTO_BBL : BBLBP_MODE.VIA_SMALL_INTO_FW, 0, firmware.Length, ct);
                 if (!ok)
