@@ -182,8 +182,8 @@ namespace ELROLIA.Common.Firmware
             }
             Type = theType;
             String = @record;
-            var vas = @record[2..];
-            var full = vas.HexToBin();
+            var hexText = @record[2..];
+            var full = hexText.HexToBin();
             // The S-record checksum is the ones' complement of the low byte of the sum of the
             // count, address and data bytes.
             if ((byte)(~full.Take(full.Length - 1).Sum(x => x)) != full.Last())
