@@ -232,7 +232,6 @@ public class SSPDevice : ISSPDevice {
                 Log.Error(e);
                 Disconnect();
                 Thread.Sleep(50);
-                // Issue: #25
                 // This used to call _port.Open() but the device might have been forced closed
                 // by detecting the device being bound or unbound on the host platform.
                 // This resulted in 2 ports with the same name either existing in the process or open against the device,
