@@ -65,7 +65,7 @@ public class MiscCommand
         int num = 16 + Data.Length;
         byte[] result = new byte[num];
         result[0] = (byte)(num - 1);
-        result[1] = 21;
+        result[1] = MISC_PACKET_TYPE;
         result[2] = (byte)CommandType;
         // The byte cast keeps only the low 8 bits of the serial number.
         result[3] = (byte)(ToNetwork ? ((uint)DestinationSerialNumber.Actual) : 0u);

@@ -64,7 +64,7 @@ public class MiscReply
             throw new MiscReplyInvalidException($"Too short to be MiscPkt: {b}");
         }
         byte b2 = data[1];
-        if (b2 != 21)
+        if (b2 != MiscCommand.MISC_PACKET_TYPE)
         {
             throw new MiscReplyInvalidException($"Packet type must be {Dalsavel.Gen.RADIO_PKT_MAIN_TYPE.V6_MISC} but was {b2:X2}.");
         }
@@ -103,7 +103,7 @@ public class MiscReply
         }
         // Packets shorter than 2 bytes are not filtered here and go to the constructor, which may
         // throw on them.
-        if (packet.Data.Length >= 2 && !(packet.Data[1] == 21))
+        if (packet.Data.Length >= 2 && !(packet.Data[1] == MiscCommand.MISC_PACKET_TYPE))
         {
             return null;
         }
