@@ -68,7 +68,7 @@ public class MiscCommand
         result[1] = MISC_PACKET_TYPE;
         result[2] = (byte)CommandType;
         // The byte cast keeps only the low 8 bits of the serial number.
-        result[3] = (byte)(ToNetwork ? ((uint)DestinationSerialNumber.Actual) : 0u);
+        result[3] = (byte)(ToNetwork ? DestinationSerialNumber.Actual : 0u);
         ByteConversions.GetBytes(DestinationSerialNumber.Actual).CopyTo(result, 4);
         ByteConversions.GetBytes(RepeaterMask).CopyTo(result, 8);
         result[10] = 0;
