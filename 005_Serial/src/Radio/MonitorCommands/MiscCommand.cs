@@ -77,7 +77,6 @@ public class MiscCommand
         // CRC32 with initial value uint.MaxValue covers every byte except the trailing 4 it is
         // written into.
         ByteConversions.GetBytes(CRC.CRC32(result[..^4], uint.MaxValue)).CopyTo(result, num - 4);
-        byte[] array = result ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Byte[] Serial.Radio.MonitorCommands.MiscCommand::GetBytes()' is null.");
-        return array;
+        return result ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Byte[] Serial.Radio.MonitorCommands.MiscCommand::GetBytes()' is null.");
     }
 }
