@@ -73,7 +73,7 @@ public class MiscCommand
         ByteConversions.GetBytes(RepeaterMask).CopyTo(result, 8);
         result[10] = 0;
         result[11] = PacketCounterAndTTL;
-        Data.CopyTo(result, 12);
+        Data.CopyTo(result, RADIO_COMMAND_HEADER_LENGTH);
         // CRC32 with initial value uint.MaxValue covers every byte except the trailing 4 it is
         // written into.
         ByteConversions.GetBytes(CRC.CRC32(result[..^4], uint.MaxValue)).CopyTo(result, num - 4);
