@@ -70,10 +70,10 @@ public class MiscReply
         }
         // The CRC is checked over everything before the last 4 bytes with the same seed
         // MiscCommand uses, so both sides must keep that seed.
-        uint uInt = data.GetUInt32(data.Length - 4);
+        uint receivedCrc = data.GetUInt32(data.Length - 4);
         byte[] first = data.Take(data.Length - 4).ToArray();
         uint num = CRC.CRC32(first, uint.MaxValue);
-        if (num != uInt)
+        if (num != receivedCrc)
         {
             throw new MiscReplyInvalidException("Reply CRC did not match.");
         }
@@ -83,14 +83,14 @@ public class MiscReply
             throw new MiscReplyInvalidException($"Unknown reply sub type {data[2]:X2}.");
         }
         SubType = receivedType;
-        uint uInt2 = data.GetUInt32(4);
+        uint actualSerial = data.GetUInt32(4);
         // Serial numbers 0 and all ones are rejected; this throws SerialInvalidReplyException,
         // which FromPacket does not catch.
-        if (uInt2 == 0 || uInt2 == uint.MaxValue)
+        if (actualSerial == 0 || actualSerial == uint.MaxValue)
         {
             throw new SerialInvalidReplyException("Invalid reply serial number.");
         }
-        FromSerialNumber = SerialNumber.FromActual(uInt2);
+        FromSerialNumber = SerialNumber.FromActual(actualSerial);
         PacketCounterAndTTL = data[11];
         _data = data[HeaderLength..^4];
     }
