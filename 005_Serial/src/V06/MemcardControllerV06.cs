@@ -27,8 +27,7 @@ namespace Serial.V06
         {
 
             var ret = await this.Port.MemcardCmd<CynotoAnswerSSP_XFlashGetType>(new CynotoRequestSSP_XFlashGetType());
-            var x = _xFlashType = ret.Data;
-            return x;
+            return _xFlashType = ret.Data;
 
         }
 
