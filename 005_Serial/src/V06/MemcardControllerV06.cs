@@ -117,14 +117,12 @@ namespace Serial.V06
             // index; index 7 gives 23, which is above 21, so it drops one wrap to 15.
             var sequenceNumber = CalculateSequenceNumber(flashSectorIndex - (uint)_xFlashType.log_flash_first_rawsector, _xFlashType.log_flash_latest_sector_count, _xFlashType.log_flash_num_sectors);
             var reply = await this.Port.MemcardCmd<CynotoAnswerSSP_XFlashRead>(cmd);
-            CynotoAnswerSSP_XFlashRead ret;
-            ret = reply;
             // The sector contents arrive as extended data. Without them there is nothing to parse.
-            if (ret.ExtData == null) throw new CynotoException("Extdata was null!");
-            var seqSector = ret.ExtData.GetUInt32(0);
-            var seqSector2 = ret.ExtData.GetUInt32(4);
+            if (reply.ExtData == null) throw new CynotoException("Extdata was null!");
+            var seqSector = reply.ExtData.GetUInt32(0);
+            var seqSector2 = reply.ExtData.GetUInt32(4);
             Console.WriteLine($"{seqSector}");
-            var flashLogSector = new FlashLogSector((int)sequenceNumber, (int)flashSectorIndex, ret.ExtData);
+            var flashLogSector = new FlashLogSector((int)sequenceNumber, (int)flashSectorIndex, reply.ExtData);
             return flashLogSector;
         }
 
