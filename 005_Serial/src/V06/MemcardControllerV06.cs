@@ -167,7 +167,7 @@ namespace Serial.V06
         public async Task<List<LogMessage>> ReadLogs(CancellationToken ct = default)
         {
             var logdefs = new LogDefsCollection(DsgOutput);
-            var latestSector = await GetXFlashType();
+            var xFlashType = await GetXFlashType();
             var ret = new List<LogMessage>();
             await foreach (var sect in ReadLogSectors(ct))
             {
