@@ -124,9 +124,8 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
                     }
                 }
             }
-            catch (TimeoutException _e)
+            catch (TimeoutException ex)
             {
-                var ex = _e;
                 Log.Error($"Failed try {i}: {ex}");
                 // After a timeout a run of preamble bytes is sent before the next try; the device
                 // is expected to skip them as it looks for a frame start.
