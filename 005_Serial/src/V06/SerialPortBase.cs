@@ -394,8 +394,7 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
     {
         var rep = await CmdAsync(new SerialPacket(CmdProdInfo, new byte[] { 0x01 }));
         var prodInfo = new ProdInfo(rep);
-        var tmp = ProdInfo = prodInfo;
-        return tmp;
+        return ProdInfo = prodInfo;
     }
 
     public virtual async Task ResetAsync()
