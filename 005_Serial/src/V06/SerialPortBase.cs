@@ -307,12 +307,10 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
 
             static bool UnpackAnswer(ReadOnlySpan<byte> dd, out SerialPacket? ans)
             {
-                var buf = dd;
                 var pkt = new SerialPacket();
 
                 ans = pkt;
-                var success = pkt.Unpack(buf);
-                return success;
+                return pkt.Unpack(dd);
             }
 
             // dlen counts the 4 header bytes (id and length) plus payload, so a header-only packet
