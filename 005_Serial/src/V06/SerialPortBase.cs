@@ -305,12 +305,12 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
             if (!TryReadUint16(ref reader, out var dlen))
                 continue;
 
-            static bool UnpackAnswer(ReadOnlySpan<byte> dd, out SerialPacket? ans)
+            static bool UnpackAnswer(ReadOnlySpan<byte> data, out SerialPacket? ans)
             {
                 var pkt = new SerialPacket();
 
                 ans = pkt;
-                return pkt.Unpack(dd);
+                return pkt.Unpack(data);
             }
 
             // dlen counts the 4 header bytes (id and length) plus payload, so a header-only packet
@@ -333,11 +333,11 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
                 // out of the multi-segment sequence below.
                 if (reader.UnreadSpan.Length >= dlen)
                 {
-                    var dd = reader.UnreadSpan.Slice(0, dlen);
-                    reader.Advance(dd.Length);
+                    var packetSpan = reader.UnreadSpan.Slice(0, dlen);
+                    reader.Advance(packetSpan.Length);
 
                     {
-                        if (UnpackAnswer(dd, out ans))
+                        if (UnpackAnswer(packetSpan, out ans))
                         {
                             consumed = examined = reader.Position;
                             return true;
@@ -348,13 +348,13 @@ public class SerialPortBase : IDisposable, IAsyncDisposable
                     continue;
                 }
 
-                var _dd = new byte[dlen];
-                if ( ! reader.TryCopyTo(_dd))
+                var packetBytes = new byte[dlen];
+                if ( ! reader.TryCopyTo(packetBytes))
                     continue;
 
-                reader.Advance(_dd.Length);
+                reader.Advance(packetBytes.Length);
                 {
-                    if (UnpackAnswer(_dd, out ans))
+                    if (UnpackAnswer(packetBytes, out ans))
                     {
                         consumed = examined = reader.Position;
                         return true;
