@@ -32,11 +32,11 @@ namespace Serial.V06
 			// reads do not see the source change.
 			_nowLostPackets.AddRange(current.nodes.Take(packet.NumNodes).Select(n => n.debug_data.structure.pktDLossCounter.ToArray()));
 			_prevLostPackets.AddRange(prev.nodes.Take(packet.NumNodes).Select(n => n.debug_data.structure.pktDLossCounter.ToArray()));
-			var n2 = -1;
+			var nodeIndex = -1;
 			foreach (var (prev_, now) in _prevLostPackets.Zip(_nowLostPackets))
 			{
-				n2++;
-				if (n2 >= packet.NumNodes)
+				nodeIndex++;
+				if (nodeIndex >= packet.NumNodes)
 					break;
 				for (var i = 0; i < prev_.Length; i++)
 				{
@@ -46,9 +46,9 @@ namespace Serial.V06
 					if (diff <= 1)
 						continue;
 
-					var rssiSeen = current.nodes[n2].debug_data.structure.rssiInfo.Take(packet.NumNodes).Hexlify() ?? "";
+					var rssiSeen = current.nodes[nodeIndex].debug_data.structure.rssiInfo.Take(packet.NumNodes).Hexlify() ?? "";
 					Console.WriteLine(
-						$"DLOSS: N{n2 + 1:d2} lost pkts: {string.Join(", ", now.Take(packet.NumNodes).Select(n => $"{n:d3}"))} timing: {packet.TimingInfo.Hexlify()}, rssi: {rssiSeen}");
+						$"DLOSS: N{nodeIndex + 1:d2} lost pkts: {string.Join(", ", now.Take(packet.NumNodes).Select(n => $"{n:d3}"))} timing: {packet.TimingInfo.Hexlify()}, rssi: {rssiSeen}");
 					break;
 				}
 			}

@@ -39,11 +39,11 @@ namespace Serial.V06
 			_prevLost.Clear();
 			_nowLost.AddRange(current.nodes.Take(packet.NumNodes).Select(n => n.debug_data.structure.maxLostInRow.ToArray()));
 			_prevLost.AddRange(prev.nodes.Take(packet.NumNodes).Select(n => n.debug_data.structure.maxLostInRow.ToArray()));
-			var n2 = -1;
+			var nodeIndex = -1;
 			foreach (var (prev_, now) in _prevLost.Zip(_nowLost))
 			{
-				n2++;
-				if (n2 >= packet.NumNodes)
+				nodeIndex++;
+				if (nodeIndex >= packet.NumNodes)
 					break;
 				for (var i = 0; i < prev_.Length; i++)
 				{
@@ -54,7 +54,7 @@ namespace Serial.V06
 						continue;
 
 					Console.WriteLine(
-						$"LOSTROW: N{n2 + 1:d2} max lost in row: {now[i]}");
+						$"LOSTROW: N{nodeIndex + 1:d2} max lost in row: {now[i]}");
 					LastTimeChangedUtc = DateTime.UtcNow;
 				}
 			}
