@@ -499,11 +499,11 @@ namespace Serial.V06
                         throw new Exception($"CCA section was invalid length: {bytes.Length}.");
                     }
 
-                    var r4 = await CmdAsync(new SerialPacket(0x8104, bytes));
+                    await CmdAsync(new SerialPacket(0x8104, bytes));
                 }
                 else if ((offset) < 61440)
                 {
-                    var r3 = await CmdAsync(new SerialPacket(0x8004, pkt_bytes));
+                    await CmdAsync(new SerialPacket(0x8004, pkt_bytes));
                 }
 
                 offset += 64;
