@@ -499,11 +499,11 @@ namespace Serial.V06
                         throw new Exception($"CCA section was invalid length: {bytes.Length}.");
                     }
 
-                    await CmdAsync(new SerialPacket(0x8104, bytes));
+                    await CmdAsync(new SerialPacket(Cmd.FillCca, bytes));
                 }
                 else if ((offset) < 61440)
                 {
-                    await CmdAsync(new SerialPacket(0x8004, pkt_bytes));
+                    await CmdAsync(new SerialPacket(Cmd.FillBuffer, pkt_bytes));
                 }
 
                 offset += 64;
