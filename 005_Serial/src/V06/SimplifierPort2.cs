@@ -439,7 +439,7 @@ public class SimplifierPort2 : PortSalut
             int nBytes = Math.Min(maxBytes, finalIdxExcl-index);
             // Arguments are subcommand 4, a byte count of at most 200, and a 16-bit little-endian
             // start index.
-            var ans = await CmdAsync(new SerialPacket(0x8100, [0x04, (byte)nBytes, (byte)index, (byte)(index >> 8)]));
+            var ans = await CmdAsync(new SerialPacket(Cmd.GET_DBG_INFO, [0x04, (byte)nBytes, (byte)index, (byte)(index >> 8)]));
             // The first 3 reply bytes are skipped; the copy length comes from the reply, not from
             // nBytes, so a reply longer than requested would overrun the destination.
             Array.Copy(ans.Data, 3, data, offset, ans.Data.Length - 3);
