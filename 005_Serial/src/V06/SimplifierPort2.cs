@@ -518,7 +518,7 @@ public class SimplifierPort2 : PortSalut
 
         ReadTimeout = TimeSpan.FromMilliseconds(2000);
 
-        for (int t1 = 1; t1 <= 5; t1++)
+        for (int attempt = 1; attempt <= 5; attempt++)
         {
             try
             {
@@ -536,7 +536,7 @@ public class SimplifierPort2 : PortSalut
                 }
 
                 int state = reply.Data[0];
-                Log.Debug($"EnterProgrammingMode replied {state} on try {t1}");
+                Log.Debug($"EnterProgrammingMode replied {state} on try {attempt}");
                 switch (state)
                 {
                     // State 1 triggers a restart and another try; states 0 and 2 mean the device
