@@ -317,12 +317,12 @@ public class SimplifierPort2 : PortSalut
             // together with a 4-byte trailer holding a Fletcher-32 checksum of the payload.
             uint len = ext.Header.ext_length;
             byte[] raw = await ReadBufferAsync(0, (int)(len + 4));
-            uint gotFirm = raw[^4..].GetUInt32();
+            uint receivedChecksum = raw[^4..].GetUInt32();
             ext.ExtData = raw[..^4];
 
-            uint crcFirmware = CRC.Fletcher32(ext.ExtData);
+            uint computedChecksum = CRC.Fletcher32(ext.ExtData);
 
-            if (gotFirm != crcFirmware)
+            if (receivedChecksum != computedChecksum)
             {
                 throw new CynotoException($"Invalid FCS32 checksum.");
             }
