@@ -202,8 +202,8 @@ namespace Serial
                     portnames.AddRange(
                         from devParamRegKey in usbDevices2.Select((subkey) => usbKey2.OpenSubKey(subkey))
                                          .Where((k) => k != null)
-                                         .Select((rk5) => new { rk5, LocationInformation = rk5!.GetValue("LocationInformation") as string })
-                                         .Select((t) => t.rk5!.OpenSubKey(@"Device Parameters"))
+                                         .Select((instanceKey) => new { instanceKey, LocationInformation = instanceKey!.GetValue("LocationInformation") as string })
+                                         .Select((t) => t.instanceKey!.OpenSubKey(@"Device Parameters"))
                                          .Where((k) => k != null)
                         let portName = devParamRegKey!.GetValue("PortName") as string
                         where portName != null
