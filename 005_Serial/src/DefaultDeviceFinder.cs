@@ -189,18 +189,18 @@ namespace Serial
                     }
                     // A matching device key holds one subkey per instance, and each instance's
                     // "Device Parameters" subkey holds its PortName.
-                    RegistryKey? usbKey2 = usbKey.OpenSubKey(usbDeviceName);
-                    if (usbKey2 == null)
+                    RegistryKey? deviceKey = usbKey.OpenSubKey(usbDeviceName);
+                    if (deviceKey == null)
                     {
                         continue;
                     }
 
-                    string[] usbDevices2 = usbKey2.GetSubKeyNames();
+                    string[] instanceNames = deviceKey.GetSubKeyNames();
                     // An instance missing either key is skipped. PortName is kept only if it is
                     // non-empty and present in the port list read above. Duplicates across devices
                     // remain until the caller removes them.
                     portnames.AddRange(
-                        from devParamRegKey in usbDevices2.Select((subkey) => usbKey2.OpenSubKey(subkey))
+                        from devParamRegKey in instanceNames.Select((subkey) => deviceKey.OpenSubKey(subkey))
                                          .Where((k) => k != null)
                                          .Select((instanceKey) => new { instanceKey, LocationInformation = instanceKey!.GetValue("LocationInformation") as string })
                                          .Select((t) => t.instanceKey!.OpenSubKey(@"Device Parameters"))
