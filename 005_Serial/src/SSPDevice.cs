@@ -259,8 +259,7 @@ public class SSPDevice : ISSPDevice {
             Log.Fatal("Got invalid data: " + reply.Data.Hexlify());
         }
 
-        var i = (int)reply.Data[0];
-        return i;
+        return (int)reply.Data[0];
     }
 
     /// <summary>
