@@ -303,7 +303,6 @@ public class SimplifierCynotoPort : CynotoPort2 {
         var readMemAns = await ReadMem(addr, size, ct);
         // The descriptor is parsed from the raw bytes at product_table_ptr, product_table_size
         // long.
-        var t = new ProductDescrTableV01(readMemAns.ExtData);
-        return t;
+        return new ProductDescrTableV01(readMemAns.ExtData);
     }
 }
