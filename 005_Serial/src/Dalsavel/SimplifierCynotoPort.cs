@@ -45,8 +45,7 @@ public class SimplifierCynotoPort : CynotoPort2 {
             throw new ArgumentException("Must be for CPU1, 2, or 3.");
         }
 
-        Task d = b;
-        return d ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Dalsavel.SimplifierCynotoPort::FlashFirmware(Serial.Data.JtFirmwareFileV07,System.Int32,Serial.Data.Dsg.RESET_MAGIC_TYPE,System.Threading.CancellationToken)' is null.");
+        return b ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Dalsavel.SimplifierCynotoPort::FlashFirmware(Serial.Data.JtFirmwareFileV07,System.Int32,Serial.Data.Dsg.RESET_MAGIC_TYPE,System.Threading.CancellationToken)' is null.");
     }
 
     static readonly ILogger Log = Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
