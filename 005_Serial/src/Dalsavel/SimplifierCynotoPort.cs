@@ -30,22 +30,22 @@ public class SimplifierCynotoPort : CynotoPort2 {
     /// </summary>
     public Task FlashFirmware(JtFirmwareFileV07 firmware, int cpu, RESET_MAGIC_TYPE resetMagic = RESET_MAGIC_TYPE.Nothing, CancellationToken ct = default) {
         if (firmware == null) throw new ArgumentNullException("firmware", "[NullGuard] firmware is null.");
-        Task b;
+        Task flashTask;
         switch (cpu) {
             case 1:
-            b = FlashFirmwareCPU1(firmware, resetMagic, ct);
+            flashTask = FlashFirmwareCPU1(firmware, resetMagic, ct);
             break;
             case 2:
-            b = FlashFirmwareCPU2(firmware, ct);
+            flashTask = FlashFirmwareCPU2(firmware, ct);
             break;
             case 3:
-            b = FlashFirmwareCPU3(firmware, resetMagic, ct);
+            flashTask = FlashFirmwareCPU3(firmware, resetMagic, ct);
             break;
             default:
             throw new ArgumentException("Must be for CPU1, 2, or 3.");
         }
 
-        return b ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Dalsavel.SimplifierCynotoPort::FlashFirmware(Serial.Data.JtFirmwareFileV07,System.Int32,Serial.Data.Dsg.RESET_MAGIC_TYPE,System.Threading.CancellationToken)' is null.");
+        return flashTask ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Dalsavel.SimplifierCynotoPort::FlashFirmware(Serial.Data.JtFirmwareFileV07,System.Int32,Serial.Data.Dsg.RESET_MAGIC_TYPE,System.Threading.CancellationToken)' is null.");
     }
 
     static readonly ILogger Log = Logging.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
