@@ -289,8 +289,8 @@ public class SimplifierCynotoPort : CynotoPort2 {
     }
 
     public async Task<CynotoAnswerSSP_GetOnlineModeInfo_Data> GetOnlineModeInfo(CancellationToken ct = default) {
-        var jao = await CmdAsync<CynotoAnswerSSP_GetOnlineModeInfo>(new CynotoRequestSSP_GetOnlineModeInfo(), ct);
-        return jao.Data ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo_Data> Serial.Dalsavel.SimplifierCynotoPort::GetOnlineModeInfo(System.Threading.CancellationToken)' is null.");
+        var ans = await CmdAsync<CynotoAnswerSSP_GetOnlineModeInfo>(new CynotoRequestSSP_GetOnlineModeInfo(), ct);
+        return ans.Data ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Data.Dsg.CynotoAnswerSSP_GetOnlineModeInfo_Data> Serial.Dalsavel.SimplifierCynotoPort::GetOnlineModeInfo(System.Threading.CancellationToken)' is null.");
     }
 
     private async Task<ProductDescrTableV01> ReadProdDescrTable(CancellationToken ct = default) {
