@@ -46,13 +46,13 @@ namespace Serial {
         public static async Task<IEnumerable<string>> GetFiles(string prefix, CancellationToken ct = default)
 		{
 			List<string> list = new List<string>();
-			string text = BucketUrl;
-			string text2 = text + "?list-type=2&prefix=" + prefix; 
+			string bucketUrl = BucketUrl;
+			string listUrl = bucketUrl + "?list-type=2&prefix=" + prefix; 
 			for (var i = 0; i < 3; i++)
 			{
 				try
 				{
-					string content = await _http.GetStringAsync(text2, ct);
+					string content = await _http.GetStringAsync(listUrl, ct);
 					XmlDocument doc = new XmlDocument();
 					doc.LoadXml(content);
 					// The XML listing is turned into JSON so the keys can be read through dynamic
@@ -66,7 +66,7 @@ namespace Serial {
 						// yields a single object rather than an array.
 						foreach (var item in contents is JArray ? contents : new JArray(contents))
 						{
-							list.Add($"{text}{item.Key}");
+							list.Add($"{bucketUrl}{item.Key}");
 						}
 					}
 					return list;
