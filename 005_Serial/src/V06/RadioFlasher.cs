@@ -794,10 +794,10 @@ public class RadioFlasher
 
     private bool CheckNetworkDebugData(RadioInfoNodes nodes)
     {
-        var b = 0;
+        var nodeMask = 0;
         foreach (var n in Nodes)
         {
-            b |= 1 << (n.NewNodeNumber - 1);
+            nodeMask |= 1 << (n.NewNodeNumber - 1);
         }
 
         return false;
