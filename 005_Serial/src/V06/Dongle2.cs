@@ -518,7 +518,7 @@ namespace Serial.V06
         /// <returns></returns>
         public async Task EnterDongleProgrammingMode()
         {
-            var resetBootloader = new SerialPacket(0x0104, new byte[] { 0x01 });
+            var resetBootloader = new SerialPacket(CmdEnterPrgMode, new byte[] { 0x01 });
 
             // The send may fail because the dongle drops the port as it switches modes. That
             // failure is logged, and the method does not throw.
@@ -535,7 +535,7 @@ namespace Serial.V06
             // A missing reply is expected and is not an error.
             try
             {
-                var reply = await ReadAnswerAsync(0x0104);
+                var reply = await ReadAnswerAsync(CmdEnterPrgMode);
                 Log.Debug($"Got enter programming mode reply", nameof(EnterDongleProgrammingMode));
             }
             catch (Exception e)
