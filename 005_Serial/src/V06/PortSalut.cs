@@ -292,8 +292,8 @@ public class PortSalut : IDisposable, IAsyncDisposable
                 await Task.Delay(200);
                 if (ProdInfo != null)
                 {
-                    var pp = await Devices.GetConnectedSimplifiers();
-                    foreach (var port in pp.Ports.Values)
+                    var simplifiers = await Devices.GetConnectedSimplifiers();
+                    foreach (var port in simplifiers.Ports.Values)
                     {
                         if (port.ProdInfo?.SerialNumber == ProdInfo.SerialNumber)
                         {
