@@ -263,11 +263,11 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
             node.Id, 
             MiscCommandSubType.EnterCfg,
             new RadioMiscReqEnterCfg().ToArray()), 5, ct);
-        var n = await CmdAsync(node, new MiscCommand(MiscCommandSubType.GetInfo, new byte[4]), 3, ct);
-        if (n == null)
+        var reply = await CmdAsync(node, new MiscCommand(MiscCommandSubType.GetInfo, new byte[4]), 3, ct);
+        if (reply == null)
             return false;
         Log.Debug($"Node {node.Id} now in safe state");
-        node.Info = new RadioGetInfoData(n.Data);
+        node.Info = new RadioGetInfoData(reply.Data);
         return true;
     }
 
