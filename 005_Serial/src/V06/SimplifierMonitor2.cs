@@ -292,8 +292,8 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
 
         // The scan runs until the deadline, but each pass may overrun it by one full command
         // round.
-        var sw = DateTime.UtcNow + TimeSpan.FromMilliseconds(scanMs);
-        while (DateTime.UtcNow < sw)
+        var deadline = DateTime.UtcNow + TimeSpan.FromMilliseconds(scanMs);
+        while (DateTime.UtcNow < deadline)
         {
             await SendPassiveCommand(PassiveCommandType.TX_NW_SHORT_ENTER_CFG, node1.Id.Actual, 5);
             await Bombard(misc, 5, ct);
