@@ -201,7 +201,7 @@ namespace Serial
 
             // add in the data
             if (data.Length > 0)
-                Buffer.BlockCopy(data, 0, packet, 5, data.Length);
+                Buffer.BlockCopy(data, 0, packet, DATA_INDEX, data.Length);
 
             // calculate CRC
             var crcRange = packet[1..^2];
