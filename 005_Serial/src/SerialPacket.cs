@@ -204,7 +204,7 @@ namespace Serial
                 Buffer.BlockCopy(data, 0, packet, DATA_INDEX, data.Length);
 
             // calculate CRC
-            var crcRange = packet[1..^2];
+            var crcRange = packet[COMMAND_INDEX..^2];
             var crc = Util.CRC.CRC16(crcRange, JTPROTO_CRC_INIT);
 
             packet[^2] = (byte)crc;
