@@ -360,8 +360,7 @@ public sealed class SimplifierPort : IDisposable
         if (definition == null)
             throw new ArgumentNullException(nameof(definition), "[NullGuard] definition is null.");
 
-        var k = Task.Run(() => ReadSettings(definition));
-        return k ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Simplifier.SimplifierSettings> Serial.Simplifier.SimplifierPort::ReadSettingsAsync(Serial.Data.Old.SettingsDefinition)' is null.");
+        return Task.Run(() => ReadSettings(definition)) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Simplifier.SimplifierSettings> Serial.Simplifier.SimplifierPort::ReadSettingsAsync(Serial.Data.Old.SettingsDefinition)' is null.");
     }
 
     /// <summary>
@@ -378,8 +377,7 @@ public sealed class SimplifierPort : IDisposable
         // Ask for the inputSettings block
         var blockData = ReadSettingsBlockData(blockDefinition.Index);
 
-        var block = new SettingsBlock(blockDefinition, blockData);
-        return block ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Serial.Data.Old.SettingsBlock Serial.Simplifier.SimplifierPort::ReadSettingsBlock(Serial.Data.Old.SettingsBlockDefinition)' is null.");
+        return new SettingsBlock(blockDefinition, blockData) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Serial.Data.Old.SettingsBlock Serial.Simplifier.SimplifierPort::ReadSettingsBlock(Serial.Data.Old.SettingsBlockDefinition)' is null.");
     }
 
     private byte[] ReadSettingsBlockData(int blockIndex)
@@ -411,8 +409,7 @@ public sealed class SimplifierPort : IDisposable
         if (newSettings == null)
             throw new ArgumentNullException(nameof(newSettings), "[NullGuard] newSettings is null.");
 
-        var task = Task.Run(() => WriteSettings(newSettings));
-        return task ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Simplifier.SimplifierPort::WriteSettingsAsync(Serial.Simplifier.SimplifierSettings)' is null.");
+        return Task.Run(() => WriteSettings(newSettings)) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Simplifier.SimplifierPort::WriteSettingsAsync(Serial.Simplifier.SimplifierSettings)' is null.");
     }
 
     /// <summary>
@@ -473,8 +470,7 @@ public sealed class SimplifierPort : IDisposable
         if (data == null)
             throw new ArgumentNullException(nameof(data), "[NullGuard] data is null.");
 
-        var task = Task.Run(() => FillBuffer(data, startIndex));
-        return task ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Simplifier.SimplifierPort::FillBufferAsync(System.Byte[],System.UInt16)' is null.");
+        return Task.Run(() => FillBuffer(data, startIndex)) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task Serial.Simplifier.SimplifierPort::FillBufferAsync(System.Byte[],System.UInt16)' is null.");
     }
 
     /// <summary>
@@ -636,8 +632,7 @@ public sealed class SimplifierPort : IDisposable
         data.CopyTo(writeData, 2);
 
         var response = Port.CmdWithRetry(Cmd.COMMUNICATE_WITH_MEMORY, writeData);
-        var ret = response.Data.Skip(2).ToArray();
-        return ret ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Byte[] Serial.Simplifier.SimplifierPort::MemcardCmd(System.UInt16,System.Byte[])' is null.");
+        return response.Data.Skip(2).ToArray() ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Byte[] Serial.Simplifier.SimplifierPort::MemcardCmd(System.UInt16,System.Byte[])' is null.");
     }
 
     /// <summary>
