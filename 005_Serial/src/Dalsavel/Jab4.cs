@@ -62,13 +62,11 @@ public class Jab4 : IDisposable {
         if (dstCpu.HasValue) {
             Port.DstCpu = dstCpu.Value;
         }
-        var t = Port.SendPkt(req, ct);
-        return t ?? throw new InvalidOperationException("failed");
+        return Port.SendPkt(req, ct) ?? throw new InvalidOperationException("failed");
     }
 
     public async Task<CynotoPktBase> ReadAns(CancellationToken ct = default) {
-        var ret = await Port.ReadAns(ct);
-        return ret ?? throw new InvalidOperationException("failed");
+        return await Port.ReadAns(ct) ?? throw new InvalidOperationException("failed");
     }
 
     public async Task<CynotoAnswerProbe_Data> Probe(int dst = 100, CancellationToken ct = default) {
@@ -132,8 +130,7 @@ public class Jab4 : IDisposable {
         var req = new CynotoRequestReadMem();
         req.Data.addr = addr;
         req.Data.length = len;
-        var readMemAns = await Port.CmdAsync<CynotoAnswerReadMem>(req, ct);
-        return readMemAns ?? throw new InvalidOperationException("failed");
+        return await Port.CmdAsync<CynotoAnswerReadMem>(req, ct) ?? throw new InvalidOperationException("failed");
     }
 
     public async Task<CynotoAnswerWriteMem> WriteMem(uint addr, [DisallowNull] byte[] data, CancellationToken ct = default) {
