@@ -299,8 +299,7 @@ public sealed class SimplifierPort : IDisposable
         // value in place.
         this.CurrentStaticSignals = staticSignals;
 
-        var dynamic = pack.Data.GetUInt16(0);
-        return dynamic;
+        return pack.Data.GetUInt16(0);
     }
 
     public ushort ReadAuxOutputs()
@@ -316,8 +315,7 @@ public sealed class SimplifierPort : IDisposable
             Cmd.READ_WRITE_AUX_SIGNALS,
             data);
 
-        var dynamicState = pack.Data.GetUInt16(0);
-        return dynamicState;
+        return pack.Data.GetUInt16(0);
     }
 
     /// <summary>
