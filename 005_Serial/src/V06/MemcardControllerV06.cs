@@ -122,8 +122,7 @@ namespace Serial.V06
             var seqSector = reply.ExtData.GetUInt32(0);
             var seqSector2 = reply.ExtData.GetUInt32(4);
             Console.WriteLine($"{seqSector}");
-            var flashLogSector = new FlashLogSector((int)sequenceNumber, (int)flashSectorIndex, reply.ExtData);
-            return flashLogSector;
+            return new FlashLogSector((int)sequenceNumber, (int)flashSectorIndex, reply.ExtData);
         }
 
         private uint CalculateSequenceNumber(uint flashSectorIndex, uint logFlashLatestSectorCount, ushort logFlashNumSectors)
