@@ -63,7 +63,6 @@ public class DebugDataSummary
             ["device_info"] = result,
             ["error_info"] = result2
         };
-        JToken result3 = jToken;
-        return result3 ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Newtonsoft.Json.Linq.JToken Serial.Simplifier.DebugData.DebugDataSummary::GetDebugJsonData()' is null.");
+        return jToken ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Newtonsoft.Json.Linq.JToken Serial.Simplifier.DebugData.DebugDataSummary::GetDebugJsonData()' is null.");
     }
 }
