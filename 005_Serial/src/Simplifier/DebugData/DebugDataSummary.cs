@@ -44,7 +44,7 @@ public class DebugDataSummary
     /// </summary>
     public JToken GetDebugJsonData()
     {
-        JToken result = new JObject
+        JToken deviceInfoJson = new JObject
         {
             ["node_number"] = NodeNumber,
             ["radio_channel"] = RadioChannel.Channel,
@@ -53,15 +53,15 @@ public class DebugDataSummary
             ["serial_number_actual"] = DeviceInfo.SerialNumberActual,
             ["firmware_cpu1"] = DeviceInfo.SoftwareVersion.ToString()
         };
-        JToken result2 = new JObject
+        JToken errorInfoJson = new JObject
         {
             ["error_code"] = ErrorInfo.ErrorCode,
             ["raw"] = ErrorInfo.Data.Hexlify()
         };
         JToken jToken = new JObject
         {
-            ["device_info"] = result,
-            ["error_info"] = result2
+            ["device_info"] = deviceInfoJson,
+            ["error_info"] = errorInfoJson
         };
         return jToken ?? throw new InvalidOperationException("[NullGuard] Return value of method 'Newtonsoft.Json.Linq.JToken Serial.Simplifier.DebugData.DebugDataSummary::GetDebugJsonData()' is null.");
     }
