@@ -143,7 +143,7 @@ namespace Serial.Dalsavel
             try
             {
                 arr[0] = arr[1] = 0xFF;
-                req.Pack(arr.AsSpan(2, tot_len-2));   // Pack to span, first 2 are reserved for preamble
+                req.Pack(arr.AsSpan(preambleLen, tot_len-preambleLen));   // Pack to span, first 2 are reserved for preamble
                 
                 Stopwatch xmitSw = Stopwatch.StartNew();
                 await Port.BaseStream.WriteAsync(arr, 0, tot_len, ct);
