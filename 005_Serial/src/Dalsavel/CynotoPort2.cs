@@ -319,9 +319,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
             }
         };
 
-        var ans = await CmdAsync<CynotoAnswerReadMem>(req, ct);
-
-        return ans;
+        return await CmdAsync<CynotoAnswerReadMem>(req, ct);
     }
 
 
@@ -341,9 +339,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
             ExtData = data
         };
 
-        var ans = await CmdAsync<CynotoAnswerWriteMem>(req, ct);
-
-        return ans;
+        return await CmdAsync<CynotoAnswerWriteMem>(req, ct);
     }
 
 
@@ -357,9 +353,7 @@ public class CynotoPort2 : IDisposable, IAsyncDisposable {
             ExtData = data
         };
 
-        var ans = await CmdAsync<CynotoAnswerEchoExt>(req);
-
-        return ans ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Data.Dsg.CynotoAnswerEchoExt> Serial.Dalsavel.CynotoPort2::EchoExt(System.Byte[])' is null.");
+        return await CmdAsync<CynotoAnswerEchoExt>(req) ?? throw new InvalidOperationException("[NullGuard] Return value of method 'System.Threading.Tasks.Task`1<Serial.Data.Dsg.CynotoAnswerEchoExt> Serial.Dalsavel.CynotoPort2::EchoExt(System.Byte[])' is null.");
     }
 
 
