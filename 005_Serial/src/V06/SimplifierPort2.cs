@@ -171,9 +171,7 @@ public class SimplifierPort2 : PortSalut
         byte[] data = BitConverter.GetBytes(tempInputs).Concat(BitConverter.GetBytes(CurrentStaticSignals)).ToArray();
         var reply = await CmdAsync(new SerialPacket(Cmd.READ_WRITE_AUX_SIGNALS, data));
         // Aux outputs are returned as the first two reply bytes, little-endian.
-        ushort auxOutputs = (ushort) (reply.Data[0] | (reply.Data[1] << 8));
-        
-        return auxOutputs;
+        return (ushort) (reply.Data[0] | (reply.Data[1] << 8));
     }
     /// <summary>
     /// Reading the outputs re-sends the last static inputs with temporary inputs set to 0, because
