@@ -350,7 +350,7 @@ namespace Serial.Dalsavel {
 				byte[] ackCommand = new byte[ackArr.Length + 2];
 				ackArr.CopyTo(ackCommand, 0);
 				ackActualCrc.GetBytes().CopyTo(ackCommand, ackCommand.Length- 2);
-				var r = await Dongle.RadioTx(ackCommand);
+				await Dongle.RadioTx(ackCommand);
 			}
 
 			Log.Debug("reply OK");
