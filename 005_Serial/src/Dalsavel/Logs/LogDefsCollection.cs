@@ -121,13 +121,13 @@ namespace Serial.Dalsavel.Logs
         {
             jab.ReadTimeout = TimeSpan.FromSeconds(1);
 
-            var r = await jab.GetXFlashType();
+            var xFlashType = await jab.GetXFlashType();
 
-            var logFlashNumSectors = r.log_flash_num_sectors;
-            var logFlashFirstRawsector = r.log_flash_first_rawsector;
-            var logFlashLatestLogsector = r.log_flash_latest_logsector;
+            var logFlashNumSectors = xFlashType.log_flash_num_sectors;
+            var logFlashFirstRawsector = xFlashType.log_flash_first_rawsector;
+            var logFlashLatestLogsector = xFlashType.log_flash_latest_logsector;
             // Caps the count at one less than the sector total, so no sector is read twice.
-            var latestSectorCount = Math.Min(r.log_flash_latest_sector_count, r.log_flash_num_sectors - 1);
+            var latestSectorCount = Math.Min(xFlashType.log_flash_latest_sector_count, xFlashType.log_flash_num_sectors - 1);
 
             // Later flash reads go to CPU 3.
             jab.DstCpu = 3;
