@@ -91,14 +91,14 @@ namespace Serial.Dalsavel.Logs
 
             foreach (Match match in r.Matches(logDefMsg))
             {
-                var leg = match.Value[1..^1].Split(":");
+                var parts = match.Value[1..^1].Split(":");
 
                 // A placeholder naming no simple member throws KeyNotFoundException.
-                var val = name2Val[leg[0]];
+                var val = name2Val[parts[0]];
 
-                if (leg.Length == 2)
+                if (parts.Length == 2)
                 {
-                    var formatSpecifier = leg[1];
+                    var formatSpecifier = parts[1];
                     // Replace swaps every copy of the placeholder, so a repeated placeholder is
                     // filled on its first match.
                     logDefMsg = logDefMsg.Replace(match.Value, val.ToString(formatSpecifier));
