@@ -95,7 +95,7 @@ namespace Serial.V06
 			var crcSuccess = CrcCalculator.Update(pkt);
 			if (!CrcCalculator.DataCollected) return false;
 
-			var ret = new ProtoNormalOpPacket()
+			var protoPkt = new ProtoNormalOpPacket()
 			{
 				NegativeDongleRssi = Math.Abs(pkt.RSSI),
 				Sync = GetSyncIfShouldSync(pkt),
@@ -103,8 +103,8 @@ namespace Serial.V06
 			};
 			if (!crcSuccess)
 			{
-				ret.BadCrcPktBytes = ByteString.CopyFrom(pkt.Data);
-				WritePkt(ret);
+				protoPkt.BadCrcPktBytes = ByteString.CopyFrom(pkt.Data);
+				WritePkt(protoPkt);
 				return false;
 			}
 			// Each memory takes 2 data bytes plus half a timing byte, and 12 bytes are overhead.
@@ -112,23 +112,23 @@ namespace Serial.V06
 			// timing.
 			var numMems = (pkt.Length - 12) / 2.5;
 
-			ret.First6Bytes = ByteString.CopyFrom(pkt.Data[2..8]);
+			protoPkt.First6Bytes = ByteString.CopyFrom(pkt.Data[2..8]);
 			var timingBytes = pkt.Data[(8 + (int)numMems * 2)..(8 + (int)numMems * 2 + ((int)numMems + 1) / 2)];
-			ret.Timing = ByteString.CopyFrom(timingBytes);
+			protoPkt.Timing = ByteString.CopyFrom(timingBytes);
 			ByteString mems = ByteString.CopyFrom(pkt.Data[8..(8 + (int)numMems * 2)]);
 			// Memories are stored only when they change or on a sync packet, so a reader can
 			// rebuild them from the last sync.
-			if(!mems.Equals(_lastSavedMemories) || ret.Sync is not null)
+			if(!mems.Equals(_lastSavedMemories) || protoPkt.Sync is not null)
 			{
-				_lastSavedMemories = ret.Memories = mems;
+				_lastSavedMemories = protoPkt.Memories = mems;
 			}
 
 			if (_lastFrameNumberWritten != CrcCalculator.CurrentFrameNumber)
 			{
-				_lastFrameNumberWritten = ret.FrameNumber = CrcCalculator.CurrentFrameNumber;
+				_lastFrameNumberWritten = protoPkt.FrameNumber = CrcCalculator.CurrentFrameNumber;
 			}
 
-			WritePkt(ret);
+			WritePkt(protoPkt);
 
 			return crcSuccess;
 		}
