@@ -1,4 +1,4 @@
-// Stand-in for the web API service Smapi (008_GarviZaModules/proto/smapi.proto), with the calls the program
+// Stand-in for the web API service Smapi (GarviZa/proto/smapi.proto), with the calls the program
 // makes: Ping, the activation calls and the file uploads. No activation code is ever accepted.
 using Grpc.Core;
 using Protos.GarviZaWebApi;
