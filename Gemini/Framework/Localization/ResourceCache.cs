@@ -41,9 +41,9 @@ namespace Gemini.Framework.Localization
         }
 
         /// <summary>
-        /// Several parts build into one assembly (Core), so a type reads the convention resources of
-        /// its own part: "Part.Properties.Resources.Convention" for the longest Part that starts its
-        /// namespace and has a "Part.Properties.Resources_Convention" type, else the assembly's own.
+        /// Several namespaces build into one assembly (Core), so a type reads the convention resources of
+        /// its own: "Root.Properties.Resources.Convention" for the longest Root that starts its
+        /// namespace and has a "Root.Properties.Resources_Convention" type, else the assembly's own.
         /// </summary>
         public ResourceManager? GetResourceManagerForType(
             Type type)
@@ -54,16 +54,16 @@ namespace Gemini.Framework.Localization
             }
 
             var assembly = type.Assembly;
-            // A cached null means the part has no resources, so it is not looked up again.
+            // A cached null means the namespace has no resources, so it is not looked up again.
             if (_resourceManagers.TryGetValue((assembly, type.Namespace), out var cached))
                 return cached;
 
-            var part = assembly.DefinedTypes
+            var root = assembly.DefinedTypes
                 .Where(t => t.Name == "Resources_" + _resourceAssemblySuffix && t.Namespace?.EndsWith(".Properties") == true)
                 .Select(t => t.Namespace![..^".Properties".Length])
                 .Where(p => (type.Namespace + ".").StartsWith(p + ".", StringComparison.Ordinal))
                 .MaxBy(p => p.Length) ?? assembly.GetName().Name;
-            var baseName = part + ".Properties.Resources." + _resourceAssemblySuffix;
+            var baseName = root + ".Properties.Resources." + _resourceAssemblySuffix;
 
             return _resourceManagers[(assembly, type.Namespace)] = assembly.GetManifestResourceNames().Contains(baseName + ".resources")
                 ? new ResourceManager(baseName, assembly)
