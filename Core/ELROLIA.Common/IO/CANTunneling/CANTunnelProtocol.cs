@@ -441,7 +441,7 @@ public class CANTunnelProtocol
                 sw.Restart();
                 // Frames are appended in the order CANRx returned them. Any frame shorter than 8
                 // bytes, including a zero-length one, marks the end of the data.
-                buf.AddRange(pkt.payload.Segment.Slice(0, (int)pkt.length).ToArray());
+                buf.AddRange(pkt.payload.Segment.Slice(0, pkt.length).ToArray());
                 sw.Restart();
                 pkts.Remove(pkt);
                 allPkts.Add(pkt);
