@@ -201,7 +201,7 @@ public class RadioConfigProtocol
                     if (pkt.Length == 20)
                     {
                         var rx = new RadioConfigPkt();
-                        if (rx.UnpackWithCRC(pkt.Data, (int)pkt.Channel.Channel11Based))
+                        if (rx.UnpackWithCRC(pkt.Data, pkt.Channel.Channel11Based))
                         {
                             var pollAns = new RadioMisc_Ans_BroadcastPoll(rx.Data);
                             //We got one - is it already known? could happen that we get multiple
@@ -679,7 +679,7 @@ public class RadioConfigProtocol
             var rx = await Dongle.RadioRx(rxTimer.TimeLeft, ct);
             if (rx != null)
             {
-                if (ans.UnpackWithCRC(rx.Data, (int)rx.Channel.Channel11Based))
+                if (ans.UnpackWithCRC(rx.Data, rx.Channel.Channel11Based))
                 {
                     return ans; // we got one!
                 }
