@@ -238,7 +238,7 @@ public class Node : INotifyPropertyChanged
             NodeParameters =
             {
                 MemGroupsNum = memGroupsNum,
-                GbcBcastTimeRange = (int)CommunicationSettings.GbcBcastTimeRange,
+                GbcBcastTimeRange = CommunicationSettings.GbcBcastTimeRange,
                 DisplayConnectorMode = CommunicationSettings.DisplayConnectorMode switch
                 {
                     NodeDisplayConnectorMode.KeepHardware
