@@ -100,7 +100,7 @@ public class PasswordContainer : INotifyPropertyChanged
 
     public bool IsPasswordSet(Password? password)
     {
-        if ((object)password == null)
+        if (password == null)
         {
             throw new ArgumentNullException("password", "[NullGuard] password is null.");
         }
