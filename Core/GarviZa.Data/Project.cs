@@ -30,7 +30,7 @@ public class Project : INotifyPropertyChanged
         get => _settings ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.ProjectSettings GarviZa.Data.Project::Settings()' is null.");
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.ProjectSettings GarviZa.Data.Project::Settings()' to null.");
             }
@@ -51,7 +51,7 @@ public class Project : INotifyPropertyChanged
         get => _passwordContainer ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.PasswordContainer GarviZa.Data.Project::PasswordContainer()' is null.");
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.PasswordContainer GarviZa.Data.Project::PasswordContainer()' to null.");
             }
@@ -71,7 +71,7 @@ public class Project : INotifyPropertyChanged
         get => _canNetworks ?? throw new InvalidOperationException("[NullGuard] Return value of property 'GarviZa.Data.CANNetworksDefinition GarviZa.Data.Project::CANNetworks()' is null.");
         set
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value", "[NullGuard] Cannot set the value of property 'GarviZa.Data.CANNetworksDefinition GarviZa.Data.Project::CANNetworks()' to null.");
             }
@@ -252,7 +252,7 @@ public class Project : INotifyPropertyChanged
 
     public C3CompilationContext GenerateSl3(BinCollection bincoll)
     {
-        if ((object)bincoll == null)
+        if (bincoll == null)
         {
             throw new ArgumentNullException("bincoll", "[NullGuard] bincoll is null.");
         }
@@ -360,7 +360,7 @@ public class Project : INotifyPropertyChanged
 
     public void UpdateSettings(C3CompilationContext context)
     {
-        if ((object)context == null)
+        if (context == null)
         {
             throw new ArgumentNullException("context", "[NullGuard] context is null.");
         }
@@ -384,10 +384,10 @@ public class Project : INotifyPropertyChanged
             {
                 ["channels"] = new List<int>()
                 {
-                    (int)Settings.RadioChannel1.Channel11Based,
-                    (int)Settings.RadioChannel2.Channel11Based,
-                    (int)Settings.RadioChannel3.Channel11Based,
-                    (int)Settings.RadioChannel4.Channel11Based,
+                    Settings.RadioChannel1.Channel11Based,
+                    Settings.RadioChannel2.Channel11Based,
+                    Settings.RadioChannel3.Channel11Based,
+                    Settings.RadioChannel4.Channel11Based,
                 },
                 ["warn_low_voltage"] = 10,
                 ["warn_high_voltage"] = 30,
