@@ -30,13 +30,13 @@ namespace Serial.Data
 
          // The start byte is left unread here so consumed can point at it before it is passed
          // over.
-         while (reader.TryAdvanceTo((byte)0xFF, false))
+         while (reader.TryAdvanceTo(0xFF, false))
          {
             Log.Trace($"found preamble at {reader.Consumed}");
             consumed = reader.Position;
 
             // Passes every 0xFF in a row, so a run of start bytes counts as one.
-            reader.AdvancePast((byte)0xFF);
+            reader.AdvancePast(0xFF);
             var afterPreamble = reader.Position;
             if (reader.Remaining < 6)
             {
@@ -116,7 +116,7 @@ namespace Serial.Data
             // spans segments.
             if (reader.UnreadSpan.Length >= len)
             {
-               payload = reader.UnreadSpan.Slice(0, (int)len);
+               payload = reader.UnreadSpan.Slice(0, len);
             }
             else
             {
