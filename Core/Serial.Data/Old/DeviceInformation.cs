@@ -28,8 +28,8 @@ namespace Serial.Data.Old
         /// <summary>
         /// Shared immutable presets; Data is readonly, so handing out the same instance is fine.
         /// </summary>
-        public static readonly DeviceInformation DefaultDongle = new DeviceInformation(new Data(3, 1, 3, 1, 3, 8, 1, 2, 0U, (byte)2));
-        public static readonly DeviceInformation DefaultSimplifier = new DeviceInformation(new Data(2, 8, 2, 34, 6, 22, 2, 11, 12345U, (byte)1));
+        public static readonly DeviceInformation DefaultDongle = new DeviceInformation(new Data(3, 1, 3, 1, 3, 8, 1, 2, 0U, 2));
+        public static readonly DeviceInformation DefaultSimplifier = new DeviceInformation(new Data(2, 8, 2, 34, 6, 22, 2, 11, 12345U, 1));
 
         DeviceInformation(Data data)
         {
