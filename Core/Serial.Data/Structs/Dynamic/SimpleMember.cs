@@ -71,7 +71,7 @@ namespace Serial.Data.Structs.Dynamic
             else if (TotalSize == 4)
                 MySegment.Set((UInt32)value);
             else if (TotalSize == 8)
-                MySegment.Set((Int64)value);
+                MySegment.Set(value);
         }
     
         public override void Print(TextWriter w, int indents)
