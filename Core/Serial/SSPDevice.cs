@@ -259,7 +259,7 @@ public class SSPDevice : ISSPDevice {
             Log.Fatal("Got invalid data: " + reply.Data.Hexlify());
         }
 
-        return (int)reply.Data[0];
+        return reply.Data[0];
     }
 
     /// <summary>
