@@ -29,7 +29,7 @@ namespace Serial.V06
         /// </summary>
         public const long DongleWrapAt = 0x0800_0000;
 
-        public Util.RadioChannel Channel { get => Util.RadioChannel.From11Based(this._settings.channel); set => this._settings.channel = (byte)value.Channel11Based; }
+        public Util.RadioChannel Channel { get => Util.RadioChannel.From11Based(this._settings.channel); set => this._settings.channel = value.Channel11Based; }
 
         /// <summary>
         /// Values above 255 are truncated by the byte cast.
@@ -75,8 +75,8 @@ namespace Serial.V06
                 filter = 0,
                 power = 10,  // 1% = 20dBm, 10% = 25dBm
                 rx_wait_time = 0,
-                scan_min_time = (ushort)300,
-                scan_max_time = (ushort)700,
+                scan_min_time = 300,
+                scan_max_time = 700,
                 flags = DONGLE_SETTINGS_FLAGS.debug | DONGLE_SETTINGS_FLAGS.flush_printf_buf
             };
         }
