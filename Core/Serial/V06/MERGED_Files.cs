@@ -359,7 +359,7 @@ namespace Serial.V06
 			ArgumentNullException.ThrowIfNull(vv);
 			// The two id fields are narrowed to 16 bits and the first two version bytes are used
 			// as major and minor.
-			return new JTSoftwareVersion((ushort)vv.sw_id1, (ushort)vv.sw_id2, vv.sw_version[0], vv.sw_version[1]);
+			return new JTSoftwareVersion(vv.sw_id1, vv.sw_id2, vv.sw_version[0], vv.sw_version[1]);
 		}
 	}
 }
