@@ -115,7 +115,7 @@ namespace Serial.V06
             // Log sectors form a ring, so the sequence number adds whole wraps of the ring count
             // to the sector index within the log area. Example: 8 sectors and a latest count of 21 give 16 plus the
             // index; index 7 gives 23, which is above 21, so it drops one wrap to 15.
-            var sequenceNumber = CalculateSequenceNumber(flashSectorIndex - (uint)_xFlashType.log_flash_first_rawsector, _xFlashType.log_flash_latest_sector_count, _xFlashType.log_flash_num_sectors);
+            var sequenceNumber = CalculateSequenceNumber(flashSectorIndex - _xFlashType.log_flash_first_rawsector, _xFlashType.log_flash_latest_sector_count, _xFlashType.log_flash_num_sectors);
             var reply = await this.Port.MemcardCmd<CynotoAnswerSSP_XFlashRead>(cmd);
             // The sector contents arrive as extended data. Without them there is nothing to parse.
             if (reply.ExtData == null) throw new CynotoException("Extdata was null!");
@@ -144,7 +144,7 @@ namespace Serial.V06
             // A card that has not yet wrapped holds fewer written sectors than the ring size, so
             // only that many are read. Zero means nothing is read.
             var nSectorsToRead = Math.Min(xFlashData.log_flash_latest_sector_count, xFlashData.log_flash_num_sectors);
-            int iSec = (int)latestSectorIndex;
+            int iSec = latestSectorIndex;
             var latestSectorCount = xFlashData.log_flash_latest_sector_count;
             while (nSectorsToRead-- > 0)
             {
