@@ -93,7 +93,7 @@ namespace Serial.V06
 			// comparing.
 			uint tailCrc32 = tailCrc & ~0xFFu;
 
-			_crcData.extra.frqChannel = (byte)Channel.Channel11Based;
+			_crcData.extra.frqChannel = Channel.Channel11Based;
 			_crcData.extra.nodeId = (byte)((pkt.Data[2] & 0x0F) + 1);
 			_crcData.extra.cfgID = ConfigSha1.Uint32;
 
@@ -155,7 +155,7 @@ namespace Serial.V06
 			data[..^4].CopyTo(radioSpan);
 
 			// The channel is XORed into the CRC, so the same bytes fail on a different channel.
-			uint crc32 = CRC.CRC32(radioSpan) ^ (byte)Channel.Channel11Based;
+			uint crc32 = CRC.CRC32(radioSpan) ^ Channel.Channel11Based;
 			uint crc8 = crc32 & 0xFF;
 			return crc8 == tailCrc8;
 		}
