@@ -214,7 +214,7 @@ public partial class SimplifierMonitor2
         // The buffer is pre-filled with whichever of 0x00 or 0xFF occurs more (ties pick 0x00), so
         // chunks made only of that byte can be skipped.
         if (data.Count(b => b == 255) > data.Count(b => b == 0))
-            byteToFill = (byte)255;
+            byteToFill = 255;
         await BufferMemSet(node, byteToFill, startIndex, data.Length, ct);
 
         var maxLen = 64;
