@@ -217,7 +217,7 @@ public partial class SimplifierMonitor2 : IDisposable, IAsyncDisposable
                 // waiting.
                 if (calculator.Update(pkt))
                 {
-                    return new NormalOpPacket2(pkt, (int)calculator.CurrentFrameNumber);
+                    return new NormalOpPacket2(pkt, calculator.CurrentFrameNumber);
                 }
             }
         }
