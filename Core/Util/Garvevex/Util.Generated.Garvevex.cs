@@ -24,13 +24,13 @@ public abstract class CynotoAnsFactory
         var reader = new SequenceReader<byte>(sequence);
 
         // Identify plausible starting position as first instance of 0xFF
-        while (reader.TryAdvanceTo((byte)0xFF, advancePastDelimiter: false))
+        while (reader.TryAdvanceTo(0xFF, advancePastDelimiter: false))
         {
             // Update consumption
             consumed = reader.Position; // possible plausible starting position of an incoming packet
 
             // Reset and seek delimiter
-            reader.AdvancePast((byte)0xFF);
+            reader.AdvancePast(0xFF);
             // The header after 0xFF is dstCpu, pl, and a 16-bit cmdle whose low bit flags a
             // following 32-bit extended length.
             var plausibleIndexAfterDelim = reader.Position; // index of cmdl field if delim was real
@@ -142,7 +142,7 @@ public abstract class CynotoAnsFactory
                             continue;
                         }
 
-                        ans.DstCpu = (byte)dstCpu;
+                        ans.DstCpu = dstCpu;
                         // The declared length must agree with the concrete type's TotalLength, or
                         // the candidate is skipped.
                         if (ans.TotalLength != plData.Length + 2)
