@@ -17,7 +17,7 @@ public class MaxTimeMillisecondsAttribute : ValueValidatorAttribute, IValueValid
 	public string Validate(TimeSpan value)
 	{
 		// Compared in total milliseconds, so 1500 ms passes a limit of 1500 and 1501 ms fails.
-		if (!(value.TotalMilliseconds > (double)_maxMillis))
+		if (!(value.TotalMilliseconds > _maxMillis))
 		{
 			return null;
 		}
