@@ -55,7 +55,7 @@ namespace GarviZa.Modules.Communication.Commands
                         }
                         else
                         {
-                            ((Jab4)jab4Simplifier).DstCpu = 3;
+                            jab4Simplifier.DstCpu = 3;
                             LogDefsCollection logDefsCollection;
 
                             // An optional log definitions file in the current directory. When it
@@ -81,7 +81,7 @@ namespace GarviZa.Modules.Communication.Commands
                                 list.Add(item);
                             }
 
-                            await _dialogManager.ShowDialogAsync((IDialog)new LogMessageDialog(list));
+                            await _dialogManager.ShowDialogAsync(new LogMessageDialog(list));
                         }
                     }
                 }
