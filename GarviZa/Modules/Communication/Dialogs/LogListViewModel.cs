@@ -19,7 +19,7 @@ namespace GarviZa.Modules.Communication.Dialogs {
 			// The passed list is copied once into a bindable collection; later changes to that
 			// list never reach the view.
 			_logs = new BindableCollection<QLog>();
-			Logs.AddRange((IEnumerable<QLog>)logs);
+			Logs.AddRange(logs);
 		}
 	}
 }
