@@ -101,7 +101,7 @@ namespace GarviZa.Modules.Debugging.Commands
                             // Only packets for which Update returns true go to the analyzer,
                             // paired with the calculator's current frame number.
                             if (crcValid)
-                                analyzer.Analyze(new NormalOpPacket2(pkt!, (int)crcCalc.CurrentFrameNumber!));
+                                analyzer.Analyze(new NormalOpPacket2(pkt!, crcCalc.CurrentFrameNumber!));
                             // The message is refreshed every 100 packets rather than per packet.
                             if (count % 100 == 0)
                                 progDialog.Message = $"Recorded {count} packets on channel {channel}...";
