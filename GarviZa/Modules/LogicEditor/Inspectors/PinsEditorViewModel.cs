@@ -35,7 +35,7 @@ public class PinsEditorViewModel : EditorBase, IUnlabeledInspectorMember
         Node = node;
 
         PinCollectionModeListEditor = new ListEditorViewModel<PinConfigurationMode>(
-            (IEditable)Inspection.GetPropertyDescriptor(pinCollection, nameof(IPinCollection.Mode)))
+            Inspection.GetPropertyDescriptor(pinCollection, nameof(IPinCollection.Mode)))
         {
             CanSearch = false
         };
