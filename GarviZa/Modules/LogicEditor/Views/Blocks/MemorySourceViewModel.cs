@@ -96,7 +96,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
 
         public override bool IsSafe
         {
-            get { return ((LogicBlock) Block).Safeness == Safeness.Safe; }
+            get { return Block.Safeness == Safeness.Safe; }
         }
 
         private Color bkd;
@@ -206,7 +206,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
         {
             memoryTextForegroundBrush = Brushes.White;
 
-            ((LogicBlock) Block).PropertyChanged += SomethingChanged;
+            Block.PropertyChanged += SomethingChanged;
             // The block has exactly one input; Single throws if that ever changes.
             InputConnectors.Single().ConnectionsChanged += (sender, args) => { Refresh(); };
             InputConnectors.Single().PropertyChanged += SomethingChanged;
@@ -393,7 +393,7 @@ namespace GarviZa.Modules.LogicEditor.Views.Blocks
             yield return Inspection.GetDefaultEditor(Block, nameof(MemorySource.Type));
 
             // Each memory group gives 16 numbers; with zero groups no number editor is shown.
-            var quantity = ((LogicBlock) Block).Node.Settings.NumMemoryGroups * 16;
+            var quantity = Block.Node.Settings.NumMemoryGroups * 16;
 
             if (quantity > 0)
             {
