@@ -38,7 +38,7 @@ public class OutputBlockViewModel<TOutput> : LogicBlockViewModel<TOutput>, IOutp
     /// </summary>
     public OutputBlockViewModel(TOutput block) : base(block)
     {
-        ((PinCollection<OutputPin>)((OutputBlock)Block).PinCollection).ModeChanged +=
+        Block.PinCollection.ModeChanged +=
         delegate
         {
             RefreshPins();
@@ -58,7 +58,7 @@ public class OutputBlockViewModel<TOutput> : LogicBlockViewModel<TOutput>, IOutp
         }
         Pins.Clear();
         Pins.AddRange(
-        from p in ((OutputBlock)Block).PinCollection
+        from p in Block.PinCollection
         select new OutputPinViewModel(this, p));
     }
 
@@ -113,7 +113,7 @@ public class OutputBlockViewModel<TOutput> : LogicBlockViewModel<TOutput>, IOutp
     {
         List<IInspectorMember> list = new List<IInspectorMember>();
         list.AddRange(Inspection.GetPropertyDescriptorsDefaultEditors(UnderlyingLogicBlock));
-        list.Add(new PinsEditorViewModel(Project, Node.Node, ((OutputBlock)Block).PinCollection));
+        list.Add(new PinsEditorViewModel(Project, Node.Node, Block.PinCollection));
         return list;
     }
 
