@@ -67,7 +67,7 @@ public class PushButtonViewModel : InputBlockViewModel<PushButton>
         {
             if (Block.PinNumber != 0)
             {
-                return Node.Node.Blocks.OfType<IHavePins>().SelectMany((IHavePins b) => b.Pins).Where((IPin p) => p != ((InputBlock)Block).PinCollection.Single())
+                return Node.Node.Blocks.OfType<IHavePins>().SelectMany((IHavePins b) => b.Pins).Where((IPin p) => p != Block.PinCollection.Single())
                     .All((IPin p) => p.PinNumber != Block.PinNumber);
             }
             return false;
