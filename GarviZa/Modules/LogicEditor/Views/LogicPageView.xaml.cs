@@ -97,7 +97,7 @@ public partial class LogicPageView : INotifyPropertyChanged
     private void OnGraphControlConnectionDragStarted(object sender, ConnectionDragStartedEventArgs e)
     {
         // The connector element's DataContext must be a ConnectorViewModel, or the cast throws.
-        var sourceConnector = (ConnectorViewModel)((FrameworkElement)e.SourceConnector).DataContext;
+        var sourceConnector = (ConnectorViewModel)e.SourceConnector.DataContext;
         var pos = Mouse.GetPosition(GraphControl);
         GraphViewModel.OnConnectionDragStarted(sourceConnector, pos);
     }
