@@ -300,28 +300,28 @@ public class StartSimulationCommand : CommandDefinition
             List<EmulOutput> emulOutputs = project.Project.Blocks.OfType<EmulOutput>().ToList<EmulOutput>();
             foreach (EmulInput emulInput in emulInputs)
             {
-                LogicGraph logicGraph = ((LogicBlock)emulInput).Graph;
+                LogicGraph logicGraph = emulInput.Graph;
                 logicGraph.IsNotifyingLogicChanged = false;
                 // The connections are copied with ToList because Disconnect changes the collection
                 // being iterated.
-                foreach (LogicConnection item in ((Connector)emulInput.Output).Connections.ToList())
+                foreach (LogicConnection item in emulInput.Output.Connections.ToList())
                 {
-                    ((LogicBlock)emulInput).Graph.Disconnect(item);
+                    emulInput.Graph.Disconnect(item);
                 }
-                ((LogicBlock)emulInput).Graph.RemoveBlock((LogicBlock)emulInput);
+                emulInput.Graph.RemoveBlock(emulInput);
                 logicGraph.IsNotifyingLogicChanged = true;
             }
             foreach (EmulOutput emulOutput in emulOutputs)
             {
-                LogicGraph logicGraph2 = ((LogicBlock)emulOutput).Graph;
+                LogicGraph logicGraph2 = emulOutput.Graph;
                 logicGraph2.IsNotifyingLogicChanged = false;
                 // An EmulOutput may have lost its connection, so it is only disconnected when one
                 // exists.
                 if (emulOutput.Input.Connection != null)
                 {
-                    ((LogicBlock)emulOutput).Graph.Disconnect(emulOutput.Input.Connection);
+                    emulOutput.Graph.Disconnect(emulOutput.Input.Connection);
                 }
-                ((LogicBlock)emulOutput).Graph.RemoveBlock((LogicBlock)emulOutput);
+                emulOutput.Graph.RemoveBlock(emulOutput);
                 logicGraph2.IsNotifyingLogicChanged = true;
             }
         }
