@@ -131,7 +131,7 @@ public class OnlineModeC3UsbRunner : OnlineModeRunner
         var logicMemmapSize = (ushort)(LogicMemmapDef.BitSize / 8);
         // The map is read in two requests, with the odd byte going to the second: for 301 bytes,
         // 150 then 151.
-        var halfSize = (ushort)((int)logicMemmapSize >> 1);
+        var halfSize = (ushort)(logicMemmapSize >> 1);
         var rest = (ushort)(logicMemmapSize - halfSize);
         while (!stopToken.IsCancellationRequested)
         {
