@@ -53,7 +53,7 @@ namespace GarviZa.Modules.ProjectManager.Commands
                         if (!result.UserAccepted)
                             return;
 
-                        await using (var port = new SimplifierCynotoPort((TransportStream)new SerialPortWrapperStream(result.Result)))
+                        await using (var port = new SimplifierCynotoPort(new SerialPortWrapperStream(result.Result)))
                         {
                             // Probing is the only step the user can cancel; a cancel is caught
                             // below and ends quietly.
