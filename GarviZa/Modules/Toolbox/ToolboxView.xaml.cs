@@ -24,7 +24,7 @@ namespace GarviZa.Modules.Toolbox
         public ToolboxView()
         {
             InitializeComponent();
-            ((CollectionView)ListBox.Items).CurrentChanged += OnItemsChanged;
+            ListBox.Items.CurrentChanged += OnItemsChanged;
         }
 
         private void OnItemsChanged(object sender, EventArgs eventArgs)
