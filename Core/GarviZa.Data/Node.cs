@@ -323,7 +323,7 @@ public class Node : INotifyPropertyChanged
         // the network lookup instead.
         var can1Mode = CommunicationSettings.Can1NetworkID == Guid.Empty && can0Mode != DsgGenerated.CAN_INTERFACE_MODE.RADIOCAN
             ? can_disabled_mode
-            : Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can0NetworkID) != null
+            : Project.CANNetworks.GetNetworkForGuid(CommunicationSettings.Can1NetworkID) != null
                 ? DsgGenerated.CAN_INTERFACE_MODE.SIMPLECAN
                 : DsgGenerated.CAN_INTERFACE_MODE.DISABLED;
 

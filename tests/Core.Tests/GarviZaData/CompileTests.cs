@@ -113,6 +113,20 @@ public class CompileTests : IDisposable
     }
 
     [Fact]
+    public void NodeWithOnlyCan1InANetworkGetsSimpleCanOnCan1()
+    {
+        var project = Services.NewProject();
+        project.Settings.TargetVersionOrGitHash = "9.8.7";
+        var network = new SimpleCANNetworkConfiguration();
+        project.CANNetworks.Networks.Add(network);
+        project.Nodes[0].CommunicationSettings.Can1NetworkID = network.NetworkGuid;
+
+        var general = project.GenerateSl3(BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7"))).NodeSettings[0].General;
+
+        Assert.Equal(1u, general.Block.Read<uint>("can1_mode", general.Span));
+    }
+
+    [Fact]
     public void CompiledDocumentCarriesTheHashOfItsLogic()
     {
         var bincoll = BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7"));
