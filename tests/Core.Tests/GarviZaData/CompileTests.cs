@@ -127,6 +127,18 @@ public class CompileTests : IDisposable
     }
 
     [Fact]
+    public void SequenceResetLineCarriesBothItsTimes()
+    {
+        var project = Services.NewProject();
+        project.Settings.TargetVersionOrGitHash = "9.8.7";
+        project.Graph().Add<SequenceReset>().MaxTimeBetween = Util.TypedTimeSpan.FromSeconds(30);
+
+        var doc = project.GenerateSl3(BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7"))).Doc!;
+
+        Assert.Contains(doc.Nodes[0].Logic, line => line.EndsWith("| min_push_time = 20, max_time_between = 30000"));
+    }
+
+    [Fact]
     public void CompiledDocumentCarriesTheHashOfItsLogic()
     {
         var bincoll = BinCollection.LoadFromZip(WriteBinCollection(_dir, "9.8.7"));

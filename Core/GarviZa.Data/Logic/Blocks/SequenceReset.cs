@@ -187,8 +187,8 @@ public class SequenceReset : LogicBlock
 			..EnabledResetsInside.Select(rs => $"r_in={rs.SignalName}"),
 			..EnabledResetsOutside.Select(rs => $"r_out={rs.SignalName}")
 		];
-		// A sample line: "var.x = sequence_reset(input=a, r_in=b, r_out=c) | min_push_time = 20".
-		// MaxTimeBetween is not written to the line.
-		node.Logic.Add($"var.{SignalName} = sequence_reset({String.Join(", ", parameters)}) | min_push_time = {MinPushTime.RoundedMillis}");
+		// A sample line: "var.x = sequence_reset(input=a, r_in=b, r_out=c) | min_push_time = 20,
+		// max_time_between = 60000".
+		node.Logic.Add($"var.{SignalName} = sequence_reset({String.Join(", ", parameters)}) | min_push_time = {MinPushTime.RoundedMillis}, max_time_between = {MaxTimeBetween.RoundedMillis}");
 	}
 }
