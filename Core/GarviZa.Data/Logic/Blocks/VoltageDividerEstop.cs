@@ -66,9 +66,9 @@ public class VoltageDividerEstop : SynchronizedInput
 
         // logic
         var inputSignals = string.Join(",", PinCollection.Select(p => "i=" + p.InputSignalName));
-        // These fixed values do not follow the Simultaneity, FilterOn and FilterOff properties set
-        // in the constructor; changing those alone does not change the written line.
-        var config       = "req_zero_time=0,simultaneity=0,debounce_on=100,debounce_off=5,startup_test=false";
+        // The debounce times are the FilterOn and FilterOff properties in milliseconds; the other
+        // values are fixed.
+        var config       = $"req_zero_time=0,simultaneity=0,debounce_on={FilterOn.RoundedMillis},debounce_off={FilterOff.RoundedMillis},startup_test=false";
         // Produces one line combining all pins, for example "X = sync_inputs(i=a,i=b) | ..." with
         // two pins.
         result.Logic.Add($"{ON.SignalName} = sync_inputs({inputSignals}) | {config}");
