@@ -19,8 +19,8 @@ public class RadioRxTotalBufferUnion : StructWrapper
   [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly RadioRxTotalBuffer py;
   public RadioRxTotalBuffer b => py;
 
-  [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< uint > pz;
-  public ArrayWrapper< uint > u8 => pz;
+  [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< byte > pz;
+  public ArrayWrapper< byte > u8 => pz;
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< uint > qa;
   public ArrayWrapper< uint > u32 => qa;
@@ -31,10 +31,9 @@ public class RadioRxTotalBufferUnion : StructWrapper
   public RadioRxTotalBufferUnion(Memory< byte > underlying, int bitIdx) : base(underlying, bitIdx)
   {
     py = new RadioRxTotalBuffer(underlying, bitIdx);
-    // Both raw arrays are created with length 0, so they expose no elements even though they share
-    // the buffer's start.
-    pz = new ArrayWrapper< uint >(bitIdx, underlying, 0);
-    qa = new ArrayWrapper< uint >(bitIdx, underlying, 0);
+    // Both raw arrays span the whole buffer: 244 bytes, or 61 words.
+    pz = new ArrayWrapper< byte >(bitIdx, underlying, SizeBytes);
+    qa = new ArrayWrapper< uint >(bitIdx, underlying, SizeBytes / 4);
   }
 
   /// <summary>

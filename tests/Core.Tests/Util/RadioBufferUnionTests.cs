@@ -1,0 +1,19 @@
+namespace Core.Tests.UtilPart;
+
+/// <summary>
+/// Unions that lay a byte view and a word view over a whole radio buffer.
+/// </summary>
+public class RadioBufferUnionTests
+{
+    [Fact]
+    public void C2ReceiveBufferReadsByteByByte()
+    {
+        var union = new Util.c2.RadioRxTotalBufferUnion();
+        union.b.status = 0xAB;     // byte 111, top byte of word 27
+        union.b.crc = 0x12345678;  // last word, byte 240
+
+        Assert.Equal(0xAB, (int)union.u8[111]);
+        Assert.Equal(0xAB000000u, union.u32[27]);
+        Assert.Equal(0x12345678u, union.u32[60]);
+    }
+}
