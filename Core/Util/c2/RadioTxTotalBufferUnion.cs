@@ -19,21 +19,20 @@ public class RadioTxTotalBufferUnion : StructWrapper
   [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly RadioTxTotalBuffer qb;
   public RadioTxTotalBuffer b => qb;
 
-  [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< uint > qc;
-  public ArrayWrapper< uint > u8 => qc;
+  [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< byte > qc;
+  public ArrayWrapper< byte > u8 => qc;
 
   [DebuggerBrowsable(DebuggerBrowsableState.Never)] readonly ArrayWrapper< uint > qd;
   public ArrayWrapper< uint > u32 => qd;
 
   /// <summary>
-  /// The struct and both raw arrays alias the same start; the arrays are created with length 0 and
-  /// expose no elements.
+  /// The struct and both raw arrays alias the same start; the arrays span the whole buffer.
   /// </summary>
   public RadioTxTotalBufferUnion(Memory< byte > underlying, int bitIdx) : base(underlying, bitIdx)
   {
     qb = new RadioTxTotalBuffer(underlying, bitIdx);
-    qc = new ArrayWrapper< uint >(bitIdx, underlying, 0);
-    qd = new ArrayWrapper< uint >(bitIdx, underlying, 0);
+    qc = new ArrayWrapper< byte >(bitIdx, underlying, SizeBytes);
+    qd = new ArrayWrapper< uint >(bitIdx, underlying, SizeBytes / 4);
   }
 
   /// <summary>

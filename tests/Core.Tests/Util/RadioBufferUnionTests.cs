@@ -16,4 +16,16 @@ public class RadioBufferUnionTests
         Assert.Equal(0xAB000000u, union.u32[27]);
         Assert.Equal(0x12345678u, union.u32[60]);
     }
+
+    [Fact]
+    public void C2TransmitBufferReadsByteByByte()
+    {
+        var union = new Util.c2.RadioTxTotalBufferUnion();
+        union.b.cmd2_tx_buf = 0xAB;
+        union.b.crc = 0x12345678;
+
+        Assert.Equal(0xAB, (int)union.u8[111]);
+        Assert.Equal(0xAB000000u, union.u32[27]);
+        Assert.Equal(0x12345678u, union.u32[60]);
+    }
 }
