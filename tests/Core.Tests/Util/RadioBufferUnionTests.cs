@@ -28,4 +28,18 @@ public class RadioBufferUnionTests
         Assert.Equal(0xAB000000u, union.u32[27]);
         Assert.Equal(0x12345678u, union.u32[60]);
     }
+
+    [Fact]
+    public void SerialReceiveAndTransmitBuffersReadByteByByte()
+    {
+        var rx = new Serial.Dalsavel.Gen.RadioRxTotalBufferUnion();
+        var tx = new Serial.Dalsavel.Gen.RadioTxTotalBufferUnion();
+        rx.b.status = 0xAB;        // byte 111 of 240
+        tx.b.cmd2_tx_buf = 0xAB;
+
+        Assert.Equal(0xAB, (int)rx.u8[111]);
+        Assert.Equal(0xAB000000u, rx.u32[27]);
+        Assert.Equal(0xAB, (int)tx.u8[111]);
+        Assert.Equal(0u, tx.u32[59]);
+    }
 }

@@ -320,8 +320,8 @@ namespace Serial.Dalsavel.Gen {
   }
 
   /// <summary>
-  /// Overlay of the structured receive buffer and word-array views. All three start at bitIdx and
-  /// span the same 240 bytes.
+  /// Overlay of the structured receive buffer and the byte and word array views. All three start at
+  /// bitIdx and span the same 240 bytes.
   /// </summary>
   public class RadioRxTotalBufferUnion : StructWrapper {
     public const int SizeBits = 1920;
@@ -331,17 +331,17 @@ namespace Serial.Dalsavel.Gen {
     readonly RadioRxTotalBuffer _b;
     public RadioRxTotalBuffer b { [return: NotNull] get => _b ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Serial.Dalsavel.Gen.RadioRxTotalBuffer Serial.Dalsavel.Gen.RadioRxTotalBufferUnion::b()' is null."); }
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    readonly ArrayWrapper<uint> _u8;
-    public ArrayWrapper<uint> u8 { [return: NotNull] get => _u8 ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Dalsavel.Gen.RadioRxTotalBufferUnion::u8()' is null."); }
+    readonly ArrayWrapper<byte> _u8;
+    public ArrayWrapper<byte> u8 { [return: NotNull] get => _u8 ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.Byte> Serial.Dalsavel.Gen.RadioRxTotalBufferUnion::u8()' is null."); }
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     readonly ArrayWrapper<uint> _u32;
     public ArrayWrapper<uint> u32 { [return: NotNull] get => _u32 ?? throw new InvalidOperationException("[NullGuard] Return value of property 'Util.ArrayWrapper`1<System.UInt32> Serial.Dalsavel.Gen.RadioRxTotalBufferUnion::u32()' is null."); }
 
     public RadioRxTotalBufferUnion(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx) {
       _b = new RadioRxTotalBuffer(underlying, bitIdx);
-      // The shape array is new int[1], a single dimension whose length is 0.
-      _u8 = new ArrayWrapper<uint>(bitIdx, underlying, new int[1]);
-      _u32 = new ArrayWrapper<uint>(bitIdx, underlying, new int[1]);
+      // 240 bytes, or 60 words.
+      _u8 = new ArrayWrapper<byte>(bitIdx, underlying, new[]{240});
+      _u32 = new ArrayWrapper<uint>(bitIdx, underlying, new[]{60});
     }
     public RadioRxTotalBufferUnion() : this(new Memory<byte>(new byte[240]), 0) { }
   }

@@ -27,10 +27,9 @@ namespace Serial.Dalsavel.Gen
             : base(underlying, bitIdx)
         {
             this.b = new RadioRxTotalBuffer_BB(underlying, bitIdx + 0 * 8);
-            // The u8 and u32 views are built identically, so both read the same uint elements from
-            // the same offset.
-            this.u8 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0, 32 });
-            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0, 32 });
+            // One word per packed bit: 240 bytes of 8 bits, or 60 words of 32 bits.
+            this.u8 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 240, 8 });
+            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 60, 32 });
         }
 
         /// <summary>
@@ -53,7 +52,7 @@ namespace Serial.Dalsavel.Gen
         protected override int SizeBytesLocal => SizeBytes;
 
         public RadioTxTotalBuffer b { get; }
-        public Util.ArrayWrapper<uint> u8 { get; }
+        public Util.ArrayWrapper<byte> u8 { get; }
         public Util.ArrayWrapper<uint> u32 { get; }
 
         public RadioTxTotalBufferUnion(
@@ -63,8 +62,8 @@ namespace Serial.Dalsavel.Gen
             this.b = new RadioTxTotalBuffer(underlying, bitIdx + 0 * 8);
             // This buffer takes a one-entry shape array, unlike the two-entry shape used by the
             // _BB buffers.
-            this.u8 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0 });
-            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0 });
+            this.u8 = new Util.ArrayWrapper<byte>(bitIdx + 0 * 8, underlying, new[] { 240 });
+            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 60 });
         }
 
         public RadioTxTotalBufferUnion()
@@ -88,8 +87,8 @@ namespace Serial.Dalsavel.Gen
             : base(underlying, bitIdx)
         {
             this.b = new RadioTxTotalBuffer_BB(underlying, bitIdx + 0 * 8);
-            this.u8 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0, 32 });
-            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 0, 32 });
+            this.u8 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 240, 8 });
+            this.u32 = new Util.ArrayWrapper<uint>(bitIdx + 0 * 8, underlying, new[] { 60, 32 });
         }
 
         public RadioTxTotalBufferUnion_BB()
