@@ -42,4 +42,18 @@ public class RadioBufferUnionTests
         Assert.Equal(0xAB, (int)tx.u8[111]);
         Assert.Equal(0u, tx.u32[59]);
     }
+
+    [Fact]
+    public void EmulatorReceiveAndTransmitBuffersReadByteByByte()
+    {
+        var rx = new Util.c3.EmulInterface.RadioRxTotalBufferUnion();
+        var tx = new Util.c3.EmulInterface.RadioTxTotalBufferUnion();
+        rx.b.status = 0xAB;        // byte 55 of 184, top byte of word 13
+        tx.b.cmd2_tx_buf = 0xAB;
+
+        Assert.Equal(0xAB, (int)rx.u8[55]);
+        Assert.Equal(0xAB000000u, rx.u32[13]);
+        Assert.Equal(0xAB, (int)tx.u8[55]);
+        Assert.Equal(0u, tx.u32[45]);
+    }
 }

@@ -283,11 +283,11 @@ namespace Util.c3.EmulInterface
         public new const int SizeBits = 1472;
         public new const int SizeBytes = 184;
         readonly RadioRxTotalBuffer buffer; 
-        readonly ArrayWrapper<uint> u8Array; 
+        readonly ArrayWrapper<byte> u8Array; 
         readonly ArrayWrapper<uint> u32Array; 
         protected override int SizeBytesLocal { get { return SizeBytes; } }
         public RadioRxTotalBuffer b => buffer;
-        public ArrayWrapper<uint> u8 => u8Array;
+        public ArrayWrapper<byte> u8 => u8Array;
         public ArrayWrapper<uint> u32 => u32Array;
         /// <summary>
         /// All three members start at the same bitIdx, so they are overlapping views of the same
@@ -296,10 +296,9 @@ namespace Util.c3.EmulInterface
         public RadioRxTotalBufferUnion(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             this.buffer = new RadioRxTotalBuffer(underlying, bitIdx);
-            // Both arrays are created with zero elements, so they reach no bytes unless the count
-            // is changed.
-            this.u8Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
-            this.u32Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
+            // Both arrays span the whole buffer: 184 bytes, or 46 words.
+            this.u8Array = new ArrayWrapper<byte>(bitIdx, underlying, SizeBytes);
+            this.u32Array = new ArrayWrapper<uint>(bitIdx, underlying, SizeBytes / 4);
         }
         /// <summary>
         /// Allocates a new 184-byte buffer with the union at bit 0.
@@ -315,11 +314,11 @@ namespace Util.c3.EmulInterface
         public new const int SizeBits = 1472;
         public new const int SizeBytes = 184;
         readonly RadioTxTotalBuffer buffer; 
-        readonly ArrayWrapper<uint> u8Array; 
+        readonly ArrayWrapper<byte> u8Array; 
         readonly ArrayWrapper<uint> u32Array; 
         protected override int SizeBytesLocal { get { return SizeBytes; } }
         public RadioTxTotalBuffer b => buffer;
-        public ArrayWrapper<uint> u8 => u8Array;
+        public ArrayWrapper<byte> u8 => u8Array;
         public ArrayWrapper<uint> u32 => u32Array;
         /// <summary>
         /// As with the Rx union, b, u8 and u32 all overlay the same bytes starting at bitIdx.
@@ -327,9 +326,9 @@ namespace Util.c3.EmulInterface
         public RadioTxTotalBufferUnion(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             this.buffer = new RadioTxTotalBuffer(underlying, bitIdx);
-            // Both arrays are created with zero elements here as well.
-            this.u8Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
-            this.u32Array = new ArrayWrapper<uint>(bitIdx, underlying, 0);
+            // Both arrays span the whole buffer here as well.
+            this.u8Array = new ArrayWrapper<byte>(bitIdx, underlying, SizeBytes);
+            this.u32Array = new ArrayWrapper<uint>(bitIdx, underlying, SizeBytes / 4);
         }
         public RadioTxTotalBufferUnion() : this(new byte[SizeBytes], 0) { }
     }
