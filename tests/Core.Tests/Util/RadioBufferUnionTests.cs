@@ -56,4 +56,18 @@ public class RadioBufferUnionTests
         Assert.Equal(0xAB, (int)tx.u8[55]);
         Assert.Equal(0u, tx.u32[45]);
     }
+
+    [Fact]
+    public void GeneratedTransmitAndReceiveBuffersReadByteByByte()
+    {
+        var tx = new ELROLIA.Common.Dsg.Generated._main.RadioTxTotalBufferUnion();
+        var rx = new ELROLIA.Common.Garvevex.Generated._main.RadioRxTotalBufferUnion();
+        tx.b.cmd2_tx_buf = 0xAB;   // byte 55 of 184, top byte of word 13
+        rx.b.status = 0xAB;
+
+        Assert.Equal(0xAB, (int)tx.u8[55]);
+        Assert.Equal(0xAB000000u, tx.u32[13]);
+        Assert.Equal(0xAB, (int)rx.u8[55]);
+        Assert.Equal(0u, rx.u32[45]);
+    }
 }

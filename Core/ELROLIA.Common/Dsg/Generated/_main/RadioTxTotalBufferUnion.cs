@@ -18,7 +18,7 @@ public class RadioTxTotalBufferUnion: StructWrapper
     public const int SizeBytes = 184;
     override protected int SizeBytesLocal => SizeBytes;
     public RadioTxTotalBuffer b {get;}
-    public ArrayWrapper<UInt32> u8 {get;}
+    public ArrayWrapper<Byte> u8 {get;}
     public ArrayWrapper<UInt32> u32 {get;}
     /// <summary>
     /// Member offsets are given in bits, so a caller embedding this at byte n passes n*8 as bitIdx.
@@ -28,8 +28,8 @@ public class RadioTxTotalBufferUnion: StructWrapper
         // Every member uses the same base (0 + bitIdx). That shared start is what makes this a
         // union and not a sequential struct.
         this.b = new RadioTxTotalBuffer(underlying, 0 + bitIdx);
-        this.u8 = new ArrayWrapper<UInt32>(0 + bitIdx, underlying, [0]);
-        this.u32 = new ArrayWrapper<UInt32>(0 + bitIdx, underlying, [0]);
+        this.u8 = new ArrayWrapper<Byte>(0 + bitIdx, underlying, [184]);
+        this.u32 = new ArrayWrapper<UInt32>(0 + bitIdx, underlying, [46]);
     }
     public RadioTxTotalBufferUnion(Byte[] data) : this(new Memory<Byte>(data), 0)
     {}
@@ -45,7 +45,7 @@ public class RadioTxTotalBufferUnion: StructWrapper
         var sb = new StringBuilder();
         sb.AppendLine($"{prefix}b: # RadioTxTotalBuffer");
         sb.AppendLine($"{this.b.PrettyPrint(indent + 2, hex)}");
-        sb.AppendLine($"{prefix}u8: # uint");
+        sb.AppendLine($"{prefix}u8: # byte");
         sb.AppendLine($"{this.u8.PrettyPrint(indent + 2, hex)}");
         sb.AppendLine($"{prefix}u32: # uint");
         sb.AppendLine($"{this.u32.PrettyPrint(indent + 2, hex)}");

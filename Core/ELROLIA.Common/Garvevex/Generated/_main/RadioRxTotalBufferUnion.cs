@@ -18,17 +18,16 @@ namespace ELROLIA.Common.Garvevex.Generated._main
         protected override int SizeBytesLocal => SizeBytes;
 
         public RadioRxTotalBuffer b { get; }
-        public ArrayWrapper<UInt32> u8 { get; }
+        public ArrayWrapper<byte> u8 { get; }
         public ArrayWrapper<UInt32> u32 { get; }
 
 
         public RadioRxTotalBufferUnion(Memory<byte> underlying, int bitIdx) : base(underlying, bitIdx)
         {
             b = new RadioRxTotalBuffer(underlying, bitIdx + 0);
-            // Both arrays are built with 0 elements, so they cover no data. Only b exposes the
-            // fields, and PrettyPrint prints these two as whatever an empty ArrayWrapper yields.
-            u8 = new ArrayWrapper<UInt32>(bitIdx + 0, underlying, 0);
-            u32 = new ArrayWrapper<UInt32>(bitIdx + 0, underlying, 0);
+            // Both arrays span the whole buffer: 184 bytes, or 46 words.
+            u8 = new ArrayWrapper<byte>(bitIdx + 0, underlying, 184);
+            u32 = new ArrayWrapper<UInt32>(bitIdx + 0, underlying, 46);
         }
         public RadioRxTotalBufferUnion(byte[] data) : this(new Memory<byte>(data), 0) { }
         public RadioRxTotalBufferUnion() : this(new Memory<byte>(new byte[SizeBytes]), 0) { }
@@ -39,7 +38,7 @@ namespace ELROLIA.Common.Garvevex.Generated._main
             var sb = new StringBuilder();
             sb.AppendLine($"{pad}b: # RadioRxTotalBuffer");
             sb.AppendLine($"{b.PrettyPrint(indent + 2, hex)}");
-            sb.AppendLine($"{pad}u8: # uint");
+            sb.AppendLine($"{pad}u8: # byte");
             sb.AppendLine($"{u8.PrettyPrint(indent + 2, hex)}");
             sb.AppendLine($"{pad}u32: # uint");
             sb.AppendLine($"{u32.PrettyPrint(indent + 2, hex)}");
