@@ -183,7 +183,7 @@ public class SimpleMember : MemberBase
         
         // Padding shrinks as indentation grows so the name column lines up across nesting levels;
         // past 20 indents no padding is added.
-        var indentEnum = (enumName ?? "").PadLeft(20 - indents);
+        var indentEnum = (enumName ?? "").PadLeft(Math.Max(0, 20 - indents));
 
         w.WriteLine($"{Ind(indents)}{Type,-5} {indentEnum} {Name,-20}: {stringValue,-10}");
     }
