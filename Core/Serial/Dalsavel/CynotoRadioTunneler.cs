@@ -136,6 +136,7 @@ namespace Serial.Dalsavel {
 			// extension data follows, so a request without ExtData goes out as one unacked slice.
 			int firstChunkLength = reqToSlice.MainPktLen + 1;
 			byte counter = reqToSlice.ExtData != null ? (byte)(0x10 + ((_lastTxCounter + 1) % 0x10)) : (byte)0x00;
+			_lastTxCounter = counter;
 			slices.Add(new CynotoRadioSubSlice(reqBytes[..firstChunkLength], counter));
 			pos += firstChunkLength;
 			while (pos < reqLength) {
