@@ -139,7 +139,7 @@ namespace Serial.Dalsavel {
 			_lastTxCounter = counter;
 			slices.Add(new CynotoRadioSubSlice(reqBytes[..firstChunkLength], counter));
 			pos += firstChunkLength;
-			while (pos < reqLength) {
+			while (pos < reqBytes.Length) {
 				var subSlice = reqBytes.Skip(pos).Take(90).ToArray();
 				pos += subSlice.Length;
 				// The counter is compared with reqBytes.Length, which is reqLength + 1, so the

@@ -28,4 +28,14 @@ public class CynotoRadioTunnelerTests
         // Main packet, two full slices of 90 and a last one with counter 0.
         Assert.Equal(new byte[] { 0x11, 0x12, 0x13, 0 }, Slices(200, out _).Select(s => s.Counter));
     }
+
+    [Fact]
+    public void LastExtensionByteIsSentInAFinalSliceWithCounterZero()
+    {
+        // 87 extension bytes and their 4-byte checksum leave one byte after a full slice of 90.
+        var slices = Slices(87, out byte[] packed);
+
+        Assert.Equal(packed, slices.SelectMany(s => s.Data));
+        Assert.Equal(0, slices[^1].Counter);
+    }
 }
