@@ -16,6 +16,11 @@ namespace Serial.Dalsavel
         private readonly CynotoAnsFactory _ansFactory;
 
         /// <summary>
+        /// Name of the serial port this wrapper talks to
+        /// </summary>
+        private readonly string _portName;
+
+        /// <summary>
         /// Receive and transmit scratch buffers, allocated once per instance and reused for every
         /// exchange.
         /// </summary>
@@ -38,6 +43,7 @@ namespace Serial.Dalsavel
         /// <param name="portName"></param>
         public CynotoSerialWrapper(string portName)
         {
+            _portName = portName;
             _ansFactory = new SSPCynotoAnsFactory();
 
             // Each buffer holds 70000 bytes, so one packet in either direction is capped by this
