@@ -42,13 +42,13 @@ namespace GarviZa.Modules.LogicEditor.UndoableActions
 
         public void Undo()
         {
-            // Undo restores the old page first, so its index refers to the list with the new page
-            // still present.
-            if (_oldPage != null)
-                _container.PagesList.Insert(_oldPageIndex, _oldPage);
-
+            // Undo removes the new page first, so the old page's index refers to the list as it was
+            // before Execute.
             if (_newPage != null)
                 _container.Pages.Remove(_newPage);
+
+            if (_oldPage != null)
+                _container.PagesList.Insert(_oldPageIndex, _oldPage);
         }
 
         /// <summary>
