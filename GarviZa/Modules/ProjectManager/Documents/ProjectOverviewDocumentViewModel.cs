@@ -89,7 +89,7 @@ namespace GarviZa.Modules.ProjectManager.Documents
 
         public string ProjectName => ProjectViewModel.Name;
 
-        public string FrameTime => ProjectViewModel.Name;
+        public string FrameTime => $"{ProjectViewModel.Project.RadioFrameTimeV07Small} ms";
 
         public ProjectInfoViewModel ProjectInfo => _projectInfo;
 
