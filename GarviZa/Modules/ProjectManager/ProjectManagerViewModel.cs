@@ -818,7 +818,11 @@ public sealed class ProjectManagerViewModel
                         // A missing original hash never counts as a match.
                         if (originalProjectHash != null && Sha1.Equals(originalProjectHash, backupProjectHash))
                         {
-                            await SetProject(originalProject!);
+                            if (await SetProject(originalProject!) == false)
+                            {
+                                return;
+                            }
+
                             ProjectViewModel!.ProjectFile = originalFile;
                             return;
                         }
