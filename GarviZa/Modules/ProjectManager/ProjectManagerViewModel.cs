@@ -830,7 +830,11 @@ public sealed class ProjectManagerViewModel
                 }
             }
             originalFile = null;
-            await SetProject(project);
+            if (await SetProject(project) == false)
+            {
+                return;
+            }
+
             if (File.Exists(backupProject.Path))
             {
                 // The backup is bound to its original path without loading that file. Its content
