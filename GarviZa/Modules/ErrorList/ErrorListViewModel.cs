@@ -219,13 +219,12 @@ public class ErrorListViewModel : Tool, IErrorList
         // failure message is open.
         ClearErrorItems();
 
-        // On success with the dialog shown, returning here leaves the list empty even if the
-        // result holds warnings or messages. With the dialog suppressed, those entries are still
-        // added below.
+        // On success with the dialog shown, the warnings and messages of the result are still
+        // added to the list once the dialog closes.
         if (validationResult.Success && showSuccessDialog)
         {
             await _dialogManager.ShowInfoMessage(Properties.Resources.ProjectValidMessage);
-            return;
+            Errors.AddRange(validationResult.Errors.Select(e => new ErrorViewModel(e)));
         }
         else
         {
