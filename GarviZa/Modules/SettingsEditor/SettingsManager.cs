@@ -44,10 +44,6 @@ public class SettingsManager : ISettingsManager
             _appState.State.Settings = GetDefaultSettings();
         }
 
-        // The clone is taken before the user info below is filled in, so on first use the working
-        // copy shows empty name and company while the stored copy has the activation values.
-        Settings = _appState.State.Settings.Clone();
-
         if(string.IsNullOrEmpty(_appState.State.Settings.General.UserName))
         {
             // Init User Info from activation info if empty
@@ -64,6 +60,10 @@ public class SettingsManager : ISettingsManager
                 _appState.State.Settings.General.UserCompany = appState.State.ActivationInfo.Company;
             }
         }
+
+        // The clone is taken after the user info above is filled in, so the working copy holds the
+        // same name and company as the stored copy.
+        Settings = _appState.State.Settings.Clone();
     }
 
     #endregion Constructors
