@@ -151,11 +151,11 @@ public readonly struct JTVersion : IComparable<JTVersion>, IEquatable<JTVersion>
     [DebuggerStepThrough]
     public int CompareTo(JTVersion other)
     {
-        // Tuple order: major first, then pre number, then suffix text. A major release (pre 0)
-        // thus sorts before its pre-releases, e.g. v13 < v13pre1 < v13pretest; a null suffix sorts
-        // before any text.
-        return (MajorVersion, PreVersion, PreValueString).CompareTo((other.MajorVersion, other.PreVersion,
-            other.PreValueString));
+        // Tuple order: major first, then whether it is a major release, then pre number, then
+        // suffix text. A major release (pre 0) thus sorts after its pre-releases, e.g.
+        // v13pre1 < v13pretest < v13.
+        return (MajorVersion, IsMajorRelease, PreVersion, PreValueString).CompareTo((other.MajorVersion,
+            other.IsMajorRelease, other.PreVersion, other.PreValueString));
     }
     #endregion
 

@@ -5,9 +5,9 @@ using System.Diagnostics;
 namespace Util.Versioning
 {
 	/// <summary>
-	/// Value type ordered by major version, then pre-release number, then the raw pre-release text.
-	/// Major releases (pre 0) sort before pre-releases of the same major, and test releases (pre
-	/// 255) sort last.
+	/// Value type ordered by major version, then whether it is a major release, then pre-release
+	/// number, then the raw pre-release text. Major releases (pre 0) sort after all pre-releases of
+	/// the same major, test releases (pre 255) included.
 	/// </summary>
 	public readonly struct JTVersion : IEquatable<JTVersion>, IComparable<JTVersion>
 	{
@@ -153,7 +153,7 @@ namespace Util.Versioning
 		/// </summary>
 		[DebuggerStepThrough]
 		public int CompareTo(JTVersion other) =>
-			(MajorVersion, PreVersion, PreValueString).CompareTo((other.MajorVersion, other.PreVersion, other.PreValueString));
+			(MajorVersion, IsMajorRelease, PreVersion, PreValueString).CompareTo((other.MajorVersion, other.IsMajorRelease, other.PreVersion, other.PreValueString));
 
 		[DebuggerStepThrough]
 		public override string ToString() => _toString ?? "wtf";

@@ -15,6 +15,16 @@ public class SemanticVersionTests
         Assert.True(new SemanticVersion(later).CompareTo(new SemanticVersion(earlier)) > 0);
     }
 
+    [Theory]
+    [InlineData("v13pre1", "v13")]
+    [InlineData("v13pretest", "v13")]
+    [InlineData("v13", "v14pre1")]
+    public void FirmwarePreReleaseSortsBeforeItsRelease(string earlier, string later)
+    {
+        Assert.True(new Util.Versioning.JTVersion(earlier) < new Util.Versioning.JTVersion(later));
+        Assert.True(new ELROLIA.Common.Firmware.JTVersion(earlier) < new ELROLIA.Common.Firmware.JTVersion(later));
+    }
+
     [Fact]
     public void TextThatIsNoVersionIsRefused()
     {
