@@ -51,7 +51,7 @@ public class FlasherNodeOptionsBuilder
         return this;
     }
 
-    private FlasherNodeOptions Build()
+    internal FlasherNodeOptions Build()
     {
         var nodeOptions = new FlasherNodeOptions(SerialNumber);
 

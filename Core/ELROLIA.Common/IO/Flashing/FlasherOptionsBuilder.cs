@@ -215,7 +215,7 @@ public class FlasherOptionsBuilder
     /// Fails with no nodes or with repeated serial numbers, listing every serial so the duplicate
     /// can be spotted.
     /// </summary>
-    private FlasherOptions Build()
+    public FlasherOptions Build()
     {
         if (_nodeOptionsBuilders.Count == 0)
             throw new InvalidOperationException("No nodes have been specified.");
@@ -228,6 +228,18 @@ public class FlasherOptionsBuilder
 
         if (_nodeOptionsBuilders.Select(n => n.SerialNumber).Distinct().Count() != _nodeOptionsBuilders.Count)
             throw new InvalidOperationException("Duplicate serial numbers in options: " + string.Join(", ", _nodeOptionsBuilders.Select(n => n.SerialNumber)));
+
+        foreach (var nodeOptionsBuilder in _nodeOptionsBuilders)
+        {
+            // A node without its own logic takes the logic added for all nodes.
+            nodeOptionsBuilder.Logic ??= Logic;
+            var node = nodeOptionsBuilder.Build();
+            node.Firmwares = Firmwares;
+            node.FlashFirmwareMode = _firmwareFlashForceType ?? node.FlashFirmwareMode;
+            node.FlashLogicMode = _logicFlashForceType ?? node.FlashLogicMode;
+            node.Gateways.AddRange(_gateways.Where(g => g.Item1 == node.SerialNumber).Select(g => g.Item2));
+            builder.Nodes.Add(node);
+        }
 
         return builder;
     }
