@@ -20,4 +20,12 @@ public class FlasherOptionsBuilderTests
         Assert.Same(gateway, Assert.Single(node.Gateways));
         Assert.True(node.ForceFlashFirmware);
     }
+
+    [Fact]
+    public void BuiltNodeKeepsItsDisplayName()
+    {
+        var options = new FlasherOptionsBuilder().WithNode(n => n.WithID(Serial).WithDisplayName("Crane")).Build();
+
+        Assert.Equal("Crane", Assert.Single(options.Nodes).DisplayName);
+    }
 }

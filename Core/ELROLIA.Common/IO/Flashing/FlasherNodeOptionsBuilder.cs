@@ -53,7 +53,7 @@ public class FlasherNodeOptionsBuilder
 
     internal FlasherNodeOptions Build()
     {
-        var nodeOptions = new FlasherNodeOptions(SerialNumber);
+        var nodeOptions = new FlasherNodeOptions(SerialNumber) { DisplayName = DisplayName };
 
         if (Logic != null)
         {
