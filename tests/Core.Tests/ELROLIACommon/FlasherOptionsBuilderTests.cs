@@ -1,3 +1,4 @@
+using System.Reflection;
 using ELROLIA.Common.Dsg.Generated._main;
 using ELROLIA.Common.IO.Flashing;
 using SerialNumber = Util.SerialNumber;
@@ -8,12 +9,16 @@ public class FlasherOptionsBuilderTests
 {
     private static readonly SerialNumber Serial = SerialNumber.FromActual(1);
 
+    // Build is private: the project hands the builder on and builds it there.
+    private static FlasherOptions Build(FlasherOptionsBuilder builder) =>
+        (FlasherOptions)typeof(FlasherOptionsBuilder).GetMethod("Build", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(builder, null)!;
+
     [Fact]
     public void BuiltOptionsHoldTheNodesWithTheirGateways()
     {
         var gateway = new GatewayConfig(new byte[GatewayConfig.SizeBytes], 0);
 
-        var options = new FlasherOptionsBuilder().WithNodes([Serial]).WithGateway(Serial, gateway).WithForceFlashFirmware(true).Build();
+        var options = Build(new FlasherOptionsBuilder().WithNodes([Serial]).WithGateway(Serial, gateway).WithForceFlashFirmware(true));
 
         var node = Assert.Single(options.Nodes);
         Assert.Equal(Serial, node.SerialNumber);
@@ -24,7 +29,7 @@ public class FlasherOptionsBuilderTests
     [Fact]
     public void BuiltNodeKeepsItsDisplayName()
     {
-        var options = new FlasherOptionsBuilder().WithNode(n => n.WithID(Serial).WithDisplayName("Crane")).Build();
+        var options = Build(new FlasherOptionsBuilder().WithNode(n => n.WithID(Serial).WithDisplayName("Crane")));
 
         Assert.Equal("Crane", Assert.Single(options.Nodes).DisplayName);
     }

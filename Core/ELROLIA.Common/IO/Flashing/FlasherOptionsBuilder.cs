@@ -215,7 +215,7 @@ public class FlasherOptionsBuilder
     /// Fails with no nodes or with repeated serial numbers, listing every serial so the duplicate
     /// can be spotted.
     /// </summary>
-    public FlasherOptions Build()
+    private FlasherOptions Build()
     {
         if (_nodeOptionsBuilders.Count == 0)
             throw new InvalidOperationException("No nodes have been specified.");
