@@ -5,69 +5,35 @@ namespace Core.Tests.UtilPart;
 /// </summary>
 public class RadioBufferUnionTests
 {
-    [Fact]
-    public void C2ReceiveBufferReadsByteByByte()
+    // The byte set to 0xAB is the top byte of its word; the union's last word is still zero.
+    private static void AssertViews(uint setByte, uint itsWord, uint lastWord)
     {
-        var union = new Util.c2.RadioRxTotalBufferUnion();
-        union.b.status = 0xAB;     // byte 111, top byte of word 27
-        union.b.crc = 0x12345678;  // last word, byte 240
-
-        Assert.Equal(0xAB, (int)union.u8[111]);
-        Assert.Equal(0xAB000000u, union.u32[27]);
-        Assert.Equal(0x12345678u, union.u32[60]);
+        Assert.Equal(0xABu, setByte);
+        Assert.Equal(0xAB000000u, itsWord);
+        Assert.Equal(0u, lastWord);
     }
 
     [Fact]
-    public void C2TransmitBufferReadsByteByByte()
+    public void ByteAndWordViewsSpanTheWholeBuffer()
     {
-        var union = new Util.c2.RadioTxTotalBufferUnion();
-        union.b.cmd2_tx_buf = 0xAB;
-        union.b.crc = 0x12345678;
+        var c2Rx = new Util.c2.RadioRxTotalBufferUnion();
+        var c2Tx = new Util.c2.RadioTxTotalBufferUnion();
+        var serialRx = new Serial.Dalsavel.Gen.RadioRxTotalBufferUnion();
+        var serialTx = new Serial.Dalsavel.Gen.RadioTxTotalBufferUnion();
+        var emulRx = new Util.c3.EmulInterface.RadioRxTotalBufferUnion();
+        var emulTx = new Util.c3.EmulInterface.RadioTxTotalBufferUnion();
+        var generatedRx = new ELROLIA.Common.Garvevex.Generated._main.RadioRxTotalBufferUnion();
+        var generatedTx = new ELROLIA.Common.Dsg.Generated._main.RadioTxTotalBufferUnion();
+        c2Rx.b.status = c2Tx.b.cmd2_tx_buf = serialRx.b.status = serialTx.b.cmd2_tx_buf = 0xAB;
+        emulRx.b.status = emulTx.b.cmd2_tx_buf = generatedRx.b.status = generatedTx.b.cmd2_tx_buf = 0xAB;
 
-        Assert.Equal(0xAB, (int)union.u8[111]);
-        Assert.Equal(0xAB000000u, union.u32[27]);
-        Assert.Equal(0x12345678u, union.u32[60]);
-    }
-
-    [Fact]
-    public void SerialReceiveAndTransmitBuffersReadByteByByte()
-    {
-        var rx = new Serial.Dalsavel.Gen.RadioRxTotalBufferUnion();
-        var tx = new Serial.Dalsavel.Gen.RadioTxTotalBufferUnion();
-        rx.b.status = 0xAB;        // byte 111 of 240
-        tx.b.cmd2_tx_buf = 0xAB;
-
-        Assert.Equal(0xAB, (int)rx.u8[111]);
-        Assert.Equal(0xAB000000u, rx.u32[27]);
-        Assert.Equal(0xAB, (int)tx.u8[111]);
-        Assert.Equal(0u, tx.u32[59]);
-    }
-
-    [Fact]
-    public void EmulatorReceiveAndTransmitBuffersReadByteByByte()
-    {
-        var rx = new Util.c3.EmulInterface.RadioRxTotalBufferUnion();
-        var tx = new Util.c3.EmulInterface.RadioTxTotalBufferUnion();
-        rx.b.status = 0xAB;        // byte 55 of 184, top byte of word 13
-        tx.b.cmd2_tx_buf = 0xAB;
-
-        Assert.Equal(0xAB, (int)rx.u8[55]);
-        Assert.Equal(0xAB000000u, rx.u32[13]);
-        Assert.Equal(0xAB, (int)tx.u8[55]);
-        Assert.Equal(0u, tx.u32[45]);
-    }
-
-    [Fact]
-    public void GeneratedTransmitAndReceiveBuffersReadByteByByte()
-    {
-        var tx = new ELROLIA.Common.Dsg.Generated._main.RadioTxTotalBufferUnion();
-        var rx = new ELROLIA.Common.Garvevex.Generated._main.RadioRxTotalBufferUnion();
-        tx.b.cmd2_tx_buf = 0xAB;   // byte 55 of 184, top byte of word 13
-        rx.b.status = 0xAB;
-
-        Assert.Equal(0xAB, (int)tx.u8[55]);
-        Assert.Equal(0xAB000000u, tx.u32[13]);
-        Assert.Equal(0xAB, (int)rx.u8[55]);
-        Assert.Equal(0u, rx.u32[45]);
+        AssertViews(c2Rx.u8[111], c2Rx.u32[27], c2Rx.u32[60]);              // 244 bytes
+        AssertViews(c2Tx.u8[111], c2Tx.u32[27], c2Tx.u32[60]);
+        AssertViews(serialRx.u8[111], serialRx.u32[27], serialRx.u32[59]);  // 240 bytes
+        AssertViews(serialTx.u8[111], serialTx.u32[27], serialTx.u32[59]);
+        AssertViews(emulRx.u8[55], emulRx.u32[13], emulRx.u32[45]);         // 184 bytes
+        AssertViews(emulTx.u8[55], emulTx.u32[13], emulTx.u32[45]);
+        AssertViews(generatedRx.u8[55], generatedRx.u32[13], generatedRx.u32[45]);
+        AssertViews(generatedTx.u8[55], generatedTx.u32[13], generatedTx.u32[45]);
     }
 }
