@@ -179,9 +179,9 @@ public class USBUpgrader
         
         SimplifierV07? device = null;
 
-        // This wait never times out; it only ends through cancellation or once the ID reappears as
-        // a V07 device. Collections that do not hold the device are disposed before retrying.
-        while (true)
+        // The wait ends once the ID reappears as a V07 device, through cancellation, or after 30 tries
+        // (about a minute). Collections that do not hold the device are disposed before retrying.
+        for (int i = 0; i < 30; i++)
         {
             ct.ThrowIfCancellationRequested();
             
@@ -196,6 +196,11 @@ public class USBUpgrader
             
             _logger.LogInformation("V07 unit with id {id} not found, retrying...", id);
             comPorts.Dispose();
+        }
+
+        if (device == null)
+        {
+            throw new Exception($"V07 unit with id {id} not found after upgrading from V06");
         }
         
         _logger.LogInformation("Found node again as v07!");
