@@ -209,15 +209,17 @@ public static class Devices
 
         foreach (var possiblePort in possiblePorts)
         {
+            Jab4Simplifier? jab = null;
             try
             {
-                Jab4Simplifier jab = new(possiblePort);
+                jab = new(possiblePort);
                 await jab.Probe(100);
                 return jab;
             }
             catch (Exception)
             {
                 Log.Debug("Port " + possiblePort + " not jab, continuing...");
+                jab?.Dispose();
             }
         }
         return null;
