@@ -41,8 +41,9 @@ public class RelayController: IDisposable
 
         try
         {
-            // Both constructors use 115200 baud; the device must be configured to match.
-            serialPort = new SerialPort(portName, 115200);
+            // Both constructors use 115200 baud; the device must be configured to match. A reply
+            // has one second to arrive, so a silent device or a wrong port fails instead of hanging.
+            serialPort = new SerialPort(portName, 115200) { ReadTimeout = 1000 };
             Port.Open();
             if (!Port.IsOpen)
                 throw new Exception($"Failed to open port {portName} as relay controller.");
@@ -103,7 +104,7 @@ public class RelayController: IDisposable
         {
             // The port opens only after the whole config has been checked, so a bad config throws
             // without touching the port.
-            serialPort = new SerialPort(def.PortName, 115200);
+            serialPort = new SerialPort(def.PortName, 115200) { ReadTimeout = 1000 };
             Port.Open();
             if (!Port.IsOpen)
                 throw new Exception($"Failed to open port {def.PortName} as relay controller.");
@@ -207,8 +208,14 @@ public class RelayController: IDisposable
     public void Dispose()
     {
         // Relays are switched off before the port closes, since the close would stop any later
-        // command.
-        Disable();
-        Port.Dispose();
+        // command. The port closes even when the device does not answer.
+        try
+        {
+            Disable();
+        }
+        finally
+        {
+            Port.Dispose();
+        }
     }
 }
