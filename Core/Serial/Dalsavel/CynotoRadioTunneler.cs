@@ -244,8 +244,8 @@ namespace Serial.Dalsavel {
 			// The answer deadline is CommandTimeout times 20. It restarts on every accepted slice,
 			// so a long multi-slice reply does not time out while data keeps arriving.
 			var sw = TimerStopwatch.StartNew(CommandTimeout * 20);
-			// Each read starts reassembly at offset 0. Bytes left in _replyBuffer from a longer
-			// earlier reply stay beyond the new data and are still passed to the factory.
+			// Each read starts reassembly at offset 0, and only the bytes of this reply are passed
+			// to the factory, never those left from a longer earlier one.
 			_replyBufferPointer = 0;
 
 			while (sw.Running) {
@@ -253,7 +253,7 @@ namespace Serial.Dalsavel {
 				if (await HandleReply(reply)) {
 					sw.Restart();
 
-					if (_ansFactory.TryReadAnswer(new ReadOnlySequence<byte>(_replyBuffer), out var ans, out _) && ans is TAns tAns) {
+					if (_ansFactory.TryReadAnswer(new ReadOnlySequence<byte>(_replyBuffer, 0, _replyBufferPointer), out var ans, out _) && ans is TAns tAns) {
 						return tAns;
 					}
 				}
@@ -271,7 +271,7 @@ namespace Serial.Dalsavel {
 				if (await HandleReply(reply)) {
 					sw.Restart();
 
-					if (_ansFactory.TryReadAnswer(new ReadOnlySequence<byte>(_replyBuffer), out var ans, out _)) {
+					if (_ansFactory.TryReadAnswer(new ReadOnlySequence<byte>(_replyBuffer, 0, _replyBufferPointer), out var ans, out _)) {
 						return ans;
 					}
 				}

@@ -10,7 +10,7 @@ namespace Core.Tests.SerialDataPart;
 public class CynotoAnswerTests
 {
     // FF, dst 1, len 8, cmd 7 (EchoExt), ext length, checksum, ext data, ext checksum.
-    private static byte[] EchoExtFrame(byte[] ext)
+    internal static byte[] EchoExtFrame(byte[] ext)
     {
         byte[] extLen = BitConverter.GetBytes((uint)ext.Length);
         ushort cs = CRC.Fletcher16(extLen, 1 | 8 << 8, 7);
