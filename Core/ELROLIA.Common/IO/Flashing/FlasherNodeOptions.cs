@@ -12,8 +12,7 @@ using SerialNumber = Util.SerialNumber;
 namespace ELROLIA.Common.IO.Flashing;
 
 /// <summary>
-/// Options for flashing one device, keyed by its serial number, which is fixed at construction and
-/// cannot be changed afterwards.
+/// Options for flashing one device, keyed by its serial number.
 /// </summary>
 public class FlasherNodeOptions
 {
@@ -22,7 +21,7 @@ public class FlasherNodeOptions
         SerialNumber = serialNumber;
     }
 
-    public SerialNumber SerialNumber { get; }
+    public SerialNumber SerialNumber { get; set; }
 
     public ForceType FlashFirmwareMode { get; set; } = ForceType.Auto;
 

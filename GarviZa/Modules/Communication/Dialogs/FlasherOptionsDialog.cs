@@ -47,8 +47,8 @@ public class FlasherNodeOptionsVM : AdonisUI.ViewModels.PropertyChangedBase
             if (!SerialNumber.IsValid(value))
                 throw new ArgumentException($"{value} is not a valid ID number.");
 
-            // Kept only in this view model; it is not written back to Options.SerialNumber.
             field = value;
+            Options.SerialNumber = new SerialNumber(value);
             NotifyPropertyChanged(nameof(ID));
         }
     }
