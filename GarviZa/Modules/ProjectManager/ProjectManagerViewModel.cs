@@ -283,9 +283,17 @@ public sealed class ProjectManagerViewModel
         if (result.YesWasClicked == false) { return false; }
         Project.Settings.ProjectName = result.FileNameWithoutExtension;
         ProjectViewModel.ProjectFile = new ProjectFile(result.FullPath) { ProjectDto = _projectConverter.Convert(Project) };
-        RaiseProjectSaving();
-        ProjectFile.Save();
-        RaiseProjectSaved();
+        try
+        {
+            RaiseProjectSaving();
+            ProjectFile.Save();
+            RaiseProjectSaved();
+        }
+        catch (SystemException e)
+        {
+            await _dialogManager.ShowErrorMessage(string.Format(Resources.ErrorFailedToSaveProject, e.Message));
+            return false;
+        }
         return true;
     }
 
