@@ -127,10 +127,9 @@ public class SimpleMember : MemberBase
 
     long GetValue()
     {
-        // The Cstr arm reads Value again, which calls GetValue again and recurses until the stack
-        // overflows.
+        // A string has no numeric value, so a Cstr member throws, as the types not listed do.
         return Type switch {
-            DataType.Cstr => Value,
+            DataType.Cstr => throw new ArgumentOutOfRangeException(),
             DataType.Uint8 => MySegment.Span[0],
             DataType.Sint8 => (sbyte)MySegment.Get<byte>(),
             DataType.Uint16 => MySegment.Get<ushort>(),
