@@ -47,10 +47,8 @@ public class USBUpgrader
         {
             try
             {
-                // This result line is recorded before the upgrade runs, so it appears even when
-                // DoUpgradeV07 then throws.
-                _upgradeResults.Add($" - {id} from V07 -> V08");
                 await DoUpgradeV07(id, port);
+                _upgradeResults.Add($" - {id} from V07 -> V08");
             }
             catch (Exception e)
             {
